@@ -1,0 +1,5188 @@
+using System;
+using System.Runtime.InteropServices;
+
+class Module {
+    [System.Runtime.CompilerServices.MethodImpl(
+            System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+            System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+        public static extern unsafe void zl(
+            COleDataSource* p0, 
+            ushort p1, 
+            void* p2, 
+            tagFORMATETC* p3);
+
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GlobalUnlock(
+                void* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* memcpy(
+                void* p0, 
+                void* p1, 
+                uint p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* GlobalLock(
+                void* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* GlobalAlloc(
+                uint p0, 
+                uint p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint strlen(
+                sbyte* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* GlobalFree(
+                void* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void ReleaseStgMedium(
+                tagSTGMEDIUM* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int _AfxCopyStgMedium(
+                ushort p0, 
+                tagSTGMEDIUM* p1, 
+                tagSTGMEDIUM* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int zm(
+                COleDataObject* p0, 
+                ushort p1, 
+                tagSTGMEDIUM* p2, 
+                tagFORMATETC* p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint GlobalSize(
+                void* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int zn(
+                COleDataObject* p0, 
+                ushort p1, 
+                tagFORMATETC* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint DragQueryFileW(
+                HDROP__* p0, 
+                uint p1, 
+                ushort* p2, 
+                uint p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void zo(
+                CSharedFile* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void zp(
+                CArchive* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* zq(
+                CSharedFile* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void zr(
+                CArchive* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint wcslen(
+                ushort* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void zs(
+                CArchive* p0, 
+                void* p1, 
+                uint p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CArchive* zt(
+                CArchive* p0, 
+                CFile* p1, 
+                uint p2, 
+                int p3, 
+                void* p4);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CSharedFile* zu(
+                CSharedFile* p0, 
+                uint p1, 
+                uint p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void zv(
+                COleDataSource* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int DeleteObject(
+                void* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void zw(
+                COleDataSource* p0, 
+                ushort p1, 
+                tagSTGMEDIUM* p2, 
+                tagFORMATETC* p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int SHGetDesktopFolder(
+                IShellFolder** p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern void AfxThrowOleException(
+                int p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern void AfxThrowMemoryException();
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint SizeofResource(
+                HINSTANCE__* p0, 
+                HRSRC__* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* LockResource(
+                void* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* LoadResource(
+                HINSTANCE__* p0, 
+                HRSRC__* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void zx(
+                CListItem* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int zy(
+                CListItem* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CListItem* zz(
+                CListItem* p0, 
+                CFolderList* p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HRSRC__* FindResourceW(
+                HINSTANCE__* p0, 
+                ushort* p1, 
+                ushort* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aaa(
+                CListItem* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aab(
+                CListItem* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aac(
+                CListItem* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(
+                System.Runtime.InteropServices.UnmanagedType.U1)]
+            public static extern unsafe bool aad(
+                CListItem* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aae(
+                CListItem* p0, 
+                bool p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aaf(
+                CListItem* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aag(
+                CListItem* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aah(
+                CListItem* p0, 
+                ushort* p1, 
+                int p2, 
+                ushort* p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aai(
+                CListItem* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aaj(
+                CListItem* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aak(
+                CListItem* p0, 
+                bool p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(
+                System.Runtime.InteropServices.UnmanagedType.U1)]
+            public static extern unsafe bool aal(
+                CListItem* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aam(
+                CListItem* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aan(
+                CListItem* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aao(
+                CListItem* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aap(
+                CListItem* p0, 
+                bool p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(
+                System.Runtime.InteropServices.UnmanagedType.U1)]
+            public static extern unsafe bool aaq(
+                CListItem* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(
+                System.Runtime.InteropServices.UnmanagedType.U1)]
+            public static extern unsafe bool aar(
+                CListItem* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int InterlockedIncrement(
+                int* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aas(
+                CListItem* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aat(
+                CListItem* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int InterlockedDecrement(
+                int* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aau(
+                CListItem* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(
+                System.Runtime.InteropServices.UnmanagedType.U1)]
+            public static extern unsafe bool aav(
+                CListItem* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HICON__* aaw(
+                CListItem* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HINSTANCE__* AfxFindStringResourceHandle(
+                uint p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ATL.IAtlStringMgr* AfxGetStringManager();
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* memmove(
+                void* p0, 
+                void* p1, 
+                uint p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint aax(
+                CListCtrl* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ATL.g* aay(
+                CListItem* p0, 
+                ATL.g* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ATL.g* aaz(
+                CListItem* p0, 
+                ATL.g* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ATL.g* aba(
+                CListItem* p0, 
+                ATL.g* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ushort* abb(
+                CListItem* p0, 
+                ushort* p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void abc(
+                CCmdTarget* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void abd(
+                CFVDropSource* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int abe(
+                CFVDropSource* p0, 
+                int p1, 
+                uint p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CFVDropSource* abf(
+                CFVDropSource* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void delete(
+                void* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void abg(
+                void* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int CoCreateInstance(
+                _GUID* p0, 
+                IUnknown* p1, 
+                uint p2, 
+                _GUID* p3, 
+                void** p4);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* abh(
+                uint p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe _ITEMIDLIST* CloneLastPart(
+                _ITEMIDLIST* p0, 
+                int p1, 
+                IMalloc* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ExtractFolder(
+                IShellFolder** p0, 
+                _ITEMIDLIST** p1, 
+                _ITEMIDLIST* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe _ITEMIDLIST* CreateFromPath(
+                IShellFolder* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int RegisterDragDrop(
+                HWND__* p0, 
+                IDropTarget* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int OleInitialize(
+                void* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int CoLockObjectExternal(
+                IUnknown* p0, 
+                int p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe IUnknown* abi(
+                CCmdTarget* p0, 
+                void* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int KillTimer(
+                HWND__* p0, 
+                uint p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe COleDropTarget* abj(
+                COleDropTarget* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void abk(
+                COleDropTarget* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int abl(
+                CListCtrl* p0, 
+                int p1, 
+                uint p2, 
+                uint p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int wg(
+                CListCtrl* p0, 
+                CPoint p1, 
+                uint* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ClientToScreen(
+                HWND__* p0, 
+                tagPOINT* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void __CxxUnregisterExceptionObject(
+                void* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int __CxxRegisterExceptionObject(
+                void* p0, 
+                void* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern int __CxxQueryExceptionSize();
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int __CxxDetectRethrow(
+                void* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int __CxxExceptionFilter(
+                void* p0, 
+                void* p1, 
+                int p2, 
+                void* p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void DDX_Text(
+                CDataExchange* p0, 
+                int p1, 
+                ATL.g* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int abm(
+                CWnd* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int abn(
+                CWnd* p0, 
+                uint p1, 
+                CWnd* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int abo(
+                CDialog* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CDialog* abp(
+                CDialog* p0, 
+                uint p1, 
+                CWnd* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int EnableWindow(
+                HWND__* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void abq(
+                CDialog* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int wcscmp(
+                ushort* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int _wcsicmp(
+                ushort* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ushort* wcsstr(
+                ushort* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ushort* wcschr(
+                ushort* p0, 
+                ushort p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int _vscwprintf(
+                ushort* p0, 
+                sbyte* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int vswprintf(
+                ushort* p0, 
+                ushort* p1, 
+                sbyte* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ushort* SysAllocStringLen(
+                ushort* p0, 
+                uint p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe long _mktime64(
+                tm* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe tm* _localtime64(
+                long* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint SHGetFileInfoW(
+                ushort* p0, 
+                uint p1, 
+                _SHFILEINFOW* p2, 
+                uint p3, 
+                uint p4);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int SHGetPathFromIDListW(
+                _ITEMIDLIST* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int PtInRect(
+                tagRECT* p0, 
+                tagPOINT p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int SetRect(
+                tagRECT* p0, 
+                int p1, 
+                int p2, 
+                int p3, 
+                int p4);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int FindClose(
+                void* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* FindFirstFileW(
+                ushort* p0, 
+                _WIN32_FIND_DATAW* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int abr(
+                CWnd* p0, 
+                tagCREATESTRUCTW* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void** abs(
+                CMapPtrToPtr* p0, 
+                void* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void** abt(
+                CMapStringToPtr* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* @new(
+                uint p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int abu(
+                CMapStringToPtr* p0, 
+                ushort* p1, 
+                void** p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetName(
+                IShellFolder* p0, 
+                _ITEMIDLIST* p1, 
+                uint p2, 
+                ushort* p3, 
+                IMalloc* p4);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint GetSize(
+                _ITEMIDLIST* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void abv(
+                CWnd* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HWND__* abw(
+                CWnd* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe AFX_MODULE_STATE* AfxGetModuleState();
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int abx(
+                CGdiObject* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HFONT__* CreateFontIndirectW(
+                tagLOGFONTW* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aby(
+                CGdiObject* p0, 
+                void* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ShellExecuteHelper(
+                HWND__* p0, 
+                IShellFolder* p1, 
+                _ITEMIDLIST** p2, 
+                uint p3, 
+                int p4, 
+                int p5, 
+                int p6);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HBITMAP__* CreateCompatibleBitmap(
+                HDC__* p0, 
+                int p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int abz(
+                CWnd* p0, 
+                CWnd* p1, 
+                int p2, 
+                int p3, 
+                int p4, 
+                int p5, 
+                uint p6);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aca(
+                CWnd* p0, 
+                uint p1, 
+                uint p2, 
+                uint p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int acb(
+                CWnd* p0, 
+                uint p1, 
+                uint p2, 
+                uint p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HDC__* CreateCompatibleDC(
+                HDC__* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int acc(
+                CDC* p0, 
+                HDC__* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CGdiObject* acd(
+                HDC__* p0, 
+                void* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* SelectObject(
+                HDC__* p0, 
+                void* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int FrameRect(
+                HDC__* p0, 
+                tagRECT* p1, 
+                HBRUSH__* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int BitBlt(
+                HDC__* p0, 
+                int p1, 
+                int p2, 
+                int p3, 
+                int p4, 
+                HDC__* p5, 
+                int p6, 
+                int p7, 
+                uint p8);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetObjectW(
+                void* p0, 
+                int p1, 
+                void* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetIconInfo(
+                HICON__* p0, 
+                _ICONINFO* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int SendMessageW(
+                HWND__* p0, 
+                uint p1, 
+                uint p2, 
+                int p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ace(
+                CMapPtrToPtr* p0, 
+                void* p1, 
+                void** p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern int IsClipboardFormatAvailable(
+                uint p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetWindowRect(
+                HWND__* p0, 
+                tagRECT* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetClientRect(
+                HWND__* p0, 
+                tagRECT* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ScreenToClient(
+                HWND__* p0, 
+                tagPOINT* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HDC__* GetDC(
+                HWND__* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CDC* acf(
+                HDC__* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int InvalidateRect(
+                HWND__* p0, 
+                tagRECT* p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ExtTextOutW(
+                HDC__* p0, 
+                int p1, 
+                int p2, 
+                uint p3, 
+                tagRECT* p4, 
+                ushort* p5, 
+                uint p6, 
+                int* p7);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint SetBkColor(
+                HDC__* p0, 
+                uint p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ListViewGroupCompareProc(
+                int p0, 
+                int p1, 
+                void* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int acg(
+                CWnd* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void ach(
+                CPlex* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HICON__* LoadIconW(
+                HINSTANCE__* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aci(
+                CCmdTarget* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void acj(
+                CCmdTarget* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CWnd* ack(
+                CWnd* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void acl(
+                CListCtrl* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int xn(
+                CListCtrl* p0, 
+                int p1, 
+                int p2, 
+                uint p3, 
+                ushort* p4, 
+                int p5, 
+                uint p6, 
+                uint p7, 
+                int p8);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CWnd* acm(
+                HWND__* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ImageList_AddMasked(
+                _IMAGELIST* p0, 
+                HBITMAP__* p1, 
+                uint p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ImageList_ReplaceIcon(
+                _IMAGELIST* p0, 
+                int p1, 
+                HICON__* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint ImageList_SetBkColor(
+                _IMAGELIST* p0, 
+                uint p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ImageList_SetOverlayImage(
+                _IMAGELIST* p0, 
+                int p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ImageList_SetImageCount(
+                _IMAGELIST* p0, 
+                uint p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void acn(
+                COleDataObject* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe long _time64(
+                long* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint CharUpperBuffW(
+                ushort* p0, 
+                uint p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetMenuStringW(
+                HMENU__* p0, 
+                uint p1, 
+                ushort* p2, 
+                int p3, 
+                uint p4);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aco(
+                CWnd* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CHeaderCtrl* acp(
+                CListCtrl* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int SplitItemID(
+                _ITEMIDLIST** p0, 
+                _ITEMIDLIST** p1, 
+                _ITEMIDLIST* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint GetItemIDCount(
+                _ITEMIDLIST* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int DeleteDC(
+                HDC__* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint SetPixel(
+                HDC__* p0, 
+                int p1, 
+                int p2, 
+                uint p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint GetPixel(
+                HDC__* p0, 
+                int p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HBITMAP__* LoadBitmapW(
+                HINSTANCE__* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern uint GetSysColor(
+                int p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CWnd* acq(
+                CWnd* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int acr(
+                CListCtrl* p0, 
+                int p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void acs(
+                CWindowDC* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void act(
+                CDC* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* acu(
+                CGdiObject* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int DrawIconEx(
+                HDC__* p0, 
+                int p1, 
+                int p2, 
+                HICON__* p3, 
+                int p4, 
+                int p5, 
+                uint p6, 
+                HBRUSH__* p7, 
+                uint p8);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ImageList_GetIconSize(
+                _IMAGELIST* p0, 
+                int* p1, 
+                int* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CBrush* acv(
+                CBrush* p0, 
+                uint p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void acw(
+                CDC* p0, 
+                int p1, 
+                int p2, 
+                int p3, 
+                int p4, 
+                uint p5);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int acx(
+                CDC* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CDC* acy(
+                CDC* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CWindowDC* acz(
+                CWindowDC* p0, 
+                CWnd* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int DestroyIcon(
+                HICON__* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HICON__* ImageList_GetIcon(
+                _IMAGELIST* p0, 
+                int p1, 
+                uint p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ada(
+                CListCtrl* p0, 
+                int* p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int adb(
+                CListCtrl* p0, 
+                int p1, 
+                int* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ReleaseDC(
+                HWND__* p0, 
+                HDC__* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* LoadProc(
+                ushort* p0, 
+                sbyte* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HDC__* GetWindowDC(
+                HWND__* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CPlex* adc(
+                CPlex** p0, 
+                uint p1, 
+                uint p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CImageList* ade(
+                _IMAGELIST* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void adf(
+                CCmdTarget* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe COleDataSource* adg(
+                COleDataSource* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void adh(
+                COleDataSource* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint adi(
+                COleDataSource* p0, 
+                uint p1, 
+                tagRECT* p2, 
+                COleDropSource* p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint adj(
+                CCmdTarget* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetCursorPos(
+                tagPOINT* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe _ITEMIDLIST* ConcatPidls(
+                _ITEMIDLIST* p0, 
+                _ITEMIDLIST* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ImageList_Add(
+                _IMAGELIST* p0, 
+                HBITMAP__* p1, 
+                HBITMAP__* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetTextExtentPoint32W(
+                HDC__* p0, 
+                ushort* p1, 
+                int p2, 
+                tagSIZE* p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int memcmp(
+                void* p0, 
+                void* p1, 
+                uint p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* memset(
+                void* p0, 
+                int p1, 
+                uint p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int adk(
+                CImageList* p0, 
+                int p1, 
+                int p2, 
+                uint p3, 
+                int p4, 
+                int p5);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int adl(
+                CImageList* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern int ListViewCompareProc(
+                int p0, 
+                int p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint adm(
+                CArchive* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void adn(
+                CArchive* p0, 
+                uint p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint ado(
+                CArchive* p0, 
+                void* p1, 
+                uint p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint RegisterClipboardFormatW(
+                ushort* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ATL.g* adp(
+                CListCtrl* p0, 
+                ATL.g* p1, 
+                int p2, 
+                int p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetIcons(
+                _ITEMIDLIST* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(
+                System.Runtime.InteropServices.UnmanagedType.U1)]
+            public static extern unsafe bool VerifyRunTimeLicense(
+                ATL.g* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern int ListViewCompareProcByName(
+                int p0, 
+                int p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern int ListViewCompareProcByInt(
+                int p0, 
+                int p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void adq(
+                CMapStringToPtr* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void adr(
+                CImageList* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void ads(
+                CMapPtrToPtr* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void SerializeElements(
+                CArchive* p0, 
+                ATL.g* p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint GetDllVersion(
+                ushort* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int adu(
+                CImageList* p0, 
+                _IMAGELIST* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe _IMAGELIST* ImageList_Create(
+                int p0, 
+                int p1, 
+                uint p2, 
+                int p3, 
+                int p4);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe _IMAGELIST* ImageList_Duplicate(
+                _IMAGELIST* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int SHGetMalloc(
+                IMalloc** p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CMapPtrToPtr* adv(
+                CMapPtrToPtr* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CImageList* adw(
+                CImageList* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CMapStringToPtr* adx(
+                CMapStringToPtr* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ushort* wcscat(
+                ushort* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetTimeFormatW(
+                uint p0, 
+                uint p1, 
+                _SYSTEMTIME* p2, 
+                ushort* p3, 
+                ushort* p4, 
+                int p5);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetDateFormatW(
+                uint p0, 
+                uint p1, 
+                _SYSTEMTIME* p2, 
+                ushort* p3, 
+                ushort* p4, 
+                int p5);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int FileTimeToSystemTime(
+                _FILETIME* p0, 
+                _SYSTEMTIME* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int FileTimeToLocalFileTime(
+                _FILETIME* p0, 
+                _FILETIME* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void GetStrFromStrRet(
+                _ITEMIDLIST* p0, 
+                _STRRET* p1, 
+                ushort* p2, 
+                IMalloc* p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int FindNextFileW(
+                void* p0, 
+                _WIN32_FIND_DATAW* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ushort* wcstok(
+                ushort* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int SHGetSpecialFolderLocation(
+                HWND__* p0, 
+                int p1, 
+                _ITEMIDLIST** p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ushort* wcscpy(
+                ushort* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int PathMatchSpecW(
+                ushort* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe _ITEMIDLIST* CopyITEMID(
+                IMalloc* p0, 
+                _ITEMIDLIST* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void SHGetDesktopPath(
+                ushort* p0, 
+                HWND__* p1, 
+                IMalloc* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void SHChangeNotify(
+                int p0, 
+                uint p1, 
+                void* p2, 
+                void* p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int CreateDirectoryW(
+                ushort* p0, 
+                _SECURITY_ATTRIBUTES* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int ady(
+                CListCtrl* p0, 
+                int p1, 
+                ushort* p2, 
+                int p3, 
+                int p4, 
+                int p5);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void VerifyDesignTimeLicense(
+                ATL.g* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void adz(
+                CMapPtrToPtr* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int DestroyMenu(
+                HMENU__* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ATL.g* CaptionFromMenuCmdID(
+                ATL.g* p0, 
+                HMENU__* p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int TrackPopupMenu(
+                HMENU__* p0, 
+                uint p1, 
+                int p2, 
+                int p3, 
+                int p4, 
+                HWND__* p5, 
+                tagRECT* p6);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int InsertMenuW(
+                HMENU__* p0, 
+                uint p1, 
+                uint p2, 
+                uint p3, 
+                ushort* p4);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetMenuItemCount(
+                HMENU__* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern short GetKeyState(
+                int p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HMENU__* CreatePopupMenu();
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int IsWindow(
+                HWND__* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe _ITEMIDLIST* SHBrowseForFolderW(
+                _browseinfoW* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int PIDLCompare(
+                IShellFolder* p0, 
+                _ITEMIDLIST* p1, 
+                _ITEMIDLIST* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern short GetAsyncKeyState(
+                int p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aea(
+                CListCtrl* p0, 
+                int p1, 
+                int p2, 
+                ushort* p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void SysFreeString(
+                ushort* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ushort* wcsncpy(
+                ushort* p0, 
+                ushort* p1, 
+                uint p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aeb(
+                CListCtrl* p0, 
+                int p1, 
+                tagRECT* p2, 
+                uint p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int CloseHandle(
+                void* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* CreateFileW(
+                ushort* p0, 
+                uint p1, 
+                uint p2, 
+                _SECURITY_ATTRIBUTES* p3, 
+                uint p4, 
+                uint p5, 
+                void* p6);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int PathRemoveFileSpecW(
+                ushort* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ushort* lstrcatW(
+                ushort* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void PathStripPathW(
+                ushort* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ushort* lstrcpyW(
+                ushort* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aec(
+                COleDataObject* p0, 
+                IDataObject* p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe COleDataObject* aed(
+                COleDataObject* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int OleGetClipboard(
+                IDataObject** p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint ExpandEnvironmentStringsW(
+                ushort* p0, 
+                ushort* p1, 
+                uint p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint GetWindowsDirectoryW(
+                ushort* p0, 
+                uint p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int RegQueryValueExW(
+                HKEY__* p0, 
+                ushort* p1, 
+                uint* p2, 
+                uint* p3, 
+                byte* p4, 
+                uint* p5);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int SetWindowLongW(
+                HWND__* p0, 
+                int p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetWindowLongW(
+                HWND__* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aee(
+                CWnd* p0, 
+                HWND__* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int RegEnumKeyExW(
+                HKEY__* p0, 
+                uint p1, 
+                ushort* p2, 
+                uint* p3, 
+                uint* p4, 
+                ushort* p5, 
+                uint* p6, 
+                _FILETIME* p7);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int RegCloseKey(
+                HKEY__* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int RegOpenKeyExW(
+                HKEY__* p0, 
+                ushort* p1, 
+                uint p2, 
+                uint p3, 
+                HKEY__** p4);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int WriteFile(
+                void* p0, 
+                void* p1, 
+                uint p2, 
+                uint* p3, 
+                _OVERLAPPED* p4);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void free(
+                void* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* malloc(
+                uint p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int CopyFileW(
+                ushort* p0, 
+                ushort* p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HINSTANCE__* ShellExecuteW(
+                HWND__* p0, 
+                ushort* p1, 
+                ushort* p2, 
+                ushort* p3, 
+                ushort* p4, 
+                int p5);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint GetSystemDirectoryW(
+                ushort* p0, 
+                uint p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int SetMenuItemInfoW(
+                HMENU__* p0, 
+                uint p1, 
+                int p2, 
+                tagMENUITEMINFOW* p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetMenuItemInfoW(
+                HMENU__* p0, 
+                uint p1, 
+                int p2, 
+                tagMENUITEMINFOW* p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int AppendMenuW(
+                HMENU__* p0, 
+                uint p1, 
+                uint p2, 
+                ushort* p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HICON__* GetIconFromExt(
+                ushort* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern int GetSystemMetrics(
+                int p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CFont* ux(
+                CDC* p0, 
+                CFont* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int SystemParametersInfoW(
+                uint p0, 
+                uint p1, 
+                void* p2, 
+                uint p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aef(
+                CWnd* p0, 
+                uint p1, 
+                uint p2, 
+                int p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe _ITEMIDLIST* Create(
+                uint p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe _ITEMIDLIST* Next(
+                _ITEMIDLIST* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int InterlockedExchange(
+                int* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern uint GetACP();
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetLocaleInfoA(
+                uint p0, 
+                uint p1, 
+                sbyte* p2, 
+                int p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern uint GetThreadLocale();
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int GetVersionExW(
+                _OSVERSIONINFOW* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void GetValue(
+                ushort* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void SetValue(
+                ushort* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe _ITEMIDLIST* Decode(
+                sbyte* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void Garble(
+                ushort* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void UnGarble(
+                ushort* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HICON__* GetShellIconFromPIDL(
+                _ITEMIDLIST* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void GetDesktopDisplayName(
+                ushort* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int MultiByteToWideChar(
+                uint p0, 
+                uint p1, 
+                sbyte* p2, 
+                int p3, 
+                ushort* p4, 
+                int p5);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void GetDisplayNameFromPIDL(
+                _ITEMIDLIST* p0, 
+                int p1, 
+                ushort* p2, 
+                IMalloc* p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern int ShouldDisplayAboutBox();
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ATL.g* Encode(
+                ATL.g* p0, 
+                _ITEMIDLIST* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aeg(
+                CWnd* p0, 
+                ushort* p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CGdiObject* aeh(
+                void* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aei(
+                CStatic* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* GetStockObject(
+                int p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aej(
+                CDC* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HICON__* LoadCursorW(
+                HINSTANCE__* p0, 
+                ushort* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HICON__* SetCursor(
+                HICON__* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int UpdateWindow(
+                HWND__* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint aek(
+                CCmdTarget* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint ael(
+                CCmdTarget* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe uint aem(
+                CCmdTarget* p0, 
+                void* p1, 
+                void** p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe AFX_MSGMAP* aen(
+                CRegDlg* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aeo(
+                CRegDlg* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aep(
+                CRegDlg* p0, 
+                CDataExchange* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aeq(
+                CRegDlg* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CRegDlg* aer(
+                CRegDlg* p0, 
+                CWnd* p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int RemoveMenu(
+                HMENU__* p0, 
+                uint p1, 
+                uint p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe HMENU__* GetSubMenu(
+                HMENU__* p0, 
+                int p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int SetMenuDefaultItem(
+                HMENU__* p0, 
+                uint p1, 
+                uint p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int InsertMenuItemW(
+                HMENU__* p0, 
+                uint p1, 
+                int p2, 
+                tagMENUITEMINFOW* p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe ushort* _wcslwr(
+                ushort* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int _DllMainCRTStartup(
+                void* p0, 
+                uint p1, 
+                void* p2);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern void Sleep(
+                uint p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern uint GetCurrentThreadId();
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe AFX_MSGMAP* aes(
+                CfileviewApp* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CfileviewApp* aet(
+                CfileviewApp* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void aeu(
+                CfileviewApp* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aev(
+                CfileviewApp* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aew(
+                CfileviewApp* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int aex(
+                CListCtrl* p0, 
+                ushort* p1, 
+                int p2, 
+                int p3, 
+                int p4);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe CSize* aey(
+                CListCtrl* p0, 
+                CSize* p1, 
+                int p2, 
+                int p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe void* aez(
+                CfileviewApp* p0, 
+                uint p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern int IsCharAlphaW(
+                ushort p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int CryptAcquireContextW(
+                uint* p0, 
+                ushort* p1, 
+                ushort* p2, 
+                uint p3, 
+                uint p4);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern int CryptDestroyHash(
+                uint p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int CryptHashData(
+                uint p0, 
+                byte* p1, 
+                uint p2, 
+                uint p3);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int CryptCreateHash(
+                uint p0, 
+                uint p1, 
+                uint p2, 
+                uint p3, 
+                uint* p4);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int WideCharToMultiByte(
+                uint p0, 
+                uint p1, 
+                ushort* p2, 
+                int p3, 
+                sbyte* p4, 
+                int p5, 
+                sbyte* p6, 
+                int* p7);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern int CryptReleaseContext(
+                uint p0, 
+                uint p1);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern int CryptDestroyKey(
+                uint p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int CryptVerifySignatureW(
+                uint p0, 
+                byte* p1, 
+                uint p2, 
+                uint p3, 
+                ushort* p4, 
+                uint p5);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int CryptImportKey(
+                uint p0, 
+                byte* p1, 
+                uint p2, 
+                uint p3, 
+                uint p4, 
+                uint* p5);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int FreeResource(
+                void* p0);
+
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+            public static extern unsafe int StringFromGUID2(
+                _GUID* p0, 
+                ushort* p1, 
+                int p2);
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe h* la(h* b, object t)
+            {	System.Runtime.InteropServices.GCHandle th;
+            IntPtr tmp = new IntPtr(
+            *(System.Int32*)((System.Int32) b));
+            th = (System.Runtime.InteropServices.GCHandle) tmp;
+            th.Target = t;
+            return b;
+            }
+
+            public static unsafe object lb(h* b)
+            {	System.Runtime.InteropServices.GCHandle th;
+            IntPtr tmp = new IntPtr(
+            *(System.Int32*)((System.Int32) b));
+            th = (System.Runtime.InteropServices.GCHandle) tmp;
+            return th.Target;
+            }
+
+            public static unsafe ushort* le(ATL.j* b, int nLength)
+            {	ATL.CStringData* psd;
+            psd = (ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16);
+            if (((1 - *(System.Int32*)((System.Int32) (System.Int32) psd + 12)) |
+            (*(System.Int32*)((System.Int32) (System.Int32) psd + 8) - nLength)) < 0)
+            {	lf(b, nLength);
+            }
+            return (ushort*) *(System.Int32*)((System.Int32) b);
+            }
+
+            public static unsafe void lf(ATL.j* b, int nLength)
+            {	int nNewLength;
+            ATL.CStringData* pOldData;
+            int nLen;
+            int t9;
+
+            pOldData = (ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16);
+            nLen = *(System.Int32*)((System.Int32) (System.Int32) pOldData + 4);
+            if (nLen > nLength)
+            {
+            nLength = nLen;
+            }
+            if (*(System.Int32*)((System.Int32) (System.Int32) pOldData + 12) <= 1)
+            {	t9 = *(System.Int32*)((System.Int32) (System.Int32) pOldData + 8);
+            if (t9 < nLength)
+            {
+            nNewLength = t9;
+            if (nNewLength > 1024)
+            {
+            nNewLength = nNewLength + 1024;
+            }
+            else
+            {
+            nNewLength = nNewLength << 1;
+            }
+            if (nNewLength < nLength)
+            {
+            nNewLength = nLength;
+            }
+            lk(b, nNewLength);
+            }
+            return;
+            }
+            lg(b, nLength);
+            }
+
+            public static void lh()
+            {
+            lj(-(2147024882));
+            }
+
+            public static void lj(int hr)
+            {	if (hr == -2147024882)
+            {
+            AfxThrowMemoryException();
+            return;
+            }
+            else
+            {
+            AfxThrowOleException(hr);
+            return;
+            }
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe ATL.g* lo(ATL.g* b, ATL.g* strSrc)
+            {
+            lp((ATL.j*) b, (ATL.j*) strSrc);
+            return b;
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe ATL.j* lp(ATL.j* b, ATL.j* strSrc)
+            {	ATL.CStringData* pSrcData;
+            pSrcData = (ATL.CStringData*) (*(System.Int32*)((System.Int32) strSrc) - 16);
+            *(System.Int32*)((System.Int32) b) =
+            (System.Int32) ((System.Int32) (System.Int32) lm(pSrcData) + 16);
+            return b;
+            }
+
+            public static unsafe void lq(ATL.j* b)
+            {
+            ln((ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16));
+            }
+
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(
+                System.Runtime.InteropServices.UnmanagedType.U1)]
+            public static unsafe bool lr(ATL.g* b, void* pv)
+            {	bool result;
+            result = false;
+            if (pv != null)
+            {	if (((System.Int32) (System.Int32) pv & -65536) == 0)
+            {
+            ls(b, (uint) (System.UInt16) (System.Int32) pv);
+            result = true;
+            }
+            }
+            return result;
+            }
+
+            public static unsafe int ls(ATL.g* b, uint nID)
+            {	HINSTANCE__* hInstResource;
+            hInstResource = AfxFindStringResourceHandle(nID);
+            if (hInstResource == null)
+            {
+            return 0;
+            }
+            return ls(b, hInstResource, nID);
+            }
+
+            public static unsafe ATL.ATLSTRINGRESOURCEIMAGE* lt(HINSTANCE__* hInstance,
+            uint id)
+            {	HRSRC__* hrsrc;
+            hrsrc = FindResourceW(hInstance, (ushort*) (System.UInt16) (((uint) id >> 4) + 1),
+            (ushort*) 6);
+            if (hrsrc == null)
+            {
+            return null;
+            }
+            return lu(hInstance, hrsrc, id);
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe ATL.g* lv(ATL.g* b, ushort* pszSrc)
+            {
+            lw((ATL.j*) b, pszSrc);
+            return b;
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe ATL.j* lw(ATL.j* b, ushort* pszSrc)
+            {
+            lc(b, pszSrc, lx(pszSrc));
+            return b;
+            }
+
+            public static unsafe int lx(ushort* psz)
+            {	if (psz == null)
+            {
+            return 0;
+            }
+            return (int) wcslen(psz);
+            }
+
+            public static unsafe ushort* ly(ATL.j* b)
+            {
+            return (ushort*) *(System.Int32*)((System.Int32) b);
+            }
+
+            public static unsafe void lz(ATL.g* b)
+            {
+            ln((ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16));
+            }
+
+            public static unsafe void mb(COleDropSource* b)
+            {
+            abc((CCmdTarget*) b);
+            }
+
+            public static unsafe void mc(CObject* b, CArchive* ar)
+            {
+            }
+
+            public static unsafe GalleNia.FileViewControl.FileView mp(m* b)
+            {	System.Runtime.InteropServices.GCHandle th;
+            IntPtr tmp = new IntPtr(
+            *(System.Int32*)((System.Int32) b));
+            th = (System.Runtime.InteropServices.GCHandle) tmp;
+            return (GalleNia.FileViewControl.FileView) th.Target;
+            }
+
+            public static unsafe void mt(CFileAbout* b, CDataExchange* pDX)
+            {
+            DDX_Text(pDX, 242, (ATL.g*) (CFileAbout* )
+            ((System.Int32) (System.Int32) b + 464));
+            DDX_Text(pDX, 243, (ATL.g*) (CFileAbout* )
+            ((System.Int32) (System.Int32) b + 468));
+            }
+
+            public static unsafe void mx(CWnd* b)
+            {
+            EnableWindow((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 1);
+            }
+
+            public static unsafe void my(CWnd* b)
+            {
+            EnableWindow((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 0);
+            }
+
+            public static unsafe void mz(CWnd* b, CDataExchange* pDX)
+            {
+            }
+
+            public static unsafe void nc(COleDataSourceEx* b)
+            {
+            adh((COleDataSource*) b);
+            }
+
+            public static unsafe int ni(CFolderList* b, uint attribs)
+            {	int result;
+            if ((attribs & 536870912) == 0)
+            {
+            result = 0;
+            }
+            else
+            {
+            if ((attribs & 4194304) != 0)
+            if ((attribs & 1073741824) != 0)
+            if (*(System.Int32*)((System.Int32) (System.Int32) b + 120) >= 393216)
+            {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 640) == 0)
+            {
+            result = 0;
+            }
+            else
+            {
+            result = 1;
+            }
+            return result;
+            }
+            result = 1;
+            }
+            return result;
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe LVITEMDATA* nl(LVITEMDATA* b)
+            {
+            sr((h*) (LVITEMDATA* )((System.Int32) (System.Int32) b + 8));
+            return b;
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe CustomColInfo* nm(CustomColInfo* b)
+            {
+            lo((ATL.g*) (CustomColInfo* )((System.Int32) (System.Int32) b + 24));
+            return b;
+            }
+
+            public static unsafe void nn(CustomColInfo* b)
+            {
+            lz((ATL.g*) (CustomColInfo* )((System.Int32) (System.Int32) b + 24));
+            }
+
+            public static unsafe void np(CFolderList* b)
+            {	_ITEMIDLIST* lpiViewItem;
+            int t15;
+            t15 = *(System.Int32*)((System.Int32) (System.Int32) b + 336);
+            if (((uint) t15 != 0) &&
+            (*(System.SByte*)((System.Int32) (System.Int32) b + 188) == 0))
+            {
+            lpiViewItem = ConcatPidls(null, (_ITEMIDLIST*) t15);
+            }
+            else
+            {
+            lpiViewItem = ConcatPidls(null, (_ITEMIDLIST*) *(System.Int32*)((System.Int32) (System.Int32) b
+            + 340));
+            }
+            nj(b, lpiViewItem, 1);
+            *(System.SByte*)((System.Int32) (System.Int32) b + 188) = 1;
+            }
+
+            public static unsafe void ns(LVITEMDATA* b)
+            {
+            ss((h*) (LVITEMDATA* )((System.Int32) (System.Int32) b + 8));
+            }
+
+            public static unsafe void od(CFolderList* b)
+            {
+            qa(b, 0);
+            return;
+            }
+
+            public static unsafe void om(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            {
+            if ((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 28) & 8) == 0)
+            {
+            return;
+            }
+            if (((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 24) ^
+            *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 20)) & 2) != 0)
+            {	*pResult =
+            ((!mp((m* )((System.Int32) (System.Int32) b + 80)).
+            FireBeforeSelectionChangeInt(*(System.Int32*)((System.Int32) (System.Int32)
+            pNMHDR + 12))) ? 1 : 0);
+            }
+            return;
+            }
+
+            public static unsafe int op(CFolderList* b, tagCREATESTRUCTW* cs)
+            {
+            return abr((CWnd*) b, cs);
+            }
+
+            public static unsafe void oq(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            {
+            if (*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16) ==
+            *(System.Int32*)((System.Int32) (System.Int32) b + 148))
+            {	*(System.Int32*)((System.Int32) (System.Int32) b + 144) =
+            ((*(System.Int32*)((System.Int32) (System.Int32) b + 144) == 0 ? 1 : 0));
+            }
+            else
+            {
+            *(System.Int32*)((System.Int32) (System.Int32) b + 144) = 0;
+            }
+            *(System.Int32*)((System.Int32) (System.Int32) b + 148) =
+            (System.Int32) (*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16));
+            lw((ATL.j*) (CFolderList* )((System.Int32) (System.Int32) b + 704),
+            (ushort*) (*(System.Int32*)((System.Int32) (System.Int32) b + 360) +
+            *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16) * 40 + 24));
+            if (*(System.Int32*)((System.Int32) (System.Int32) b + 696) != 0)
+            {	nz(b);
+            }
+            else
+            {	pn(b);
+            pp(b);
+            }
+            *pResult = 0;
+            }
+
+            public static unsafe void os(CFolderList* b, int item)
+            {	int t21;
+            t21 = (int) ((uint) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b +
+            28), 4140, (System.UInt32) item,
+            61440) >> 12);
+            if ((t21 != 0) &&
+            !mp((m* )((System.Int32) (System.Int32) b + 80)).FireItemCheckInt(item))
+            {	if (t21 == 2)
+            {
+            abl((CListCtrl*) b, item, 1u << 12, 61440);
+            }
+            else
+            {
+            abl((CListCtrl*) b, item, 2u << 12, 61440);
+            }
+            }
+            return;
+            }
+
+            public static unsafe void pl(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            {
+            if ((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 28) & 8) !=
+            0)
+            {	if (((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 24) ^
+            *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 20)) & 2) != 0)
+            {
+            mp((m* )((System.Int32) (System.Int32) b + 80)).
+            FireAfterSelectionChangeInt(*(System.Int32*)((System.Int32) (System.Int32)
+            pNMHDR + 12));
+            }
+            }
+            *pResult = 0;
+            return;
+            }
+
+            public static unsafe void po(CFolderList* b)
+            {	int nCol;
+            HDC__* dcEdit;
+            int nRow;
+            HBITMAP__* hbSaved;
+            uint crReplace;
+            HBITMAP__* hbPlus;
+            HBITMAP__* hbMinus;
+
+            crReplace = GetSysColor(15);
+            hbPlus = LoadBitmapW((HINSTANCE__*) *(System.Int32*)((System.Int32) (System.Int32)
+            AfxGetModuleState() + 8), (ushort*) 213);
+            dcEdit = CreateCompatibleDC(vo(vn((CWnd*) b)));
+            hbSaved = (HBITMAP__*) SelectObject(dcEdit, hbPlus);
+            nCol = 0;
+            do {	nRow = 0;
+            do {	if (GetPixel(dcEdit, nCol, nRow) == 255)
+            {	SetPixel(dcEdit, nCol, nRow, crReplace);
+            }
+            nRow = nRow + 1;
+            }
+            while (nRow <= 15);
+            nCol = nCol + 1;
+            }
+            while (nCol <= 15);
+            *(System.Int32*)((System.Int32) (System.Int32) b + 92) =
+            (int) SelectObject(dcEdit, hbSaved);
+            hbMinus = LoadBitmapW((HINSTANCE__*) *(System.Int32*)((System.Int32) (System.Int32)
+            AfxGetModuleState() + 8), (ushort*) 214);
+            SelectObject(dcEdit, hbMinus);
+            nCol = 0;
+            do {	nRow = 0;
+            do {	if (GetPixel(dcEdit, nCol, nRow) == 255)
+            {	SetPixel(dcEdit, nCol, nRow, crReplace);
+            }
+            nRow = nRow + 1;
+            }
+            while (nRow <= 15);
+            nCol = nCol + 1;
+            }
+            while (nCol <= 15);
+            *(System.Int32*)((System.Int32) (System.Int32) b + 96) =
+            (int) SelectObject(dcEdit, hbSaved);
+            DeleteDC(dcEdit);
+            return;
+            }
+
+            public static unsafe void pr(CFolderList* b, int style)
+            {	int nAdd;
+            int nRemove;
+            int nOldStyle;
+            int nViewStyle;
+
+            nOldStyle = *(System.Int32*)((System.Int32) (System.Int32) b + 328);
+            if (nOldStyle != style)
+            {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 28) != 0)
+            {	if (style != 4)
+            {	nViewStyle = style;
+            }
+            else
+            {	nViewStyle = 0;
+            }
+            acb((CWnd*) b, 3, (uint) (nViewStyle & 3), 0);
+            if ((uint) *(System.Int32*)((System.Int32) (System.Int32) b + 700) >=
+            393216)
+            {	if (style == 2)
+            {	nRemove = 256;
+            }
+            else
+            {	nRemove = 0;
+            }
+            if (style != 2)
+            {	nAdd = 256;
+            }
+            else
+            {	nAdd = 0;
+            }
+            acb((CWnd*) b, (uint) nRemove, (uint) nAdd, 0);
+            }
+            *(System.Int32*)((System.Int32) (System.Int32) b + 148) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) b + 144) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) b + 328) = style;
+            if ((nOldStyle == 4) || (style == 4))
+            {	rb(b);
+            ImageList_SetImageCount(
+            (_IMAGELIST*) *(System.Int32*)((System.Int32) (System.Int32) b + 444), 3);
+            *(System.Int32*)((System.Int32) (System.Int32) b + 708) = 2;
+            adz((CMapPtrToPtr* )((System.Int32) (System.Int32) b + 448));
+            }
+            nz(b);
+            }
+            *(System.Int32*)((System.Int32) (System.Int32) b + 328) = style;
+            }
+            return;
+            }
+
+            public static unsafe int qd(CFolderList* b)
+            {	CHeaderCtrl* pHeader;
+            int result;
+            if (*(System.Int32*)((System.Int32) (System.Int32) b + 328) != 1)
+            {	result = 0;
+            return result;
+            }
+            pHeader = acp((CListCtrl*) b);
+            if (pHeader == null)
+            {	result = 0;
+            return result;
+            }
+            return vp(pHeader);
+            }
+
+            public static unsafe void qe(CFolderList* b, int CheckType)
+            {	int nItemCount;
+            int nIndex;
+
+            if (*(System.SByte*)((System.Int32) (System.Int32) b + 308) == 0)
+            {	return;
+            }
+            nItemCount = wj((CListCtrl*) b);
+            if (CheckType == 1)
+            {	nIndex = 0;
+            if (0 < nItemCount)
+            {	do {	acr((CListCtrl*) b, nIndex, 1);
+            nIndex = nIndex + 1;
+            }
+            while (nIndex < nItemCount);
+            }
+            }
+            else
+            {	nIndex = 0;
+            if (0 < nItemCount)
+            {	do {	acr((CListCtrl*) b, nIndex, 0);
+            nIndex = nIndex + 1;
+            }
+            while (nIndex < nItemCount);
+            }
+            }
+            return;
+            }
+
+            public static unsafe void qf(CFolderList* b, short nNewValue)
+            {
+            *(System.Int16*)((System.Int32) (System.Int32) b + 152) = nNewValue;
+            if (*(System.Int32*)((System.Int32) (System.Int32) b + 28) != 0)
+            {	acb((CWnd*) b, (uint) (nNewValue == 1 ? 0 : 8388608),
+            (uint) (nNewValue != 1 ? 0 : 8388608), 0);
+            aca((CWnd*) b, (uint) (nNewValue == 2 ? 0 : 512), (uint) (nNewValue != 2 ? 0 : 512), 0);
+            abz((CWnd*) b, null, 0, 0, 0, 0, 567);
+            }
+            return;
+            }
+
+            public static unsafe void qh(CFolderList* b, int nNewValue)
+            {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 88) !=
+            (System.Int32) nNewValue)
+            {	*(System.Int32*)((System.Int32) (System.Int32) b + 88) =
+            (System.Int32) nNewValue;
+            if ((*(System.Int32*)((System.Int32) (System.Int32) b + 328) == 1) &&
+            (*(System.Int32*)((System.Int32) (System.Int32) b + 28) != 0))
+            {
+            pn(b);
+            }
+            }
+            return;
+            }
+
+            public static unsafe int qm(CFolderList* b)
+            {	__POSITION** pos;
+            int result;
+            pos = (__POSITION* *)
+            ((System.Int32) (System.Int32) b + 112);
+            if (*(System.Int32*)((System.Int32) (System.Int32) pos) == 0)
+            {	result = -1;
+            return result;
+            }
+            return wd((CListCtrl*) b, pos);
+            }
+
+            public static unsafe int qn(CFolderList* b)
+            {	__POSITION* tmpPos;
+            __POSITION** newPos;
+
+            tmpPos = wf((CListCtrl*) b);
+            newPos = (__POSITION* *)
+            ((System.Int32) (System.Int32) b + 112);
+            *(System.Int32*)((System.Int32) (System.Int32) newPos) = (System.Int32) tmpPos;
+            if (tmpPos == null)
+            {	return -1;
+            }
+            return wd((CListCtrl*) b, newPos);
+            }
+
+            public static unsafe void rb(CFolderList* b)
+            {
+            if (*(System.Int32*)((System.Int32) (System.Int32) b + 328) == 4)
+            {	vi((CListCtrl*) b, (CImageList* )
+            ((System.Int32) (System.Int32) b + 440), 0);
+            }
+            else
+            {	vi((CListCtrl*) b, (CImageList* )
+            ((System.Int32) (System.Int32) b + 476), 1);
+            vi((CListCtrl*) b, (CImageList* ) ((System.Int32) (System.Int32) b + 484),
+            0);
+            }
+            return;
+            }
+
+            public static unsafe uint rs(CFolderList* b,
+            __MIDL___MIDL_itf_shobjidl_0196_0002* scid)
+            {	int n2;
+            int nIndex1;
+            int t19;
+
+            t19 = *(System.Int32*)((System.Int32) (System.Int32) b + 364);
+            nIndex1 = 0;
+            if (0 < t19)
+            {	n2 = 0;
+            do {	if (memcmp(
+            (void*) (*(System.Int32*)((System.Int32) (System.Int32) b + 360)
+            + n2), scid, 20) == 0)
+            {	return (uint) nIndex1;
+            }
+            nIndex1 = nIndex1 + 1;
+            n2 = n2 + 40;
+            }
+            while (nIndex1 < t19);
+            }
+            return 0;
+            }
+
+            public static unsafe void rv(CFolderList* b, int enable)
+            {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 692) !=
+            (System.Int32) enable)
+            {	*(System.Int32*)((System.Int32) (System.Int32) b + 692) = enable;
+            if (*(System.Int32*)((System.Int32) (System.Int32) b + 28) != 0)
+            {	nz(b);
+            }
+            }
+            return;
+            }
+
+            public static unsafe int rw(CFolderList* b)
+            {	int result;
+            if (IsClipboardFormatAvailable(
+            (uint) *(System.Int32*)((System.Int32) (System.Int32) b + 192)) == 0)
+            {	if (IsClipboardFormatAvailable(15) == 0)
+            {	result = 0;
+            }
+            else
+            {
+            result = 1;
+            }
+            return result;
+            }
+            result = 1;
+            return result;
+            }
+
+            public static unsafe void sb(CFolderList* b, int cx, int cy)
+            {
+            *(System.Int32*)((System.Int32) (System.Int32) b + 712) = (System.Int32) cx;
+            *(System.Int32*)((System.Int32) (System.Int32) b + 716) = (System.Int32) cy;
+            if (*(System.Int32*)((System.Int32) (System.Int32) b + 28) != 0)
+            {	CImageList* il;
+            il = (CImageList* ) ((System.Int32) (System.Int32) b + 440);
+            adl(il);
+            adk(il, *(System.Int32*)((System.Int32) (System.Int32) b + 712),
+            *(System.Int32*)((System.Int32) (System.Int32) b + 716), 25, 0, 5);
+            ImageList_SetBkColor((_IMAGELIST*) *(System.Int32*)((System.Int32) (System.Int32) b +
+            444), (uint) *(System.Int32*)((System.Int32) (System.Int32) b + 100));
+            rz(b);
+            }
+            return;
+            }
+
+            public static unsafe void FillSolidRect(HDC__* hdc, uint clr,
+            tagRECT* lpRect)
+            {
+            SetBkColor(hdc, clr);
+            ExtTextOutW(hdc, 0, 0, 2, lpRect, null, 0, null);
+            }
+
+            public static unsafe ATL.g* sj(ATL.g* b, ushort* pszTargets)
+            {	ushort* psz;
+            ushort* pchLast;
+
+            if (((int) pszTargets == 0) || (*pszTargets == 0))
+            {	return b;
+            }
+            psz = (ushort*) *(System.Int32*)((System.Int32) b);
+            pchLast = null;
+            if (*psz != 0)
+            {	do {	if (wcschr(pszTargets, *psz) != null)
+            {	if (pchLast == null)
+            {	pchLast = psz;
+            }
+            }
+            else
+            {	pchLast = null;
+            }
+            psz = (ushort* )((System.Int32) (System.Int32) psz + 2);
+            }
+            while (*psz != 0);
+            if ((int) pchLast != 0)
+            {	sz((ATL.j*) b,
+            (int) (System.Int32) pchLast - *(System.Int32*)((System.Int32) b) >> 1);
+            }
+            }
+            return b;
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(
+                System.Runtime.InteropServices.UnmanagedType.U1)]
+            public static unsafe bool sp(ATL.g* str1, ushort* psz2)
+            {
+            return wcscmp((ushort*) *(System.Int32*)((System.Int32) str1), psz2) == 0;
+            }
+
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(
+                System.Runtime.InteropServices.UnmanagedType.U1)]
+            public static unsafe bool sq(ATL.g* str1, ushort* psz2)
+            {
+            return wcscmp((ushort*) *(System.Int32*)((System.Int32) str1), psz2) != 0;
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe h* sr(h* b)
+            {	IntPtr cookie;
+            System.Runtime.InteropServices.GCHandle gch;
+
+            gch = System.Runtime.InteropServices.GCHandle.Alloc(null);
+            cookie = (IntPtr) gch;
+            *(System.Int32*)((System.Int32) b) = cookie.ToInt32();
+            return b;
+            }
+
+            public static unsafe void ss(h* b)
+            {	System.Runtime.InteropServices.GCHandle th;
+            IntPtr tmp;
+
+            tmp = new IntPtr(*(System.Int32*)((System.Int32) b));
+            th = (System.Runtime.InteropServices.GCHandle) tmp;
+            th.Free();
+            *(System.Int32*)((System.Int32) b) = 0;
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe m* st(m* b)
+            {	IntPtr cookie;
+            System.Runtime.InteropServices.GCHandle gch;
+
+            gch = System.Runtime.InteropServices.GCHandle.Alloc(null);
+            cookie = (IntPtr) gch;
+            *(System.Int32*)((System.Int32) b) = cookie.ToInt32();
+            return b;
+            }
+
+            public static unsafe void su(m* b)
+            {	System.Runtime.InteropServices.GCHandle th;
+            IntPtr tmp;
+
+            tmp = new IntPtr(*(System.Int32*)((System.Int32) b));
+            th = (System.Runtime.InteropServices.GCHandle) tmp;
+            th.Free();
+            *(System.Int32*)((System.Int32) b) = 0;
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe m* sv(m* b, GalleNia.FileViewControl.FileView t)
+            {	System.Runtime.InteropServices.GCHandle th;
+            IntPtr tmp = new IntPtr(
+            *(System.Int32*)((System.Int32) b));
+            th = (System.Runtime.InteropServices.GCHandle) tmp;
+            th.Target = t;
+            return b;
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe ATL.g* lo(ATL.g* b, ATL.IAtlStringMgr* pStringMgr)
+            {
+            lp((ATL.j*) b, pStringMgr);
+            return b;
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe ATL.g* lo(ATL.g* b, ushort* pch, int nLength,
+            ATL.IAtlStringMgr* pStringMgr)
+            {
+            lp((ATL.j*) b, pch, nLength, pStringMgr);
+            return b;
+            }
+
+            public static unsafe ATL.j* sx(ATL.j* b, ushort* pszSrc)
+            {
+            tb(b, pszSrc, lx(pszSrc));
+            return b;
+            }
+
+            public static unsafe void td(az* b, int nIndex, CustomColInfo* newElement)
+            {
+            if (nIndex >= *(System.Int32*)((System.Int32) (System.Int32) b + 8))
+            {	uc(b, nIndex + 1, -1);
+            }
+            no((CustomColInfo*) (nIndex * 40 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)),
+            newElement);
+            }
+
+            public static unsafe int te(az* b, CustomColInfo* newElement)
+            {	int nIndex;
+            nIndex = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
+            td(b, nIndex, newElement);
+            return nIndex;
+            }
+
+            public static unsafe CustomColInfo* tf(az* b, int nIndex)
+            {
+            return (CustomColInfo*) (nIndex * 40 + *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            }
+
+            public static unsafe void tg(az* b, int nIndex, int nCount)
+            {	int n10;
+            uint nMoveCount;
+            int n12;
+            int t13;
+
+            n10 = *(System.Int32*)((System.Int32) (System.Int32) b + 8) - nIndex -
+            nCount;
+            if (0 < nCount)
+            {	n12 = nIndex * 40;
+            nMoveCount = (uint) nCount;
+            do {	nn((CustomColInfo*) (n12 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
+            n12 = n12 + 40;
+            nMoveCount = nMoveCount - 1;
+            }
+            while (nMoveCount > 0);
+            }
+            if (n10 != 0)
+            {	t13 = *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            memmove((void*) (nIndex * 40 + t13),
+            (void*) ((nIndex + nCount) * 40 + t13), (uint) (n10 * 40));
+            }
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) =
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) - nCount;
+            }
+
+            public static unsafe void ti(az* b, CArchive* __unnamed000)
+            {	uint nOldSize;
+
+            if ((~*(System.Int32*)((System.Int32) (System.Int32) __unnamed000 + 24) &
+            1) != 0)
+            {	adn(__unnamed000,
+            (uint) *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            }
+            else
+            {	nOldSize = adm(__unnamed000);
+            uc(b, (int) nOldSize, -1);
+            }
+            SerializeElements(__unnamed000,
+            (CustomColInfo*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            }
+
+            public static unsafe void tn(ba* b, CArchive* __unnamed000)
+            {	uint nOldSize;
+
+            if ((~*(System.Int32*)((System.Int32) (System.Int32) __unnamed000 + 24) &
+            1) != 0)
+            {	adn(__unnamed000,
+            (uint) *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            }
+            else
+            {	nOldSize = adm(__unnamed000);
+            ud(b, (int) nOldSize, -1);
+            }
+            SerializeElements(__unnamed000,
+            (ShellNewItem*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            }
+
+            public static unsafe void tq(bb* b)
+            {	bb.CNode* pNode;
+
+            pNode = (bb.CNode*)
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            while (pNode != null)
+            {	lz((ATL.g*) (bb.CNode* )((System.Int32) (System.Int32) pNode + 8));
+            pNode = (bb.CNode*) *(System.Int32*)((System.Int32) (System.Int32) pNode);
+            }
+            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) b + 16) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = 0;
+            ach((CPlex*) *(System.Int32*)((System.Int32) (System.Int32) b + 20));
+            *(System.Int32*)((System.Int32) (System.Int32) b + 20) = 0;
+            }
+
+            public static unsafe void tv(bd* b)
+            {	bd.CNode* pNode;
+
+            pNode = (bd.CNode*)
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            while (pNode != null)
+            {	pNode = (bd.CNode*) *(System.Int32*)((System.Int32) (System.Int32) pNode);
+            }
+            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) b + 16) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = 0;
+            ach((CPlex*) *(System.Int32*)((System.Int32) (System.Int32) b + 20));
+            *(System.Int32*)((System.Int32) (System.Int32) b + 20) = 0;
+            }
+
+            public static unsafe void uc(az* b, int nNewSize, int nGrowBy)
+            {	CustomColInfo* pNewData;
+            int nOldSize;
+            int i;
+            int j;
+            int nIndex;
+            uint t31;
+            int i2;
+            int t33;
+            int nNewMax;
+            CustomColInfo* pElement;
+            bool bConstructed;
+
+            if (nGrowBy != -1)
+            {
+            *(System.Int32*)((System.Int32) (System.Int32) b + 16) = nGrowBy;
+            }
+            if (nNewSize == 0)
+            {
+            if (*(System.Int32*)((System.Int32) (System.Int32) b + 4) != 0)
+            {	nIndex = 0;
+            if (0 < *(System.Int32*)((System.Int32) (System.Int32) b + 8))
+            {	i2 = 0;
+            do {	nn((CustomColInfo*)
+            ((System.Int32) (System.Int32) i2 +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
+            nIndex = nIndex + 1;
+            i2 = (System.Int32) (i2 + 40);
+            }
+            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            }
+            abg((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = 0;
+            }
+            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = 0;
+            }
+            else
+            {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 4) == 0)
+            {	t33 = *(System.Int32*)((System.Int32) (System.Int32) b + 16);
+            if (nNewSize > t33)
+            {	t31 = (uint) nNewSize;
+            }
+            else
+            {	t31 = (uint) t33;
+            }
+            pNewData = (CustomColInfo*) abh(t31 * 40);
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = (int) pNewData;
+            memset(pNewData, 0, t31 * 40);
+            nIndex = 0;
+            if (0 < nNewSize)
+            {	do {	pElement = (CustomColInfo*) (nIndex * 40 +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            bConstructed = false;
+            try
+            {	if (pElement != null)
+            {	nm(pElement);
+            }
+            bConstructed = true;
+            }
+            finally
+            {	if (!bConstructed)
+            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) b + 4) +
+            nIndex * 40));
+            }
+            }
+            nIndex = nIndex + 1;
+            }
+            while (nIndex < nNewSize);
+            }
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = (System.Int32) nNewSize;
+            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = (System.Int32) t31;
+            }
+            else
+            {	nOldSize = *(System.Int32*)((System.Int32) (System.Int32) b + 12);
+            if (nNewSize <= nOldSize)
+            {	i = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
+            if (nNewSize > i)
+            {	memset((void*) (i * 40 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)), 0,
+            (uint) ((nNewSize - i) * 40));
+            nIndex = 0;
+            if (0 < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b
+            + 8))
+            {	do {	pElement = (CustomColInfo*) ((nIndex +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 40 +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            bConstructed = false;
+            try
+            {	if (pElement != null)
+            {	nm(pElement);
+            }
+            bConstructed = true;
+            }
+            finally
+            {	if (!bConstructed)
+            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) b + 4) +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) * 40 + nIndex * 40));
+            }
+            }
+            nIndex = nIndex + 1;
+            }
+            while (nIndex < nNewSize - *(System.Int32*)((System.Int32)
+            (System.Int32) b + 8));
+            }
+            }
+            else if (i > nNewSize)
+            {	nIndex = 0;
+            if (0 < i - nNewSize)
+            {	j = nNewSize * 40;
+            do {	nn((CustomColInfo*)
+            ((System.Int32) (System.Int32) j +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
+            nIndex = nIndex + 1;
+            j = (System.Int32) (j + 40);
+            }
+            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) b + 8) -
+            nNewSize);
+            }
+            }
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) =
+            (System.Int32) nNewSize;
+            }
+            else
+            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) b + 16);
+            if (nGrowBy == 0)
+            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) b + 8) / 8;
+            if (nGrowBy < 4)
+            {	nGrowBy = 4;
+            }
+            else if (nGrowBy > 1024)
+            {	nGrowBy = 1024;
+            }
+            }
+            nNewMax = nGrowBy + nOldSize;
+            if (nNewMax < nNewSize)
+            {	nNewMax = nNewSize;
+            }
+            pNewData = (CustomColInfo* ) abh((uint) (nNewMax * 40));
+            memcpy(pNewData, (void*) *(System.Int32*)((System.Int32) (System.Int32)
+            b + 4),
+            (uint) (*(System.Int32*)((System.Int32) (System.Int32) b + 8) * 40));
+            i = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
+            memset((void*) (i * 40 + (System.Int32) pNewData), 0,
+            (uint) ((nNewSize - i) * 40));
+            nIndex = 0;
+            if (0 < (nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8)))
+            {	do {	pElement = (CustomColInfo*) ((nIndex +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 40 +
+            (System.Int32) pNewData);
+            bConstructed = false;
+            try
+            {	if (pElement != null)
+            {	nm(pElement);
+            }
+            bConstructed = true;
+            }
+            finally
+            {	if (!bConstructed)
+            {	delete(pElement, (void*) ((System.Int32) pNewData +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) * 40 + nIndex * 40));
+            }
+            }
+            nIndex = nIndex + 1;
+            }
+            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            }
+            abg((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4) =
+            (System.Int32) pNewData;
+            *(System.Int32*)((System.Int32) b + 8) = nNewSize;
+            *(System.Int32*)((System.Int32) b + 12) = nNewMax;
+            }
+            }
+            }
+            return;
+            }
+
+            public static unsafe void SerializeElements(CArchive* ar, CustomColInfo* pElements,
+            int nCount)
+            {	uint nRemaining;
+            uint nChunk;
+            uint nBytes;
+            CustomColInfo* pCurrent;
+
+            nRemaining = (uint) nCount;
+            pCurrent = pElements;
+            if ((~*(System.Int32*)((System.Int32) (System.Int32) ar + 24) & 1) != 0)
+            {	if ((uint) nCount > 0)
+            {	do {	if (nRemaining < 53687091)
+            {	nChunk = nRemaining;
+            }
+            else
+            {	nChunk = 53687091;
+            }
+            nBytes = nChunk * 40;
+            zs(ar, pCurrent, nBytes);
+            nRemaining = nRemaining - nChunk;
+            pCurrent = (CustomColInfo*) ((System.Int32) nBytes + (System.Int32) pCurrent);
+            }
+            while (nRemaining > 0);
+            }
+            }
+            else
+            {	if ((uint) nCount > 0)
+            {	do {	if (nRemaining < 53687091)
+            {	nChunk = nRemaining;
+            }
+            else
+            {	nChunk = 53687091;
+            }
+            nBytes = nChunk * 40;
+            ado(ar, pCurrent, nBytes);
+            nRemaining = nRemaining - nChunk;
+            pCurrent = (CustomColInfo*) ((System.Int32) nBytes + (System.Int32) pCurrent);
+            }
+            while (nRemaining > 0);
+            }
+            }
+            return;
+            }
+
+            public static unsafe void ud(ba* b, int nNewSize, int nGrowBy)
+            {	ShellNewItem* pNewData;
+            int nOldSize;
+            int i;
+            int j;
+            int nIndex;
+            uint t33;
+            int i2;
+            int t7;
+            int nNewMax;
+            ShellNewItem* pElement;
+            bool bConstructed;
+
+            if (nGrowBy != -1)
+            {
+            *(System.Int32*)((System.Int32) (System.Int32) b + 16) = nGrowBy;
+            }
+            if (nNewSize == 0)
+            {
+            if (*(System.Int32*)((System.Int32) (System.Int32) b + 4) != 0)
+            {	nIndex = 0;
+            if (0 < *(System.Int32*)((System.Int32) (System.Int32) b + 8))
+            {	i2 = 0;
+            do {	nx((ShellNewItem*)
+            ((System.Int32) (System.Int32) i2 +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
+            nIndex = nIndex + 1;
+            i2 = (System.Int32) (i2 + 28);
+            }
+            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            }
+            abg((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = 0;
+            }
+            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = 0;
+            }
+            else
+            {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 4) == 0)
+            {	t7 = *(System.Int32*)((System.Int32) (System.Int32) b + 16);
+            if (nNewSize > t7)
+            {	t33 = (uint) nNewSize;
+            }
+            else
+            {	t33 = (uint) t7;
+            }
+            pNewData = (ShellNewItem*) abh(t33 * 28);
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = (int) pNewData;
+            memset(pNewData, 0, t33 * 28);
+            nIndex = 0;
+            if (0 < nNewSize)
+            {	do {	pElement = (ShellNewItem*) (nIndex * 28 +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            bConstructed = false;
+            try
+            {	if (pElement != null)
+            {	nw(pElement);
+            }
+            bConstructed = true;
+            }
+            finally
+            {	if (!bConstructed)
+            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) b + 4) +
+            nIndex * 28));
+            }
+            }
+            nIndex = nIndex + 1;
+            }
+            while (nIndex < nNewSize);
+            }
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = (System.Int32) nNewSize;
+            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = (System.Int32) t33;
+            }
+            else
+            {	nOldSize = *(System.Int32*)((System.Int32) (System.Int32) b + 12);
+            if (nNewSize <= nOldSize)
+            {	i = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
+            if (nNewSize > i)
+            {	memset((void*) (i * 28 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)), 0,
+            (uint) ((nNewSize - i) * 28));
+            nIndex = 0;
+            if (0 < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b
+            + 8))
+            {	do {	pElement = (ShellNewItem*) ((nIndex +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 28 +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            bConstructed = false;
+            try
+            {	if (pElement != null)
+            {	nw(pElement);
+            }
+            bConstructed = true;
+            }
+            finally
+            {	if (!bConstructed)
+            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) b + 4) +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) * 28 + nIndex * 28));
+            }
+            }
+            nIndex = nIndex + 1;
+            }
+            while (nIndex < nNewSize - *(System.Int32*)((System.Int32)
+            (System.Int32) b + 8));
+            }
+            }
+            else if (i > nNewSize)
+            {	nIndex = 0;
+            if (0 < i - nNewSize)
+            {	j = nNewSize * 28;
+            do {	nx((ShellNewItem*)
+            ((System.Int32) (System.Int32) j +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
+            nIndex = nIndex + 1;
+            j = (System.Int32) (j + 28);
+            }
+            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) b + 8) -
+            nNewSize);
+            }
+            }
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) =
+            (System.Int32) nNewSize;
+            }
+            else
+            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) b + 16);
+            if (nGrowBy == 0)
+            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) b + 8) / 8;
+            if (nGrowBy < 4)
+            {	nGrowBy = 4;
+            }
+            else if (nGrowBy > 1024)
+            {	nGrowBy = 1024;
+            }
+            }
+            nNewMax = nGrowBy + nOldSize;
+            if (nNewMax < nNewSize)
+            {	nNewMax = nNewSize;
+            }
+            pNewData = (ShellNewItem* ) abh((uint) (nNewMax * 28));
+            memcpy(pNewData, (void*) *(System.Int32*)((System.Int32) (System.Int32)
+            b + 4),
+            (uint) (*(System.Int32*)((System.Int32) (System.Int32) b + 8) * 28));
+            i = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
+            memset((void*) (i * 28 + (System.Int32) pNewData), 0,
+            (uint) ((nNewSize - i) * 28));
+            nIndex = 0;
+            if (0 < (nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8)))
+            {	do {	pElement = (ShellNewItem*) ((nIndex +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 28 +
+            (System.Int32) pNewData);
+            bConstructed = false;
+            try
+            {	if (pElement != null)
+            {	nw(pElement);
+            }
+            bConstructed = true;
+            }
+            finally
+            {	if (!bConstructed)
+            {	delete(pElement, (void*) ((System.Int32) pNewData +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) * 28 + nIndex * 28));
+            }
+            }
+            nIndex = nIndex + 1;
+            }
+            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            }
+            abg((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4) =
+            (System.Int32) pNewData;
+            *(System.Int32*)((System.Int32) b + 8) = nNewSize;
+            *(System.Int32*)((System.Int32) b + 12) = nNewMax;
+            }
+            }
+            }
+            return;
+            }
+
+            public static unsafe void SerializeElements(CArchive* ar, ShellNewItem* pElements,
+            int nCount)
+            {	uint nRemaining;
+            uint nChunk;
+            uint nBytes;
+            ShellNewItem* pCurrent;
+
+            nRemaining = (uint) nCount;
+            pCurrent = pElements;
+            if ((~*(System.Int32*)((System.Int32) (System.Int32) ar + 24) & 1) != 0)
+            {	if ((uint) nCount > 0)
+            {	do {	if (nRemaining < 76695844)
+            {	nChunk = nRemaining;
+            }
+            else
+            {	nChunk = 76695844;
+            }
+            nBytes = nChunk * 28;
+            zs(ar, pCurrent, nBytes);
+            nRemaining = nRemaining - nChunk;
+            pCurrent = (ShellNewItem*) ((System.Int32) nBytes + (System.Int32) pCurrent);
+            }
+            while (nRemaining > 0);
+            }
+            }
+            else
+            {	if ((uint) nCount > 0)
+            {	do {	if (nRemaining < 76695844)
+            {	nChunk = nRemaining;
+            }
+            else
+            {	nChunk = 76695844;
+            }
+            nBytes = nChunk * 28;
+            ado(ar, pCurrent, nBytes);
+            nRemaining = nRemaining - nChunk;
+            pCurrent = (ShellNewItem*) ((System.Int32) nBytes + (System.Int32) pCurrent);
+            }
+            while (nRemaining > 0);
+            }
+            }
+            return;
+            }
+
+            public static unsafe void SerializeElements(CArchive* ar, uint* pElements, int nCount)
+            {	uint nRemaining;
+            uint nChunk;
+            uint nBytes;
+            uint* pCurrent;
+
+            nRemaining = (uint) nCount;
+            pCurrent = pElements;
+            if ((~*(System.Int32*)((System.Int32) (System.Int32) ar + 24) & 1) != 0)
+            {	if ((uint) nCount > 0)
+            {	do {	if (nRemaining < 536870911)
+            {	nChunk = nRemaining;
+            }
+            else
+            {	nChunk = 536870911;
+            }
+            zs(ar, pCurrent, nChunk * 4);
+            nRemaining = nRemaining - nChunk;
+            pCurrent = (uint* ) ((System.Int32) (nChunk * 4) + (System.Int32) pCurrent);
+            }
+            while (nRemaining > 0);
+            }
+            }
+            else
+            {	if ((uint) nCount > 0)
+            {	do {	if (nRemaining < 536870911)
+            {	nChunk = nRemaining;
+            }
+            else
+            {	nChunk = 536870911;
+            }
+            nBytes = nChunk * 4;
+            ado(ar, pCurrent, nBytes);
+            nRemaining = nRemaining - nChunk;
+            pCurrent = (uint* ) ((System.Int32) nBytes + (System.Int32) pCurrent);
+            }
+            while (nRemaining > 0);
+            }
+            }
+            return;
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe ShellNewItem* uh(ShellNewItem* b, ShellNewItem* c)
+            {
+            lw((ATL.j*) b, (ATL.j*) c);
+            lw((ATL.j*) ((System.Int32) (System.Int32) b + 4),
+            (ATL.j*) ((System.Int32) (System.Int32) c + 4));
+            lw((ATL.j*) ((System.Int32) (System.Int32) b + 8),
+            (ATL.j*) ((System.Int32) (System.Int32) c + 8));
+            *(System.Int32*)((System.Int32) (System.Int32) b + 12) =
+            *(System.Int32*)((System.Int32) (System.Int32) c + 12);
+            lw((ATL.j*) ((System.Int32) (System.Int32) b + 16),
+            (ATL.j*) ((System.Int32) (System.Int32) c + 16));
+            lw((ATL.j*) ((System.Int32) (System.Int32) b + 20),
+            (ATL.j*) ((System.Int32) (System.Int32) c + 20));
+            lw((ATL.j*) ((System.Int32) (System.Int32) b + 24),
+            (ATL.j*) ((System.Int32) (System.Int32) c + 24));
+            return b;
+            }
+
+            public static unsafe void delete(void* __unnamed000, void* __unnamed001)
+            {	return;
+            }
+
+            public static unsafe int ui(ushort* psz)
+            {	int result;
+            result = (int) (psz == null ? 0 : wcslen(psz));
+            return result;
+            }
+
+            public static unsafe long uj(ATL.CTimeSpan* b)
+            {
+            return (System.Int64) (*(System.Int64*)((System.Int32) (System.Int32) b) /
+            86400);
+            }
+
+            public static unsafe int um(ATL.CTime* b)
+            {	tm* ptmTemp;
+
+            ptmTemp = _localtime64((long*) b);
+            return *(System.Int32*)((System.Int32) ptmTemp + 12);
+            }
+
+            public static unsafe int un(ATL.CTime* b)
+            {	tm* ptmTemp;
+
+            ptmTemp = _localtime64((long*) b);
+            return *(System.Int32*)((System.Int32) ptmTemp + 16) + 1;
+            }
+
+            public static unsafe int uo(ATL.CTime* b)
+            {	tm* ptmTemp;
+
+            ptmTemp = _localtime64((long*) b);
+            return *(System.Int32*)((System.Int32) ptmTemp + 20) + 1900;
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe ATL.CTimeSpan* up(ATL.CTimeSpan* b, int lDays, int nHours,
+            int nMins, int nSecs)
+            {
+            *(System.Int64*)((System.Int32) (System.Int32) b) =
+            (((System.Int64) lDays * 24 + nHours) * 60 + nMins) *
+            60 + nSecs;
+            return b;
+            }
+
+            public static unsafe ATL.CTime* uq(ATL.CTime* b)
+            {
+            *(System.Int64*)((System.Int32) (System.Int32) b) = _time64(null);
+            return b;
+            }
+
+            public static unsafe void ur(COleDataObject* b)
+            {
+            acn(b);
+            }
+
+            public static unsafe int us(CListCtrl* b, int nCol)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4124, (System.UInt32) nCol, 0);
+            }
+
+            public static unsafe int ut(CImageList* b, CBitmap* pbmImage, uint crMask)
+            {
+            return ImageList_AddMasked(
+            (_IMAGELIST*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
+            (HBITMAP__* ) uu((CGdiObject* ) pbmImage), crMask);
+            }
+
+            public static unsafe void* uu(CGdiObject* b)
+            {	int t72;
+
+            if (b == null)
+            {	t72 = 0;
+            }
+            else
+            {	t72 = *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            }
+            return (void*) t72;
+            }
+
+            public static unsafe void uv(CWnd* b, CWnd* pWnd, CPoint pos)
+            {
+            acg(b);
+            }
+
+            public static unsafe int uw(CDC* b, int x, int y, int nWidth, int nHeight, CDC* pSrcDC,
+            int xSrc, int ySrc, uint dwRop)
+            {
+            return BitBlt((HDC__*) *(System.Int32*)((System.Int32) (System.Int32) b + 4), x, y,
+            nWidth, nHeight,
+            vo(pSrcDC), xSrc, ySrc, dwRop);
+            }
+
+            public static unsafe HDC__* uy(CDC* b)
+            {	int t77;
+
+            if (b == null)
+            {	t77 = 0;
+            }
+            else
+            {	t77 = *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            }
+            return (HDC__*) t77;
+            }
+
+            public static unsafe uint vd(CListCtrl* b)
+            {
+            return (System.UInt32) SendMessageW(
+            (HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4096, 0, 0);
+            }
+
+            public static unsafe CBitmap* ux(CDC* b, CBitmap* pBitmap)
+            {
+            return (CBitmap* ) acd((HDC__*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
+            uu((CGdiObject* ) pBitmap));
+            }
+
+            public static unsafe int ve(CDC* b, CDC* pDC)
+            {
+            return acc(b, CreateCompatibleDC(vo(pDC)));
+            }
+
+            public static unsafe int vf(CBitmap* b, CDC* pDC, int nWidth, int nHeight)
+            {
+            return aby((CGdiObject*) b,
+            CreateCompatibleBitmap((HDC__*) *(System.Int32*)((System.Int32)
+            (System.Int32) pDC + 4), nWidth, nHeight));
+            }
+
+            public static unsafe CImageList* vi(CListCtrl* b, CImageList* pImageList,
+            int nImageListType)
+            {
+            return ade((_IMAGELIST*)
+            SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4099, (System.UInt32) nImageListType, (int) vj(pImageList)));
+            }
+
+            public static unsafe _IMAGELIST* vj(CImageList* b)
+            {	int t79;
+
+            if (b == null)
+            {	t79 = 0;
+            }
+            else
+            {	t79 =
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            }
+            return (_IMAGELIST*) t79;
+            }
+
+            public static unsafe int vk(CListCtrl* b, uint cr)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4134, 0, (int) cr);
+            }
+
+            public static unsafe int vl(CListCtrl* b, uint cr)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4132, 0, (int) cr);
+            }
+
+            public static unsafe int vm(CListCtrl* b, uint cr)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4097, 0, (int) cr);
+            }
+
+            public static unsafe CDC* vn(CWnd* b)
+            {
+            return acf(GetDC((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28)));
+            }
+
+            public static unsafe HDC__* vo(CDC* b)
+            {	int t81;
+
+            if (b == null)
+            {	t81 = 0;
+            }
+            else
+            {	t81 = *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            }
+            return (HDC__*) t81;
+            }
+
+            public static unsafe int vp(CHeaderCtrl* b)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4608, 0, 0);
+            }
+
+            public static unsafe void vq(CWnd* b, uint nFlags, CPoint point)
+            {
+            acg(b);
+            }
+
+            public static unsafe int vr(CListCtrl* b, int nItem)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4104, (System.UInt32) nItem, 0);
+            }
+
+            public static unsafe int vs(CRect* b, tagPOINT point)
+            {
+            return PtInRect((tagRECT*) b, point);
+            }
+
+            public static unsafe int vt(CHeaderCtrl* b, int nPos, _HD_ITEMW* pHeaderItem)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4619, (System.UInt32) nPos, (int) pHeaderItem);
+            }
+
+            public static unsafe CEdit* vu(CListCtrl* b)
+            {
+            return (CEdit* )
+            acm((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4120,
+            0, 0));
+            }
+
+            public static unsafe int vv(CListCtrl* b, int nItem, uint dwData)
+            {
+            return xn(b, nItem, 0, 4u, null, 0, 0u, 0u, (int) dwData);
+            }
+
+            public static unsafe uint vw(CListCtrl* b, int nItem, uint nMask)
+            {
+            return (System.UInt32) SendMessageW(
+            (HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4140,
+            (System.UInt32) nItem, (int) nMask);
+            }
+
+            public static unsafe uint vx(CListCtrl* b)
+            {
+            return (System.UInt32) SendMessageW(
+            (HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4146, 0, 0);
+            }
+
+            public static unsafe CEdit* wc(CListCtrl* b, int nItem)
+            {
+            return (CEdit* )
+            acm((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4214,
+            (System.UInt32) nItem, 0));
+            }
+
+            public static unsafe int wd(CListCtrl* b, __POSITION** pos)
+            {	uint nOldNum;
+            nOldNum = (System.UInt32) (*(System.Int32*)((System.Int32) pos) - 1);
+            *(System.Int32*)((System.Int32) (System.Int32) pos) =
+            we(b, (int) nOldNum, 2) + 1;
+            return (int) nOldNum;
+            }
+
+            public static unsafe int we(CListCtrl* b, int nItem, int nFlags)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4108, (System.UInt32) nItem, (System.UInt16) nFlags);
+            }
+
+            public static unsafe __POSITION* wf(CListCtrl* b)
+            {
+            return (__POSITION*) (we(b, -1, 2) + 1);
+            }
+
+            public static unsafe int wg(CListCtrl* b, tagLVHITTESTINFO* pHitTestInfo)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4114, 0, (int) pHitTestInfo);
+            }
+
+            public static unsafe int wh(CListCtrl* b, tagLVITEMW* pItem)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4173, 0, (int) pItem);
+            }
+
+            public static unsafe void wi(CWnd* b, int bErase)
+            {
+            InvalidateRect((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), null,
+            bErase);
+            }
+
+            public static unsafe int wj(CListCtrl* b)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4100, 0, 0);
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe ATL.g* lv(ATL.g* b, ATL.g* strSrc)
+            {
+            lw((ATL.j*) b, (ATL.j*) strSrc);
+            return b;
+            }
+
+            public static unsafe int wl(CListCtrl* b)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4105, 0, 0);
+            }
+
+            public static unsafe void wm(CWaitCursor* b)
+            {
+            acj((CCmdTarget*) *(System.Int32*)((System.Int32) (System.Int32) AfxGetModuleState() + 4));
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe CWaitCursor* wn(CWaitCursor* b)
+            {
+            aci((CCmdTarget*) *(System.Int32*)((System.Int32) (System.Int32) AfxGetModuleState() + 4)
+            );
+            return b;
+            }
+
+            public static unsafe HICON__* wo(CWinApp* b, uint nIDResource)
+            {
+            return LoadIconW((HINSTANCE__*) *(System.Int32*)((System.Int32)
+            (System.Int32) AfxGetModuleState() + 12),
+            (ushort*) (System.UInt16) nIDResource);
+            }
+
+            [System.Runtime.CompilerServices.SpecialNameAttribute()]
+            public static unsafe ATL.g* lo(ATL.g* b)
+            {
+            lp((ATL.j*) b, AfxGetStringManager());
+            return b;
+            }
+
+            public static unsafe void wr(void* p)
+            {
+            delete(p);
+            }
+
+            public static unsafe System.Drawing.Icon IconFromHICON(HICON__* hIcon)
+            {	IntPtr tmp;
+            System.Drawing.Icon icon;
+            System.Drawing.Icon rtnVal;
+
+            tmp = new IntPtr((void*) hIcon);
+            icon =
+            System.Drawing.Icon.FromHandle(tmp);
+            rtnVal = (System.Drawing.Icon) icon.Clone();
+            icon.Dispose();
+            DestroyIcon(hIcon);
+            return rtnVal;
+            }
+
+            public static unsafe int ws(ATL.CTime* b)
+            {	tm* ptmTemp;
+
+            ptmTemp = _localtime64((long*) b);
+            return *(System.Int32*)((System.Int32) ptmTemp + 8);
+            }
+
+            public static unsafe int wt(ATL.CTime* b)
+            {	tm* ptmTemp;
+
+            ptmTemp = _localtime64((long*) b);
+            return *(System.Int32*)((System.Int32) ptmTemp + 4);
+            }
+
+            public static uint ww()
+            {
+            return 3;
+            }
+
+            public static unsafe void xe(CHyperLink* b, uint nFlags, CPoint point)
+            {
+            SetCursor(
+            LoadCursorW((HINSTANCE__*) *(System.Int32*)((System.Int32) (System.Int32) AfxGetModuleState() +
+            8),
+            (ushort*) 209));
+            xg((CWnd*) b, nFlags, point);
+            }
+
+            public static unsafe int xf(CHyperLink* b, tagCREATESTRUCTW* lpCreateStruct)
+            {	int result;
+            result = -1;
+            if (acg((CWnd*) b) != -1)
+            {	result = ~result;
+            }
+            return result;
+            }
+
+            public static unsafe void xg(CWnd* b, uint nFlags, CPoint point)
+            {
+            acg(b);
+            }
+
+            public static unsafe CFont* xh(CWnd* b)
+            {
+            return (CFont* )
+            aeh((void*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 49,
+            0, 0));
+            }
+
+            public static unsafe HFONT__* xi(CFont* b)
+            {	int t85;
+
+            if (b == null)
+            {	t85 = 0;
+            }
+            else
+            {	t85 = *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            }
+            return (HFONT__*) t85;
+            }
+
+            public static unsafe int xl(CListCtrl* b, int nItem)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4138, (System.UInt32) nItem, 0);
+            }
+
+            public static unsafe void xm(CWnd* b)
+            {
+            UpdateWindow((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28));
+            }
+
+            public static unsafe int xn(CListCtrl* b, tagLVITEMW* pItem)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4172, 0, (int) pItem);
+            }
+
+            public static unsafe int xo(CListCtrl* b, tagLVITEMW* pItem)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4171, 0, (int) pItem);
+            }
+
+            public static unsafe int xp(CListCtrl* b, int nItem, int bPartialOK)
+            {
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            4115, (System.UInt32) nItem, (System.UInt16) bPartialOK);
+            }
+
+            public static unsafe uint xr(COleDataSourceEx.XDataObj* b)
+            {
+            return aek((CCmdTarget* )
+            ((System.Int32) (System.Int32) b - 48));
+            }
+
+            public static unsafe uint xs(COleDataSourceEx.XDataObj* b)
+            {
+            return ael((CCmdTarget* )
+            ((System.Int32) (System.Int32) b - 48));
+            }
+
+            public static unsafe int xt(COleDataSourceEx.XDataObj* b, _GUID* iid,
+            void** ppvObj)
+            {
+            return (System.Int32) aem((CCmdTarget* )
+            ((System.Int32) (System.Int32) b - 48), iid, ppvObj);
+            }
+
+            public static unsafe void yk(CShellLink* b, ushort* path)
+            {
+            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
+            lw((ATL.j*) (CShellLink* )((System.Int32) (System.Int32) b + 52), path);
+            *(System.Int32*)((System.Int32) (System.Int32) b + 16) = 1;
+            return;
+            }
+
+            public static unsafe HWND__* yo(CWnd* b)
+            {	int t87;
+
+            if (b == null)
+            {	t87 = 0;
+            }
+            else
+            {	t87 = *(System.Int32*)((System.Int32) (System.Int32) b + 28);
+            }
+            return (HWND__*) t87;
+            }
+
+            public static unsafe int yp(CAlphabeticalCategorizer* b, _GUID* riid, void** ppv)
+            {
+            return 0;
+            }
+
+            public static unsafe uint yq(CAlphabeticalCategorizer* b)
+            {
+            return 0;
+            }
+
+            public static unsafe uint yr(CAlphabeticalCategorizer* b)
+            {
+            delete((void*) b);
+            return 0;
+            }
+
+            public static unsafe int yv(CAlphabeticalCategorizer* b, int csfFlags, uint dwCategoryId1,
+            uint dwCategoryId2)
+            {
+            return (System.UInt16) (dwCategoryId1 - dwCategoryId2);
+            }
+
+            public static unsafe int yx(CStrCategorizer* b, _GUID* riid, void** ppv)
+            {
+            return 0;
+            }
+
+            public static unsafe uint yy(CStrCategorizer* b)
+            {
+            return 0;
+            }
+
+            public static unsafe uint yz(CStrCategorizer* b)
+            {
+            if (b != null)
+            {	za(b);
+            delete((void*) b);
+            }
+            return 0;
+            }
+
+            public static unsafe void zg(cf* b, int nNewSize, int nGrowBy)
+            {	ATL.g* pNewData;
+            int nOldSize;
+            int i;
+            int j;
+            int nIndex;
+            uint t43;
+            int i2;
+            int t7;
+            int nNewMax;
+            ATL.g* pElement;
+
+            if (nGrowBy != -1)
+            {
+            *(System.Int32*)((System.Int32) (System.Int32) b + 16) = nGrowBy;
+            }
+            if (nNewSize == 0)
+            {
+            if (*(System.Int32*)((System.Int32) (System.Int32) b + 4) != 0)
+            {	nIndex = 0;
+            if (0 < *(System.Int32*)((System.Int32) (System.Int32) b + 8))
+            {	i2 = 0;
+            do {	lz((ATL.g*)
+            ((System.Int32) (System.Int32) i2 +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
+            nIndex = nIndex + 1;
+            i2 = (System.Int32) (i2 + 4);
+            }
+            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            }
+            abg((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = 0;
+            }
+            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = 0;
+            }
+            else
+            {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 4) == 0)
+            {	t7 = *(System.Int32*)((System.Int32) (System.Int32) b + 16);
+            if (nNewSize > t7)
+            {	t43 = (uint) nNewSize;
+            }
+            else
+            {	t43 = (uint) t7;
+            }
+            pNewData = (ATL.g*) abh(t43 * 4);
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = (int) pNewData;
+            memset(pNewData, 0, t43 * 4);
+            nIndex = 0;
+            if (0 < nNewSize)
+            {	do {	pElement = (ATL.g*) (nIndex * 4 +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            if (pElement != null)
+            {	lo(pElement);
+            }
+            nIndex = nIndex + 1;
+            }
+            while (nIndex < nNewSize);
+            }
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = (System.Int32) nNewSize;
+            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = (System.Int32) t43;
+            }
+            else
+            {	nOldSize = *(System.Int32*)((System.Int32) (System.Int32) b + 12);
+            if (nNewSize <= nOldSize)
+            {	i = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
+            if (nNewSize > i)
+            {	memset((void*) (i * 4 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)), 0,
+            (uint) (nNewSize - i << 2));
+            nIndex = 0;
+            if (0 < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b +
+            8))
+            {	do {	pElement = (ATL.g*) ((nIndex +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 4 +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            if (pElement != null)
+            {	lo(pElement);
+            }
+            nIndex = nIndex + 1;
+            }
+            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b +
+            8));
+            }
+            }
+            else if (i > nNewSize)
+            {	nIndex = 0;
+            if (0 < i - nNewSize)
+            {	j = nNewSize << 2;
+            do {	lz((ATL.g*)
+            ((System.Int32) (System.Int32) j +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
+            nIndex = nIndex + 1;
+            j = (System.Int32) (j + 4);
+            }
+            while (nIndex <
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) - nNewSize);
+            }
+            }
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8) =
+            (System.Int32) nNewSize;
+            }
+            else
+            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) b + 16);
+            if (nGrowBy == 0)
+            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) b + 8) / 8;
+            if (nGrowBy < 4)
+            {	nGrowBy = 4;
+            }
+            else if (nGrowBy > 1024)
+            {	nGrowBy = 1024;
+            }
+            }
+            nNewMax = nGrowBy + nOldSize;
+            if (nNewMax < nNewSize)
+            {	nNewMax = nNewSize;
+            }
+            pNewData = (ATL.g* ) abh((uint) (nNewMax << 2));
+            memcpy(pNewData, (void*) *(System.Int32*)((System.Int32) (System.Int32)
+            b + 4),
+            (uint) (*(System.Int32*)((System.Int32) (System.Int32) b + 8) << 2));
+            i = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
+            memset((void*) (i * 4 + (System.Int32) pNewData), 0, (uint) (nNewSize - i << 2));
+            nIndex = 0;
+            if (0 < (nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8)))
+            {	do {	pElement = (ATL.g*) ((nIndex +
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 4 +
+            (System.Int32) pNewData);
+            if (pElement != null)
+            {	lo(pElement);
+            }
+            nIndex = nIndex + 1;
+            }
+            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            }
+            abg((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) b + 4) =
+            (System.Int32) pNewData;
+            *(System.Int32*)((System.Int32) b + 8) = nNewSize;
+            *(System.Int32*)((System.Int32) b + 12) = nNewMax;
+            }
+            }
+            }
+            return;
+            }
+
+            public static unsafe void zh(cf* b, int nIndex, ATL.g* newElement)
+            {
+            if (nIndex >= *(System.Int32*)((System.Int32) (System.Int32) b + 8))
+            {	zg(b, nIndex + 1, -1);
+            }
+            lw((ATL.j*) (nIndex * 4 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)),
+            (ATL.j*) newElement);
+            }
+
+            public static unsafe void zj(cf* b, CArchive* __unnamed000)
+            {	uint nOldSize;
+
+            if ((~*(System.Int32*)((System.Int32) (System.Int32) __unnamed000 + 24) &
+            1) != 0)
+            {	adn(__unnamed000,
+            (uint) *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            }
+            else
+            {	nOldSize = adm(__unnamed000);
+            zg(b, (int) nOldSize, -1);
+            }
+            SerializeElements(__unnamed000,
+            (ATL.g*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
+            *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            }
+            public static int DecodeBase64Char(uint ch)
+            {	int result;
+            if ((ch >= 65) && (ch <= 90))
+            return (int) ch - 65;
+            if ((ch >= 97) && (ch <= 122))
+            return (int) ch - 71;
+            if ((ch >= 48) && (ch <= 57))
+            return (int) ch + 4;
+            if (ch == 43)
+            {	result = 62;
+            return result;
+            }
+            if (ch == 47)
+            {	result = 63;
+            return result;
+            }
+
+            result = -1;
+            return result;
+            }
+
+            public static unsafe int Base64Decode(sbyte* szSrc, int nSrcLen, byte* pbDest,
+            int* pnDestLen)
+            {	uint y;
+            int nBits;
+            uint nCharCount;
+            int dwCh;
+            int nDestLen;
+            sbyte* Srcs;
+            int c;
+            int nChars;
+
+            if ((int) szSrc == 0)
+            {	return 0;
+            }
+            if (((int) pbDest == 0) || ((int) pnDestLen == 0))
+            {	return 0;
+            }
+            nDestLen = 0;
+            Srcs = (sbyte* ) ((System.Int32) (System.Int32) szSrc + nSrcLen);
+            if (szSrc < Srcs)
+            {	do {	y = 0;
+            nBits = 0;
+            nChars = 0;
+            while (szSrc < Srcs)
+            {
+            dwCh = DecodeBase64Char((uint) *szSrc);
+            szSrc = (sbyte* ) ((System.Int32) (System.Int32) szSrc + 1);
+            if (dwCh == -1)
+            {	nChars = nChars - 1;
+            }
+            else
+            {	y = (uint) dwCh | (y << 6);
+            nBits = nBits + 6;
+            }
+            nChars = nChars + 1;
+            if (nChars >= 4)
+            {	break;
+            }
+            }
+            y = y << (24 - nBits);
+            c = nBits / 8;
+            if (0 < c)
+            {	nCharCount = (uint) c;
+            nDestLen = c + nDestLen;
+            do {	*pbDest = (byte) (y >> 16);
+            pbDest = (byte* ) ((System.Int32) (System.Int32) pbDest + 1);
+            nCharCount = nCharCount - 1;
+            y = y << 8;
+            }
+            while (nCharCount > 0);
+            }
+            }
+            while (szSrc < Srcs);
+            }
+            *pnDestLen = nDestLen;
+            return 1;
+            }
+}

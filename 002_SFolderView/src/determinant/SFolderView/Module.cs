@@ -1,0 +1,2341 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace GalleNia.FolderViewControl
+{
+	internal unsafe partial class Module
+	{
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern void AfxThrowOleException(int p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern void AfxThrowMemoryException();
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe uint SizeofResource(HINSTANCE__* p0, HRSRC__* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe void* LockResource(void* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe void* LoadResource(HINSTANCE__* p0, HRSRC__* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe HRSRC__* FindResourceW(HINSTANCE__* p0, ushort* p1, ushort* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int InterlockedDecrement(int* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void* memcpy(void* p0, void* p1, uint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe uint wcslen(ushort* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe HINSTANCE__* AfxFindStringResourceHandle(uint p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe ATL.IAtlStringMgr* AfxGetStringManager();
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void* memmove(void* p0, void* p1, uint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void DDX_Text(CDataExchange* p0, int p1, ATL.d* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int rt(CWnd* p0, int p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int ru(CWnd* p0, uint p1, CWnd* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int rv(CDialog* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CHyperLink* rw(CHyperLink* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CDialog* rx(CDialog* p0, uint p1, CWnd* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int EnableWindow(HWND__* p0, int p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void delete(void* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void ry(void* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void rz(CDialog* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void sa(CHyperLink* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void sb(COleDataSource* p0, ushort p1, void* p2, tagFORMATETC* p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int GlobalUnlock(void* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe void* GlobalLock(void* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe void* GlobalAlloc(uint p0, uint p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe uint strlen(sbyte* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe void* GlobalFree(void* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("ole32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe void ReleaseStgMedium(tagSTGMEDIUM* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int _AfxCopyStgMedium(ushort p0, tagSTGMEDIUM* p1, tagSTGMEDIUM* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int sc(COleDataObject* p0, ushort p1, tagSTGMEDIUM* p2, tagFORMATETC* p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe uint GlobalSize(void* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int sd(COleDataObject* p0, ushort p1, tagFORMATETC* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe uint DragQueryFileW(HDROP__* p0, uint p1, ushort* p2, uint p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void se(CSharedFile* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void sf(CArchive* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void* sg(CSharedFile* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void sh(CArchive* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void si(CArchive* p0, void* p1, uint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CArchive* sj(CArchive* p0, CFile* p1, uint p2, int p3, void* p4);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CSharedFile* sk(CSharedFile* p0, uint p1, uint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void sl(COleDataSource* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int DeleteObject(void* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void sm(COleDataSource* p0, ushort p1, tagSTGMEDIUM* p2, tagFORMATETC* p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int SHGetDesktopFolder(IShellFolder** p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void sn(CTreeNode* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe _TREEITEM* so(CTreeNode* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CTreeNode* sp(CTreeNode* p0, CFolderTree* p1, _TREEITEM* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe _TREEITEM* sq(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe uint sr(CTreeCtrl* p0, _TREEITEM* p1, uint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int ss(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int st(CTreeNode* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static extern unsafe bool su(CTreeNode* p0, int p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static extern unsafe bool sv(CTreeNode* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void sw(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void sx(CTreeNode* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int sy(CTreeNode* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int sz(CTreeNode* p0, int p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int ta(CTreeNode* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int tb(CTreeNode* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void tc(CTreeNode* p0, int p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void td(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static extern unsafe bool te(CTreeNode* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static extern unsafe bool tf(CTreeNode* p0, ushort* p1, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static extern unsafe bool tg(CTreeNode* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static extern unsafe bool th(CTreeNode* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static extern unsafe bool ti(CTreeNode* p0, int p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe _TREEITEM* tj(CTreeNode* p0, ushort* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void tk(CTreeNode* p0, int p1, int p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int InterlockedIncrement(int* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int SendMessageW(HWND__* p0, uint p1, uint p2, int p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int po(CTreeCtrl* p0, _TREEITEM* p1, uint p2, ushort* p3, int p4, int p5, uint p6, uint p7, int p8);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe uint tl(CTreeCtrl* p0, _TREEITEM* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe ATL.d* tn(CTreeNode* p0, ATL.d* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe ATL.d* to(CTreeCtrl* p0, ATL.d* p1, _TREEITEM* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("ole32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int CoCreateInstance(_GUID* p0, IUnknown* p1, uint p2, _GUID* p3, void** p4);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void* tp(uint p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe _ITEMIDLIST* CloneLastPart(_ITEMIDLIST* p0, int p1, IMalloc* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int ExtractFolder(IShellFolder** p0, _ITEMIDLIST** p1, _ITEMIDLIST* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe _ITEMIDLIST* CreateFromPath(IShellFolder* p0, ushort* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("ole32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int RegisterDragDrop(HWND__* p0, IDropTarget* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("ole32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int OleInitialize(void* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("ole32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int CoLockObjectExternal(IUnknown* p0, int p1, int p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe IUnknown* tq(CCmdTarget* p0, void* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int KillTimer(HWND__* p0, uint p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe COleDropTarget* tr(COleDropTarget* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void ts(COleDropTarget* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int ClientToScreen(HWND__* p0, tagPOINT* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe ushort* wcschr(ushort* p0, ushort p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcr110", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int _vscwprintf(ushort* p0, sbyte* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int vswprintf(ushort* p0, ushort* p1, sbyte* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("oleaut32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe ushort* SysAllocStringLen(ushort* p0, uint p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe long _mktime64(tm* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe tm* _localtime64(long* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int tt(CWnd* p0, tagCREATESTRUCTW* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int SetRect(tagRECT* p0, int p1, int p2, int p3, int p4);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int GetName(IShellFolder* p0, _ITEMIDLIST* p1, uint p2, ushort* p3, IMalloc* p4);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe uint GetSize(_ITEMIDLIST* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int SplitItemID(_ITEMIDLIST** p0, _ITEMIDLIST** p1, _ITEMIDLIST* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int tu(CWnd* p0, uint p1, uint p2, uint p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void** tv(CMapPtrToPtr* p0, void* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void tw(CWnd* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe HWND__* tx(CWnd* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void ty(CTreeCtrl* p0, int p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void* @new(uint p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe uint GetItemIDCount(_ITEMIDLIST* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int ExtTextOutW(HDC__* p0, int p1, int p2, uint p3, tagRECT* p4, ushort* p5, uint p6, int* p7);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe uint SetBkColor(HDC__* p0, uint p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe AFX_MODULE_STATE* AfxGetModuleState();
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int tz(CGdiObject* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int GetObjectW(void* p0, int p1, void* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void ua(CPlex* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe HBITMAP__* CreateBitmap(int p0, int p1, uint p2, uint p3, void* p4);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int ub(CGdiObject* p0, void* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe HBITMAP__* CreateCompatibleBitmap(HDC__* p0, int p1, int p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe HDC__* CreateCompatibleDC(HDC__* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int uc(CDC* p0, HDC__* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int GetDeviceCaps(HDC__* p0, int p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CGdiObject* ud(HDC__* p0, void* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe uint RealizePalette(HDC__* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int BitBlt(HDC__* p0, int p1, int p2, int p3, int p4, HDC__* p5, int p6, int p7, uint p8);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int GetWindowRect(HWND__* p0, tagRECT* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int GetClientRect(HWND__* p0, tagRECT* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int ScreenToClient(HWND__* p0, tagPOINT* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int InvalidateRect(HWND__* p0, tagRECT* p1, int p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int ue(CWnd* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe HICON__* LoadIconW(HINSTANCE__* p0, ushort* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CWnd* uf(CWnd* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void ug(CTreeCtrl* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CWnd* uh(HWND__* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int ImageList_AddMasked(_IMAGELIST* p0, HBITMAP__* p1, uint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int ImageList_ReplaceIcon(_IMAGELIST* p0, int p1, HICON__* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int ImageList_SetOverlayImage(_IMAGELIST* p0, int p1, int p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int ImageList_SetImageCount(_IMAGELIST* p0, uint p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe long _time64(long* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int ui(CTreeCtrl* p0, _TREEITEM* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static extern unsafe bool ShellExecuteHelper(HWND__* p0, IShellFolder* p1, _ITEMIDLIST* p2, _ITEMIDLIST* p3, int p4, int p5, int p6);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CWnd* uj(CWnd* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void uk(CWnd* p0, ushort* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int GetCursorPos(tagPOINT* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe _TREEITEM* jz(CTreeCtrl* p0, CPoint p1, uint* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe _ITEMIDLIST* CopyITEMID(IMalloc* p0, _ITEMIDLIST* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void* memset(void* p0, int p1, uint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe _ITEMIDLIST* Next(_ITEMIDLIST* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern uint GetLastError();
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe uint GetFileAttributesW(ushort* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int wcscmp(ushort* p0, ushort* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int DestroyIcon(HICON__* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe HICON__* ImageList_GetIcon(_IMAGELIST* p0, int p1, uint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int ul(CMapPtrToPtr* p0, void* p1, void** p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe uint SHGetFileInfoW(ushort* p0, uint p1, _SHFILEINFOW* p2, uint p3, uint p4);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void um(CDC* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void* un(CGdiObject* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void uo(CDC* p0, int p1, int p2, int p3, int p4, uint p5);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CDC* up(CDC* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void uq(CPaintDC* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe uint ur(CDC* p0, uint p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int us(CWnd* p0, int p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int ut(CTreeCtrl* p0, _TREEITEM* p1, tagRECT* p2, int p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CPalette* uu(CDC* p0, CPalette* p1, int p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern uint GetSysColor(int p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe uint uv(CDC* p0, uint p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int uw(CWnd* p0, uint p1, uint p2, int p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int ux(CDC* p0, tagRECT* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CPaintDC* uy(CPaintDC* p0, CWnd* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void uz(CWnd* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void va(CWnd* p0, uint p1, uint p2, CScrollBar* p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void vb(CWnd* p0, uint p1, uint p2, CScrollBar* p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe _ITEMIDLIST* ConcatPidls(_ITEMIDLIST* p0, _ITEMIDLIST* p1, _ITEMIDLIST** p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void vc(CMapPtrToPtr* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int DeleteDC(HDC__* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int ReleaseDC(HWND__* p0, HDC__* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void* LoadProc(ushort* p0, sbyte* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe void* SelectObject(HDC__* p0, void* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe HDC__* GetWindowDC(HWND__* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CPlex* vd(CPlex** p0, uint p1, uint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CImageList* ve(_IMAGELIST* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int SHGetSpecialFolderLocation(HWND__* p0, int p1, _ITEMIDLIST** p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe void SHChangeNotify(int p0, uint p1, void* p2, void* p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe ushort* wcscpy(ushort* p0, ushort* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int CreateDirectoryW(ushort* p0, _SECURITY_ATTRIBUTES* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe ushort* wcscat(ushort* p0, ushort* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int SHGetPathFromIDListW(_ITEMIDLIST* p0, ushort* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int vf(CImageList* p0, int p1, int p2, uint p3, int p4, int p5);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int vg(CImageList* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int ImageList_GetIconSize(_IMAGELIST* p0, int* p1, int* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe HBITMAP__* LoadBitmapW(HINSTANCE__* p0, ushort* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe uint vh(CArchive* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void vi(CArchive* p0, uint p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe uint vj(CArchive* p0, void* p1, uint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe __POSITION* vk(CPtrList* p0, void* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe COleDataSource* vl(COleDataSource* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void vm(COleDataSource* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe uint vn(COleDataSource* p0, uint p1, tagRECT* p2, COleDropSource* p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe uint vo(CCmdTarget* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static extern unsafe bool VerifyRunTimeLicense(ATL.d* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int vp(CWnd* p0, CWnd* p1, int p2, int p3, int p4, int p5, uint p6);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe uint RegisterClipboardFormatW(ushort* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe uint ImageList_SetBkColor(_IMAGELIST* p0, uint p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe uint GetDllVersion(ushort* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int vq(CWnd* p0, HWND__* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int memcmp(void* p0, void* p1, uint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe _ITEMIDLIST* SHBrowseForFolderW(_browseinfoW* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int vf(CImageList* p0, uint p1, int p2, int p3, uint p4);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int vr(CImageList* p0, _IMAGELIST* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe _IMAGELIST* ImageList_Create(int p0, int p1, uint p2, int p3, int p4);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe _IMAGELIST* ImageList_Duplicate(_IMAGELIST* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int SHGetMalloc(IMalloc** p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CMapPtrToPtr* vs(CMapPtrToPtr* p0, int p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CPtrList* vt(CPtrList* p0, int p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CImageList* vu(CImageList* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void vv(CPtrList* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void vw(CImageList* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void vx(CMapPtrToPtr* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void SerializeElements(CArchive* p0, ATL.d* p1, int p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe void SHGetDesktopPath(ushort* p0, HWND__* p1, IMalloc* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void VerifyDesignTimeLicense(ATL.d* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int DestroyMenu(HMENU__* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int GetMenuStringW(HMENU__* p0, uint p1, ushort* p2, int p3, uint p4);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int TrackPopupMenu(HMENU__* p0, uint p1, int p2, int p3, int p4, HWND__* p5, tagRECT* p6);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int InsertMenuW(HMENU__* p0, uint p1, uint p2, uint p3, ushort* p4);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int GetMenuItemCount(HMENU__* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern short GetKeyState(int p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe HMENU__* CreatePopupMenu();
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern short GetAsyncKeyState(int p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("oleaut32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe void SysFreeString(ushort* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe ushort* wcsncpy(ushort* p0, ushort* p1, uint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void rl(CWnd* p0, tagRECT* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int vz(CWnd* p0, uint p1, uint p2, int p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe _ITEMIDLIST* Create(uint p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern int TreeViewCompareProc(int p0, int p1, int p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int InterlockedExchange(int* p0, int p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern uint GetACP();
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int GetLocaleInfoA(uint p0, uint p1, sbyte* p2, int p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern uint GetThreadLocale();
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void GetValue(ushort* p0, ushort* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int GetVersionExW(_OSVERSIONINFOW* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void SetValue(ushort* p0, ushort* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void Garble(ushort* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void UnGarble(ushort* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe _ITEMIDLIST* Decode(sbyte* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int MultiByteToWideChar(uint p0, uint p1, sbyte* p2, int p3, ushort* p4, int p5);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern int ShouldDisplayAboutBox();
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe ATL.d* Encode(ATL.d* p0, _ITEMIDLIST* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe AFX_MSGMAP* wa(CHyperLink* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void wb(CHyperLink* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CGdiObject* wc(void* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe HFONT__* CreateFontIndirectW(tagLOGFONTW* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void wd(CStatic* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe HBRUSH__* we(CHyperLink* p0, CDC* p1, uint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void wf(CHyperLink* p0, uint p1, CPoint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int wg(CHyperLink* p0, tagCREATESTRUCTW* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe uint wh(CCmdTarget* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe uint wi(CCmdTarget* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe uint wj(CCmdTarget* p0, void* p1, void** p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe AFX_MSGMAP* wk(CRegDlg* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int wl(CRegDlg* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void wm(CRegDlg* p0, CDataExchange* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void wn(CRegDlg* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CRegDlg* wo(CRegDlg* p0, CWnd* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int RemoveMenu(HMENU__* p0, uint p1, uint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe HMENU__* GetSubMenu(HMENU__* p0, int p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int SetMenuItemInfoW(HMENU__* p0, uint p1, int p2, tagMENUITEMINFOW* p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int GetMenuItemInfoW(HMENU__* p0, uint p1, int p2, tagMENUITEMINFOW* p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int SetMenuDefaultItem(HMENU__* p0, uint p1, uint p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int InsertMenuItemW(HMENU__* p0, uint p1, int p2, tagMENUITEMINFOW* p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe ushort* wcsstr(ushort* p0, ushort* p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe ushort* _wcslwr(ushort* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int AppendMenuW(HMENU__* p0, uint p1, uint p2, ushort* p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcr100", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int _DllMainCRTStartup(void* p0, uint p1, void* p2);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern void Sleep(uint p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern uint GetCurrentThreadId();
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe AFX_MSGMAP* wp(CfolderviewApp* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe CfolderviewApp* wq(CfolderviewApp* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void wr(CfolderviewApp* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe int ws(CfolderviewApp* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe HINSTANCE__* ShellExecuteW(HWND__* p0, ushort* p1, ushort* p2, ushort* p3, ushort* p4, int p5);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe uint ImageList_GetBkColor(_IMAGELIST* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void* wt(CfolderviewApp* p0, uint p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("advapi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int CryptAcquireContextW(uint* p0, ushort* p1, ushort* p2, uint p3, uint p4);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("advapi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern int CryptDestroyHash(uint p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("advapi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int CryptHashData(uint p0, byte* p1, uint p2, uint p3);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("advapi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int CryptCreateHash(uint p0, uint p1, uint p2, uint p3, uint* p4);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void free(void* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+        public static extern unsafe void* malloc(uint p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int WideCharToMultiByte(uint p0, uint p1, ushort* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("advapi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern int CryptReleaseContext(uint p0, uint p1);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("advapi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern int CryptDestroyKey(uint p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("advapi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int CryptVerifySignatureW(uint p0, byte* p1, uint p2, uint p3, ushort* p4, uint p5);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("advapi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int CryptImportKey(uint p0, byte* p1, uint p2, uint p3, uint p4, uint* p5);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int FreeResource(void* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("advapi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int RegCloseKey(HKEY__* p0);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("advapi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int RegQueryValueExW(HKEY__* p0, ushort* p1, uint* p2, uint* p3, byte* p4, uint* p5);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("advapi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int RegOpenKeyExW(HKEY__* p0, ushort* p1, uint p2, uint p3, HKEY__** p4);
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [System.Runtime.InteropServices.DllImport("ole32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
+        public static extern unsafe int StringFromGUID2(_GUID* p0, ushort* p1, int p2);
+
+        private static HWND__* WindowHandle(void* window)
+        {
+            return (HWND__*)(*(int*)((byte*)window + 28));
+        }
+
+        public static void AboutDlgDoDataExchange(CAboutDlg* dialog, CDataExchange* pDX)
+        {
+            DDX_Text(pDX, 243, (ATL.d*)((byte*)dialog + 468));
+            DDX_Text(pDX, 244, (ATL.d*)((byte*)dialog + 472));
+        }
+
+        public static void AboutDlgClose(CAboutDlg* dialog)
+        {
+        }
+
+        public static void EnableWnd(CWnd* window)
+        {
+            EnableWindow(WindowHandle(window), 1);
+        }
+
+        public static void DisableWnd(CWnd* window)
+        {
+            EnableWindow(WindowHandle(window), 0);
+        }
+
+        public static void SerializeObject(CObject* obj, CArchive* ar)
+        {
+        }
+
+        public static ATL.d* AssignString(ATL.d* str, ushort* pszSrc)
+        {
+            AssignSimpleString((ATL.f*)str, pszSrc);
+            return str;
+        }
+
+        public static ATL.f* AssignSimpleString(ATL.f* str, ushort* pszSrc)
+        {
+            ib(str, pszSrc, StringLength(pszSrc));
+            return str;
+        }
+
+        public static ushort* GetStringBuffer(ATL.f* str, int nLength)
+        {
+            ATL.CStringData* data = (ATL.CStringData*)(*(int*)str - 16);
+            if ((1 - *(int*)((byte*)data + 12) | *(int*)((byte*)data + 8) - nLength) < 0)
+            {
+                PrepareWrite(str, nLength);
+            }
+            return (ushort*)(*(int*)str);
+        }
+
+        public static void PrepareWrite(ATL.f* str, int nLength)
+        {
+            ATL.CStringData* data = (ATL.CStringData*)(*(int*)str - 16);
+            int dataLength = *(int*)((byte*)data + 4);
+            if (dataLength > nLength)
+            {
+                nLength = dataLength;
+            }
+            if (*(int*)((byte*)data + 12) > 1)
+            {
+                ij(str, nLength);
+            }
+            else
+            {
+                int allocLength = *(int*)((byte*)data + 8);
+                if (allocLength < nLength)
+                {
+                    int newLength = allocLength;
+                    if (newLength > 1024)
+                    {
+                        newLength = newLength + 1024;
+                    }
+                    else
+                    {
+                        newLength = newLength << 1;
+                    }
+                    if (newLength < nLength)
+                    {
+                        newLength = nLength;
+                    }
+                    im(str, newLength);
+                }
+            }
+        }
+
+        public static void ThrowOutOfMemory()
+        {
+            ThrowHResult(-2147024882);
+        }
+
+        public static void ThrowHResult(int hr)
+        {
+            if (hr == -2147024882)
+            {
+                AfxThrowMemoryException();
+            }
+            else
+            {
+                AfxThrowOleException(hr);
+            }
+        }
+
+        public static int StringLength(ushort* psz)
+        {
+            if (psz == null)
+            {
+                return 0;
+            }
+            return (int)wcslen(psz);
+        }
+
+        public static void WndDoDataExchange(CWnd* window, CDataExchange* pDX)
+        {
+        }
+
+        public static int LoadStringResource(ATL.d* str, uint nID)
+        {
+            HINSTANCE__* instance = AfxFindStringResourceHandle(nID);
+            if (instance == null)
+            {
+                return 0;
+            }
+            return iq(str, instance, nID);
+        }
+
+        public static ATL.ATLSTRINGRESOURCEIMAGE* GetStringResourceImage(HINSTANCE__* hInstance, uint id)
+        {
+            HRSRC__* resource = FindResourceW(hInstance, (ushort*)(ushort)((id >> 4) + 1u), (ushort*)6);
+            if (resource == null)
+            {
+                return null;
+            }
+            return it(hInstance, resource, id);
+        }
+
+        public static void ReleaseString(ATL.d* str)
+        {
+            ie((ATL.CStringData*)(*(int*)str - 16));
+        }
+
+        public static void ReleaseSimpleString(ATL.f* str)
+        {
+            ie((ATL.CStringData*)(*(int*)str - 16));
+        }
+
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static bool CheckImplicitLoad(ATL.d* str, void* pv)
+        {
+            bool loaded = false;
+            if (pv != null && ((ulong)pv >> 16) == 0)
+            {
+                LoadStringResource(str, (uint)(ushort)pv);
+                loaded = true;
+            }
+            return loaded;
+        }
+
+        public static n* SetRootTarget(n* root, object target)
+        {
+            GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
+            handle.Target = target;
+            return root;
+        }
+
+        public static object GetRootTarget(n* root)
+        {
+            GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
+            return handle.Target;
+        }
+
+        public static ATL.d* CopyString(ATL.d* str, ATL.d* strSrc)
+        {
+            CopySimpleString((ATL.f*)str, (ATL.f*)strSrc);
+            return str;
+        }
+
+        public static ATL.f* CopySimpleString(ATL.f* str, ATL.f* strSrc)
+        {
+            ATL.CStringData* srcData = (ATL.CStringData*)(*(int*)strSrc - 16);
+            *(int*)str = (int)((byte*)jb(srcData) + 16);
+            return str;
+        }
+
+        public static _TREEITEM* GetSelectedItem(CTreeCtrl* tree)
+        {
+            return (_TREEITEM*)SendMessageW(WindowHandle(tree), 4362u, 9u, 0);
+        }
+
+        public static int DeleteItem(CTreeCtrl* tree, _TREEITEM* hItem)
+        {
+            return SendMessageW(WindowHandle(tree), 4353u, 0u, (int)hItem);
+        }
+
+        public static int SetItemText(CTreeCtrl* tree, _TREEITEM* hItem, ushort* lpszItem)
+        {
+            return po(tree, hItem, 1u, lpszItem, 0, 0, 0u, 0u, 0);
+        }
+
+        public static int Expand(CTreeCtrl* tree, _TREEITEM* hItem, uint nCode)
+        {
+            return SendMessageW(WindowHandle(tree), 4354u, nCode, (int)hItem);
+        }
+
+        public static int SetItemState(CTreeCtrl* tree, _TREEITEM* hItem, uint nState, uint nStateMask)
+        {
+            return po(tree, hItem, 8u, null, 0, 0, nState, nStateMask, 0);
+        }
+
+        public static int EnsureVisible(CTreeCtrl* tree, _TREEITEM* hItem)
+        {
+            return SendMessageW(WindowHandle(tree), 4372u, 0u, (int)hItem);
+        }
+
+        public static _TREEITEM* GetPrevSiblingItem(CTreeCtrl* tree, _TREEITEM* hItem)
+        {
+            return (_TREEITEM*)SendMessageW(WindowHandle(tree), 4362u, 2u, (int)hItem);
+        }
+
+        public static _TREEITEM* GetNextSiblingItem(CTreeCtrl* tree, _TREEITEM* hItem)
+        {
+            return (_TREEITEM*)SendMessageW(WindowHandle(tree), 4362u, 1u, (int)hItem);
+        }
+
+        public static ushort* GetStringPointer(ATL.f* str)
+        {
+            return (ushort*)(*(int*)str);
+        }
+
+        public static FolderView GetFolderView(q* root)
+        {
+            GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
+            return (FolderView)handle.Target;
+        }
+
+        public static int SelectDropTarget(CTreeCtrl* tree, _TREEITEM* hItem)
+        {
+            return SendMessageW(WindowHandle(tree), 4363u, 8u, (int)hItem);
+        }
+
+        public static _TREEITEM* HitTest(CTreeCtrl* tree, tagTVHITTESTINFO* pHitTestInfo)
+        {
+            return (_TREEITEM*)SendMessageW(WindowHandle(tree), 4369u, 0u, (int)pHitTestInfo);
+        }
+
+        public static void DestroyItemData(TVITEMDATA* data)
+        {
+            FreeRoot((n*)((byte*)data + 8));
+        }
+
+        public static int FolderTreeOnCreate(CFolderTree* tree, tagCREATESTRUCTW* lpCreateStruct)
+        {
+            int result = -1;
+            if (ue((CWnd*)tree) != -1)
+            {
+                result = 0;
+            }
+            return result;
+        }
+
+        public static TVITEMDATA* InitItemData(TVITEMDATA* data)
+        {
+            InitRoot((n*)((byte*)data + 8));
+            return data;
+        }
+
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static bool HasAttributes(CFolderTree* tree, uint attribs)
+        {
+            if (*((byte*)tree + 239) == 0)
+            {
+                return (*(int*)((byte*)tree + 252) & (int)attribs) != 0;
+            }
+            return true;
+        }
+
+        public static int IsBrowsableFolder(CFolderTree* tree, uint attribs)
+        {
+            if ((attribs & 536870912u) != 0u)
+            {
+                if ((attribs & 4194304u) != 0u && (attribs & 1073741824u) != 0u && *(int*)((byte*)tree + 88) >= 393216)
+                {
+                    return *(int*)((byte*)tree + 436) == 0 ? 0 : 1;
+                }
+                return 1;
+            }
+            return 0;
+        }
+
+        public static _TREEITEM* GetNextTreeItem(CFolderTree* tree, _TREEITEM* hItem)
+        {
+            if (ui((CTreeCtrl*)tree, hItem) != 0)
+            {
+                _TREEITEM* child = GetChildItem((CTreeCtrl*)tree, hItem);
+                if (child != null)
+                {
+                    return child;
+                }
+            }
+            _TREEITEM* next = GetNextSiblingItem((CTreeCtrl*)tree, hItem);
+            while (next == null)
+            {
+                hItem = GetParentItem((CTreeCtrl*)tree, hItem);
+                if (hItem == null)
+                {
+                    return null;
+                }
+                next = GetNextSiblingItem((CTreeCtrl*)tree, hItem);
+            }
+            return next;
+        }
+
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static bool SetCheck(CFolderTree* tree, _TREEITEM* hItem, int nCheck)
+        {
+            if (hItem == null)
+            {
+                return false;
+            }
+            uint state = sr((CTreeCtrl*)tree, hItem, 61440u) >> 12;
+            if (nCheck == 0)
+            {
+                if (state == 2u || state == 4u)
+                {
+                    return true;
+                }
+                state = 2u;
+            }
+            else if (nCheck == 1)
+            {
+                if (state == 1u || state == 3u)
+                {
+                    return true;
+                }
+                state = 1u;
+            }
+            else if (nCheck == 2)
+            {
+                if (state == 1u || state == 3u)
+                {
+                    state = 2u;
+                }
+                else if (state == 2u || state == 4u)
+                {
+                    state = 1u;
+                }
+            }
+            else if (nCheck == 3)
+            {
+                UpdateCheckState(tree, hItem);
+                return true;
+            }
+            SetItemState((CTreeCtrl*)tree, hItem, state << 12, 61440u);
+            if (*((byte*)tree + 84) != 0)
+            {
+                SetChildrenCheck(tree, hItem, state == 2u ? 1 : 0);
+            }
+            else
+            {
+                UpdateCheckState(tree, hItem);
+            }
+            hItem = GetParentItem((CTreeCtrl*)tree, hItem);
+            while (hItem != null)
+            {
+                UpdateCheckState(tree, hItem);
+                hItem = GetParentItem((CTreeCtrl*)tree, hItem);
+            }
+            return true;
+        }
+
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static bool IsChecked(CFolderTree* tree, _TREEITEM* item)
+        {
+            uint state = sr((CTreeCtrl*)tree, item, 61440u) >> 12;
+            return state == 2u || state == 4u;
+        }
+
+        public static int FolderTreePreCreateWindow(CFolderTree* tree, tagCREATESTRUCTW* cs)
+        {
+            return tt((CWnd*)tree, cs);
+        }
+
+        public static void OnSelChanging(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
+        {
+            if (GetFolderView((q*)((byte*)tree + 80)).FireBeforeSelect(*(int*)((byte*)pNMHDR + 60)))
+            {
+                *pResult = 1;
+            }
+        }
+
+        public static void DestroyDataSource(COleDataSourceEx* source)
+        {
+            vm((COleDataSource*)source);
+        }
+
+        public static void OnSelChanged(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
+        {
+            if ((*(int*)((byte*)pNMHDR + 12) & 2) != 0)
+            {
+                uint timerId = (uint)(*(int*)((byte*)tree + 220));
+                if (timerId != 0u)
+                {
+                    KillTimer(WindowHandle(tree), timerId);
+                }
+                else
+                {
+                    *(int*)((byte*)tree + 220) = 1;
+                }
+                SetTimer(WindowHandle(tree), (uint)(*(int*)((byte*)tree + 220)), (uint)(*(int*)((byte*)tree + 208)), null);
+            }
+            else
+            {
+                int newItem = *(int*)((byte*)pNMHDR + 60);
+                TVITEMDATA* data = (TVITEMDATA*)tl((CTreeCtrl*)tree, (_TREEITEM*)newItem);
+                bool regular = (*(int*)((byte*)data + 4) != 0 || *(int*)data == 0) && *((byte*)tree + 116) == 0;
+                GetFolderView((q*)((byte*)tree + 80)).FireAfterSelect(newItem, *(int*)((byte*)data + 4), lp(tree, (_TREEITEM*)newItem), regular);
+            }
+            *pResult = 0;
+        }
+
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static bool GetShowInfoTips(CFolderTree* tree)
+        {
+            return *((byte*)tree + 204) != 0;
+        }
+
+        public static void SetShowInfoTips(CFolderTree* tree, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bNewValue)
+        {
+            *(bool*)((byte*)tree + 204) = bNewValue;
+            if (WindowHandle(tree) != null)
+            {
+                uint removeStyle = bNewValue ? 0u : 2048u;
+                uint addStyle = bNewValue ? 2048u : 0u;
+                tu((CWnd*)tree, removeStyle, addStyle, 0u);
+            }
+        }
+
+        public static void SetSelectedPath(CFolderTree* tree, ushort* lpszNewValue)
+        {
+            if (WindowHandle(tree) != null)
+            {
+                _ITEMIDLIST* pidl = CreateFromPath((IShellFolder*)(*(int*)((byte*)tree + 276)), lpszNewValue);
+                if (pidl != null)
+                {
+                    ke(tree, pidl, true);
+                }
+            }
+        }
+
+        public static int GetSelectedPidl(CFolderTree* tree)
+        {
+            return *(int*)((byte*)tree + 300);
+        }
+
+        public static void SetSelectedPidl(CFolderTree* tree, int nNewValue)
+        {
+            if (WindowHandle(tree) != null)
+            {
+                if (nNewValue != 0)
+                {
+                    _ITEMIDLIST* pidl = ConcatPidls((_ITEMIDLIST*)nNewValue, null, null);
+                    ke(tree, pidl, true);
+                }
+                else
+                {
+                    ke(tree);
+                }
+            }
+        }
+
+        public static _TREEITEM* BeginItemIteration(CFolderTree* tree)
+        {
+            _TREEITEM* item = GetRootItem((CTreeCtrl*)tree);
+            *(int*)((byte*)tree + 484) = (int)item;
+            return item;
+        }
+
+        public static _TREEITEM* NextItemIteration(CFolderTree* tree)
+        {
+            _TREEITEM* current = (_TREEITEM*)(*(int*)((byte*)tree + 484));
+            if (current == null)
+            {
+                return null;
+            }
+            _TREEITEM* next = GetNextTreeItem(tree, current);
+            *(int*)((byte*)tree + 484) = (int)next;
+            return next;
+        }
+
+        public static void SetChildrenCheck(CFolderTree* tree, _TREEITEM* hitem, int check)
+        {
+            _TREEITEM* child = GetChildItem((CTreeCtrl*)tree, hitem);
+            if (child != null)
+            {
+                uint state = (uint)((check == 0 ? 1 : 2) << 12);
+                do
+                {
+                    SetItemState((CTreeCtrl*)tree, child, state, 61440u);
+                    SetChildrenCheck(tree, child, check);
+                    child = GetNextSiblingItem((CTreeCtrl*)tree, child);
+                } while (child != null);
+            }
+        }
+
+        public static int GetChildrenCheckState(CFolderTree* tree, _TREEITEM* hItem)
+        {
+            if (GetChildItem((CTreeCtrl*)tree, hItem) == null)
+            {
+                return 3;
+            }
+            bool allChecked = true;
+            for (_TREEITEM* child = GetChildItem((CTreeCtrl*)tree, hItem); child != null; child = GetNextSiblingItem((CTreeCtrl*)tree, child))
+            {
+                if ((sr((CTreeCtrl*)tree, child, 61440u) & 4294963200u) != 8192u)
+                {
+                    allChecked = false;
+                    break;
+                }
+            }
+            bool allUnchecked = true;
+            for (_TREEITEM* child = GetChildItem((CTreeCtrl*)tree, hItem); child != null; child = GetNextSiblingItem((CTreeCtrl*)tree, child))
+            {
+                uint state = sr((CTreeCtrl*)tree, child, 61440u) >> 12;
+                if (state != 1u && state != 0u)
+                {
+                    allUnchecked = false;
+                    break;
+                }
+            }
+            if (allChecked)
+            {
+                return 0;
+            }
+            return allUnchecked ? 1 : 2;
+        }
+
+        public static void UpdateCheckState(CFolderTree* tree, _TREEITEM* hItem)
+        {
+            uint state = sr((CTreeCtrl*)tree, hItem, 61440u) >> 12;
+            if (state == 0u)
+            {
+                return;
+            }
+            int childState = GetChildrenCheckState(tree, hItem);
+            uint newState = state;
+            if (childState == 3)
+            {
+                if (state == 4u)
+                {
+                    newState = 2u;
+                }
+                else if (state == 3u)
+                {
+                    newState = 1u;
+                }
+                else
+                {
+                    return;
+                }
+            }
+            else
+            {
+                if (state == 2u)
+                {
+                    if (childState != 0)
+                    {
+                        newState = 4u;
+                    }
+                }
+                else if (state == 1u)
+                {
+                    if (childState != 1)
+                    {
+                        newState = 3u;
+                    }
+                }
+                else if (state == 3u)
+                {
+                    if (childState == 1)
+                    {
+                        newState = 1u;
+                    }
+                }
+                else if (state == 4u)
+                {
+                    if (childState == 0)
+                    {
+                        newState = 2u;
+                    }
+                }
+                else
+                {
+                    return;
+                }
+                if (state == newState)
+                {
+                    return;
+                }
+            }
+            SetItemState((CTreeCtrl*)tree, hItem, newState << 12, 61440u);
+        }
+
+        public static void OnTreeHScroll(CFolderTree* tree, uint nSBCode, uint nPos, CScrollBar* pScrollBar)
+        {
+            if (*(int*)((byte*)tree + 444) != 0)
+            {
+                InvalidateRect(WindowHandle(tree), null, 1);
+            }
+            va((CWnd*)tree, nSBCode, nPos, pScrollBar);
+        }
+
+        public static void OnTreeVScroll(CFolderTree* tree, uint nSBCode, uint nPos, CScrollBar* pScrollBar)
+        {
+            if (*(int*)((byte*)tree + 444) != 0)
+            {
+                InvalidateRect(WindowHandle(tree), null, 1);
+            }
+            vb((CWnd*)tree, nSBCode, nPos, pScrollBar);
+        }
+
+        public static int OnTreeEraseBkgnd(CFolderTree* tree, CDC* pDC)
+        {
+            if (*(int*)((byte*)tree + 444) != 0)
+            {
+                return 1;
+            }
+            return ue((CWnd*)tree);
+        }
+
+        public static void UpdateNodeParents(CFolderTree* tree, _TREEITEM* parent, _ITEMIDLIST* parentLPIFQ)
+        {
+            __POSITION* position = (__POSITION*)(*(int*)((byte*)tree + 308));
+            while (position != null)
+            {
+                __POSITION* current = position;
+                position = (__POSITION*)(*(int*)position);
+                CNodeInfo* info = (CNodeInfo*)(*(int*)((byte*)current + 8));
+                if ((_TREEITEM*)(uint)(*(int*)((byte*)info + 8)) == parent)
+                {
+                    *(int*)info = (int)parentLPIFQ;
+                    *(int*)((byte*)info + 4) = (int)GetItemIDCount(parentLPIFQ);
+                }
+            }
+        }
+
+        public static void ResetOverlayImages(CFolderTree* tree)
+        {
+            _IMAGELIST* imageList = (_IMAGELIST*)(*(int*)((byte*)tree + 396));
+            ImageList_SetImageCount(imageList, 0u);
+            CWinApp* app = (CWinApp*)(*(int*)((byte*)AfxGetModuleState() + 4));
+            HICON__* firstIcon = LoadAppIcon(app, 215u);
+            int firstIndex = ImageList_ReplaceIcon(imageList, -1, firstIcon);
+            ImageList_SetOverlayImage(imageList, firstIndex, 2);
+            HICON__* secondIcon = LoadAppIcon((CWinApp*)(*(int*)((byte*)AfxGetModuleState() + 4)), 214u);
+            int secondIndex = ImageList_ReplaceIcon(imageList, -1, secondIcon);
+            ImageList_SetOverlayImage(imageList, secondIndex, 1);
+            *(int*)((byte*)tree + 432) = 2;
+            vc((CMapPtrToPtr*)((byte*)tree + 404));
+        }
+
+        public static void FillSolidRect(HDC__* hdc, uint clr, tagRECT* lpRect)
+        {
+            SetBkColor(hdc, clr);
+            ExtTextOutW(hdc, 0, 0, 2u, lpRect, null, 0u, null);
+        }
+
+        public static ATL.d* TrimRight(ATL.d* str, ushort* pszTargets)
+        {
+            if (pszTargets == null || *pszTargets == 0)
+            {
+                return str;
+            }
+            ushort* current = (ushort*)(*(int*)str);
+            ushort* lastMatch = null;
+            while (*current != 0)
+            {
+                if (wcschr(pszTargets, *current) != null)
+                {
+                    if (lastMatch == null)
+                    {
+                        lastMatch = current;
+                    }
+                }
+                else
+                {
+                    lastMatch = null;
+                }
+                current++;
+            }
+            if (lastMatch != null)
+            {
+                nm((ATL.f*)str, (int)(lastMatch - (ushort*)(*(int*)str)));
+            }
+            return str;
+        }
+
+        public static n* InitRoot(n* root)
+        {
+            *(int*)root = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToInt32();
+            return root;
+        }
+
+        public static void FreeRoot(n* root)
+        {
+            GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
+            handle.Free();
+            *(int*)root = 0;
+        }
+
+        public static q* InitViewRoot(q* root)
+        {
+            *(int*)root = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToInt32();
+            return root;
+        }
+
+        public static void FreeViewRoot(q* root)
+        {
+            GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
+            handle.Free();
+            *(int*)root = 0;
+        }
+
+        public static ATL.d* ConstructString(ATL.d* str, ushort* pch, int nLength, ATL.IAtlStringMgr* pStringMgr)
+        {
+            ix((ATL.f*)str, pch, nLength, pStringMgr);
+            return str;
+        }
+
+        public static void ClearStringMap(aq* map)
+        {
+            aq.CNode* node = (aq.CNode*)(*(int*)((byte*)map + 4));
+            while (node != null)
+            {
+                ReleaseString((ATL.d*)((byte*)node + 8));
+                node = (aq.CNode*)(*(int*)node);
+            }
+            *(int*)((byte*)map + 12) = 0;
+            *(int*)((byte*)map + 16) = 0;
+            *(int*)((byte*)map + 8) = 0;
+            *(int*)((byte*)map + 4) = 0;
+            ua((CPlex*)(*(int*)((byte*)map + 20)));
+            *(int*)((byte*)map + 20) = 0;
+        }
+
+        public static void ClearMap(au* map)
+        {
+            *(int*)((byte*)map + 12) = 0;
+            *(int*)((byte*)map + 16) = 0;
+            *(int*)((byte*)map + 8) = 0;
+            *(int*)((byte*)map + 4) = 0;
+            ua((CPlex*)(*(int*)((byte*)map + 20)));
+            *(int*)((byte*)map + 20) = 0;
+        }
+
+        public static void SerializeElements(CArchive* ar, uint* pElements, int nCount)
+        {
+            bool isLoading = (*(int*)((byte*)ar + 24) & 1) != 0;
+            uint remaining = (uint)nCount;
+            uint* current = pElements;
+            while (remaining > 0u)
+            {
+                uint chunk = remaining < 536870911u ? remaining : 536870911u;
+                if (isLoading)
+                {
+                    vj(ar, current, chunk * 4u);
+                }
+                else
+                {
+                    si(ar, current, chunk * 4u);
+                }
+                remaining -= chunk;
+                current += chunk;
+            }
+        }
+
+        public static long GetTotalDays(ATL.CTimeSpan* span)
+        {
+            return *(long*)span / 86400L;
+        }
+
+        public static int GetDay(ATL.CTime* time)
+        {
+            return *(int*)((byte*)_localtime64((long*)time) + 12);
+        }
+
+        public static int GetMonth(ATL.CTime* time)
+        {
+            return *(int*)((byte*)_localtime64((long*)time) + 16) + 1;
+        }
+
+        public static int GetYear(ATL.CTime* time)
+        {
+            return *(int*)((byte*)_localtime64((long*)time) + 20) + 1900;
+        }
+
+        public static ATL.CTimeSpan* InitTimeSpan(ATL.CTimeSpan* span, int lDays, int nHours, int nMins, int nSecs)
+        {
+            *(long*)span = ((lDays * 24L + nHours) * 60L + nMins) * 60L + nSecs;
+            return span;
+        }
+
+        public static ATL.CTime* GetCurrentTime(ATL.CTime* time)
+        {
+            *(long*)time = _time64(null);
+            return time;
+        }
+
+        public static uint GetTreeBkColor(CTreeCtrl* tree)
+        {
+            return (uint)SendMessageW(WindowHandle(tree), 4383u, 0u, 0);
+        }
+
+        public static HICON__* LoadAppIcon(CWinApp* app, uint nIDResource)
+        {
+            return LoadIconW((HINSTANCE__*)(*(int*)((byte*)AfxGetModuleState() + 12)), (ushort*)(ushort)nIDResource);
+        }
+
+        public static int GetGdiObject(CGdiObject* obj, int nCount, void* lpObject)
+        {
+            return GetObjectW((void*)(*(int*)((byte*)obj + 4)), nCount, lpObject);
+        }
+
+        public static int AddMaskedBitmap(CImageList* list, CBitmap* pbmImage, uint crMask)
+        {
+            return ImageList_AddMasked((_IMAGELIST*)(*(int*)((byte*)list + 4)), (HBITMAP__*)GetGdiHandle((CGdiObject*)pbmImage), crMask);
+        }
+
+        public static void* GetGdiHandle(CGdiObject* obj)
+        {
+            if (obj == null)
+            {
+                return null;
+            }
+            return (void*)(*(int*)((byte*)obj + 4));
+        }
+
+        public static int DcBitBlt(CDC* dc, int x, int y, int nWidth, int nHeight, CDC* pSrcDC, int xSrc, int ySrc, uint dwRop)
+        {
+            return BitBlt((HDC__*)(*(int*)((byte*)dc + 4)), x, y, nWidth, nHeight, GetSafeHdc(pSrcDC), xSrc, ySrc, dwRop);
+        }
+
+        public static HDC__* GetSafeHdc(CDC* dc)
+        {
+            if (dc == null)
+            {
+                return null;
+            }
+            return (HDC__*)(*(int*)((byte*)dc + 4));
+        }
+
+        public static int CreateCompatibleBitmapFor(CBitmap* bitmap, CDC* pDC, int nWidth, int nHeight)
+        {
+            return ub((CGdiObject*)bitmap, CreateCompatibleBitmap((HDC__*)(*(int*)((byte*)pDC + 4)), nWidth, nHeight));
+        }
+
+        public static CBitmap* SelectBitmap(CDC* dc, CBitmap* pBitmap)
+        {
+            return (CBitmap*)ud((HDC__*)(*(int*)((byte*)dc + 4)), GetGdiHandle((CGdiObject*)pBitmap));
+        }
+
+        public static int CreateCompatibleDcFor(CDC* dc, CDC* pDC)
+        {
+            return uc(dc, CreateCompatibleDC(GetSafeHdc(pDC)));
+        }
+
+        public static void WndOnContextMenu(CWnd* window, CWnd* pWnd, CPoint pos)
+        {
+            ue(window);
+        }
+
+        public static ATL.d* ConstructEmptyString(ATL.d* str)
+        {
+            ix((ATL.f*)str, AfxGetStringManager());
+            return str;
+        }
+
+        public static _TREEITEM* GetNextItemByCode(CTreeCtrl* tree, _TREEITEM* hItem, uint nCode)
+        {
+            return (_TREEITEM*)SendMessageW(WindowHandle(tree), 4362u, nCode, (int)hItem);
+        }
+
+        public static int RectHeight(CRect* rect)
+        {
+            return *(int*)((byte*)rect + 12) - *(int*)((byte*)rect + 4);
+        }
+
+        public static CRect* InitRect(CRect* rect)
+        {
+            return rect;
+        }
+
+        public static uint SetTreeTextColor(CTreeCtrl* tree, uint clr)
+        {
+            return (uint)SendMessageW(WindowHandle(tree), 4382u, 0u, (int)clr);
+        }
+
+        public static uint SetTreeBkColor(CTreeCtrl* tree, uint clr)
+        {
+            return (uint)SendMessageW(WindowHandle(tree), 4381u, 0u, (int)clr);
+        }
+
+        public static CImageList* SetTreeImageList(CTreeCtrl* tree, CImageList* pImageList, int nImageListType)
+        {
+            return ve((_IMAGELIST*)SendMessageW(WindowHandle(tree), 4361u, (uint)nImageListType, (int)GetImageListHandle(pImageList)));
+        }
+
+        public static _IMAGELIST* GetImageListHandle(CImageList* list)
+        {
+            if (list == null)
+            {
+                return null;
+            }
+            return (_IMAGELIST*)(*(int*)((byte*)list + 4));
+        }
+
+        public static _TREEITEM* GetFirstVisibleItem(CTreeCtrl* tree)
+        {
+            return (_TREEITEM*)SendMessageW(WindowHandle(tree), 4362u, 5u, 0);
+        }
+
+        public static CEdit* GetEditControl(CTreeCtrl* tree)
+        {
+            return (CEdit*)uh((HWND__*)SendMessageW(WindowHandle(tree), 4367u, 0u, 0));
+        }
+
+        public static int SetItemData(CTreeCtrl* tree, _TREEITEM* hItem, uint dwData)
+        {
+            return po(tree, hItem, 4u, null, 0, 0, 0u, 0u, (int)dwData);
+        }
+
+        public static _TREEITEM* InsertItem(CTreeCtrl* tree, tagTVINSERTSTRUCTW* lpInsertStruct)
+        {
+            return (_TREEITEM*)SendMessageW(WindowHandle(tree), 4402u, 0u, (int)lpInsertStruct);
+        }
+
+        public static CEdit* EditLabel(CTreeCtrl* tree, _TREEITEM* hItem)
+        {
+            return (CEdit*)uh((HWND__*)SendMessageW(WindowHandle(tree), 4417u, 0u, (int)hItem));
+        }
+
+        public static ATL.d* AssignString(ATL.d* str, ATL.d* strSrc)
+        {
+            ia((ATL.f*)str, (ATL.f*)strSrc);
+            return str;
+        }
+
+        public static int WndOnCreate(CWnd* window, tagCREATESTRUCTW* lpCreateStruct)
+        {
+            return ue(window);
+        }
+
+        public static _TREEITEM* GetChildItem(CTreeCtrl* tree, _TREEITEM* hItem)
+        {
+            return (_TREEITEM*)SendMessageW(WindowHandle(tree), 4362u, 4u, (int)hItem);
+        }
+
+        public static _TREEITEM* GetParentItem(CTreeCtrl* tree, _TREEITEM* hItem)
+        {
+            return (_TREEITEM*)SendMessageW(WindowHandle(tree), 4362u, 3u, (int)hItem);
+        }
+
+        public static int SortChildrenCB(CTreeCtrl* tree, tagTVSORTCB* pSort)
+        {
+            return SendMessageW(WindowHandle(tree), 4373u, 0u, (int)pSort);
+        }
+
+        public static int GetItem(CTreeCtrl* tree, tagTVITEMW* pItem)
+        {
+            return SendMessageW(WindowHandle(tree), 4414u, 0u, (int)pItem);
+        }
+
+        public static int SetItem(CTreeCtrl* tree, tagTVITEMW* pItem)
+        {
+            return SendMessageW(WindowHandle(tree), 4415u, 0u, (int)pItem);
+        }
+
+        public static int SelectItem(CTreeCtrl* tree, _TREEITEM* hItem)
+        {
+            return SendMessageW(WindowHandle(tree), 4363u, 9u, (int)hItem);
+        }
+
+        public static _TREEITEM* GetRootItem(CTreeCtrl* tree)
+        {
+            return (_TREEITEM*)SendMessageW(WindowHandle(tree), 4362u, 0u, 0);
+        }
+
+        public static int DeleteAllItems(CTreeCtrl* tree)
+        {
+            return SendMessageW(WindowHandle(tree), 4353u, 0u, -65536);
+        }
+
+        public static void FreeMemory(void* p)
+        {
+            delete(p);
+        }
+
+        public static int GetHour(ATL.CTime* time)
+        {
+            return *(int*)((byte*)_localtime64((long*)time) + 8);
+        }
+
+        public static int GetMinute(ATL.CTime* time)
+        {
+            return *(int*)((byte*)_localtime64((long*)time) + 4);
+        }
+
+        public static uint GetDefaultFlags()
+        {
+            return 3u;
+        }
+
+        public static void WndOnMouseMessage(CWnd* window, uint nFlags, CPoint point)
+        {
+            ue(window);
+        }
+
+        public static HINSTANCE__* AfxGetInstanceHandle()
+        {
+            return (HINSTANCE__*)(*(int*)((byte*)AfxGetModuleState() + 8));
+        }
+
+        public static int CreateFontFromLogFont(CFont* font, tagLOGFONTW* lpLogFont)
+        {
+            return ub((CGdiObject*)font, CreateFontIndirectW(lpLogFont));
+        }
+
+        public static CFont* GetWndFont(CWnd* window)
+        {
+            return (CFont*)wc((void*)SendMessageW(WindowHandle(window), 49u, 0u, 0));
+        }
+
+        public static HFONT__* GetFontHandle(CFont* font)
+        {
+            if (font == null)
+            {
+                return null;
+            }
+            return (HFONT__*)(*(int*)((byte*)font + 4));
+        }
+
+        public static uint DataObjAddRef(COleDataSourceEx.XDataObj* dataObj)
+        {
+            return wh((CCmdTarget*)((byte*)dataObj - 48));
+        }
+
+        public static uint DataObjRelease(COleDataSourceEx.XDataObj* dataObj)
+        {
+            return wi((CCmdTarget*)((byte*)dataObj - 48));
+        }
+
+        public static int DataObjQueryInterface(COleDataSourceEx.XDataObj* dataObj, _GUID* iid, void** ppvObj)
+        {
+            return (int)wj((CCmdTarget*)((byte*)dataObj - 48), iid, ppvObj);
+        }
+
+        public static void ClientToScreenPoint(CWnd* window, tagPOINT* lpPoint)
+        {
+            ClientToScreen(WindowHandle(window), lpPoint);
+        }
+
+        public static q* SetFolderView(q* root, FolderView view)
+        {
+            GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
+            handle.Target = view;
+            return root;
+        }
+
+        public static int DecodeBase64Char(uint ch)
+        {
+            if (ch >= 65u && ch <= 90u)
+            {
+                return (int)ch - 65;
+            }
+            if (ch >= 97u && ch <= 122u)
+            {
+                return (int)ch - 71;
+            }
+            if (ch >= 48u && ch <= 57u)
+            {
+                return (int)ch + 4;
+            }
+            if (ch == 43u)
+            {
+                return 62;
+            }
+            if (ch == 47u)
+            {
+                return 63;
+            }
+            return -1;
+        }
+
+        public static int Base64Decode(sbyte* szSrc, int nSrcLen, byte* pbDest, int* pnDestLen)
+        {
+            if (szSrc == null || pbDest == null || pnDestLen == null)
+            {
+                return 0;
+            }
+            sbyte* end = szSrc + nSrcLen;
+            int written = 0;
+            while (szSrc < end)
+            {
+                uint bits = 0u;
+                int bitCount = 0;
+                int charCount = 0;
+                while (szSrc < end)
+                {
+                    int value = DecodeBase64Char((uint)(*szSrc));
+                    szSrc++;
+                    if (value != -1)
+                    {
+                        bits = bits << 6 | (uint)value;
+                        bitCount += 6;
+                        charCount++;
+                    }
+                    if (charCount >= 4)
+                    {
+                        break;
+                    }
+                }
+                bits = bits << (24 - bitCount);
+                int byteCount = bitCount / 8;
+                for (int index = 0; index < byteCount; index++)
+                {
+                    *pbDest = (byte)(bits >> 16);
+                    bits = bits << 8;
+                    pbDest++;
+                }
+                written += byteCount;
+            }
+            *pnDestLen = written;
+            return 1;
+        }
+
+        public static ATL.f* AppendSimpleString(ATL.f* str, ushort* pszSrc)
+        {
+            rs(str, pszSrc, StringLength(pszSrc));
+            return str;
+        }
+    }
+}
