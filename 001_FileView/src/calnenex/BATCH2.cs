@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-class Module {
+partial class Module {
     [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
             System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]

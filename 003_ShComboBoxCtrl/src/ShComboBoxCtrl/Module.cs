@@ -2,6 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
+namespace GalleNia.ShComboBoxControl {
 [SuppressUnmanagedCodeSecurity]
 internal partial class Module {
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -999,4 +1000,5 @@ internal partial class Module {
         }
         return 0;
     }
+}
 }

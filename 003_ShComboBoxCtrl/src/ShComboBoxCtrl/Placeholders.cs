@@ -1,0 +1,4 @@
+namespace GalleNia.ShComboBoxControl
+{
+public class ShComboBox : System.Windows.Forms.Control { }
+}
