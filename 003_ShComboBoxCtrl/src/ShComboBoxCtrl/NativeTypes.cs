@@ -1,17 +1,48 @@
 // The native classes of ShComboBox's MFC half, laid out at the offsets the decompiled bodies use.
 using System.Runtime.InteropServices;
 
-[StructLayout(LayoutKind.Explicit, Size = 4)]
-public struct CShComboBoxEx { public struct CSubclassedEdit { } }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
-public struct CComboBoxItem { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
-public struct ComboBoxItemData { }
+[StructLayout(LayoutKind.Explicit, Size = 292)]
+public struct CShComboBoxEx
+{
+	[StructLayout(LayoutKind.Explicit, Size = 88)]
+	public struct CSubclassedEdit
+	{
+		[FieldOffset(28)] public int m_hWnd;
+		[FieldOffset(80)] public int m_bFirstClick;
+		[FieldOffset(84)] public int m_pCombo;
+	}
+	[FieldOffset(28)] public int m_hWnd;
+	[FieldOffset(172)] public CToolTipCtrl m_ToolTip;
+	[FieldOffset(288)] public u m_Control;
+}
+[StructLayout(LayoutKind.Explicit, Size = 8)]
+public struct CComboBoxItem
+{
+	[FieldOffset(0)] public int Index;
+	[FieldOffset(4)] public int m_Combo;
+}
+[StructLayout(LayoutKind.Explicit, Size = 8)]
+public struct ComboBoxItemData
+{
+	[FieldOffset(4)] public k m_Value;
+}
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 public struct CShComboBoxApp { }
+[StructLayout(LayoutKind.Explicit, Size = 20)]
+public struct ai
+{
+	[FieldOffset(4)] public int m_pData;
+	[FieldOffset(8)] public int m_nSize;
+	[FieldOffset(12)] public int m_nMaxSize;
+	[FieldOffset(16)] public int m_nGrowBy;
+}
 [StructLayout(LayoutKind.Explicit, Size = 4)]
-public struct ai { }
+public struct k
+{
+	[FieldOffset(0)] public int _handle;
+}
 [StructLayout(LayoutKind.Explicit, Size = 4)]
-public struct k { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
-public struct u { }
+public struct u
+{
+	[FieldOffset(0)] public int _handle;
+}

@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("GalleNia.ShellControls")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+763df7c465b32043c1ef950a5abc2f57478651b3")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+fa7d407712cdd7b82a8d7a9a05db092969f6a0dc")]
 [assembly: System.Reflection.AssemblyProductAttribute("GalleNia.ShellControls")]
 [assembly: System.Reflection.AssemblyTitleAttribute("GalleNia.ShellControls")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]

@@ -1,4 +1,0 @@
-namespace GalleNia.ShComboBoxControl
-{
-public class ShComboBox : System.Windows.Forms.Control { }
-}
