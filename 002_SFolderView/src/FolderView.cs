@@ -232,7 +232,7 @@ public class FolderView : Control
 		q=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(e.InfoTip);
 		ushort * e_InfoTip;
 		e_InfoTip=(ushort *)q.ToPointer();
-		Module.AssignString((ATL.CSimpleStringW*)infotip,e_InfoTip);
+		Module.AssignString((ATL.d*)infotip,e_InfoTip);
 		System.IntPtr h;
 		h=new System.IntPtr(e_InfoTip);
 		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(h);
@@ -244,7 +244,7 @@ public class FolderView : Control
 		FolderViewDragStartEventArgs e;
 		FOVTreeNode node=new FOVTreeNode(this,item);
 		
-		e=new FolderViewDragStartEventArgs(new FOVDataObject(tree,src,0),(DragDropEffects)(*(Int32 *)effects),ks,node);
+		e=new FolderViewDragStartEventArgs(new FOVDataObject(tree,src,null),(DragDropEffects)(*(Int32 *)effects),ks,node);
 		raise_FolderViewDragStart(this,e);
 		*(Int32 *)effects=(int)e.Effects;
 		return e.Cancel;
@@ -304,7 +304,7 @@ public class FolderView : Control
 	{
 		set
 		{
-			Module.SendMessageW(tree->_hWnd,CTreeView.TVM_SELECTITEM,CTreeView.TVGN_CARET,value.item);	
+			Module.SendMessageW(tree->_hWnd,CTreeView.TVM_SELECTITEM,CTreeView.TVGN_CARET,(int)value.item);	
 		}
 		get
 		{
@@ -323,11 +323,11 @@ public class FolderView : Control
 	{
 		set
 		{
-			Module.showInfoTips(tree,value);
+			Module.SetShowInfoTips(tree,value);
 		}
 		get
 		{
-			return(Convert.ToBoolean(Module.getShowInfoTips(tree)));
+			return(Convert.ToBoolean(Module.GetShowInfoTips(tree)));
 		}
 	}
 
@@ -455,7 +455,7 @@ public class FolderView : Control
 				uint dwAdd;
 				dwRemove=(uint)((!value)?CTreeView.TVS_HASLINES:0);
 				dwAdd=(uint)((!value)?0:CTreeView.TVS_HASLINES);
-				Module.ModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
+				Module.tu((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 
 		}
@@ -481,7 +481,7 @@ public class FolderView : Control
 				uint dwAdd;
 				dwRemove=(uint)((!value)?CTreeView.TVS_LINESATROOT:0);
 				dwAdd=(uint)((!value)?0:CTreeView.TVS_LINESATROOT);
-				Module.ModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
+				Module.tu((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 		}
 		get
@@ -506,7 +506,7 @@ public class FolderView : Control
 				uint dwAdd;
 				dwRemove=(uint)((!value)?CTreeView.TVS_HASBUTTONS:0);
 				dwAdd=(uint)((!value)?0:CTreeView.TVS_HASBUTTONS);
-				Module.ModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
+				Module.tu((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 		}
 		get
@@ -531,7 +531,7 @@ public class FolderView : Control
 				uint dwAdd;
 				dwRemove=(uint)((!value)?CTreeView.TVS_SINGLEEXPAND:0);
 				dwAdd=(uint)((!value)?0:CTreeView.TVS_SINGLEEXPAND);
-				Module.ModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
+				Module.tu((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 		}
 		get
@@ -587,7 +587,7 @@ public class FolderView : Control
 
 			if(Enabled && tree->_hWnd!=0)
 			{
-				Module.SetBkColor((CTreeCtrl*)tree,clr);
+				Module.SetTreeBkColor((CTreeCtrl*)tree,clr);
 				Module.ImageList_SetBkColor(tree->_pTreeImageList->_CImageList._hImageList,clr);
 			}
 		}
@@ -623,7 +623,7 @@ public class FolderView : Control
 			clr=(uint)ColorTranslator.ToWin32(value);
 			tree->crForeground=(int)clr;
 			if(tree->_hWnd!=0)
-				Module.SetTextColor((CTreeCtrl*)tree,clr);
+				Module.SetTreeTextColor((CTreeCtrl*)tree,clr);
 		}
 		get
 		{
@@ -718,7 +718,7 @@ public class FolderView : Control
 				uint dwAdd;
 				dwRemove=(uint)((!value)?CTreeView.TVS_TRACKSELECT:0);
 				dwAdd=(uint)((!value)?0:CTreeView.TVS_TRACKSELECT);
-				Module.ModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
+				Module.tu((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 		}
 		get
@@ -1053,7 +1053,7 @@ public class FolderView : Control
 	public unsafe FOVTreeNode GetFirstNode()
 	{
 		_TREEITEM * ret;
-		ret=Module.GetFirstNode(tree);
+		ret=Module.BeginItemIteration(tree);
 		if(ret==null)
 			return null;
 		else
@@ -1066,7 +1066,7 @@ public class FolderView : Control
 	public unsafe FOVTreeNode GetNextNode()
 	{
 		_TREEITEM * item;
-		item=Module.GetNextNode(tree);
+		item=Module.NextItemIteration(tree);
 		if(item==null)
 			return null;
 		else
@@ -1094,8 +1094,8 @@ public class FolderView : Control
 	{
 		IntPtr hIcon;
 		hIcon=icon.Handle;
-		int h2;
-		h2=(int)hIcon;
+		HICON__ * h2;
+		h2=(HICON__ *)hIcon.ToPointer();
 		int ret;
 		ret=Module.ImageList_ReplaceIcon(tree->_pTreeImageList->_CImageList._hImageList,-1,h2);
 		return(ret);
@@ -1159,7 +1159,7 @@ public class FolderView : Control
 				uint dwAdd;
 				dwRemove=(uint)((!value)?0:CTreeView.TVS_SHOWSELALWAYS);
 				dwAdd=(uint)((!value)?CTreeView.TVS_SHOWSELALWAYS:0);
-				Module.ModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
+				Module.tu((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 		}
 		get
@@ -1207,7 +1207,7 @@ public class FolderView : Control
 	{
 		Module.SendMessageW(tree->_hWnd, 11u,1u,0);
 		if(invalidate!=0)
-			Module.InvalidateRect(tree->_hWnd,(ATL._RECT *)null,1);
+			Module.InvalidateRect((HWND__ *)tree->_hWnd,(tagRECT *)null,1);
 	}
 	
 	protected override Size DefaultSize
@@ -1226,7 +1226,7 @@ public class FolderView : Control
 		System.IntPtr a;
 		a=Handle;
 		hWnd=(HWND__*)a.ToPointer();
-		Module.AttachEventSink(&tree->_peventTNV,this);
+		Module.SetFolderView(&tree->_peventTNV,this);
 		Module.Create(tree,hWnd);
 		if(!DesignMode && tree->updateShell)
 		{
@@ -1245,7 +1245,7 @@ public class FolderView : Control
 				windc=(uint)(tree->crBackground);
 			else
 				windc=Module.GetSysColor(15);
-			Module.SetBkColor((CTreeCtrl*)tree,windc);
+			Module.SetTreeBkColor((CTreeCtrl*)tree,windc);
 			Module.ImageList_SetBkColor(tree->_pTreeImageList->_CImageList._hImageList,windc);
 		}
 	}

@@ -1,9 +1,9 @@
-// Stand-in for the C runtime's heap (operator new/delete, malloc/free, _msize) and the shell's IMalloc:
+// Stand-in for the C runtime's heap (operator new/delete, malloc/free, _msize) and the shell's IMalloc, and its string and memory functions:
 // every block comes from one region mapped below 2 GB, so that the decompiled 32-bit code can keep its pointers in an int.
 using System;
 using System.Runtime.InteropServices;
 
-public static unsafe class Crt
+public static unsafe partial class Crt
 {
 	const long RegionBase = 0x20000000;
 	const long RegionSize = 0x10000000;
@@ -113,5 +113,92 @@ public static unsafe class Crt
 	public static void delete(void* p)
 	{
 		free(p);
+	}
+
+	// operator new[]
+	public static void* NewArray(uint size)
+	{
+		return @new(size);
+	}
+
+	// operator delete[]
+	public static void DeleteArray(void* p)
+	{
+		free(p);
+	}
+
+	public static void* memcpy(void* dst, void* src, uint count)
+	{
+		Buffer.MemoryCopy(src, dst, count, count);
+		return dst;
+	}
+
+	public static void* memmove(void* dst, void* src, uint count)
+	{
+		byte* d = (byte*)dst, s = (byte*)src;
+		if (d < s)
+			for (uint i = 0; i < count; i++)
+				d[i] = s[i];
+		else
+			for (uint i = count; i > 0; i--)
+				d[i - 1] = s[i - 1];
+		return dst;
+	}
+
+	public static void* memset(void* dst, int c, uint count)
+	{
+		byte* d = (byte*)dst;
+		for (uint i = 0; i < count; i++)
+			d[i] = (byte)c;
+		return dst;
+	}
+
+	public static uint strlen(sbyte* s)
+	{
+		sbyte* p = s;
+		while (*p != 0)
+			p++;
+		return (uint)(p - s);
+	}
+
+	public static uint wcslen(ushort* s)
+	{
+		ushort* p = s;
+		while (*p != 0)
+			p++;
+		return (uint)(p - s);
+	}
+
+	public static ushort* wcscpy(ushort* dst, ushort* src)
+	{
+		ushort* d = dst;
+		while ((*d++ = *src++) != 0)
+		{
+		}
+		return dst;
+	}
+
+	public static ushort* wcscat(ushort* dst, ushort* src)
+	{
+		wcscpy(dst + wcslen(dst), src);
+		return dst;
+	}
+
+	public static int wcscmp(ushort* s1, ushort* s2)
+	{
+		while (*s1 != 0 && *s1 == *s2)
+		{
+			s1++;
+			s2++;
+		}
+		return *s1 - *s2;
+	}
+
+	public static ushort* wcschr(ushort* s, ushort c)
+	{
+		for (; *s != c; s++)
+			if (*s == 0)
+				return null;
+		return s;
 	}
 }

@@ -31,61 +31,61 @@ public struct HRSRC__ { }
 public struct _IMAGELIST { }
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 public struct _TREEITEM { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 3)]
 public struct _ITEMIDLIST { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 16)]
 public struct tagRECT { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 8)]
 public struct tagPOINT { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 8)]
 public struct tagSIZE { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 12)]
 public struct tagNMHDR { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 48)]
 public struct tagCREATESTRUCTW { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 92)]
 public struct tagLOGFONTW { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 60)]
 public struct tagLVITEMW { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 24)]
 public struct tagLVHITTESTINFO { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 40)]
 public struct tagTVITEMW { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 64)]
 public struct tagTVINSERTSTRUCTW { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 16)]
 public struct tagTVHITTESTINFO { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 12)]
 public struct tagTVSORTCB { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 36)]
 public struct tagCOMBOBOXEXITEMW { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 48)]
 public struct tagMENUITEMINFOW { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 20)]
 public struct tagFORMATETC { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 12)]
 public struct tagSTGMEDIUM { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 48)]
 public struct _HD_ITEMW { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 20)]
 public struct _ICONINFO { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 276)]
 public struct _OSVERSIONINFOW { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 20)]
 public struct _OVERLAPPED { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 12)]
 public struct _SECURITY_ATTRIBUTES { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 692)]
 public struct _SHFILEINFOW { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 264)]
 public struct _STRRET { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 16)]
 public struct _SYSTEMTIME { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 592)]
 public struct _WIN32_FIND_DATAW { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 20)]
 public struct __MIDL___MIDL_itf_shobjidl_0196_0002 { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 32)]
 public struct _browseinfoW { }
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 public struct IMalloc { }
@@ -95,11 +95,11 @@ public struct IShellFolder { }
 public struct IDataObject { }
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 public struct IDropTarget { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 16)]
 public struct _GUID { }
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 public struct IUnknown { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 8)]
 public struct _FILETIME { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 36)]
 public struct tm { }

@@ -7,6 +7,9 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Reflection;
+using HWND = HWND__;
+using HBITMAP = HBITMAP__;
+using HICON = HICON__;
 
 namespace GalleNia.FileViewControl
 {
@@ -1518,15 +1521,15 @@ namespace GalleNia.FileViewControl
 			int retItemIndex = -1;
 			if (imageList == 0 /* Normal */)
 			{
-				retItemIndex = Module.ImageList_ReplaceIcon((int)list->m_normalImageList.ImageList,(-1),(int)((IntPtr)icon.Handle).ToPointer());
+				retItemIndex = Module.ImageList_ReplaceIcon((int)list->m_normalImageList.ImageList,(-1),(HICON*)((IntPtr)icon.Handle).ToPointer());
 			}
 			else if (imageList == FileViewImageLists.Small)
 			{
-				retItemIndex = Module.ImageList_ReplaceIcon((int)list->m_smallImageList.ImageList,(-1),(int)((IntPtr)icon.Handle).ToPointer());
+				retItemIndex = Module.ImageList_ReplaceIcon((int)list->m_smallImageList.ImageList,(-1),(HICON*)((IntPtr)icon.Handle).ToPointer());
 			}
 			else if (imageList == FileViewImageLists.Thumbnail)
 			{
-				retItemIndex = Module.ImageList_ReplaceIcon((int)list->m_thumbnailImageList.ImageList,(-1),(int)((IntPtr)icon.Handle).ToPointer());
+				retItemIndex = Module.ImageList_ReplaceIcon((int)list->m_thumbnailImageList.ImageList,(-1),(HICON*)((IntPtr)icon.Handle).ToPointer());
 			}
 			else if (imageList == FileViewImageLists.ThumbnailFramed)
 			{

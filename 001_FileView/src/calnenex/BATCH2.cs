@@ -20,14 +20,12 @@ partial class Module {
             public static extern unsafe int GlobalUnlock(
                 void* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void* memcpy(
+            public static unsafe void* memcpy(
                 void* p0, 
                 void* p1, 
-                uint p2);
+                uint p2)
+            { return Crt.memcpy(p0, p1, p2); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -44,12 +42,10 @@ partial class Module {
                 uint p0, 
                 uint p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint strlen(
-                sbyte* p0);
+            public static unsafe uint strlen(
+                sbyte* p0)
+            { return Crt.strlen(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -138,12 +134,10 @@ partial class Module {
             public static extern unsafe void zr(
                 CArchive* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint wcslen(
-                ushort* p0);
+            public static unsafe uint wcslen(
+                ushort* p0)
+            { return Crt.wcslen(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -421,12 +415,10 @@ partial class Module {
             public static extern unsafe bool aar(
                 CListItem* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int InterlockedIncrement(
-                int* p0);
+            public static unsafe int InterlockedIncrement(
+                int* p0)
+            { return Kernel32.InterlockedIncrement(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -443,12 +435,10 @@ partial class Module {
             public static extern unsafe void aat(
                 CListItem* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int InterlockedDecrement(
-                int* p0);
+            public static unsafe int InterlockedDecrement(
+                int* p0)
+            { return Kernel32.InterlockedDecrement(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -482,20 +472,16 @@ partial class Module {
             public static extern unsafe HINSTANCE__* AfxFindStringResourceHandle(
                 uint p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ATL.IAtlStringMgr* AfxGetStringManager();
+            public static unsafe ATL.IAtlStringMgr* AfxGetStringManager()
+            { return Atl.AfxGetStringManager(); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void* memmove(
+            public static unsafe void* memmove(
                 void* p0, 
                 void* p1, 
-                uint p2);
+                uint p2)
+            { return Crt.memmove(p0, p1, p2); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -569,19 +555,15 @@ partial class Module {
             public static extern unsafe CFVDropSource* abf(
                 CFVDropSource* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void delete(
-                void* p0);
+            public static unsafe void delete(
+                void* p0)
+            { Crt.delete(p0); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void abg(
-                void* p0);
+            public static unsafe void abg(
+                void* p0)
+            { Crt.DeleteArray(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -594,12 +576,10 @@ partial class Module {
                 _GUID* p3, 
                 void** p4);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void* abh(
-                uint p0);
+            public static unsafe void* abh(
+                uint p0)
+            { return Crt.NewArray(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -806,13 +786,11 @@ partial class Module {
             public static extern unsafe void abq(
                 CDialog* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int wcscmp(
+            public static unsafe int wcscmp(
                 ushort* p0, 
-                ushort* p1);
+                ushort* p1)
+            { return Crt.wcscmp(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -830,13 +808,11 @@ partial class Module {
                 ushort* p0, 
                 ushort* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ushort* wcschr(
+            public static unsafe ushort* wcschr(
                 ushort* p0, 
-                ushort p1);
+                ushort p1)
+            { return Crt.wcschr(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -954,12 +930,10 @@ partial class Module {
                 CMapStringToPtr* p0, 
                 ushort* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void* @new(
-                uint p0);
+            public static unsafe void* @new(
+                uint p0)
+            { return Crt.@new(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1744,14 +1718,12 @@ partial class Module {
                 void* p1, 
                 uint p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void* memset(
+            public static unsafe void* memset(
                 void* p0, 
                 int p1, 
-                uint p2);
+                uint p2)
+            { return Crt.memset(p0, p1, p2); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1829,14 +1801,14 @@ partial class Module {
             public static extern unsafe int GetIcons(
                 _ITEMIDLIST* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static extern unsafe bool VerifyRunTimeLicense(
-                ATL.g* p0);
+            public static unsafe bool VerifyRunTimeLicense(
+                ATL.g* p0)
+            {	// the vendor's public key is not in the first commit: no key verifies
+            return false;
+            }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1952,13 +1924,11 @@ partial class Module {
                 CMapStringToPtr* p0, 
                 int p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ushort* wcscat(
+            public static unsafe ushort* wcscat(
                 ushort* p0, 
-                ushort* p1);
+                ushort* p1)
+            { return Crt.wcscat(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2035,13 +2005,11 @@ partial class Module {
                 int p1, 
                 _ITEMIDLIST** p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ushort* wcscpy(
+            public static unsafe ushort* wcscpy(
                 ushort* p0, 
-                ushort* p1);
+                ushort* p1)
+            { return Crt.wcscpy(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2098,12 +2066,11 @@ partial class Module {
                 int p4, 
                 int p5);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void VerifyDesignTimeLicense(
-                ATL.g* p0);
+            public static unsafe void VerifyDesignTimeLicense(
+                ATL.g* p0)
+            {	// this machine holds no vendor key: the string stays empty
+            }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2280,13 +2247,11 @@ partial class Module {
             public static extern unsafe void PathStripPathW(
                 ushort* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ushort* lstrcpyW(
+            public static unsafe ushort* lstrcpyW(
                 ushort* p0, 
-                ushort* p1);
+                ushort* p1)
+            { return Kernel32.lstrcpyW(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2409,19 +2374,15 @@ partial class Module {
                 uint* p3, 
                 _OVERLAPPED* p4);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void free(
-                void* p0);
+            public static unsafe void free(
+                void* p0)
+            { Crt.free(p0); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void* malloc(
-                uint p0);
+            public static unsafe void* malloc(
+                uint p0)
+            { return Crt.malloc(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2524,12 +2485,10 @@ partial class Module {
                 uint p2, 
                 int p3);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe _ITEMIDLIST* Create(
-                uint p0);
+            public static unsafe _ITEMIDLIST* Create(
+                uint p0)
+            { return GalleNia.ShComboBoxControl.Module.Create(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2538,13 +2497,11 @@ partial class Module {
             public static extern unsafe _ITEMIDLIST* Next(
                 _ITEMIDLIST* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int InterlockedExchange(
+            public static unsafe int InterlockedExchange(
                 int* p0, 
-                int p1);
+                int p1)
+            { return Kernel32.InterlockedExchange(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |

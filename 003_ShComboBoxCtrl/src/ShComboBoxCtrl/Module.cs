@@ -19,28 +19,21 @@ internal partial class Module {
     public static extern unsafe void* LoadResource(HINSTANCE__* p0, HRSRC__* p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe HRSRC__* FindResourceW(HINSTANCE__* p0, ushort* p1, ushort* p2);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe int InterlockedDecrement(int* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe void* memcpy(void* p0, void* p1, uint p2);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe uint wcslen(ushort* p0);
+    public static unsafe int InterlockedDecrement(int* p0) { return Kernel32.InterlockedDecrement(p0); }
+    public static unsafe void* memcpy(void* p0, void* p1, uint p2) { return Crt.memcpy(p0, p1, p2); }
+    public static unsafe uint wcslen(ushort* p0) { return Crt.wcslen(p0); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe HINSTANCE__* AfxFindStringResourceHandle(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe ATL.IAtlStringMgr* AfxGetStringManager();
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe void* memmove(void* p0, void* p1, uint p2);
+    public static unsafe ATL.IAtlStringMgr* AfxGetStringManager() { return Atl.AfxGetStringManager(); }
+    public static unsafe void* memmove(void* p0, void* p1, uint p2) { return Crt.memmove(p0, p1, p2); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe void DDX_Text(CDataExchange* p0, int p1, ATL.c* p2);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe void DestroyDialog(CDialog* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int EnableWindow(HWND__* p0, int p1);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe void delete(void* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe void DeleteArray(void* p0);
+    public static unsafe void delete(void* p0) { Crt.delete(p0); }
+    public static unsafe void DeleteArray(void* p0) { Crt.DeleteArray(p0); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int WndEnableWindow(CWnd* p0, int p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -53,8 +46,7 @@ internal partial class Module {
     public static extern unsafe int ComboBoxExInsertItem(CComboBoxEx* p0, tagCOMBOBOXEXITEMW* p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int ComboBoxExGetItem(CComboBoxEx* p0, tagCOMBOBOXEXITEMW* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe int InterlockedIncrement(int* p0);
+    public static unsafe int InterlockedIncrement(int* p0) { return Kernel32.InterlockedIncrement(p0); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe ushort* SysAllocStringLen(ushort* p0, uint p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -69,8 +61,7 @@ internal partial class Module {
     public static extern unsafe int SHGetSpecialFolderLocation(HWND__* p0, int p1, _ITEMIDLIST** p2);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int SHGetPathFromIDListW(_ITEMIDLIST* p0, ushort* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe void* memset(void* p0, int p1, uint p2);
+    public static unsafe void* memset(void* p0, int p1, uint p2) { return Crt.memset(p0, p1, p2); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int SHGetMalloc(IMalloc** p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -85,14 +76,11 @@ internal partial class Module {
     public static extern unsafe HINSTANCE__* LoadLibraryW(ushort* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe HINSTANCE__* GetModuleHandleW(ushort* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe ushort* wcscpy(ushort* p0, ushort* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe ushort* lstrcpyW(ushort* p0, ushort* p1);
+    public static unsafe ushort* wcscpy(ushort* p0, ushort* p1) { return Crt.wcscpy(p0, p1); }
+    public static unsafe ushort* lstrcpyW(ushort* p0, ushort* p1) { return Kernel32.lstrcpyW(p0, p1); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int MultiByteToWideChar(uint p0, uint p1, sbyte* p2, int p3, ushort* p4, int p5);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe int wcscmp(ushort* p0, ushort* p1);
+    public static unsafe int wcscmp(ushort* p0, ushort* p1) { return Crt.wcscmp(p0, p1); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int _vscwprintf(ushort* p0, sbyte* p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -113,16 +101,13 @@ internal partial class Module {
     public static extern unsafe int DoModal(CDialog* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int ComboBoxExSetItem(CComboBoxEx* p0, tagCOMBOBOXEXITEMW* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe void* @new(uint p0);
+    public static unsafe void* @new(uint p0) { return Crt.@new(p0); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe void UpdateTipText(CToolTipCtrl* p0, ushort* p1, CWnd* p2, uint p3);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe HINSTANCE__* ShellExecuteW(HWND__* p0, ushort* p1, ushort* p2, ushort* p3, ushort* p4, int p5);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe ushort* wcscat(ushort* p0, ushort* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe ushort* wcschr(ushort* p0, ushort p1);
+    public static unsafe ushort* wcscat(ushort* p0, ushort* p1) { return Crt.wcscat(p0, p1); }
+    public static unsafe ushort* wcschr(ushort* p0, ushort p1) { return Crt.wcschr(p0, p1); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int GetWindowText(CWnd* p0, ushort* p1, int p2);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -155,8 +140,7 @@ internal partial class Module {
     public static extern unsafe int _DllMainCRTStartup(void* p0, uint p1, void* p2);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern void Sleep(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe int InterlockedExchange(int* p0, int p1);
+    public static unsafe int InterlockedExchange(int* p0, int p1) { return Kernel32.InterlockedExchange(p0, p1); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern uint GetCurrentThreadId();
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -191,8 +175,7 @@ internal partial class Module {
     public static extern unsafe void GetWindowText(CWnd* p0, ATL.c* p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe void DestroyEdit(CEdit* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe void* NewArray(uint p0);
+    public static unsafe void* NewArray(uint p0) { return Crt.NewArray(p0); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int CopyRect(tagRECT* p0, tagRECT* p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -287,10 +270,8 @@ internal partial class Module {
     public static extern unsafe int CryptHashData(uint p0, byte* p1, uint p2, uint p3);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int CryptCreateHash(uint p0, uint p1, uint p2, uint p3, uint* p4);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe void free(void* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe void* malloc(uint p0);
+    public static unsafe void free(void* p0) { Crt.free(p0); }
+    public static unsafe void* malloc(uint p0) { return Crt.malloc(p0); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int WideCharToMultiByte(uint p0, uint p1, ushort* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]

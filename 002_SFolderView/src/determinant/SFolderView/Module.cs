@@ -30,28 +30,28 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe HRSRC__* FindResourceW(HINSTANCE__* p0, ushort* p1, ushort* p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int InterlockedDecrement(int* p0);
+        public static unsafe int InterlockedDecrement(int* p0)
+        { return Kernel32.InterlockedDecrement(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void* memcpy(void* p0, void* p1, uint p2);
+        public static unsafe void* memcpy(void* p0, void* p1, uint p2)
+        { return Crt.memcpy(p0, p1, p2); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint wcslen(ushort* p0);
+        public static unsafe uint wcslen(ushort* p0)
+        { return Crt.wcslen(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         public static extern unsafe HINSTANCE__* AfxFindStringResourceHandle(uint p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe ATL.IAtlStringMgr* AfxGetStringManager();
+        public static unsafe ATL.IAtlStringMgr* AfxGetStringManager()
+        { return Atl.AfxGetStringManager(); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void* memmove(void* p0, void* p1, uint p2);
+        public static unsafe void* memmove(void* p0, void* p1, uint p2)
+        { return Crt.memmove(p0, p1, p2); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -82,8 +82,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe int EnableWindow(HWND__* p0, int p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void delete(void* p0);
+        public static unsafe void delete(void* p0)
+        { Crt.delete(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -114,8 +114,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe void* GlobalAlloc(uint p0, uint p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint strlen(sbyte* p0);
+        public static unsafe uint strlen(sbyte* p0)
+        { return Crt.strlen(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -293,8 +293,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe void tk(CTreeNode* p0, int p1, int p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int InterlockedIncrement(int* p0);
+        public static unsafe int InterlockedIncrement(int* p0)
+        { return Kernel32.InterlockedIncrement(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -369,8 +369,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe int ClientToScreen(HWND__* p0, tagPOINT* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe ushort* wcschr(ushort* p0, ushort p1);
+        public static unsafe ushort* wcschr(ushort* p0, ushort p1)
+        { return Crt.wcschr(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("msvcr110", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -433,8 +433,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe void ty(CTreeCtrl* p0, int p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void* @new(uint p0);
+        public static unsafe void* @new(uint p0)
+        { return Crt.@new(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -586,8 +586,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe _ITEMIDLIST* CopyITEMID(IMalloc* p0, _ITEMIDLIST* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void* memset(void* p0, int p1, uint p2);
+        public static unsafe void* memset(void* p0, int p1, uint p2)
+        { return Crt.memset(p0, p1, p2); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -602,8 +602,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe uint GetFileAttributesW(ushort* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int wcscmp(ushort* p0, ushort* p1);
+        public static unsafe int wcscmp(ushort* p0, ushort* p1)
+        { return Crt.wcscmp(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -734,16 +734,16 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe void SHChangeNotify(int p0, uint p1, void* p2, void* p3);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe ushort* wcscpy(ushort* p0, ushort* p1);
+        public static unsafe ushort* wcscpy(ushort* p0, ushort* p1)
+        { return Crt.wcscpy(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
         public static extern unsafe int CreateDirectoryW(ushort* p0, _SECURITY_ATTRIBUTES* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe ushort* wcscat(ushort* p0, ushort* p1);
+        public static unsafe ushort* wcscat(ushort* p0, ushort* p1)
+        { return Crt.wcscat(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -935,16 +935,16 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe int vz(CWnd* p0, uint p1, uint p2, int p3);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe _ITEMIDLIST* Create(uint p0);
+        public static unsafe _ITEMIDLIST* Create(uint p0)
+        { return GalleNia.ShComboBoxControl.Module.Create(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
         public static extern int TreeViewCompareProc(int p0, int p1, int p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int InterlockedExchange(int* p0, int p1);
+        public static unsafe int InterlockedExchange(int* p0, int p1)
+        { return Kernel32.InterlockedExchange(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -1151,12 +1151,12 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe int CryptCreateHash(uint p0, uint p1, uint p2, uint p3, uint* p4);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void free(void* p0);
+        public static unsafe void free(void* p0)
+        { Crt.free(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void* malloc(uint p0);
+        public static unsafe void* malloc(uint p0)
+        { return Crt.malloc(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -1582,7 +1582,7 @@ namespace GalleNia.FolderViewControl
 
         public static void OnSelChanging(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
         {
-            if (GetFolderView((q*)((byte*)tree + 80)).FireBeforeSelect(*(int*)((byte*)pNMHDR + 60)))
+            if (GetFolderView((q*)((byte*)tree + 80)).FireBeforeSelect((_TREEITEM*)(*(int*)((byte*)pNMHDR + 60))))
             {
                 *pResult = 1;
             }
@@ -1613,7 +1613,7 @@ namespace GalleNia.FolderViewControl
                 int newItem = *(int*)((byte*)pNMHDR + 60);
                 TVITEMDATA* data = (TVITEMDATA*)tl((CTreeCtrl*)tree, (_TREEITEM*)newItem);
                 bool regular = (*(int*)((byte*)data + 4) != 0 || *(int*)data == 0) && *((byte*)tree + 116) == 0;
-                GetFolderView((q*)((byte*)tree + 80)).FireAfterSelect(newItem, *(int*)((byte*)data + 4), lp(tree, (_TREEITEM*)newItem), regular);
+                GetFolderView((q*)((byte*)tree + 80)).FireAfterSelect((_TREEITEM*)newItem, *(int*)((byte*)data + 4), lp(tree, (_TREEITEM*)newItem), regular);
             }
             *pResult = 0;
         }

@@ -1,21 +1,65 @@
 // The native classes of FolderView's MFC half, laid out at the offsets the decompiled bodies use.
 using System.Runtime.InteropServices;
 
-[StructLayout(LayoutKind.Explicit, Size = 4)]
-public struct CFolderTree { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+// CFolderTree : CTreeCtrl; Module also reads +88 shell version, +116 sync flag, +204 bShowInfoTips, +220 timer, +239, +276 desktop folder, +304 node list, +392 CImageList, +404 icon map, +444, +484
+[StructLayout(LayoutKind.Explicit, Size = 488)]
+public unsafe struct CFolderTree
+{
+	[FieldOffset(28)] public int _hWnd;
+	[FieldOffset(80)] public q _peventTNV;
+	[FieldOffset(84)] public bool bAutoCheckChildren;
+	[FieldOffset(85)] public bool bShowContextMenus;
+	[FieldOffset(86)] public bool bAllowDragDrop;
+	[FieldOffset(87)] public bool bDefaultKeyHandling;
+	[FieldOffset(92)] public int crBackground;
+	[FieldOffset(96)] public int crForeground;
+	[FieldOffset(100)] public int indent;
+	[FieldOffset(104)] public int pidlStart;
+	[FieldOffset(208)] public int iExpandDelay;
+	[FieldOffset(224)] public int hideSelection;
+	[FieldOffset(228)] public int queryHasSubfolders;
+	[FieldOffset(232)] public bool bShowFiles;
+	[FieldOffset(233)] public bool bShowSpecialFolders;
+	[FieldOffset(234)] public bool bShowHiddenObjects;
+	[FieldOffset(235)] public bool bHasLines;
+	[FieldOffset(236)] public bool bHasLinesAtRoot;
+	[FieldOffset(237)] public bool bHasButtons;
+	[FieldOffset(238)] public bool bExpandSelectedNode;
+	[FieldOffset(240)] public bool bAllowRenaming;
+	[FieldOffset(241)] public bool bEnableCheckboxes;
+	[FieldOffset(242)] public bool bHotTracking;
+	[FieldOffset(243)] public bool bShowErrors;
+	[FieldOffset(244)] public bool updateShell;
+	[FieldOffset(252)] public int oldStyle;
+	[FieldOffset(300)] public _ITEMIDLIST* oldItem;
+	[FieldOffset(400)] public CTreeImageList* _pTreeImageList;
+	[FieldOffset(432)] public int iOverlayCount;
+	[FieldOffset(436)] public int allowZipFolder;
+}
+// The tree's image list (CFolderTree +392), reached through _pTreeImageList
+[StructLayout(LayoutKind.Explicit, Size = 8)]
+public struct CTreeImageList { [FieldOffset(0)] public CImageList _CImageList; }
+// +0 CFolderTree*, +4 HTREEITEM: the node FOVTreeNode wraps
+[StructLayout(LayoutKind.Explicit, Size = 8)]
 public struct CTreeNode { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+// +0 relative PIDL, +4 absolute PIDL, +8 gcroot of the node's managed tag
+[StructLayout(LayoutKind.Explicit, Size = 12)]
 public struct TVITEMDATA { }
+// +0 parent's absolute PIDL, +4 its item count, +8 parent HTREEITEM
+[StructLayout(LayoutKind.Explicit, Size = 12)]
+public struct CNodeInfo { }
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 public struct CfolderviewApp { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 476)]
 public struct CAboutDlg { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
-public struct aq { }
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+// CList<CString>: +4 head, +8 tail, +12 count, +16 free list, +20 blocks, +24 block size
+[StructLayout(LayoutKind.Explicit, Size = 28)]
+public struct aq { [StructLayout(LayoutKind.Explicit, Size = 12)] public struct CNode { } }
+[StructLayout(LayoutKind.Explicit, Size = 28)]
 public struct au { }
+// gcroot<Object>: a GCHandle at +0
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 public struct n { }
+// gcroot<FolderView>: a GCHandle at +0
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 public struct q { }

@@ -1,0 +1,19 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace GalleNia.FileViewControl
+{
+	// Members of FileView that FileView.cs calls and does not hold.
+	public partial class FileView
+	{
+		// Gets the name of the specified column in details mode (GetColumnName).
+		public unsafe string get_ColumnName(string ColumnName,int ColumnIndex)
+		{
+			IntPtr strPtr = Marshal.StringToCoTaskMemUni(ColumnName);
+			ushort* ptr = (ushort*)strPtr.ToPointer();
+			string ret = Marshal.PtrToStringUni((IntPtr)Module.qq(list,ptr,ColumnIndex));
+			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+			return ret;
+		}
+	}
+}
