@@ -13,7 +13,7 @@ DefaultEvent("AfterSelect"),
 LicenseProvider(typeof(SSLicenseProvider)),
 Designer(typeof(FolderViewDesigner))
 ]
-public class FolderView : Control
+public partial class FolderView : Control
 {
 	//Variables to store win32 control block
 	internal unsafe CFolderTree* tree;

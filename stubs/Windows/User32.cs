@@ -18,6 +18,7 @@ public static unsafe partial class User32
 	static readonly Dictionary<string, Func<Control, WindowHost>> windowClasses = new Dictionary<string, Func<Control, WindowHost>>(StringComparer.OrdinalIgnoreCase)
 	{
 		{ "SysTreeView32", c => new TreeViewHost(c) },
+		{ "SysListView32", c => new ListViewHost(c) },
 		// "SysListView32" -> ListView, "ComboBoxEx32" -> ComboBox: added with their hosts
 	};
 	static readonly Dictionary<int, WindowHost> hosts = new Dictionary<int, WindowHost>();

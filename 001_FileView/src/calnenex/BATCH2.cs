@@ -194,12 +194,10 @@ partial class Module {
                 tagSTGMEDIUM* p2, 
                 tagFORMATETC* p3);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int SHGetDesktopFolder(
-                IShellFolder** p0);
+            public static unsafe int SHGetDesktopFolder(
+                IShellFolder** p0)
+            { return Shell32.SHGetDesktopFolder(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -237,12 +235,10 @@ partial class Module {
                 HINSTANCE__* p0, 
                 HRSRC__* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void zx(
-                CListItem* p0);
+            public static unsafe void zx(
+                CListItem* p0)
+            { }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -251,15 +247,13 @@ partial class Module {
             public static extern unsafe int zy(
                 CListItem* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CListItem* zz(
+            public static unsafe CListItem* zz(
                 CListItem* p0, 
                 CFolderList* p1, 
-                int p2);
+                int p2)
+            { *(System.Int32*)((System.Int32) p0) = (System.Int32) p1; *(System.Int32*)((System.Int32) p0 + 4) = p2; return p0; }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -853,24 +847,20 @@ partial class Module {
             public static extern unsafe tm* _localtime64(
                 long* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint SHGetFileInfoW(
+            public static unsafe uint SHGetFileInfoW(
                 ushort* p0, 
                 uint p1, 
                 _SHFILEINFOW* p2, 
                 uint p3, 
-                uint p4);
+                uint p4)
+            { return Shell32.SHGetFileInfoW(p0, p1, p2, p3, p4); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int SHGetPathFromIDListW(
+            public static unsafe int SHGetPathFromIDListW(
                 _ITEMIDLIST* p0, 
-                ushort* p1);
+                ushort* p1)
+            { return Shell32.SHGetPathFromIDListW(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -955,12 +945,10 @@ partial class Module {
                 ushort* p3, 
                 IMalloc* p4);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint GetSize(
-                _ITEMIDLIST* p0);
+            public static unsafe uint GetSize(
+                _ITEMIDLIST* p0)
+            { return GalleNia.ShComboBoxControl.Module.GetSize(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1049,15 +1037,13 @@ partial class Module {
                 uint p2, 
                 uint p3);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int acb(
+            public static unsafe int acb(
                 CWnd* p0, 
                 uint p1, 
                 uint p2, 
-                uint p3);
+                uint p3)
+            { return AfxModifyStyle((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), -16, p1, p2); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1131,15 +1117,13 @@ partial class Module {
                 HICON__* p0, 
                 _ICONINFO* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int SendMessageW(
+            public static unsafe int SendMessageW(
                 HWND__* p0, 
                 uint p1, 
                 uint p2, 
-                int p3);
+                int p3)
+            { return User32.SendMessageW(p0, p1, p2, p3); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1449,12 +1433,10 @@ partial class Module {
                 HINSTANCE__* p0, 
                 ushort* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern uint GetSysColor(
-                int p0);
+            public static uint GetSysColor(
+                int p0)
+            { return User32.GetSysColor(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1682,13 +1664,11 @@ partial class Module {
             public static extern unsafe int GetCursorPos(
                 tagPOINT* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe _ITEMIDLIST* ConcatPidls(
+            public static unsafe _ITEMIDLIST* ConcatPidls(
                 _ITEMIDLIST* p0, 
-                _ITEMIDLIST* p1);
+                _ITEMIDLIST* p1)
+            { return GalleNia.ShComboBoxControl.Module.ConcatPidls(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1996,14 +1976,12 @@ partial class Module {
                 ushort* p0, 
                 ushort* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int SHGetSpecialFolderLocation(
+            public static unsafe int SHGetSpecialFolderLocation(
                 HWND__* p0, 
                 int p1, 
-                _ITEMIDLIST** p2);
+                _ITEMIDLIST** p2)
+            { return Shell32.SHGetSpecialFolderLocation(p0, p1, p2); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe ushort* wcscpy(
@@ -2011,13 +1989,11 @@ partial class Module {
                 ushort* p1)
             { return Crt.wcscpy(p0, p1); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int PathMatchSpecW(
+            public static unsafe int PathMatchSpecW(
                 ushort* p0, 
-                ushort* p1);
+                ushort* p1)
+            { return Shell32.PathMatchSpecW(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2146,12 +2122,10 @@ partial class Module {
             public static extern unsafe int IsWindow(
                 HWND__* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe _ITEMIDLIST* SHBrowseForFolderW(
-                _browseinfoW* p0);
+            public static unsafe _ITEMIDLIST* SHBrowseForFolderW(
+                _browseinfoW* p0)
+            { return Shell32.SHBrowseForFolderW(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2306,30 +2280,24 @@ partial class Module {
                 byte* p4, 
                 uint* p5);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int SetWindowLongW(
+            public static unsafe int SetWindowLongW(
                 HWND__* p0, 
                 int p1, 
-                int p2);
+                int p2)
+            { return User32.SetWindowLongW(p0, p1, p2); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int GetWindowLongW(
+            public static unsafe int GetWindowLongW(
                 HWND__* p0, 
-                int p1);
+                int p1)
+            { return User32.GetWindowLongW(p0, p1); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aee(
+            public static unsafe int aee(
                 CWnd* p0, 
-                HWND__* p1);
+                HWND__* p1)
+            { return Mfc.SubclassWindow(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2393,17 +2361,15 @@ partial class Module {
                 ushort* p1, 
                 int p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe HINSTANCE__* ShellExecuteW(
+            public static unsafe HINSTANCE__* ShellExecuteW(
                 HWND__* p0, 
                 ushort* p1, 
                 ushort* p2, 
                 ushort* p3, 
                 ushort* p4, 
-                int p5);
+                int p5)
+            { return Shell32.ShellExecuteW(p0, p1, p2, p3, p4, p5); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2490,12 +2456,10 @@ partial class Module {
                 uint p0)
             { return GalleNia.ShComboBoxControl.Module.Create(p0); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe _ITEMIDLIST* Next(
-                _ITEMIDLIST* p0);
+            public static unsafe _ITEMIDLIST* Next(
+                _ITEMIDLIST* p0)
+            { return GalleNia.ShComboBoxControl.Module.Next(p0); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int InterlockedExchange(

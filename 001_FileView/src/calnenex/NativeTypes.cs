@@ -14,6 +14,7 @@ public struct CFolderList
 	[FieldOffset(104)] public uint m_foreColor;
 	[FieldOffset(112)] public int m_selectionPos;
 	[FieldOffset(120)] public int m_shellVersion;
+	[FieldOffset(124)] public int m_shellNotifyID;
 	[FieldOffset(144)] public int m_sortDescending;
 	[FieldOffset(148)] public int m_sortColumnIndex;
 	[FieldOffset(152)] public short m_controlBorderStyle;
@@ -66,7 +67,7 @@ public struct CFolderList
 // the native side of ListItem: the list and an item index
 [StructLayout(LayoutKind.Explicit, Size = 8)]
 public struct CListItem { }
-// an item's lParam: its PIDLs and the managed object of a custom item (gcroot at 8)
+// an item's lParam: its relative PIDL at 0, its absolute PIDL at 4, the managed object of a custom item (gcroot at 8)
 [StructLayout(LayoutKind.Explicit, Size = 12)]
 public struct LVITEMDATA
 {

@@ -477,7 +477,7 @@ internal partial class Module {
         if (pidl2 != null) {
             size2 = GetSize(pidl2);
         }
-        result = Create(size2 + size1);
+        result = Create(size2 + size1 + (pidl2 == null ? 2u : 0u));
         if (result != null) {
             if (pidl1 != null) {
                 memcpy((void*)result, (void*)pidl1, size1);

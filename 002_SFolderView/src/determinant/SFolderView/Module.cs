@@ -186,20 +186,20 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe void sm(COleDataSource* p0, ushort p1, tagSTGMEDIUM* p2, tagFORMATETC* p3);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int SHGetDesktopFolder(IShellFolder** p0);
+        public static unsafe int SHGetDesktopFolder(IShellFolder** p0)
+        { return Shell32.SHGetDesktopFolder(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void sn(CTreeNode* p0);
+        public static unsafe void sn(CTreeNode* p0)
+        { }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         public static extern unsafe _TREEITEM* so(CTreeNode* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CTreeNode* sp(CTreeNode* p0, CFolderTree* p1, _TREEITEM* p2);
+        public static unsafe CTreeNode* sp(CTreeNode* p0, CFolderTree* p1, _TREEITEM* p2)
+        { *(int*)p0 = (int)p1; *(int*)((byte*)p0 + 4) = (int)p2; return p0; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -297,16 +297,16 @@ namespace GalleNia.FolderViewControl
         { return Kernel32.InterlockedIncrement(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int SendMessageW(HWND__* p0, uint p1, uint p2, int p3);
+        public static unsafe int SendMessageW(HWND__* p0, uint p1, uint p2, int p3)
+        { return User32.SendMessageW(p0, p1, p2, p3); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         public static extern unsafe int po(CTreeCtrl* p0, _TREEITEM* p1, uint p2, ushort* p3, int p4, int p5, uint p6, uint p7, int p8);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint tl(CTreeCtrl* p0, _TREEITEM* p1);
+        public static unsafe uint tl(CTreeCtrl* p0, _TREEITEM* p1)
+        { return GetItemData(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -353,8 +353,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe IUnknown* tq(CCmdTarget* p0, void* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int KillTimer(HWND__* p0, uint p1);
+        public static unsafe int KillTimer(HWND__* p0, uint p1)
+        { return User32.KillTimer(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -405,16 +405,16 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe int GetName(IShellFolder* p0, _ITEMIDLIST* p1, uint p2, ushort* p3, IMalloc* p4);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint GetSize(_ITEMIDLIST* p0);
+        public static unsafe uint GetSize(_ITEMIDLIST* p0)
+        { return GalleNia.ShComboBoxControl.Module.GetSize(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         public static extern unsafe int SplitItemID(_ITEMIDLIST** p0, _ITEMIDLIST** p1, _ITEMIDLIST* p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int tu(CWnd* p0, uint p1, uint p2, uint p3);
+        public static unsafe int tu(CWnd* p0, uint p1, uint p2, uint p3)
+        { int style = User32.GetWindowLongW(WindowHandle(p0), -16); return User32.SetWindowLongW(WindowHandle(p0), -16, style & (int)~p1 | (int)p2) != (style & (int)~p1 | (int)p2) ? 1 : 0; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -437,8 +437,8 @@ namespace GalleNia.FolderViewControl
         { return Crt.@new(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint GetItemIDCount(_ITEMIDLIST* p0);
+        public static unsafe uint GetItemIDCount(_ITEMIDLIST* p0)
+        { return GalleNia.ShComboBoxControl.Module.GetItemIDCount(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -590,8 +590,8 @@ namespace GalleNia.FolderViewControl
         { return Crt.memset(p0, p1, p2); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe _ITEMIDLIST* Next(_ITEMIDLIST* p0);
+        public static unsafe _ITEMIDLIST* Next(_ITEMIDLIST* p0)
+        { return GalleNia.ShComboBoxControl.Module.Next(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -618,8 +618,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe int ul(CMapPtrToPtr* p0, void* p1, void** p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe uint SHGetFileInfoW(ushort* p0, uint p1, _SHFILEINFOW* p2, uint p3, uint p4);
+        public static unsafe uint SHGetFileInfoW(ushort* p0, uint p1, _SHFILEINFOW* p2, uint p3, uint p4)
+        { return Shell32.SHGetFileInfoW(p0, p1, p2, p3, p4); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -658,8 +658,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe CPalette* uu(CDC* p0, CPalette* p1, int p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern uint GetSysColor(int p0);
+        public static uint GetSysColor(int p0)
+        { return User32.GetSysColor(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -690,8 +690,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe void vb(CWnd* p0, uint p1, uint p2, CScrollBar* p3);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe _ITEMIDLIST* ConcatPidls(_ITEMIDLIST* p0, _ITEMIDLIST* p1, _ITEMIDLIST** p2);
+        public static unsafe _ITEMIDLIST* ConcatPidls(_ITEMIDLIST* p0, _ITEMIDLIST* p1, _ITEMIDLIST** p2)
+        { return GalleNia.ShComboBoxControl.Module.ConcatPidls(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -811,16 +811,16 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe uint RegisterClipboardFormatW(ushort* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe uint ImageList_SetBkColor(_IMAGELIST* p0, uint p1);
+        public static unsafe uint ImageList_SetBkColor(_IMAGELIST* p0, uint p1)
+        { return Comctl32.ImageList_SetBkColor(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
         public static extern unsafe uint GetDllVersion(ushort* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int vq(CWnd* p0, HWND__* p1);
+        public static unsafe int vq(CWnd* p0, HWND__* p1)
+        { return Mfc.SubclassWindow(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -843,8 +843,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe _IMAGELIST* ImageList_Create(int p0, int p1, uint p2, int p3, int p4);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe _IMAGELIST* ImageList_Duplicate(_IMAGELIST* p0);
+        public static unsafe _IMAGELIST* ImageList_Duplicate(_IMAGELIST* p0)
+        { return Comctl32.ImageList_Duplicate(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -939,8 +939,8 @@ namespace GalleNia.FolderViewControl
         { return GalleNia.ShComboBoxControl.Module.Create(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern int TreeViewCompareProc(int p0, int p1, int p2);
+        public static int TreeViewCompareProc(int p0, int p1, int p2)
+        { return (short)Shell32.ShellFolder_CompareIDs((IShellFolder*)p2, 0, (_ITEMIDLIST*)(*(int*)p0), (_ITEMIDLIST*)(*(int*)p1)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int InterlockedExchange(int* p0, int p1)

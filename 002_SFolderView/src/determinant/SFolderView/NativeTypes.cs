@@ -1,7 +1,7 @@
 // The native classes of FolderView's MFC half, laid out at the offsets the decompiled bodies use.
 using System.Runtime.InteropServices;
 
-// CFolderTree : CTreeCtrl; Module also reads +88 shell version, +116 sync flag, +204 bShowInfoTips, +220 timer, +239, +276 desktop folder, +304 node list, +392 CImageList, +404 icon map, +444, +484
+// CFolderTree : CTreeCtrl; Module also reads +88 shell version, +108 root PIDL, +112 shell notify registration, +116 sync flag, +204 bShowInfoTips, +220 timer, +239, +276 desktop folder, +304 node list, +392 CImageList, +404 icon map, +444, +484
 [StructLayout(LayoutKind.Explicit, Size = 488)]
 public unsafe struct CFolderTree
 {
@@ -31,10 +31,13 @@ public unsafe struct CFolderTree
 	[FieldOffset(243)] public bool bShowErrors;
 	[FieldOffset(244)] public bool updateShell;
 	[FieldOffset(252)] public int oldStyle;
-	[FieldOffset(300)] public _ITEMIDLIST* oldItem;
-	[FieldOffset(400)] public CTreeImageList* _pTreeImageList;
+	[FieldOffset(300)] public int pOldItem;
+	[FieldOffset(400)] public int pTreeImageList;
 	[FieldOffset(432)] public int iOverlayCount;
 	[FieldOffset(436)] public int allowZipFolder;
+	// +300 and +400 are 32-bit pointers, which FolderView.cs reads as pointers
+	public _ITEMIDLIST* oldItem { get { return (_ITEMIDLIST*)pOldItem; } }
+	public CTreeImageList* _pTreeImageList { get { return (CTreeImageList*)pTreeImageList; } }
 }
 // The tree's image list (CFolderTree +392), reached through _pTreeImageList
 [StructLayout(LayoutKind.Explicit, Size = 8)]

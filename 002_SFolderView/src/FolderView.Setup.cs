@@ -1,0 +1,56 @@
+namespace GalleNia.FolderViewControl
+{
+using System.ComponentModel;
+
+public partial class FolderView
+{
+	public FolderView() : this(LicenseManager.Validate(typeof(FolderView), null))
+	{
+	}
+
+	//Behind the licence gate: the native CFolderTree with the defaults the properties name
+	internal unsafe FolderView(License license)
+	{
+		this.license = license;
+		tree = (CFolderTree *)Module.@new((uint)sizeof(CFolderTree));
+		Module.InitViewRoot(&tree->_peventTNV);
+		Module.SHGetDesktopFolder((IShellFolder **)((byte *)tree + 276));
+		Module.SetShowInfoTips(tree, true);
+		tree->bShowContextMenus = true;
+		tree->bAllowDragDrop = true;
+		tree->bDefaultKeyHandling = true;
+		tree->crBackground = (int)Module.GetSysColor(5);
+		tree->crForeground = (int)Module.GetSysColor(8);
+		tree->indent = 19;
+		tree->iExpandDelay = 600;
+		tree->bShowSpecialFolders = true;
+		tree->bShowHiddenObjects = true;
+		tree->bHasLines = true;
+		tree->bHasButtons = true;
+		tree->bAllowRenaming = true;
+		tree->bShowErrors = true;
+		tree->updateShell = true;
+		QueryHasSubFolders = true;
+		wndStyle = (int)BorderStyles.Fixed3D;
+	}
+
+	protected override unsafe void Dispose(bool disposing)
+	{
+		if (tree != null)
+			Module.listenToShellChanges(tree, false);
+		base.Dispose(disposing);
+		if (tree != null)
+		{
+			Module.DestroyFolderTree(tree);
+			Module.FreeViewRoot(&tree->_peventTNV);
+			Module.delete(tree);
+			tree = null;
+		}
+		if (license != null)
+		{
+			license.Dispose();
+			license = null;
+		}
+	}
+}
+}

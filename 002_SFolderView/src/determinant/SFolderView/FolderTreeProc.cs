@@ -1,0 +1,125 @@
+using System.Runtime.InteropServices;
+
+namespace GalleNia.FolderViewControl
+{
+	internal unsafe partial class Module
+	{
+        // CFolderTree's message map, as registered with the window
+        static readonly WindowProcedure folderTreeProc = FolderTreeWindowProc;
+
+        // TreeViewCompareProc as the PFNTVCOMPARE of a TVSORTCB
+        static readonly int treeViewCompareProc = GCHandle.ToIntPtr(GCHandle.Alloc(new CompareProcedure(TreeViewCompareProc))).ToInt32();
+
+        // CFolderTree::WindowProc: its message map (reflected tree notifications, WM_TIMER, WM_DESTROY)
+        public static int FolderTreeWindowProc(CWnd* wnd, uint message, uint wParam, int lParam)
+        {
+            CFolderTree* tree = (CFolderTree*)wnd;
+            int result = 0;
+            switch (message)
+            {
+                case 2u:
+                    listenToShellChanges(tree, false);
+                    break;
+                case 78u:
+                    switch (*(int*)((byte*)lParam + 8))
+                    {
+                        case -450:
+                            OnSelChanging(tree, (tagNMHDR*)lParam, &result);
+                            return result;
+                        case -451:
+                            OnSelChanged(tree, (tagNMHDR*)lParam, &result);
+                            return result;
+                        case -454:
+                            OnItemExpanding(tree, (tagNMHDR*)lParam, &result);
+                            return result;
+                        case -455:
+                            OnItemExpanded(tree, (tagNMHDR*)lParam, &result);
+                            return result;
+                        case -458:
+                            OnDeleteItem(tree, (tagNMHDR*)lParam, &result);
+                            return result;
+                    }
+                    break;
+                case 130u:
+                    Mfc.SetWindowProcedure(wnd, null);
+                    break;
+                case 275u:
+                    OnTimer(tree, wParam);
+                    return 0;
+            }
+            return Mfc.WndDefault(wnd);
+        }
+
+        // CFolderTree::OnItemExpanding (TVN_ITEMEXPANDING): BeforeExpand or BeforeCollapse may cancel; a node expanded for the first time gets its children
+        public static void OnItemExpanding(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
+        {
+            _TREEITEM* item = (_TREEITEM*)(*(int*)((byte*)pNMHDR + 60));
+            FolderView view = GetFolderView((q*)((byte*)tree + 80));
+            *pResult = 0;
+            if (*(int*)((byte*)pNMHDR + 12) == 2)
+            {
+                if (view.FireBeforeExpand(item))
+                {
+                    *pResult = 1;
+                }
+                else if ((*(uint*)((byte*)pNMHDR + 64) & 64u) == 0u && GetChildItem((CTreeCtrl*)tree, item) == null)
+                {
+                    FillNode(tree, item);
+                }
+            }
+            else if (view.FireBeforeCollapse(item))
+            {
+                *pResult = 1;
+            }
+        }
+
+        // CFolderTree::OnItemExpanded (TVN_ITEMEXPANDED): AfterExpand or AfterCollapse
+        public static void OnItemExpanded(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
+        {
+            _TREEITEM* item = (_TREEITEM*)(*(int*)((byte*)pNMHDR + 60));
+            if (*(int*)((byte*)pNMHDR + 12) == 2)
+            {
+                GetFolderView((q*)((byte*)tree + 80)).FireAfterExpand(item);
+            }
+            else
+            {
+                GetFolderView((q*)((byte*)tree + 80)).FireAfterCollapse(item);
+            }
+            *pResult = 0;
+        }
+
+        // CFolderTree::OnDeleteItem (TVN_DELETEITEM): NodeDelete, then the node's TVITEMDATA and its PIDLs are freed
+        public static void OnDeleteItem(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
+        {
+            GetFolderView((q*)((byte*)tree + 80)).FireNodeDelete((_TREEITEM*)(*(int*)((byte*)pNMHDR + 20)));
+            TVITEMDATA* data = (TVITEMDATA*)(*(int*)((byte*)pNMHDR + 52));
+            if (data != null)
+            {
+                free((void*)(*(int*)data));
+                free((void*)(*(int*)((byte*)data + 4)));
+                DestroyItemData(data);
+                delete(data);
+            }
+            *pResult = 0;
+        }
+
+        // CFolderTree::OnTimer: the selection delay of a keyboard move has passed: AfterSelect for the selected node
+        public static void OnTimer(CFolderTree* tree, uint nIDEvent)
+        {
+            KillTimer(WindowHandle(tree), nIDEvent);
+            if (nIDEvent != (uint)(*(int*)((byte*)tree + 220)))
+            {
+                return;
+            }
+            *(int*)((byte*)tree + 220) = 0;
+            _TREEITEM* item = GetSelectedItem((CTreeCtrl*)tree);
+            if (item != null)
+            {
+                byte* nm = stackalloc byte[104];
+                *(int*)(nm + 60) = (int)item;
+                int result;
+                OnSelChanged(tree, (tagNMHDR*)nm, &result);
+            }
+        }
+	}
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using GalleNia.FileViewControl;
+using GalleNia;
+using Xunit;
+
+// FileView F1-F3: a FileView made behind the licence gate on a form, over a folder tree made in a temporary Desktop.
+public unsafe class FileViewTests : IDisposable
+{
+	readonly string desktop = Path.Combine(Path.GetTempPath(), "fileview-" + Guid.NewGuid().ToString("N"));
+	readonly Form form = new Form();
+	readonly FileView view = new FileView((System.ComponentModel.License)null);
+	readonly List<string> events = new List<string>();
+
+	public FileViewTests()
+	{
+		Directory.CreateDirectory(Path.Combine(desktop, "sub", "deep"));
+		Directory.CreateDirectory(Path.Combine(desktop, "sub2"));
+		foreach (string file in new[] { "a.txt", "b.cs", "c.md", ".hidden.txt", "z.zip", "sub/inner.txt" })
+			File.WriteAllText(Path.Combine(desktop, file), file);
+		Environment.SetEnvironmentVariable("SHELL_DESKTOP", desktop);
+		view.BeforeFill += (s, e) => events.Add("BeforeFill");
+		view.AfterItemAdd += (s, e) => events.Add("Add " + Inner.Items[*((int*)e.Item.item + 1)].Text);
+		view.AfterFill += (s, e) => events.Add("AfterFill");
+		view.CurrentFolderChanged += (s, e) => events.Add("Changed");
+		form.Controls.Add(view);
+	}
+
+	public void Dispose()
+	{
+		form.Dispose();
+		Environment.SetEnvironmentVariable("SHELL_DESKTOP", null);
+		Directory.Delete(desktop, true);
+	}
+
+	ListView Inner
+	{
+		get { return (ListView)view.Controls[0]; }
+	}
+
+	string[] Names
+	{
+		get { return Inner.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n, StringComparer.Ordinal).ToArray(); }
+	}
+
+	void Show()
+	{
+		form.Show();
+		Application.DoEvents();
+		events.Clear();
+	}
+
+	[Fact]
+	public void F1_ListsTheDesktopWithNamesIconsAndFillEvents()
+	{
+		form.Show();
+		Assert.Equal(new[] { ".hidden.txt", "Computer", "a.txt", "b.cs", "c.md", "sub", "sub2", "z.zip" }, Names);
+		Assert.Equal("BeforeFill", events[0]);
+		Assert.Equal(Names.Select(n => "Add " + n), events.Skip(1).Take(8).OrderBy(n => n, StringComparer.Ordinal));
+		Assert.Equal(new[] { "AfterFill", "Changed" }, events.Skip(9));
+		Assert.Equal(Shell32.IconFolder, Inner.Items.Cast<ListViewItem>().First(i => i.Text == "sub").ImageIndex);
+		Assert.Equal(Shell32.IconFile, Inner.Items.Cast<ListViewItem>().First(i => i.Text == "a.txt").ImageIndex);
+		Assert.NotNull(Inner.SmallImageList);
+		var other = new FileView((System.ComponentModel.License)null);
+		view.CurrentFolder = Path.Combine(desktop, "sub");
+		other.StartingPIDL = view.CurrentPIDL;
+		form.Controls.Add(other);
+		Assert.Equal(new[] { "deep", "inner.txt" }, ((ListView)other.Controls[0]).Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n));
+		other.Dispose();
+		Assert.True(other.list == null);
+	}
+
+	[Fact]
+	public void F2_BrowsesFoldersAndRaisesCurrentFolderChanged()
+	{
+		view.AutoUpdate = false;
+		Show();
+		view.CurrentFolder = Path.Combine(desktop, "sub");
+		Assert.Equal(new[] { "deep", "inner.txt" }, Names);
+		Assert.Equal("Changed", events.Last());
+		view.GoUp();
+		Assert.Contains("sub2", Names);
+		view.SetToSpecialFolder(SpecialFolders.Drives);
+		Assert.Contains("tmp", Names);
+		view.ResetToDesktop();
+		Assert.Contains("Computer", Names);
+		view.CurrentPIDL = new PIDL((int)Shell32.PidlFromPath(Path.Combine(desktop, "sub", "deep")));
+		Assert.Empty(Names);
+		view.ResetToStartingFolder();
+		Assert.Contains("sub2", Names);
+		File.WriteAllText(Path.Combine(desktop, "new.txt"), "");
+		Assert.DoesNotContain("new.txt", Names);
+		events.Clear();
+		view.RefreshView();
+		Assert.Contains("new.txt", Names);
+		Assert.DoesNotContain("Changed", events);
+	}
+
+	[Fact]
+	public void F2_AutoUpdateShowsChangesOnDisk()
+	{
+		Show();
+		File.WriteAllText(Path.Combine(desktop, "later.txt"), "");
+		DateTime end = DateTime.Now.AddSeconds(10);
+		while (!Names.Contains("later.txt") && DateTime.Now < end)
+			Application.DoEvents();
+		Assert.Contains("later.txt", Names);
+		view.AutoUpdate = false;
+		File.Delete(Path.Combine(desktop, "later.txt"));
+		end = DateTime.Now.AddSeconds(1);
+		while (DateTime.Now < end)
+			Application.DoEvents();
+		Assert.Contains("later.txt", Names);
+	}
+
+	[Fact]
+	public void F3_FiltersByPatternHiddenFoldersSpecialFoldersAndZip()
+	{
+		Show();
+		view.FilePattern = "*.txt; *.cs";
+		Assert.Equal("*.txt;*.cs", view.FilePattern);
+		Assert.Equal(new[] { ".hidden.txt", "Computer", "a.txt", "b.cs", "sub", "sub2" }, Names);
+		view.ShowHiddenItems = false;
+		Assert.Equal(new[] { "Computer", "a.txt", "b.cs", "sub", "sub2" }, Names);
+		view.ShowSpecialFolders = false;
+		Assert.Equal(new[] { "a.txt", "b.cs", "sub", "sub2" }, Names);
+		view.ShowFolders = false;
+		Assert.Equal(new[] { "a.txt", "b.cs" }, Names);
+		view.FilePattern = "*.*";
+		Assert.Equal(new[] { "a.txt", "b.cs", "c.md", "z.zip" }, Names);
+		view.AllowZipFolders = true;
+		Assert.Equal(new[] { "a.txt", "b.cs", "c.md" }, Names);
+		view.ShowFolders = true;
+		view.FilePattern = "*.md";
+		Assert.Equal(new[] { "c.md", "sub", "sub2", "z.zip" }, Names);
+	}
+
+	[Fact]
+	public void GoUpAtTheDesktopAndPathsThatAreNoFolderChangeNothing()
+	{
+		Show();
+		string[] before = Names;
+		view.GoUp();
+		view.CurrentFolder = Path.Combine(desktop, "missing");
+		view.CurrentFolder = Path.Combine(desktop, "a.txt");
+		Assert.Equal(before, Names);
+		Assert.Empty(events);
+	}
+}
