@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using GalleNia.FileViewControl;
 using GalleNia;
@@ -97,6 +100,64 @@ public unsafe class FileViewTests : IDisposable
 		view.RefreshView();
 		Assert.Contains("new.txt", Names);
 		Assert.DoesNotContain("Changed", events);
+	}
+
+	// A user's double click on the item, through the mouse handler of the ListView's item area.
+	void DoubleClick(string name)
+	{
+		Rectangle r = Inner.Items.Cast<ListViewItem>().First(i => i.Text == name).Bounds;
+		var items = (Control)typeof(ListView).GetField("item_control", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Inner);
+		MethodInfo down = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+		down.Invoke(items, new object[] { new MouseEventArgs(MouseButtons.Left, 2, r.X + r.Width / 2 - items.Left, r.Y + r.Height / 2 - items.Top, 0) });
+	}
+
+	[Fact]
+	public void F2_DoubleClickEntersFoldersAndOpensFiles()
+	{
+		string bin = desktop + "-bin", opened = Path.Combine(bin, "opened"), path = Environment.GetEnvironmentVariable("PATH");
+		Directory.CreateDirectory(bin);
+		File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+		Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+		Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+		try
+		{
+			Show();
+			view.AllowDiveIntoFolders = false;
+			DoubleClick("sub");
+			Assert.Contains("sub2", Names);
+			view.AllowDiveIntoFolders = true;
+			DoubleClick("sub");
+			Assert.Equal(new[] { "BeforeFill", "Add deep", "Add inner.txt", "AfterFill", "Changed" }, events);
+			DoubleClick("inner.txt");
+			for (DateTime end = DateTime.Now.AddSeconds(10); !File.Exists(opened) && DateTime.Now < end; )
+				Application.DoEvents();
+			Assert.Equal(Path.Combine(desktop, "sub", "inner.txt"), File.ReadAllText(opened).Trim());
+			view.GoUp();
+			Assert.Contains("sub2", Names);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("PATH", path);
+			Directory.Delete(bin, true);
+		}
+	}
+
+	[Fact]
+	public void F2_SelectCurrentFolderAsksWithTheFolderDialog()
+	{
+		Show();
+		Form dialog = null;
+		var timer = new Timer { Interval = 100 };
+		timer.Tick += (s, e) =>
+		{
+			dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
+			dialog?.Close();
+		};
+		timer.Start();
+		view.SelectCurrentFolder();
+		timer.Dispose();
+		Assert.NotNull(dialog);
+		Assert.Empty(events);
 	}
 
 	[Fact]

@@ -1,7 +1,6 @@
 // Stand-in for comctl32's list view (window class SysListView32) and its header: a WinForms ListView inside the window holds the items
 // (an item's index is its position), serves the LVM_ and HDM_ messages and sends what the user does as LVN_/NM_ notifications laid out as 32-bit Windows lays them out.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -23,6 +22,7 @@ sealed unsafe class ListViewHost : WindowHost
 	static readonly uint[] mouseMessages = { 0x201, 0x204, 0x207, 0x203, 0x206, 0x209, 0x202, 0x205, 0x208 };
 	static readonly FieldInfo sorter = typeof(ListView).GetField("item_sorter", BindingFlags.Instance | BindingFlags.NonPublic);
 	static readonly FieldInfo scrolled = typeof(ListView).GetField("h_marker", BindingFlags.Instance | BindingFlags.NonPublic);
+	static readonly MethodInfo navigate = typeof(ListView).GetMethod("HandleNavKeys", BindingFlags.Instance | BindingFlags.NonPublic);
 
 	sealed class Listing : ListView
 	{
@@ -32,10 +32,17 @@ sealed unsafe class ListViewHost : WindowHost
 		{
 			if (Host == null)
 				base.WndProc(ref m);
-			else if (m.Msg == 0x7B && Host.menuHandled)
-				Host.menuHandled = false;
-			else
+			else if (m.Msg != 0x7B || !Host.MenuHandled())
 				Host.Input(ref m, base.WndProc);
+		}
+
+		// Mono moves the selection on navigation keys before WM_KEYDOWN; with a window procedure they wait for its default processing.
+		public override bool PreProcessMessage(ref Message msg)
+		{
+			long key = (long)msg.WParam;
+			if (Host != null && msg.Msg == 0x100 && (key == 13 || key >= 32 && key <= 40) && Mfc.WndFromHandle((HWND__*)Host.Hwnd) != null)
+				return false;
+			return base.PreProcessMessage(ref msg);
 		}
 	}
 
@@ -46,21 +53,12 @@ sealed unsafe class ListViewHost : WindowHost
 		public uint State, Notified;
 	}
 
-	// A column's native data (LVCOLUMNW/HDITEMW); Format holds the header's fmt with its sort arrow bits.
+	// A column's native data (LVCOLUMNW/HDITEMW): Format is the header's fmt with its sort arrow bits, Data the iSubItem and lParam.
 	sealed class Column
 	{
 		public string Text = "";
-		public int Format, Param, SubItem, Image = -1, Bitmap;
-	}
-
-	sealed class Sorter : IComparer
-	{
-		public Comparison<ListViewItem> Compare;
-
-		int IComparer.Compare(object x, object y)
-		{
-			return Compare((ListViewItem)x, (ListViewItem)y);
-		}
+		public int Format, Image = -1, Bitmap;
+		public readonly int[] Data = new int[2];
 	}
 
 	readonly Listing list;
@@ -70,8 +68,8 @@ sealed unsafe class ListViewHost : WindowHost
 	int style = -1, exStyle, view, quiet, normalList, smallList, stateList, headerList, iconSpacing = 75 | 75 << 16;
 	uint bkColor = User32.GetSysColor(5), textColor = User32.GetSysColor(8), textBkColor = User32.GetSysColor(5);
 	ListViewItem applying, focused, hot;
-	Point clickAt;
-	bool clickPending, rclickPending, doubleClicking, menuHandled;
+	Point clickAt, pointer;
+	bool clickPending, rclickPending, headerRclick, headerRight, doubleClicking, menuHandled;
 
 	public ListViewHost(Control outer) : this(outer, new Listing { BorderStyle = BorderStyle.None })
 	{
@@ -88,12 +86,17 @@ sealed unsafe class ListViewHost : WindowHost
 		Intercept("MouseMoveEvent", 2);
 		list.ItemSelectionChanged += (s, e) => Selected(e.Item);
 		list.ItemChecked += (s, e) => Checked(e.Item);
-		list.ColumnClick += (s, e) => NotifyList(LVN_COLUMNCLICK, -1, e.Column);
-		list.ItemActivate += (s, e) => NotifyList(LVN_ITEMACTIVATE, list.FocusedItem?.Index ?? -1, 0, 0, 0, 0, list.PointToClient(User32.InputPosition ?? Control.MousePosition));
+		list.ColumnClick += (s, e) =>
+		{
+			if (!headerRight)
+				NotifyList(LVN_COLUMNCLICK, -1, e.Column);
+		};
+		list.ItemActivate += (s, e) => NotifyList(LVN_ITEMACTIVATE, list.FocusedItem?.Index ?? -1, 0, 0, 0, 0, pointer);
 		list.ItemDrag += (s, e) => Dragged(e);
 		list.BeforeLabelEdit += (s, e) => BeginLabelEdit(e);
 		list.AfterLabelEdit += (s, e) => EndLabelEdit(e);
-		header.MouseUp += (s, e) => menuHandled = e.Button == MouseButtons.Right && NotifyHeader(NM_RCLICK) != 0;
+		header.MouseDown += (s, e) => headerRclick = headerRight = e.Button == MouseButtons.Right;
+		header.MouseUp += (s, e) => MenuHandled();
 		list.Disposed += (s, e) => ReleaseHeader();
 	}
 
@@ -117,7 +120,7 @@ sealed unsafe class ListViewHost : WindowHost
 	{
 		int button = e.Button == MouseButtons.Right ? 1 : e.Button == MouseButtons.Middle ? 2 : 0;
 		uint msg = kind == 2 ? 0x200u : mouseMessages[(kind == 1 ? 6 : e.Clicks > 1 ? 3 : 0) + button];
-		Point p = e.Location + (Size)items.Location;
+		Point p = pointer = e.Location + (Size)items.Location;
 		Keys keys = Control.ModifierKeys;
 		int flags = (kind == 1 || e.Button == MouseButtons.None ? 0 : button == 0 ? 1 : button == 1 ? 2 : 0x10) | ((keys & Keys.Shift) != 0 ? 4 : 0) | ((keys & Keys.Control) != 0 ? 8 : 0);
 		Message m = Message.Create(list.Handle, (int)msg, (IntPtr)flags, (IntPtr)(p.Y << 16 | p.X & 0xFFFF));
@@ -250,6 +253,7 @@ sealed unsafe class ListViewHost : WindowHost
 		NotifyList(LVN_ITEMCHANGED, lvi.Index, 0, now | rest, was | rest, LVIF_STATE);
 	}
 
+	// The item that lost the focus; the one that got it is notified with its selection, or by Settle.
 	void SyncFocus()
 	{
 		ListViewItem now = list.FocusedItem, old = focused;
@@ -258,8 +262,6 @@ sealed unsafe class ListViewHost : WindowHost
 		focused = now;
 		if (old != null)
 			Changed(old);
-		if (now != null)
-			Changed(now);
 	}
 
 	void Selected(ListViewItem lvi)
@@ -300,6 +302,19 @@ sealed unsafe class ListViewHost : WindowHost
 			focused = list.FocusedItem;
 		}
 		SyncFocus();
+		if (focused != null)
+			Changed(focused);
+	}
+
+	// Mono sends WM_CONTEXTMENU before the right button's up: the pending NM_RCLICK (of the items or the header) goes first; nonzero keeps the menu back.
+	bool MenuHandled()
+	{
+		if (rclickPending || headerRclick)
+			menuHandled = rclickPending ? NotifyAt(NM_RCLICK, clickAt) != 0 : NotifyHeader(NM_RCLICK) != 0;
+		rclickPending = headerRclick = false;
+		bool handled = menuHandled;
+		menuHandled = false;
+		return handled;
 	}
 
 	// NMLISTVIEW: iItem +12, iSubItem +16, uNewState +20, uOldState +24, uChanged +28, ptAction +32, lParam +40; NMITEMACTIVATE's uKeyFlags +44.
@@ -391,8 +406,7 @@ sealed unsafe class ListViewHost : WindowHost
 		if (ItemOf(lvi) == null)
 			return;
 		clickPending = rclickPending = false;
-		Point at = list.PointToClient(User32.InputPosition ?? Control.MousePosition);
-		NotifyList(e.Button == MouseButtons.Right ? LVN_BEGINRDRAG : LVN_BEGINDRAG, lvi.Index, 0, 0, 0, 0, at);
+		NotifyList(e.Button == MouseButtons.Right ? LVN_BEGINRDRAG : LVN_BEGINDRAG, lvi.Index, 0, 0, 0, 0, pointer);
 	}
 
 	void BeginLabelEdit(LabelEditEventArgs e)
@@ -406,7 +420,7 @@ sealed unsafe class ListViewHost : WindowHost
 	void EndLabelEdit(LabelEditEventArgs e)
 	{
 		ListViewItem lvi = At(e.Item);
-		if (ItemOf(lvi) != null && NotifyDisp(LVN_ENDLABELEDITW, lvi, 0, e.Label, e.Label == null ? LVIF_TEXT : 0) == 0 && e.Label != null)
+		if (ItemOf(lvi) != null && NotifyDisp(LVN_ENDLABELEDITW, lvi, 0, e.Label) == 0 && e.Label != null)
 			e.CancelEdit = true;
 		list.BeginInvoke((Action)(() => list.LabelEdit = (style & LVS_EDITLABELS) != 0));
 	}
@@ -525,20 +539,10 @@ sealed unsafe class ListViewHost : WindowHost
 		return 1;
 	}
 
-	// LVM_GETNEXTITEM: the next item after start with the state bits of flags (LVNI_FOCUSED 1, SELECTED 2, CUT 4, DROPHILITED 8), in a direction if asked (0x100 above ... 0x800 right).
+	// LVM_GETNEXTITEM: the next item after start with the state bits of flags (LVNI_ALL 0, FOCUSED 1, SELECTED 2, CUT 4, DROPHILITED 8).
 	int Next(int start, uint flags)
 	{
 		uint want = flags & 0xF;
-		if ((flags & 0xF00) != 0)
-		{
-			for (ListViewItem lvi = At(start); lvi != null; )
-			{
-				lvi = Nearest(lvi, flags & 0xF00);
-				if (lvi != null && (State(lvi) & want) == want)
-					return lvi.Index;
-			}
-			return -1;
-		}
 		if (want == LVIS_SELECTED)
 			return list.SelectedIndices.Cast<int>().Where(i => i > start).DefaultIfEmpty(-1).Min();
 		if (want == LVIS_FOCUSED)
@@ -547,27 +551,6 @@ sealed unsafe class ListViewHost : WindowHost
 			if ((State(list.Items[i]) & want) == want)
 				return i;
 		return -1;
-	}
-
-	// The nearest item in a direction, the other axis counting more.
-	ListViewItem Nearest(ListViewItem from, uint direction)
-	{
-		Rectangle r = from.Bounds;
-		ListViewItem best = null;
-		long bestDistance = long.MaxValue;
-		bool vertical = direction == 0x100 || direction == 0x200;
-		foreach (ListViewItem lvi in list.Items)
-		{
-			Rectangle o = lvi.Bounds;
-			int dx = o.X - r.X, dy = o.Y - r.Y, ahead = vertical ? dy : dx, across = vertical ? dx : dy;
-			long distance = (long)ahead * ahead + 4L * across * across;
-			if ((direction == 0x100 || direction == 0x400 ? ahead < 0 : ahead > 0) && distance < bestDistance)
-			{
-				best = lvi;
-				bestDistance = distance;
-			}
-		}
-		return best;
 	}
 
 	// LVFINDINFOW: flags +0 (LVFI_PARAM 1, STRING 2, PARTIAL 8, WRAP 0x20), psz +4, lParam +8.
@@ -629,104 +612,68 @@ sealed unsafe class ListViewHost : WindowHost
 		return index;
 	}
 
-	static void Show(ColumnHeader c)
-	{
-		var column = (Column)c.Tag;
-		c.TextAlign = (column.Format & 3) == 1 ? HorizontalAlignment.Right : (column.Format & 3) == 2 ? HorizontalAlignment.Center : HorizontalAlignment.Left;
-		c.Text = column.Text + ((column.Format & 0x400) != 0 ? " \u25B2" : (column.Format & 0x200) != 0 ? " \u25BC" : "");
-	}
-
 	void Order(ColumnHeader c, int displayIndex)
 	{
 		c.DisplayIndex = Math.Min(Math.Max(displayIndex, 0), list.Columns.Count - 1);
 	}
 
-	// Applies an LVCOLUMNW (mask +0, fmt +4, cx +8, pszText +12, iSubItem +20, iImage +24, iOrder +28) or writes it (cchTextMax +16).
-	int ColumnItem(ColumnHeader c, byte* p, bool set)
-	{
-		if (c == null)
-			return 0;
-		var column = (Column)c.Tag;
-		uint mask = *(uint*)p;
-		if (!set)
-		{
-			if ((mask & 1) != 0)
-				*(int*)(p + 4) = column.Format & ~0x600;
-			if ((mask & 2) != 0)
-				*(int*)(p + 8) = c.Width;
-			if ((mask & 4) != 0)
-				Put(column.Text, *(int*)(p + 12), *(int*)(p + 16));
-			if ((mask & 8) != 0)
-				*(int*)(p + 20) = column.SubItem;
-			if ((mask & 0x10) != 0)
-				*(int*)(p + 24) = column.Image;
-			if ((mask & 0x20) != 0)
-				*(int*)(p + 28) = c.DisplayIndex;
-			return 1;
-		}
-		if ((mask & 1) != 0)
-			column.Format = column.Format & 0x600 | *(int*)(p + 4) & ~0x600;
-		if ((mask & 2) != 0)
-			c.Width = *(int*)(p + 8);
-		if ((mask & 4) != 0)
-			column.Text = Text(*(int*)(p + 12)) ?? "";
-		if ((mask & 8) != 0)
-			column.SubItem = *(int*)(p + 20);
-		if ((mask & 0x10) != 0)
-			column.Image = *(int*)(p + 24);
-		if ((mask & 0x20) != 0)
-			Order(c, *(int*)(p + 28));
-		Show(c);
-		return 1;
-	}
+	// LVCOLUMNW (mask FMT 1, WIDTH 2, TEXT 4, SUBITEM 8, IMAGE 0x10, ORDER 0x20; fmt +4, cx +8, pszText +12, cchTextMax +16, iSubItem +20, iImage +24, iOrder +28) and
+	// HDITEMW (mask WIDTH 1, TEXT 2, FORMAT 4, LPARAM 8, BITMAP 0x10, IMAGE 0x20, ORDER 0x80; cxy +4, pszText +8, hbm +12, cchTextMax +16, fmt +20, lParam +24, iImage +28, iOrder +32):
+	// mask bit and offset of width, text, format, subitem or lParam, image, order, bitmap.
+	static readonly int[][] layouts = { new[] { 2, 8, 4, 12, 1, 4, 8, 20, 0x10, 24, 0x20, 28, 0, 0 }, new[] { 1, 4, 2, 8, 4, 20, 8, 24, 0x20, 28, 0x80, 32, 0x10, 12 } };
 
-	// HDITEMW: mask +0 (HDI_WIDTH 1, TEXT 2, FORMAT 4, LPARAM 8, BITMAP 0x10, IMAGE 0x20, ORDER 0x80), cxy +4, pszText +8, hbm +12, cchTextMax +16, fmt +20, lParam +24, iImage +28, iOrder +32.
-	int HeaderItem(ColumnHeader c, byte* p, bool set)
+	// Applies (set) or fills an LVCOLUMNW, or with isHeader an HDITEMW.
+	int ColumnItem(ColumnHeader c, byte* p, bool set, bool isHeader = false)
 	{
 		if (c == null)
 			return 0;
 		var column = (Column)c.Tag;
+		int[] layout = layouts[isHeader ? 1 : 0];
 		uint mask = *(uint*)p;
+		bool Has(int field) => (mask & layout[2 * field]) != 0;
+		int* Field(int field) => (int*)(p + layout[2 * field + 1]);
 		if (!set)
 		{
-			if ((mask & 1) != 0)
-				*(int*)(p + 4) = c.Width;
-			if ((mask & 2) != 0)
-				Put(column.Text, *(int*)(p + 8), *(int*)(p + 16));
-			if ((mask & 4) != 0)
-				*(int*)(p + 20) = column.Format | 0x4000;
-			if ((mask & 8) != 0)
-				*(int*)(p + 24) = column.Param;
-			if ((mask & 0x10) != 0)
-				*(int*)(p + 12) = column.Bitmap;
-			if ((mask & 0x20) != 0)
-				*(int*)(p + 28) = column.Image;
-			if ((mask & 0x80) != 0)
-				*(int*)(p + 32) = c.DisplayIndex;
+			if (Has(0))
+				*Field(0) = c.Width;
+			if (Has(1))
+				Put(column.Text, *Field(1), *(int*)(p + 16));
+			if (Has(2))
+				*Field(2) = isHeader ? column.Format | 0x4000 : column.Format & ~0x600;
+			if (Has(3))
+				*Field(3) = column.Data[isHeader ? 1 : 0];
+			if (Has(4))
+				*Field(4) = column.Image;
+			if (Has(5))
+				*Field(5) = c.DisplayIndex;
+			if (Has(6))
+				*Field(6) = column.Bitmap;
 			return 1;
 		}
-		if ((mask & 1) != 0)
-			c.Width = *(int*)(p + 4);
-		if ((mask & 2) != 0)
-			column.Text = Text(*(int*)(p + 8)) ?? "";
-		if ((mask & 4) != 0)
-			column.Format = *(int*)(p + 20) & ~0x4000;
-		if ((mask & 8) != 0)
-			column.Param = *(int*)(p + 24);
-		if ((mask & 0x10) != 0)
-			column.Bitmap = *(int*)(p + 12);
-		if ((mask & 0x20) != 0)
-			column.Image = *(int*)(p + 28);
-		if ((mask & 0x80) != 0)
-			Order(c, *(int*)(p + 32));
-		Show(c);
+		if (Has(0))
+			c.Width = *Field(0);
+		if (Has(1))
+			column.Text = Text(*Field(1)) ?? "";
+		if (Has(2))
+			column.Format = isHeader ? *Field(2) & ~0x4000 : column.Format & 0x600 | *Field(2) & ~0x600;
+		if (Has(3))
+			column.Data[isHeader ? 1 : 0] = *Field(3);
+		if (Has(4))
+			column.Image = *Field(4);
+		if (Has(5))
+			Order(c, *Field(5));
+		if (Has(6))
+			column.Bitmap = *Field(6);
+		c.TextAlign = (column.Format & 3) == 1 ? HorizontalAlignment.Right : (column.Format & 3) == 2 ? HorizontalAlignment.Center : HorizontalAlignment.Left;
+		c.Text = column.Text + ((column.Format & 0x400) != 0 ? " \u25B2" : (column.Format & 0x200) != 0 ? " \u25BC" : "");
 		return 1;
 	}
 
 	int InsertColumn(int index, byte* p)
 	{
 		index = Math.Min(Math.Max(index, 0), list.Columns.Count);
-		var c = new ColumnHeader { Tag = new Column { SubItem = index } };
+		var c = new ColumnHeader { Tag = new Column() };
+		((Column)c.Tag).Data[0] = index;
 		list.Columns.Insert(index, c);
 		if (index > 0 && index < list.Columns.Count - 1)
 			foreach (ListViewItem lvi in list.Items)
@@ -808,10 +755,9 @@ sealed unsafe class ListViewHost : WindowHost
 			return list.Columns.Count;
 		case 0x1203:
 		case 0x120B:
-			return HeaderItem(ColumnAt((int)wParam), (byte*)lParam, false);
 		case 0x1204:
 		case 0x120C:
-			return HeaderItem(ColumnAt((int)wParam), (byte*)lParam, true);
+			return ColumnItem(ColumnAt((int)wParam), (byte*)lParam, msg == 0x1204 || msg == 0x120C, true);
 		case 0x1206:
 			return HeaderHitTest((int*)lParam);
 		case 0x1207:
@@ -822,8 +768,6 @@ sealed unsafe class ListViewHost : WindowHost
 			return previous;
 		case 0x1209:
 			return headerList;
-		case 0x120F:
-			return list.Columns.Cast<ColumnHeader>().FirstOrDefault(c => c.DisplayIndex == (int)wParam)?.Index ?? (int)wParam;
 		case 0x1211:
 			return GetOrder((int)wParam, (int*)lParam);
 		case 0x1212:
@@ -855,7 +799,10 @@ sealed unsafe class ListViewHost : WindowHost
 		list.CheckBoxes = (exStyle & LVS_EX_CHECKBOXES) != 0 || list.StateImageList != null && list.StateImageList.Images.Count > 0;
 		quiet++;
 		foreach (ListViewItem lvi in list.Items)
+		{
 			lvi.Checked = list.CheckBoxes && (ItemOf(lvi).State & LVIS_STATEIMAGEMASK) == 0x2000;
+			ItemOf(lvi).Notified = State(lvi) & Tracked;
+		}
 		quiet--;
 	}
 
@@ -925,6 +872,7 @@ sealed unsafe class ListViewHost : WindowHost
 			Crt.free(nm);
 			if ((long)m.WParam == 13 && Notify(NM_RETURN) != 0)
 				return 0;
+			navigate?.Invoke(list, new object[] { (Keys)(int)(long)m.WParam });
 			break;
 		case 0x0200:
 			InfoTip(list.GetItemAt(p.X, p.Y));
@@ -940,14 +888,8 @@ sealed unsafe class ListViewHost : WindowHost
 			doubleClicking = true;
 			break;
 		}
-		try
-		{
-			basic(ref m);
-		}
-		finally
-		{
-			doubleClicking = false;
-		}
+		basic(ref m);
+		doubleClicking = false;
 		Settle();
 		if (msg == 0x0202 && clickPending)
 		{
@@ -956,11 +898,8 @@ sealed unsafe class ListViewHost : WindowHost
 		}
 		else if (msg == 0x0203)
 			NotifyAt(NM_DBLCLK, p);
-		else if (msg == 0x0205 && rclickPending)
-		{
-			rclickPending = false;
-			menuHandled = NotifyAt(NM_RCLICK, clickAt) != 0;
-		}
+		else if (msg == 0x0205)
+			MenuHandled();
 		return (int)(long)m.Result;
 	}
 
@@ -991,9 +930,12 @@ sealed unsafe class ListViewHost : WindowHost
 		if (compare == null)
 			return 0;
 		object keep = sorter.GetValue(list);
-		sorter.SetValue(list, new Sorter { Compare = (a, b) => compare(ItemOf(a).Param, ItemOf(b).Param, sortParam) });
+		ListViewItem focus = list.FocusedItem;
+		sorter.SetValue(list, Comparer<ListViewItem>.Create((a, b) => compare(ItemOf(a).Param, ItemOf(b).Param, sortParam)));
 		quiet++;
 		list.Sort();
+		if (focus != null)
+			focus.Focused = true;
 		quiet--;
 		sorter.SetValue(list, keep);
 		return 1;
@@ -1032,222 +974,165 @@ sealed unsafe class ListViewHost : WindowHost
 
 	protected override bool ServeClass(uint msg, uint wParam, int lParam, out int result)
 	{
-		result = 0;
-		if (msg < 0x1000 || msg > 0x10FF)
-			return false;
+		result = msg >= 0x1000 && msg <= 0x10FF ? ServeList(msg, wParam, lParam) : 0;
+		return msg >= 0x1000 && msg <= 0x10FF;
+	}
+
+	int ServeList(uint msg, uint wParam, int lParam)
+	{
 		ListViewItem lvi = At((int)wParam);
 		ColumnHeader c = ColumnAt((int)wParam);
+		int previous;
 		switch (msg)
 		{
 		case 0x1000:
-			result = (int)bkColor;
-			break;
+			return (int)bkColor;
 		case 0x1001:
 			list.BackColor = ColorOf(lParam, SystemColors.Window);
 			bkColor = (uint)lParam;
-			result = 1;
-			break;
+			return 1;
 		case 0x1002:
-			result = wParam == 0 ? normalList : wParam == 1 ? smallList : wParam == 2 ? stateList : 0;
-			break;
 		case 0x1003:
-			result = wParam == 0 ? normalList : wParam == 1 ? smallList : wParam == 2 ? stateList : 0;
-			if (wParam == 0)
+			previous = wParam == 0 ? normalList : wParam == 1 ? smallList : wParam == 2 ? stateList : 0;
+			if (msg == 0x1003 && wParam == 0)
 				list.LargeImageList = Comctl32.ImageListOf((_IMAGELIST*)(normalList = lParam));
-			else if (wParam == 1)
+			else if (msg == 0x1003 && wParam == 1)
 				list.SmallImageList = Comctl32.ImageListOf((_IMAGELIST*)(smallList = lParam));
-			else if (wParam == 2)
+			else if (msg == 0x1003 && wParam == 2)
 			{
 				stateList = lParam;
 				ShowCheckBoxes();
 			}
-			break;
+			return previous;
 		case 0x1004:
-			result = list.Items.Count;
-			break;
+			return list.Items.Count;
 		case 0x1008:
-			result = Delete(lvi);
-			break;
+			return Delete(lvi);
 		case 0x1009:
-			result = DeleteAll();
-			break;
+			return DeleteAll();
 		case 0x100C:
-			result = Next((int)wParam, (uint)lParam & 0xFFFF);
-			break;
+			return Next((int)wParam, (uint)lParam);
 		case 0x100E:
-			if (lvi == null)
-				break;
 			int code = *(int*)lParam;
-			result = PutRect((int*)lParam, lvi.GetBounds(code == 1 ? ItemBoundsPortion.Icon : code == 2 ? ItemBoundsPortion.Label : code == 3 ? ItemBoundsPortion.ItemOnly : ItemBoundsPortion.Entire));
-			break;
+			return lvi == null ? 0 : PutRect((int*)lParam, lvi.GetBounds(code == 1 ? ItemBoundsPortion.Icon : code == 2 ? ItemBoundsPortion.Label : code == 3 ? ItemBoundsPortion.ItemOnly : ItemBoundsPortion.Entire));
 		case 0x1012:
-			result = HitTest((int*)lParam, false);
-			break;
+		case 0x1039:
+			return HitTest((int*)lParam, msg == 0x1039);
 		case 0x1013:
 			lvi?.EnsureVisible();
-			result = lvi != null ? 1 : 0;
-			break;
+			return lvi != null ? 1 : 0;
 		case 0x1015:
 		case 0x102A:
 			list.Invalidate(true);
-			result = 1;
-			break;
+			return 1;
 		case 0x1016:
 			if (list.View == View.LargeIcon || list.View == View.SmallIcon)
-				list.ArrangeIcons(wParam == 1 ? ListViewAlignment.Left : wParam == 2 ? ListViewAlignment.Top : wParam == 5 ? ListViewAlignment.SnapToGrid : ListViewAlignment.Default);
-			result = 1;
-			break;
+				list.ArrangeIcons();
+			return 1;
 		case 0x1018:
-			result = EditBox();
-			break;
+			return EditBox();
 		case 0x101C:
-			result = DeleteColumn((int)wParam);
-			break;
+			return DeleteColumn((int)wParam);
 		case 0x101D:
-			result = c?.Width ?? 0;
-			break;
+			return c?.Width ?? 0;
 		case 0x101E:
 			if (c != null && (lParam == -1 || lParam == -2))
 				c.AutoResize(lParam == -1 ? ColumnHeaderAutoResizeStyle.ColumnContent : ColumnHeaderAutoResizeStyle.HeaderSize);
 			else if (c != null)
 				c.Width = lParam;
-			result = c != null ? 1 : 0;
-			break;
+			return c != null ? 1 : 0;
 		case 0x101F:
-			result = Header();
-			break;
+			return Header();
 		case 0x1023:
-			result = (int)textColor;
-			break;
+			return (int)textColor;
 		case 0x1024:
 			list.ForeColor = ColorOf(lParam, SystemColors.WindowText);
 			textColor = (uint)lParam;
-			result = 1;
-			break;
+			return 1;
 		case 0x1025:
-			result = (int)textBkColor;
-			break;
+			return (int)textBkColor;
 		case 0x1026:
 			textBkColor = (uint)lParam;
-			result = 1;
-			break;
+			return 1;
 		case 0x1027:
-			result = list.View == View.Details || list.View == View.List ? list.TopItem?.Index ?? 0 : 0;
-			break;
+			return list.View == View.Details || list.View == View.List ? list.TopItem?.Index ?? 0 : 0;
 		case 0x1028:
-			result = CountPerPage();
-			break;
+			return CountPerPage();
 		case 0x102B:
 			uint state = *(uint*)(lParam + 12), mask = *(uint*)(lParam + 16);
-			result = 1;
-			if ((int)wParam == -1)
-				foreach (ListViewItem each in list.Items.Cast<ListViewItem>().ToList())
-					result &= SetState(each, state, mask);
-			else
-				result = lvi == null ? 0 : SetState(lvi, state, mask);
-			break;
+			if ((int)wParam != -1)
+				return lvi == null ? 0 : SetState(lvi, state, mask);
+			int all = 1;
+			foreach (ListViewItem each in list.Items.Cast<ListViewItem>().ToList())
+				all &= SetState(each, state, mask);
+			return all;
 		case 0x102C:
-			result = lvi == null ? 0 : (int)(State(lvi) & (uint)lParam);
-			break;
+			return lvi == null ? 0 : (int)(State(lvi) & (uint)lParam);
 		case 0x102F:
-			result = 1;
-			break;
+			return 1;
 		case 0x1030:
-			result = Sort(lParam, (int)wParam);
-			break;
+			return Sort(lParam, (int)wParam);
 		case 0x1032:
-			result = list.SelectedIndices.Count;
-			break;
+			return list.SelectedIndices.Count;
 		case 0x1035:
-			result = iconSpacing;
+			previous = iconSpacing;
 			iconSpacing = lParam == -1 ? 75 | 75 << 16 : lParam;
-			break;
+			return previous;
 		case 0x1036:
-			result = SetExStyle(wParam, lParam);
-			break;
+			return SetExStyle(wParam, lParam);
 		case 0x1037:
-			result = exStyle;
-			break;
-		case 0x1039:
-			result = HitTest((int*)lParam, true);
-			break;
+			return exStyle;
 		case 0x103A:
-			result = SetOrder((int)wParam, (int*)lParam);
-			break;
+			return SetOrder((int)wParam, (int*)lParam);
 		case 0x103B:
-			result = GetOrder((int)wParam, (int*)lParam);
-			break;
+			return GetOrder((int)wParam, (int*)lParam);
 		case 0x104B:
-			result = GetItem((byte*)lParam);
-			break;
+			return GetItem((byte*)lParam);
 		case 0x104C:
-			result = SetItem((byte*)lParam);
-			break;
+			return SetItem((byte*)lParam);
 		case 0x104D:
-			result = Insert((byte*)lParam);
-			break;
+			return Insert((byte*)lParam);
 		case 0x1053:
-			result = Find((int)wParam, (byte*)lParam);
-			break;
-		case 0x1057:
-			result = TextRenderer.MeasureText(Text(lParam) ?? "", list.Font).Width;
-			break;
+			return Find((int)wParam, (byte*)lParam);
 		case 0x105F:
-			result = ColumnItem(c, (byte*)lParam, false);
-			break;
 		case 0x1060:
-			result = ColumnItem(c, (byte*)lParam, true);
-			break;
+			return ColumnItem(c, (byte*)lParam, msg == 0x1060);
 		case 0x1061:
-			result = InsertColumn((int)wParam, (byte*)lParam);
-			break;
+			return InsertColumn((int)wParam, (byte*)lParam);
 		case 0x1073:
-			result = lvi == null ? 0 : Put(TextOf(lvi, *(int*)(lParam + 8)), *(int*)(lParam + 20), *(int*)(lParam + 24));
-			break;
+			return lvi == null ? 0 : Put(TextOf(lvi, *(int*)(lParam + 8)), *(int*)(lParam + 20), *(int*)(lParam + 24));
 		case 0x1074:
-			if (lvi == null)
-				break;
-			if (*(int*)(lParam + 20) == CALLBACK)
+			if (lvi != null && *(int*)(lParam + 20) == CALLBACK)
 				NotifyDisp(LVN_GETDISPINFOW, lvi, *(int*)(lParam + 8), null, LVIF_TEXT);
-			else
+			else if (lvi != null)
 				SetText(lvi, *(int*)(lParam + 8), Text(*(int*)(lParam + 20)) ?? "");
-			result = 1;
-			break;
+			return lvi != null ? 1 : 0;
 		case 0x1076:
-			result = EditLabel(lvi);
-			break;
+			return EditLabel(lvi);
 		case 0x108A:
-			result = SetBkImage((byte*)lParam);
-			break;
+			return SetBkImage((byte*)lParam);
 		case 0x108E:
 			if (wParam > 4)
-			{
-				result = -1;
-				break;
-			}
+				return -1;
 			view = (int)wParam;
 			if (wParam < 4)
 				User32.SetWindowLongW((HWND__*)Hwnd, -16, User32.GetWindowLongW((HWND__*)Hwnd, -16) & ~3 | (int)wParam);
 			list.View = views[view];
-			result = 1;
-			break;
+			return 1;
 		case 0x108F:
-			result = view;
-			break;
+			return view;
 		case 0x1091:
-			result = InsertGroup((int)wParam, (byte*)lParam);
-			break;
+			return InsertGroup((int)wParam, (byte*)lParam);
 		case 0x109D:
-			result = list.ShowGroups == (wParam != 0) ? 0 : 1;
+			previous = list.ShowGroups == (wParam != 0) ? 0 : 1;
 			list.ShowGroups = wParam != 0;
-			break;
+			return previous;
 		case 0x10A0:
 			list.Groups.Clear();
-			break;
+			return 0;
 		case 0x10AF:
-			result = list.ShowGroups ? 1 : 0;
-			break;
+			return list.ShowGroups ? 1 : 0;
 		}
-		return true;
+		return 0;
 	}
 }

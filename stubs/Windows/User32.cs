@@ -19,7 +19,7 @@ public static unsafe partial class User32
 	{
 		{ "SysTreeView32", c => new TreeViewHost(c) },
 		{ "SysListView32", c => new ListViewHost(c) },
-		// "SysListView32" -> ListView, "ComboBoxEx32" -> ComboBox: added with their hosts
+		// "ComboBoxEx32" -> ComboBox: added with its host
 	};
 	static readonly Dictionary<int, WindowHost> hosts = new Dictionary<int, WindowHost>();
 	static readonly Dictionary<long, int> windowLongs = new Dictionary<long, int>();

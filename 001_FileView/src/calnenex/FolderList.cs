@@ -2,9 +2,7 @@
 using System;
 
 partial class Module {
-            static bool listeningToShell;
-
-            // CFolderList::CFolderList: the defaults that FileView's properties name
+            // CFolderList::CFolderList: the defaults that FileView's properties name, for shell32 and comctl32 6.0 (the stand-ins' versions)
             public static unsafe CFolderList* ConstructFolderList(CFolderList* b)
             {
             st(&b->m_thisPointerHolder);
@@ -75,6 +73,7 @@ partial class Module {
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int SHChangeNotifyDeregister(uint p0)
             { return Shell32.SHChangeNotifyDeregister(p0); }
+
             // CFolderList::FillList: lists the folder of the absolute PIDL lpi (null: the Desktop), which it takes over; bUpdateCurrent makes it the current folder
             public static unsafe void nj(CFolderList* b, _ITEMIDLIST* lpi, int bUpdateCurrent)
             {	IShellFolder* psf;

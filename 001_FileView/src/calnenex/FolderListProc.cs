@@ -3,6 +3,7 @@ using System;
 
 partial class Module {
             static readonly unsafe WindowProcedure folderListProc = FolderListProc;
+            static bool listeningToShell;
 
             // CFolderList's message map (ON_NOTIFY_REFLECT and ON_MESSAGE entries)
             public static unsafe int FolderListProc(CWnd* wnd, uint message, uint wParam, int lParam)
@@ -26,7 +27,6 @@ partial class Module {
             break;
             case 0x0002 /*WM_DESTROY*/:
             pz(b, false);
-            wl((CListCtrl*) b);
             break;
             case 0x0465 /*WM_USER + 101: a shell change in the current folder*/:
             nz(b);
