@@ -414,7 +414,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int tu(CWnd* p0, uint p1, uint p2, uint p3)
-        { int style = User32.GetWindowLongW(WindowHandle(p0), -16); return User32.SetWindowLongW(WindowHandle(p0), -16, style & (int)~p1 | (int)p2) != (style & (int)~p1 | (int)p2) ? 1 : 0; }
+        { return global::Module.AfxModifyStyle(WindowHandle(p0), -16, p1, p2); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
