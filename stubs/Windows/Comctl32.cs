@@ -264,6 +264,14 @@ public static unsafe partial class Comctl32
 		return 1;
 	}
 
+	// The image an overlay index (1..15) of the list names, or null.
+	public static Image OverlayImage(_IMAGELIST* h, int overlay)
+	{
+		List list = Find(h);
+		int index = list == null || overlay < 1 || overlay > 15 ? -1 : list.Overlays[overlay];
+		return index < 0 || index >= list.Images.Images.Count ? null : list.Images.Images[index];
+	}
+
 	public static uint ImageList_SetBkColor(_IMAGELIST* p0, uint p1)
 	{
 		List list = Find(p0);

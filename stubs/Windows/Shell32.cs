@@ -109,7 +109,7 @@ public static unsafe partial class Shell32
 		return string.IsNullOrEmpty(path) ? null : Build(SegmentsOf(path));
 	}
 
-	static void Put(string text, ushort* buffer, int max)
+	internal static void Put(string text, ushort* buffer, int max)
 	{
 		int n = Math.Min(text.Length, max - 1);
 		for (int i = 0; i < n; i++)
@@ -285,12 +285,19 @@ public static unsafe partial class Shell32
 	}
 
 	// HDROP: a pointer to a DROPFILES block (pFiles +0, fWide +16) in Crt memory
-	public static uint DragQueryFileW(HDROP__* p0, uint p1, ushort* p2, uint p3)
+	// the file names of a DROPFILES block
+	internal static List<string> DropFiles(HDROP__* p0)
 	{
 		byte* drop = (byte*)p0;
 		var files = new List<string>();
 		for (byte* f = drop + *(uint*)drop; *(int*)(drop + 16) != 0 ? *(char*)f != 0 : *f != 0; f += (files[files.Count - 1].Length + 1) * (*(int*)(drop + 16) != 0 ? 2 : 1))
 			files.Add(*(int*)(drop + 16) != 0 ? new string((char*)f) : new string((sbyte*)f));
+		return files;
+	}
+
+	public static uint DragQueryFileW(HDROP__* p0, uint p1, ushort* p2, uint p3)
+	{
+		List<string> files = DropFiles(p0);
 		if (p1 == 0xFFFFFFFF)
 			return (uint)files.Count;
 		if (p1 >= files.Count)

@@ -304,7 +304,18 @@ public static unsafe partial class Shell32
 		return 0;
 	}
 
+	// with a window, a failure is told in a message box
 	public static int ShellFolder_SetNameOf(IShellFolder* sf, HWND__* hwnd, _ITEMIDLIST* pidl, ushort* pszName, uint uFlags, _ITEMIDLIST** ppidlOut)
+	{
+		int hr = SetNameOf(sf, pidl, pszName, ppidlOut);
+		string name = new string((char*)pszName), text = "Cannot rename " + DisplayName(Child(sf, pidl), 0) + ": " + (hr == unchecked((int)0x800700B7) ? "an item named " + name + " is already there." : "the name " + name + " cannot be given.");
+		if (hr < 0 && hwnd != null)
+			fixed (char* message = text, caption = "Error Renaming File or Folder")
+				User32.MessageBoxW(hwnd, (ushort*)message, (ushort*)caption, 0x10);
+		return hr;
+	}
+
+	static int SetNameOf(IShellFolder* sf, _ITEMIDLIST* pidl, ushort* pszName, _ITEMIDLIST** ppidlOut)
 	{
 		if (ppidlOut != null)
 			*ppidlOut = null;

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 sealed unsafe class TreeViewHost : WindowHost
 {
 	const uint TVIF_TEXT = 1, TVIF_IMAGE = 2, TVIF_PARAM = 4, TVIF_STATE = 8, TVIF_HANDLE = 0x10, TVIF_SELECTEDIMAGE = 0x20, TVIF_CHILDREN = 0x40;
-	const uint TVIS_SELECTED = 2, TVIS_DROPHILITED = 8, TVIS_BOLD = 0x10, TVIS_EXPANDED = 0x20, TVIS_EXPANDEDONCE = 0x40, TVIS_STATEIMAGEMASK = 0xF000;
+	const uint TVIS_SELECTED = 2, TVIS_DROPHILITED = 8, TVIS_BOLD = 0x10, TVIS_EXPANDED = 0x20, TVIS_EXPANDEDONCE = 0x40, TVIS_OVERLAYMASK = 0xF00, TVIS_STATEIMAGEMASK = 0xF000;
 	const int TVI_ROOT = unchecked((int)0xFFFF0000), TVI_FIRST = unchecked((int)0xFFFF0001), TVI_SORT = unchecked((int)0xFFFF0003), CALLBACK = -1;
 	const int TVC_UNKNOWN = 0, TVC_BYMOUSE = 1, TVC_BYKEYBOARD = 2, TVE_COLLAPSE = 1, TVE_EXPAND = 2;
 	const int NM_CLICK = -2, NM_DBLCLK = -3, NM_RETURN = -4, NM_RCLICK = -5, TVN_KEYDOWN = -412, TVN_GETINFOTIPW = -414;
@@ -65,6 +65,7 @@ sealed unsafe class TreeViewHost : WindowHost
 		tree.NodeMouseHover += (s, e) => InfoTip(e.Node);
 		tree.BeforeLabelEdit += (s, e) => BeginLabelEdit(e);
 		tree.AfterLabelEdit += (s, e) => EndLabelEdit(e);
+		tree.DrawNode += (s, e) => DrawOverlay(e);
 	}
 
 	static int Action(TreeViewAction action)
@@ -139,7 +140,12 @@ sealed unsafe class TreeViewHost : WindowHost
 		if ((mask & TVIS_DROPHILITED) != 0)
 			Hilite((state & TVIS_DROPHILITED) != 0 ? node : dropHilite == node ? null : dropHilite);
 		if ((mask & TVIS_STATEIMAGEMASK) != 0)
+		{
 			node.Checked = (state & TVIS_STATEIMAGEMASK) == 0x2000 || (state & TVIS_STATEIMAGEMASK) == 0x4000;
+			node.StateImageIndex = stateList != 0 && (item.State & TVIS_STATEIMAGEMASK) != 0 ? (int)(item.State >> 12 & 0xF) : -1;
+		}
+		if ((mask & TVIS_OVERLAYMASK & state) != 0)
+			tree.DrawMode = TreeViewDrawMode.OwnerDrawText;
 		quiet--;
 	}
 
@@ -299,7 +305,7 @@ sealed unsafe class TreeViewHost : WindowHost
 		nodes.Insert(index, node);
 		quiet--;
 		if ((style & TVS_CHECKBOXES) != 0 && (item.State & TVIS_STATEIMAGEMASK) == 0)
-			item.State |= 0x1000;
+			SetState(node, item, 0x1000, TVIS_STATEIMAGEMASK);
 		if (callbacks != 0)
 			NotifyDisp(TVN_GETDISPINFOW, node, null, callbacks);
 		Sync(node);
@@ -481,6 +487,16 @@ sealed unsafe class TreeViewHost : WindowHost
 		Crt.free(nm);
 	}
 
+	// Once a node has an overlay (TVIS_OVERLAYMASK), nodes are drawn by the tree and then their overlay image over their image.
+	void DrawOverlay(DrawTreeNodeEventArgs e)
+	{
+		e.DrawDefault = true;
+		int overlay = (int)((ItemOf(e.Node)?.State ?? 0) >> 8 & 0xF);
+		Image image = overlay == 0 ? null : Comctl32.OverlayImage((_IMAGELIST*)normalList, overlay);
+		if (image != null)
+			e.Graphics.DrawImage(image, e.Node.Bounds.X - image.Width - 3, e.Node.Bounds.Y + (e.Node.Bounds.Height - image.Height) / 2, image.Width, image.Height);
+	}
+
 	void BeginLabelEdit(NodeLabelEditEventArgs e)
 	{
 		if (quiet > 0 || ItemOf(e.Node) == null)
@@ -555,7 +571,16 @@ sealed unsafe class TreeViewHost : WindowHost
 		tree.ShowRootLines = (value & 4) != 0;
 		tree.LabelEdit = (value & 8) != 0;
 		tree.HideSelection = (value & 0x20) == 0;
-		tree.CheckBoxes = (value & TVS_CHECKBOXES) != 0;
+		bool boxes = (value & TVS_CHECKBOXES) != 0 && stateList == 0;
+		if (boxes != tree.CheckBoxes)
+		{
+			// Mono collapses and unchecks all nodes when the boxes go
+			quiet++;
+			List<TreeNode> open = items.Values.Where(n => n.IsExpanded).ToList();
+			tree.CheckBoxes = boxes;
+			open.ForEach(n => n.Expand());
+			quiet--;
+		}
 		tree.HotTracking = (value & 0x200) != 0;
 		tree.ShowNodeToolTips = (value & TVS_INFOTIP) != 0;
 		tree.FullRowSelect = (value & 0x1000) != 0;
@@ -588,9 +613,9 @@ sealed unsafe class TreeViewHost : WindowHost
 		case 0x0100:
 			byte* nm = (byte*)Crt.malloc(20);
 			*(ushort*)(nm + 12) = (ushort)(long)m.WParam;
-			Notify(nm, TVN_KEYDOWN);
+			int handled = Notify(nm, TVN_KEYDOWN);
 			Crt.free(nm);
-			if ((long)m.WParam == 13 && Notify(NM_RETURN) != 0)
+			if (handled != 0 || (long)m.WParam == 13 && Notify(NM_RETURN) != 0)
 				return 0;
 			break;
 		case 0x0201:
@@ -667,6 +692,10 @@ sealed unsafe class TreeViewHost : WindowHost
 			{
 				result = stateList;
 				stateList = lParam;
+				tree.StateImageList = Comctl32.ImageListOf((_IMAGELIST*)lParam);
+				ApplyStyle(style);
+				foreach (TreeNode n in items.Values)
+					SetState(n, ItemOf(n), ItemOf(n).State, TVIS_STATEIMAGEMASK);
 			}
 			break;
 		case 0x110A:

@@ -63,6 +63,7 @@ namespace GalleNia.FolderViewControl
             ImageList_SetBkColor((_IMAGELIST*)(*(int*)((byte*)tree + 396)), (uint)(*(int*)((byte*)tree + 92)));
             SendMessageW(hWnd, 4361u, 0u, *(int*)((byte*)tree + 396));
             PopulateView(tree, null, false);
+            DropTargetRegister(tree, hWnd);
             return 1;
         }
 
@@ -92,6 +93,7 @@ namespace GalleNia.FolderViewControl
             {
                 select = ConcatPidls(null, select, null);
             }
+            tu((CWnd*)tree, 256u, *((byte*)tree + 241) != 0 ? 256u : 0u, 0u);
             DeleteAllItems((CTreeCtrl*)tree);
             _ITEMIDLIST* root = (_ITEMIDLIST*)(*(int*)((byte*)tree + 108));
             root = root != null ? ConcatPidls(null, root, null) : Create(2u);
@@ -120,6 +122,12 @@ namespace GalleNia.FolderViewControl
             *(int*)((byte*)insert + 36) = *(int*)((byte*)&info + 4);
             *(int*)((byte*)insert + 40) = children;
             *(int*)((byte*)insert + 44) = (int)data;
+            if (*((byte*)tree + 241) != 0)
+            {
+                *(uint*)((byte*)insert + 8) = 111u;
+                *(uint*)((byte*)insert + 16) = (hParent != null && *((byte*)tree + 84) != 0 && IsChecked(tree, hParent) ? 2u : 1u) << 12;
+                *(uint*)((byte*)insert + 20) = 61440u;
+            }
             _TREEITEM* item = InsertItem((CTreeCtrl*)tree, insert);
             free(insert);
             free((void*)(*(int*)((byte*)&name + 4)));
@@ -208,7 +216,7 @@ namespace GalleNia.FolderViewControl
             return true;
         }
 
-        // CFolderTree::~CFolderTree: releases the desktop folder, the selected and root PIDLs and the image list
+        // CFolderTree::~CFolderTree: releases the desktop folder, the selected and root PIDLs, the image list and the custom menu items
         public static void DestroyFolderTree(CFolderTree* tree)
         {
             if (*(int*)((byte*)tree + 276) != 0)
@@ -221,6 +229,7 @@ namespace GalleNia.FolderViewControl
             {
                 ImageList_Destroy((_IMAGELIST*)(*(int*)((byte*)tree + 396)));
             }
+            DestroyMenu((HMENU__*)(*(int*)((byte*)tree + 456)));
         }
 
         // CFolderTree::RefreshView
@@ -289,10 +298,17 @@ namespace GalleNia.FolderViewControl
             throw new NotImplementedException();
         }
 
-        // CFolderTree::AddCustomContextMenuItem
+        // CFolderTree::AddCustomContextMenuItem: an item the nodes' context menus show after the shell's verbs (state: MF_GRAYED, MF_DISABLED, MF_CHECKED),
+        // kept in a menu of its own (+456) with id 0x8000 + its index; returns the index, which CustomContextMenuItemSelect gives
         public static int AddCustomContextMenuItem(CFolderTree* tree, ushort* pszCaption, int state)
         {
-            throw new NotImplementedException();
+            if (*(int*)((byte*)tree + 456) == 0)
+            {
+                *(int*)((byte*)tree + 456) = (int)CreatePopupMenu();
+            }
+            int index = GetMenuItemCount((HMENU__*)(*(int*)((byte*)tree + 456)));
+            InsertMenuW((HMENU__*)(*(int*)((byte*)tree + 456)), uint.MaxValue, 1024u | (uint)state, (uint)(32768 + index), pszCaption);
+            return index;
         }
 
         // CFolderTree::CreateNewFolder
@@ -301,10 +317,17 @@ namespace GalleNia.FolderViewControl
             throw new NotImplementedException();
         }
 
-        // CFolderTree::SetCheckBoxBitmaps
+        // CFolderTree::SetCheckBoxBitmaps: the check boxes show the images of a strip, checkBoxWidth square each, crTransparent see-through: the tree's state images
+        // (1 unchecked, 2 checked, 3 unchecked with checked children, 4 checked with unchecked ones); no strip: the tree's own boxes
         public static void SetCheckBoxBitmaps(CFolderTree* tree, HBITMAP__* hBitmap, int checkBoxWidth, uint crTransparent)
         {
-            throw new NotImplementedException();
+            _IMAGELIST* list = null;
+            if (hBitmap != null)
+            {
+                list = ImageList_Create(checkBoxWidth, checkBoxWidth, 33u, 5, 1);
+                ImageList_AddMasked(list, hBitmap, crTransparent);
+            }
+            ImageList_Destroy((_IMAGELIST*)SendMessageW(WindowHandle(tree), 4361u, 2u, (int)list));
         }
 
         // CFolderTree::SelectPidl: selects the node of an absolute PIDL (none, or not in the tree: the root), filling the nodes on the way; frees the PIDL

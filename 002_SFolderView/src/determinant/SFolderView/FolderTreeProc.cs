@@ -10,7 +10,7 @@ namespace GalleNia.FolderViewControl
         // TreeViewCompareProc as the PFNTVCOMPARE of a TVSORTCB
         static readonly int treeViewCompareProc = GCHandle.ToIntPtr(GCHandle.Alloc(new CompareProcedure(TreeViewCompareProc))).ToInt32();
 
-        // CFolderTree::WindowProc: its message map (reflected tree notifications, WM_TIMER, WM_DESTROY)
+        // CFolderTree::WindowProc: its message map (reflected tree notifications, WM_TIMER, WM_MENUSELECT, mouse buttons, WM_DESTROY)
         public static int FolderTreeWindowProc(CWnd* wnd, uint message, uint wParam, int lParam)
         {
             CFolderTree* tree = (CFolderTree*)wnd;
@@ -19,6 +19,7 @@ namespace GalleNia.FolderViewControl
             {
                 case 2u:
                     listenToShellChanges(tree, false);
+                    DropTargetRevoke(tree);
                     break;
                 case 78u:
                     switch (*(int*)((byte*)lParam + 8))
@@ -38,6 +39,28 @@ namespace GalleNia.FolderViewControl
                         case -458:
                             OnDeleteItem(tree, (tagNMHDR*)lParam, &result);
                             return result;
+                        case -2:
+                            OnClick(tree, (tagNMHDR*)lParam, &result);
+                            return result;
+                        case -5:
+                            OnRClick(tree, (tagNMHDR*)lParam, &result);
+                            return result;
+                        case -412:
+                            OnKeyDown(tree, (tagNMHDR*)lParam, &result);
+                            return result;
+                        case -414:
+                            OnGetInfoTip(tree, (tagNMHDR*)lParam, &result);
+                            return result;
+                        case -456:
+                        case -457:
+                            OnBeginDrag(tree, (tagNMHDR*)lParam, &result);
+                            return result;
+                        case -459:
+                            OnBeginLabelEdit(tree, (tagNMHDR*)lParam, &result);
+                            return result;
+                        case -460:
+                            OnEndLabelEdit(tree, (tagNMHDR*)lParam, &result);
+                            return result;
                     }
                     break;
                 case 130u:
@@ -46,6 +69,19 @@ namespace GalleNia.FolderViewControl
                 case 275u:
                     OnTimer(tree, wParam);
                     return 0;
+                case 287u:
+                    OnMenuSelect(tree, wParam & 65535u);
+                    return 0;
+                case 513u:
+                case 516u:
+                case 519u:
+                    GetFolderView((q*)((byte*)tree + 80)).FireMouseDownInt(1048576 << (int)((message - 513u) / 3u), (short)lParam, lParam >> 16);
+                    break;
+                case 514u:
+                case 517u:
+                case 520u:
+                    GetFolderView((q*)((byte*)tree + 80)).FireMouseUpInt(1048576 << (int)((message - 514u) / 3u), (short)lParam, lParam >> 16);
+                    break;
             }
             return Mfc.WndDefault(wnd);
         }

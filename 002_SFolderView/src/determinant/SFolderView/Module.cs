@@ -98,8 +98,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe void sa(CHyperLink* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void sb(COleDataSource* p0, ushort p1, void* p2, tagFORMATETC* p3);
+        public static unsafe void sb(COleDataSource* p0, ushort p1, void* p2, tagFORMATETC* p3)
+        { Mfc.CacheGlobalData(p0, p1, p2, p3); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -110,8 +110,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe void* GlobalLock(void* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe void* GlobalAlloc(uint p0, uint p1);
+        public static unsafe void* GlobalAlloc(uint p0, uint p1)
+        { return Kernel32.GlobalAlloc(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe uint strlen(sbyte* p0)
@@ -205,9 +205,10 @@ namespace GalleNia.FolderViewControl
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         public static extern unsafe _TREEITEM* sq(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1);
 
+        // CTreeCtrl::GetItemState
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint sr(CTreeCtrl* p0, _TREEITEM* p1, uint p2);
+        public static unsafe uint sr(CTreeCtrl* p0, _TREEITEM* p1, uint p2)
+        { return (uint)SendMessageW(WindowHandle(p0), 4391u, (uint)p1, (int)p2); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -300,9 +301,23 @@ namespace GalleNia.FolderViewControl
         public static unsafe int SendMessageW(HWND__* p0, uint p1, uint p2, int p3)
         { return User32.SendMessageW(p0, p1, p2, p3); }
 
+        // CTreeCtrl::SetItem(hItem, nMask, lpszItem, nImage, nSelectedImage, nState, nStateMask, lParam)
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int po(CTreeCtrl* p0, _TREEITEM* p1, uint p2, ushort* p3, int p4, int p5, uint p6, uint p7, int p8);
+        public static unsafe int po(CTreeCtrl* p0, _TREEITEM* p1, uint p2, ushort* p3, int p4, int p5, uint p6, uint p7, int p8)
+        {
+            int* item = (int*)malloc(40u);
+            item[0] = (int)p2;
+            item[1] = (int)p1;
+            item[2] = (int)p6;
+            item[3] = (int)p7;
+            item[4] = (int)p3;
+            item[6] = p4;
+            item[7] = p5;
+            item[9] = p8;
+            int result = SetItem(p0, (tagTVITEMW*)item);
+            free(item);
+            return result;
+        }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe uint tl(CTreeCtrl* p0, _TREEITEM* p1)
@@ -328,17 +343,36 @@ namespace GalleNia.FolderViewControl
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         public static extern unsafe _ITEMIDLIST* CloneLastPart(_ITEMIDLIST* p0, int p1, IMalloc* p2);
 
+        // SHBindToParent: binds to the parent folder of an absolute PIDL; *p1 is its last item ID, inside the PIDL
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int ExtractFolder(IShellFolder** p0, _ITEMIDLIST** p1, _ITEMIDLIST* p2);
+        public static unsafe int ExtractFolder(IShellFolder** p0, _ITEMIDLIST** p1, _ITEMIDLIST* p2)
+        {
+            *p1 = p2;
+            for (_ITEMIDLIST* next = p2; *(ushort*)next != 0; next = Next(next))
+                *p1 = next;
+            _ITEMIDLIST* parent = ConcatPidls(null, p2, null);
+            *(ushort*)((byte*)parent + ((byte*)*p1 - (byte*)p2)) = 0;
+            IShellFolder* desktop;
+            SHGetDesktopFolder(&desktop);
+            int hr = 0;
+            if (*(ushort*)parent == 0)
+                *p0 = desktop;
+            else
+            {
+                hr = Shell32.ShellFolder_BindToObject(desktop, parent, null, null, (void**)p0);
+                Shell32.ShellFolder_Release(desktop);
+            }
+            free(parent);
+            return hr;
+        }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         public static extern unsafe _ITEMIDLIST* CreateFromPath(IShellFolder* p0, ushort* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("ole32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int RegisterDragDrop(HWND__* p0, IDropTarget* p1);
+        public static unsafe int RegisterDragDrop(HWND__* p0, IDropTarget* p1)
+        { return Ole32.RegisterDragDrop(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("ole32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -361,8 +395,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe COleDropTarget* tr(COleDropTarget* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void ts(COleDropTarget* p0);
+        public static unsafe void ts(COleDropTarget* p0)
+        { Mfc.DropTargetDestruct(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -509,12 +543,12 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe int GetClientRect(HWND__* p0, tagRECT* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int ScreenToClient(HWND__* p0, tagPOINT* p1);
+        public static unsafe int ScreenToClient(HWND__* p0, tagPOINT* p1)
+        { return User32.ScreenToClient(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int InvalidateRect(HWND__* p0, tagRECT* p1, int p2);
+        public static unsafe int InvalidateRect(HWND__* p0, tagRECT* p1, int p2)
+        { return User32.InvalidateRect(p0, p1, p2); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -537,16 +571,16 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe CWnd* uh(HWND__* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int ImageList_AddMasked(_IMAGELIST* p0, HBITMAP__* p1, uint p2);
+        public static unsafe int ImageList_AddMasked(_IMAGELIST* p0, HBITMAP__* p1, uint p2)
+        { return Comctl32.ImageList_AddMasked(p0, p1, p2); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int ImageList_ReplaceIcon(_IMAGELIST* p0, int p1, HICON__* p2);
+        public static unsafe int ImageList_ReplaceIcon(_IMAGELIST* p0, int p1, HICON__* p2)
+        { return Comctl32.ImageList_ReplaceIcon(p0, p1, p2); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int ImageList_SetOverlayImage(_IMAGELIST* p0, int p1, int p2);
+        public static unsafe int ImageList_SetOverlayImage(_IMAGELIST* p0, int p1, int p2)
+        { return Comctl32.ImageList_SetOverlayImage(p0, p1, p2); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -574,8 +608,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe void uk(CWnd* p0, ushort* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int GetCursorPos(tagPOINT* p0);
+        public static unsafe int GetCursorPos(tagPOINT* p0)
+        { return User32.GetCursorPos(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -746,8 +780,8 @@ namespace GalleNia.FolderViewControl
         { return Crt.wcscat(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int SHGetPathFromIDListW(_ITEMIDLIST* p0, ushort* p1);
+        public static unsafe int SHGetPathFromIDListW(_ITEMIDLIST* p0, ushort* p1)
+        { return Shell32.SHGetPathFromIDListW(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -782,16 +816,16 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe __POSITION* vk(CPtrList* p0, void* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe COleDataSource* vl(COleDataSource* p0);
+        public static unsafe COleDataSource* vl(COleDataSource* p0)
+        { return Mfc.DataSourceConstruct(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void vm(COleDataSource* p0);
+        public static unsafe void vm(COleDataSource* p0)
+        { Mfc.DataSourceDestruct(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint vn(COleDataSource* p0, uint p1, tagRECT* p2, COleDropSource* p3);
+        public static unsafe uint vn(COleDataSource* p0, uint p1, tagRECT* p2, COleDropSource* p3)
+        { return Mfc.DataSourceDoDragDrop(p0, p1, p2, p3); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -839,8 +873,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe int vr(CImageList* p0, _IMAGELIST* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe _IMAGELIST* ImageList_Create(int p0, int p1, uint p2, int p3, int p4);
+        public static unsafe _IMAGELIST* ImageList_Create(int p0, int p1, uint p2, int p3, int p4)
+        { return Comctl32.ImageList_Create(p0, p1, p2, p3, p4); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe _IMAGELIST* ImageList_Duplicate(_IMAGELIST* p0)
@@ -887,32 +921,32 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe void VerifyDesignTimeLicense(ATL.d* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int DestroyMenu(HMENU__* p0);
+        public static unsafe int DestroyMenu(HMENU__* p0)
+        { return User32.DestroyMenu(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
         public static extern unsafe int GetMenuStringW(HMENU__* p0, uint p1, ushort* p2, int p3, uint p4);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int TrackPopupMenu(HMENU__* p0, uint p1, int p2, int p3, int p4, HWND__* p5, tagRECT* p6);
+        public static unsafe int TrackPopupMenu(HMENU__* p0, uint p1, int p2, int p3, int p4, HWND__* p5, tagRECT* p6)
+        { return User32.TrackPopupMenu(p0, p1, p2, p3, p4, p5, p6); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int InsertMenuW(HMENU__* p0, uint p1, uint p2, uint p3, ushort* p4);
+        public static unsafe int InsertMenuW(HMENU__* p0, uint p1, uint p2, uint p3, ushort* p4)
+        { return User32.InsertMenuW(p0, p1, p2, p3, p4); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int GetMenuItemCount(HMENU__* p0);
+        public static unsafe int GetMenuItemCount(HMENU__* p0)
+        { return User32.GetMenuItemCount(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern short GetKeyState(int p0);
+        public static short GetKeyState(int p0)
+        { return User32.GetKeyState(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe HMENU__* CreatePopupMenu();
+        public static unsafe HMENU__* CreatePopupMenu()
+        { return User32.CreatePopupMenu(); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -1071,8 +1105,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe int SetMenuItemInfoW(HMENU__* p0, uint p1, int p2, tagMENUITEMINFOW* p3);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int GetMenuItemInfoW(HMENU__* p0, uint p1, int p2, tagMENUITEMINFOW* p3);
+        public static unsafe int GetMenuItemInfoW(HMENU__* p0, uint p1, int p2, tagMENUITEMINFOW* p3)
+        { return User32.GetMenuItemInfoW(p0, p1, p2, p3); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]

@@ -2,6 +2,7 @@
 using System.Runtime.InteropServices;
 
 // CFolderTree : CTreeCtrl; Module also reads +88 shell version, +108 root PIDL, +112 shell notify registration, +116 sync flag, +204 bShowInfoTips, +220 timer, +239, +276 desktop folder, +304 node list, +392 CImageList, +404 icon map, +444, +484
+// and +456 the custom context menu items (HMENU), +460 the IContextMenu of the menu shown, +464 the COleDropTarget
 [StructLayout(LayoutKind.Explicit, Size = 488)]
 public unsafe struct CFolderTree
 {

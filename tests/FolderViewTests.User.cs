@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GalleNia;
+using GalleNia.FolderViewControl;
+using Xunit;
+using FolderModule = GalleNia.FolderViewControl.Module;
+
+// FolderView T6 (check boxes), T7 (appearance) and T8 (menus, renaming, keys, drag and drop, mouse), driven on the tree as a user works it.
+public unsafe partial class FolderViewTests
+{
+	static void ClickAt(TreeNode node, TreeViewHitTestLocations location, int button = 1)
+	{
+		int y = node.Bounds.Y + node.Bounds.Height / 2;
+		int x = Enumerable.Range(0, node.Bounds.Right).First(i => node.TreeView.HitTest(i, y).Location == location);
+		Send(node.TreeView, button == 1 ? 0x201 : 0x204, button, x, y);
+		Send(node.TreeView, button == 1 ? 0x202 : 0x205, 0, x, y);
+	}
+
+	static void Key(TreeView tree, Keys key, bool ctrl = false)
+	{
+		if (ctrl)
+			Send(tree, 0x100, 0x11);
+		Send(tree, 0x100, (int)key);
+		Send(tree, 0x101, (int)key);
+		if (ctrl)
+			Send(tree, 0x101, 0x11);
+	}
+
+	// Answers the next context menu: highlights and clicks the item with that text; the menu's texts
+	static List<string> Choose(string text)
+	{
+		var texts = new List<string>();
+		Action<ContextMenu> answer = null;
+		answer = menu =>
+		{
+			User32.MenuTracking -= answer;
+			texts.AddRange(menu.MenuItems.Cast<MenuItem>().Select(i => i.Text));
+			MenuItem item = menu.MenuItems.Cast<MenuItem>().FirstOrDefault(i => i.Text == text);
+			item?.PerformSelect();
+			item?.PerformClick();
+		};
+		User32.MenuTracking += answer;
+		return texts;
+	}
+
+	[Fact]
+	public void T6_ClickOrSpaceChecksANodeWithBeforeCheckAndAfterCheck()
+	{
+		FolderView view = Show(v => v.ShowCheckBoxes = true);
+		view.BeforeCheck += (s, e) => events.Add("BeforeCheck " + Text(view, e.Node));
+		view.AfterCheck += (s, e) => events.Add("AfterCheck " + Text(view, e.Node));
+		events.Clear();
+		ClickAt(Node(view, "Desktop", "Beta"), TreeViewHitTestLocations.StateImage);
+		Assert.True(FolderModule.IsChecked(view.tree, added["Beta"].item));
+		Assert.True(Node(view, "Desktop", "Beta").Checked);
+		ClickText(Node(view, "Desktop", "Beta"));
+		Key(Inner(view), Keys.Space);
+		Assert.False(Node(view, "Desktop", "Beta").Checked);
+		Assert.Equal(new[] { "BeforeCheck Beta", "AfterCheck Beta", "BeforeCheck Beta", "AfterCheck Beta" }, events.Where(e => e.Contains("Check")));
+	}
+
+	[Fact]
+	public void T6_CancelInBeforeCheckKeepsTheBox()
+	{
+		FolderView view = Show(v => v.ShowCheckBoxes = true);
+		view.BeforeCheck += (s, e) => e.Cancel = true;
+		ClickAt(Node(view, "Desktop", "Beta"), TreeViewHitTestLocations.StateImage);
+		Assert.False(FolderModule.IsChecked(view.tree, added["Beta"].item));
+	}
+
+	[Fact]
+	public void T6_AutoCheckChildrenCarriesTheCheckDownAlsoToNodesFilledLater()
+	{
+		FolderView view = Show(v => { v.ShowCheckBoxes = true; v.AutoCheckChildren = true; });
+		ClickAt(Node(view, "Desktop", "Alpha"), TreeViewHitTestLocations.StateImage);
+		ClickButton(Node(view, "Desktop", "Alpha"));
+		Assert.True(Node(view, "Desktop", "Alpha", "Inner1").Checked && Node(view, "Desktop", "Alpha", "Inner2").Checked);
+		ClickAt(Node(view, "Desktop", "Alpha"), TreeViewHitTestLocations.StateImage);
+		Assert.False(Node(view, "Desktop", "Alpha", "Inner1").Checked || Node(view, "Desktop", "Alpha", "Inner2").Checked);
+	}
+
+	[Fact]
+	public void T6_SetCheckBoxBitmapsShowsTheStripsImagesAsTheBoxes()
+	{
+		FolderView view = Show(v => v.ShowCheckBoxes = true);
+		var strip = new Bitmap(80, 16);
+		Color[] colors = { Color.Magenta, Color.Red, Color.Green, Color.Blue, Color.Yellow };
+		using (Graphics g = Graphics.FromImage(strip))
+			for (int i = 0; i < 5; i++)
+				g.FillRectangle(new SolidBrush(colors[i]), i * 16 + 2, 2, 12, 12);
+		view.SetCheckBoxBitmaps(strip, 16, Color.Transparent);
+		TreeNode beta = Node(view, "Desktop", "Beta");
+		Assert.Equal(1, beta.StateImageIndex);
+		ClickAt(beta, TreeViewHitTestLocations.StateImage);
+		Assert.Equal(2, beta.StateImageIndex);
+		Assert.Equal(Color.Green.ToArgb(), ((Bitmap)Inner(view).StateImageList.Images[2]).GetPixel(8, 8).ToArgb());
+		Assert.Equal(3, Node(view, "Desktop").StateImageIndex);
+	}
+
+	[Fact]
+	public void T7_AppearanceMembersChangeTheShownTree()
+	{
+		FolderView view = Show(v => v.Indent = 25);
+		TreeView tree = Inner(view);
+		Assert.True(tree.ShowLines && tree.ShowPlusMinus && !tree.ShowRootLines && !tree.HotTracking && tree.HideSelection == false && tree.Indent == 25);
+		view.HasLines = false;
+		view.HasButtons = false;
+		view.HasLinesAtRoot = true;
+		view.HotTracking = true;
+		view.HideSelection = true;
+		view.Indent = 30;
+		view.BackColor = Color.Navy;
+		view.ForeColor = Color.Yellow;
+		Assert.True(!tree.ShowLines && !tree.ShowPlusMinus && tree.ShowRootLines && tree.HotTracking && tree.HideSelection && tree.Indent == 30);
+		Assert.Equal(Color.Navy.ToArgb(), tree.BackColor.ToArgb());
+		Assert.Equal(Color.Yellow.ToArgb(), tree.ForeColor.ToArgb());
+		view.Enabled = false;
+		Assert.Equal(SystemColors.Control.ToArgb(), tree.BackColor.ToArgb());
+		view.Enabled = true;
+		Assert.Equal(Color.Navy.ToArgb(), tree.BackColor.ToArgb());
+		view.ExpandSelectedNode = true;
+		ClickText(Node(view, "Desktop", "Alpha"));
+		Assert.True(Node(view, "Desktop", "Alpha").IsExpanded);
+		view.BeginUpdate();
+		Assert.NotEqual(0, typeof(TreeView).GetField("update_stack", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tree));
+		view.EndUpdate(1);
+		Assert.Equal(0, typeof(TreeView).GetField("update_stack", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tree));
+	}
+
+	[Fact]
+	public void T7_BorderStyleRecreatesTheTreeWithThatBorder()
+	{
+		FolderView view = Show();
+		Size framed = view.ClientSize;
+		view.BorderStyle = BorderStyles.None;
+		Application.DoEvents();
+		Assert.NotEqual(framed, view.ClientSize);
+		Assert.Equal(new[] { "Computer", ".hidden", "Alpha", "Beta" }, Children(Node(view, "Desktop")));
+	}
+
+	[Fact]
+	public void T7_TheInfoTipShownIsTheOneGetInfoTipGives()
+	{
+		FolderView view = Show();
+		string given = null;
+		view.GetInfoTip += (s, e) => { given = e.InfoTip; e.InfoTip = "Tip of " + Text(view, e.Node); };
+		TreeNode beta = Node(view, "Desktop", "Beta");
+		typeof(TreeView).GetMethod("OnNodeMouseHover", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Inner(view), new object[] { new TreeNodeMouseHoverEventArgs(beta) });
+		Assert.Equal(Path.Combine(desktop, "Beta"), given);
+		Assert.Equal("Tip of Beta", beta.ToolTipText);
+		Assert.True(Inner(view).ShowNodeToolTips);
+	}
+
+	[Fact]
+	public void T7_ACustomIconAndAnOverlayShowOnANode()
+	{
+		FolderView view = Show();
+		var bitmap = new Bitmap(16, 16);
+		using (Graphics g = Graphics.FromImage(bitmap))
+			g.Clear(Color.Red);
+		int count = Inner(view).ImageList.Images.Count;
+		Assert.Equal(count, view.AddCustomIcon(Icon.FromHandle(bitmap.GetHicon())));
+		Assert.Equal(1, view.SetOverlayIcon(count));
+		byte* item = (byte*)Crt.malloc(40);
+		*(uint*)item = 8;
+		*(int*)(item + 4) = (int)added["Beta"].item;
+		*(uint*)(item + 8) = 0x100;
+		*(uint*)(item + 12) = 0xF00;
+		User32.SendMessageW((HWND__*)view.WindowHandle, 0x113F, 0, (int)item);
+		Crt.free(item);
+		TreeNode beta = Node(view, "Desktop", "Beta");
+		var shown = new Bitmap(Inner(view).Width, Inner(view).Height);
+		Inner(view).DrawToBitmap(shown, new Rectangle(Point.Empty, shown.Size));
+		Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(beta.Bounds.X - 10, beta.Bounds.Y + beta.Bounds.Height / 2).ToArgb());
+	}
+}
