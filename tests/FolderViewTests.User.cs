@@ -178,4 +178,190 @@ public unsafe partial class FolderViewTests
 		Inner(view).DrawToBitmap(shown, new Rectangle(Point.Empty, shown.Size));
 		Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(beta.Bounds.X - 10, beta.Bounds.Y + beta.Bounds.Height / 2).ToArgb());
 	}
+
+	// Drops data on a node as WinForms does: enter, over and (when taken) drop at its text; the effect
+	static DragDropEffects Drop(TreeNode node, System.Windows.Forms.IDataObject data, int keyState, DragDropEffects allowed)
+	{
+		Point at = node.TreeView.PointToScreen(new Point(node.Bounds.X + 5, node.Bounds.Y + 5));
+		var e = new DragEventArgs(data, keyState, at.X, at.Y, allowed, DragDropEffects.None);
+		foreach (string name in new[] { "OnDragEnter", "OnDragOver", "OnDragDrop" })
+			if (e.Effect != DragDropEffects.None || name != "OnDragDrop")
+				typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(node.TreeView, new object[] { e });
+		return e.Effect;
+	}
+
+	void Record(FolderView view)
+	{
+		view.NodeRightClick += (s, e) => events.Add("NodeRightClick " + Text(view, e.Node));
+		view.PopupContextMenu += (s, e) => events.Add("PopupContextMenu " + Text(view, e.Node));
+		view.ContextMenuHint += (s, e) => events.Add("ContextMenuHint " + e.Hint);
+		view.BeforeShellCommandExecute += (s, e) => events.Add("BeforeShellCommandExecute");
+		view.CustomContextMenuItemSelect += (s, e) => events.Add("CustomContextMenuItemSelect " + e.Index);
+		view.BeforeLabelEdit += (s, e) => events.Add("BeforeLabelEdit " + Text(view, e.Node));
+		view.AfterLabelEdit += (s, e) => events.Add("AfterLabelEdit " + e.Label);
+		view.FolderViewDragOver += (s, e) => events.Add("FolderViewDragOver " + Text(view, e.Node) + " " + e.Effects);
+		view.FolderViewDragDrop += (s, e) => events.Add("FolderViewDragDrop " + Text(view, e.Node) + " " + e.Effect);
+		events.Clear();
+	}
+
+	[Fact]
+	public void T8_TheContextMenuOffersTheShellVerbsAndTheCustomItems()
+	{
+		FolderView view = Show();
+		Assert.Equal(0, view.AddCustomContextMenuItem("Mine", MenuItemStates.Enabled));
+		Assert.Equal(1, view.AddCustomContextMenuItem("Not now", MenuItemStates.Grayed));
+		Record(view);
+		List<string> texts = Choose("Mine");
+		ClickAt(Node(view, "Desktop", "Beta"), TreeViewHitTestLocations.Label, 2);
+		Assert.Equal(new[] { "&Open", "-", "Cu&t", "&Copy", "&Paste", "-", "&Delete", "Rena&me", "-", "New &Folder", "-", "Mine", "Not now" }, texts);
+		Assert.Equal(new[] { "NodeRightClick Beta", "PopupContextMenu Beta", "CustomContextMenuItemSelect 0" }, events);
+	}
+
+	[Fact]
+	public void T8_AVerbChosenIsCarriedOutOnDisk()
+	{
+		FolderView view = Show();
+		Record(view);
+		Choose("New &Folder");
+		ClickAt(Node(view, "Desktop", "Beta"), TreeViewHitTestLocations.Label, 2);
+		Assert.True(Directory.Exists(Path.Combine(desktop, "Beta", "New Folder")));
+		Assert.Equal(new[] { "NodeRightClick Beta", "PopupContextMenu Beta", "ContextMenuHint Creates a new, empty folder in the selected folder.", "BeforeShellCommandExecute" }, events);
+	}
+
+	[Fact]
+	public void T8_CancelInBeforeShellCommandExecuteOrNodeRightClickKeepsTheDisk()
+	{
+		FolderView view = Show(v => v.ShowUIDialogs = false);
+		view.BeforeShellCommandExecute += (s, e) => e.Cancel = true;
+		Choose("&Delete");
+		ClickAt(Node(view, "Desktop", "Beta"), TreeViewHitTestLocations.Label, 2);
+		Assert.True(Directory.Exists(Path.Combine(desktop, "Beta")));
+		view.NodeRightClick += (s, e) => e.Cancel = true;
+		List<string> texts = Choose(null);
+		ClickAt(Node(view, "Desktop", "Beta"), TreeViewHitTestLocations.Label, 2);
+		Assert.Empty(texts);
+	}
+
+	[Fact]
+	public void T8_F2RenamesTheFolderOnDisk()
+	{
+		FolderView view = Show();
+		ClickText(Node(view, "Desktop", "Beta"));
+		Record(view);
+		Key(Inner(view), Keys.F2);
+		TextBox edit = Inner(view).Controls.OfType<TextBox>().Single(t => t.Visible);
+		edit.Text = "Gamma";
+		Send(edit, 0x100, 13);
+		Assert.True(Directory.Exists(Path.Combine(desktop, "Gamma")) && !Directory.Exists(Path.Combine(desktop, "Beta")));
+		Assert.Equal(Path.Combine(desktop, "Gamma"), PathOf(view, added["Beta"]));
+		Assert.Equal(new[] { "BeforeLabelEdit Beta", "AfterLabelEdit Gamma" }, events);
+		Assert.Equal("Gamma", Node(view, "Desktop", "Gamma").Text);
+	}
+
+	[Fact]
+	public void T8_ASecondClickStartsRenamingUnlessBeforeLabelEditCancels()
+	{
+		FolderView view = Show();
+		ClickText(Node(view, "Desktop", "Beta"));
+		ClickText(Node(view, "Desktop", "Beta"));
+		Assert.Single(Inner(view).Controls.OfType<TextBox>(), t => t.Visible);
+		Node(view, "Desktop", "Beta").EndEdit(true);
+		view.BeforeLabelEdit += (s, e) => e.CancelEdit = true;
+		ClickText(Node(view, "Desktop", "Beta"));
+		Assert.DoesNotContain(Inner(view).Controls.OfType<TextBox>(), t => t.Visible);
+	}
+
+	[Fact]
+	public void T8_ARenameToATakenNameOrThatAfterLabelEditRefusesKeepsTheOldName()
+	{
+		FolderView view = Show(v => v.ShowUIDialogs = false);
+		bool refuse = true;
+		view.AfterLabelEdit += (s, e) => e.CancelEdit = refuse;
+		foreach (string name in new[] { "Gamma", "Alpha" })
+		{
+			TreeNode beta = Node(view, "Desktop", "Beta");
+			beta.BeginEdit();
+			Inner(view).Controls.OfType<TextBox>().Single(t => t.Visible).Text = name;
+			beta.EndEdit(false);
+			Assert.Equal("Beta", beta.Text);
+			Assert.True(Directory.Exists(Path.Combine(desktop, "Beta")) && !Directory.Exists(Path.Combine(desktop, "Gamma")));
+			refuse = false;
+		}
+	}
+
+	[Fact]
+	public void T8_CtrlCCtrlXAndCtrlVCopyAndMoveFolders()
+	{
+		FolderView view = Show();
+		Ole32.Clipboard = null;
+		ClickText(Node(view, "Desktop", "Beta"));
+		Key(Inner(view), Keys.C, true);
+		ClickText(Node(view, "Desktop", "Alpha"));
+		Key(Inner(view), Keys.V, true);
+		Assert.True(Directory.Exists(Path.Combine(desktop, "Alpha", "Beta")) && Directory.Exists(Path.Combine(desktop, "Beta")));
+		ClickText(Node(view, "Desktop", "Beta"));
+		Key(Inner(view), Keys.X, true);
+		ClickButton(Node(view, "Desktop", "Alpha"));
+		ClickText(Node(view, "Desktop", "Alpha", "Inner1"));
+		Key(Inner(view), Keys.V, true);
+		Assert.True(Directory.Exists(Path.Combine(desktop, "Alpha", "Inner1", "Beta")) && !Directory.Exists(Path.Combine(desktop, "Beta")));
+	}
+
+	[Fact]
+	public void T8_DeleteAsksFirstUnlessShowUIDialogsIsOff()
+	{
+		FolderView view = Show();
+		ClickText(Node(view, "Desktop", "Beta"));
+		Form dialog = null;
+		var timer = new Timer { Interval = 100 };
+		timer.Tick += (s, e) => (dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form))?.Close();
+		timer.Start();
+		Key(Inner(view), Keys.Delete);
+		timer.Dispose();
+		Assert.NotNull(dialog);
+		Assert.True(Directory.Exists(Path.Combine(desktop, "Beta")));
+		view.ShowUIDialogs = false;
+		Key(Inner(view), Keys.Delete);
+		Assert.False(Directory.Exists(Path.Combine(desktop, "Beta")));
+	}
+
+	[Fact]
+	public void T8_DraggingANodeOntoAFolderMovesIt()
+	{
+		FolderView view = Show();
+		Record(view);
+		view.FolderViewDragStart += (s, e) => events.Add("FolderViewDragStart " + Text(view, e.Node) + " " + ((string[])Mfc.DataOf(e.Data.source).GetData(DataFormats.FileDrop)).Single() + " " + e.Effects);
+		Func<System.Windows.Forms.IDataObject, DragDropEffects, DragDropEffects> drag = null;
+		drag = (data, allowed) => { Ole32.Dragging -= drag; return Drop(Node(view, "Desktop", "Alpha"), data, 1, allowed); };
+		Ole32.Dragging += drag;
+		Rectangle beta = Node(view, "Desktop", "Beta").Bounds;
+		Send(Inner(view), 0x201, 1, beta.X + 5, beta.Y + 5);
+		Send(Inner(view), 0x200, 1, beta.X + 15, beta.Y + 5);
+		Send(Inner(view), 0x202, 0, beta.X + 15, beta.Y + 5);
+		Assert.True(Directory.Exists(Path.Combine(desktop, "Alpha", "Beta")) && !Directory.Exists(Path.Combine(desktop, "Beta")));
+		Assert.Equal(new[] { "FolderViewDragStart Beta " + Path.Combine(desktop, "Beta") + " Copy, Move, Link", "FolderViewDragOver Alpha Move", "FolderViewDragOver Alpha Move", "FolderViewDragDrop Alpha Move" }, events.Where(e => e.StartsWith("Folder")));
+	}
+
+	[Fact]
+	public void T8_DroppingFilesWithCtrlCopiesThemButNotIntoTheirOwnFolder()
+	{
+		FolderView view = Show();
+		var files = new DataObject(DataFormats.FileDrop, new[] { Path.Combine(desktop, "file.txt") });
+		Assert.Equal(DragDropEffects.None, Drop(Node(view, "Desktop"), files, 1, DragDropEffects.Copy | DragDropEffects.Move));
+		Assert.Equal(DragDropEffects.Copy, Drop(Node(view, "Desktop", "Beta"), files, 9, DragDropEffects.Copy | DragDropEffects.Move));
+		Assert.True(File.Exists(Path.Combine(desktop, "Beta", "file.txt")) && File.Exists(Path.Combine(desktop, "file.txt")));
+	}
+
+	[Fact]
+	public void T8_MouseDownMouseUpAndClickFireAtTheNodeUnderTheMouse()
+	{
+		FolderView view = Show();
+		var at = new List<string>();
+		MouseEventHandler record = (s, e) => at.Add(e.Button + " " + Inner(view).GetNodeAt(e.X, e.Y)?.Text);
+		view.MouseDown += record;
+		view.MouseUp += record;
+		view.Click += (s, e) => at.Add("Click");
+		ClickText(Node(view, "Desktop", "Beta"));
+		Assert.Equal(new[] { "Left Beta", "Click", "Left Beta" }, at);
+	}
 }

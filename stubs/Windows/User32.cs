@@ -360,8 +360,6 @@ public static unsafe partial class User32
 	public static int MessageBoxW(HWND__* p0, ushort* p1, ushort* p2, uint p3)
 	{
 		var buttons = (MessageBoxButtons)(p3 & 0xF);
-		if (!Environment.UserInteractive)
-			return buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel ? 6 : buttons == MessageBoxButtons.AbortRetryIgnore ? 3 : buttons == MessageBoxButtons.RetryCancel ? 4 : 1;
 		Control owner = Window(p0);
 		string text = p1 == null ? "" : new string((char*)p1), caption = p2 == null ? "Error" : new string((char*)p2);
 		return (int)MessageBox.Show(owner, text, caption, buttons, (MessageBoxIcon)(p3 & 0xF0));

@@ -566,9 +566,10 @@ namespace GalleNia.FolderViewControl
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         public static extern unsafe void ug(CTreeCtrl* p0);
 
+        // CWnd::FromHandle: the stand-in keeps permanent window objects only
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CWnd* uh(HWND__* p0);
+        public static unsafe CWnd* uh(HWND__* p0)
+        { return Mfc.WndFromHandle(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int ImageList_AddMasked(_IMAGELIST* p0, HBITMAP__* p1, uint p2)
