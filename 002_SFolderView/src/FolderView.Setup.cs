@@ -34,6 +34,22 @@ public partial class FolderView
 		wndStyle = (int)BorderStyles.Fixed3D;
 	}
 
+	//Shows the folder of an absolute PIDL that a linked FileView or ShComboBox moved to: selects its node, opening the tree down to it,
+	//without calling them back (the selected PIDL is already that folder, and the sync flag +116 holds the combo back)
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public unsafe void SetPIDL(int pidl)
+	{
+		_TREEITEM* item = Module.FindPidl(tree, (_ITEMIDLIST*)pidl);
+		if (item == null)
+			return;
+		Module.free(tree->oldItem);
+		tree->pOldItem = (int)Module.ConcatPidls(null, (_ITEMIDLIST*)pidl, null);
+		*((byte*)tree + 116) = 1;
+		Module.SelectItem((CTreeCtrl*)tree, item);
+		Module.EnsureVisible((CTreeCtrl*)tree, item);
+		*((byte*)tree + 116) = 0;
+	}
+
 	protected override unsafe void Dispose(bool disposing)
 	{
 		if (tree != null)

@@ -9,6 +9,9 @@ using System.Windows.Forms;
 // A sort callback (PFNTVCOMPARE, PFNLVCOMPARE): the sort struct holds a GCHandle of it where Windows holds the function pointer.
 public delegate int CompareProcedure(int lParam1, int lParam2, int lParamSort);
 
+// A window procedure put in place with SetWindowLongW(GWL_WNDPROC): the window long holds a GCHandle of it where Windows holds the function pointer.
+public unsafe delegate int SubclassProcedure(HWND__* hWnd, uint message, uint wParam, int lParam);
+
 public static unsafe partial class User32
 {
 	const int GWL_STYLE = -16, GWL_EXSTYLE = -20, WS_VISIBLE = 0x10000000, WS_DISABLED = 0x08000000;
@@ -19,7 +22,7 @@ public static unsafe partial class User32
 	{
 		{ "SysTreeView32", c => new TreeViewHost(c) },
 		{ "SysListView32", c => new ListViewHost(c) },
-		// "ComboBoxEx32" -> ComboBox: added with its host
+		{ "ComboBoxEx32", c => new ComboBoxHost(c) },
 	};
 	static readonly Dictionary<int, WindowHost> hosts = new Dictionary<int, WindowHost>();
 	static readonly Dictionary<long, int> windowLongs = new Dictionary<long, int>();
@@ -117,6 +120,27 @@ public static unsafe partial class User32
 	{
 		WindowHost host = HostOf(p0);
 		return host != null ? host.DefWindowProc(p1, p2, p3) : 0;
+	}
+
+	// The window procedure p0 that GWL_WNDPROC held; none: the window class's own processing.
+	public static int CallWindowProcW(void* p0, HWND__* p1, uint p2, uint p3, int p4)
+	{
+		var proc = p0 == null ? null : System.Runtime.InteropServices.GCHandle.FromIntPtr((IntPtr)p0).Target as SubclassProcedure;
+		return proc != null ? proc(p1, p2, p3, p4) : DefWindowProcW(p1, p2, p3, p4);
+	}
+
+	public static int SetWindowTextW(HWND__* p0, ushort* p1)
+	{
+		return SendMessageW(p0, 0x000C, 0, (int)p1);
+	}
+
+	// A child window of a host's inner control (a combo box's edit) whose messages that host serves; null: no more.
+	internal static void Share(int hWnd, WindowHost host)
+	{
+		if (host == null)
+			hosts.Remove(hWnd);
+		else
+			hosts[hWnd] = host;
 	}
 
 	public static int PostMessageW(HWND__* p0, uint p1, uint p2, int p3)

@@ -15,5 +15,13 @@ namespace GalleNia.FileViewControl
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			return ret;
 		}
+		// Shows the folder of an absolute PIDL that a linked FolderView or ShComboBox moved to, without calling them back (synchF).
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+		public unsafe void SetPIDL(int pidl)
+		{
+			synchF = true;
+			Module.qa(list, pidl);
+			synchF = false;
+		}
 	}
 }

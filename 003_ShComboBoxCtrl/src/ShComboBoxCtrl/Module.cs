@@ -5,8 +5,7 @@ using System.Security;
 namespace GalleNia.ShComboBoxControl {
 [SuppressUnmanagedCodeSecurity]
 internal partial class Module {
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe int SHGetDesktopFolder(IShellFolder** p0);
+    public static unsafe int SHGetDesktopFolder(IShellFolder** p0) { return Shell32.SHGetDesktopFolder(p0); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern void AfxThrowOleException(int p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -42,25 +41,20 @@ internal partial class Module {
     public static extern unsafe int DialogOnInitDialog(CDialog* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe CDialog* ConstructDialog(CDialog* p0, uint p1, CWnd* p2);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe int ComboBoxExInsertItem(CComboBoxEx* p0, tagCOMBOBOXEXITEMW* p1);
+    public static unsafe int ComboBoxExInsertItem(CComboBoxEx* p0, tagCOMBOBOXEXITEMW* p1) { return SendMessageW((HWND__*)*(int*)((nint)p0 + 28), 1035, 0, (int)p1); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int ComboBoxExGetItem(CComboBoxEx* p0, tagCOMBOBOXEXITEMW* p1);
     public static unsafe int InterlockedIncrement(int* p0) { return Kernel32.InterlockedIncrement(p0); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe ushort* SysAllocStringLen(ushort* p0, uint p1);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe int RedrawWindow(HWND__* p0, tagRECT* p1, HRGN__* p2, uint p3);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe int SendMessageW(HWND__* p0, uint p1, uint p2, int p3);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe uint SHGetFileInfoW(ushort* p0, uint p1, _SHFILEINFOW* p2, uint p3, uint p4);
+    public static unsafe int RedrawWindow(HWND__* p0, tagRECT* p1, HRGN__* p2, uint p3) { return User32.RedrawWindow(p0, p1, p2, p3); }
+    public static unsafe int SendMessageW(HWND__* p0, uint p1, uint p2, int p3) { return User32.SendMessageW(p0, p1, p2, p3); }
+    public static unsafe uint SHGetFileInfoW(ushort* p0, uint p1, _SHFILEINFOW* p2, uint p3, uint p4) { return Shell32.SHGetFileInfoW(p0, p1, p2, p3, p4); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe void GetLBText(CComboBox* p0, int p1, ATL.c* p2);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int SHGetSpecialFolderLocation(HWND__* p0, int p1, _ITEMIDLIST** p2);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe int SHGetPathFromIDListW(_ITEMIDLIST* p0, ushort* p1);
+    public static unsafe int SHGetPathFromIDListW(_ITEMIDLIST* p0, ushort* p1) { return Shell32.SHGetPathFromIDListW(p0, p1); }
     public static unsafe void* memset(void* p0, int p1, uint p2) { return Crt.memset(p0, p1, p2); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int SHGetMalloc(IMalloc** p0);
@@ -87,8 +81,7 @@ internal partial class Module {
     public static extern unsafe int vswprintf(ushort* p0, ushort* p1, sbyte* p2);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe tm* _localtime64(long* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe CWnd* WndFromHandle(HWND__* p0);
+    public static unsafe CWnd* WndFromHandle(HWND__* p0) { return Mfc.WndFromHandle(p0); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe long _time64(long* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -214,10 +207,8 @@ internal partial class Module {
     public static extern unsafe void DestroyImageList(CImageList* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe void DestroyMap(CMapPtrToPtr* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe int WndWindowProc(CWnd* p0, uint p1, uint p2, int p3);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe int SetWindowTextW(HWND__* p0, ushort* p1);
+    public static unsafe int WndWindowProc(CWnd* p0, uint p1, uint p2, int p3) { return User32.DefWindowProcW((HWND__*)*(int*)((nint)p0 + 28), p1, p2, p3); }
+    public static unsafe int SetWindowTextW(HWND__* p0, ushort* p1) { return User32.SetWindowTextW(p0, p1); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int DestroyIcon(HICON__* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -240,10 +231,8 @@ internal partial class Module {
     public static extern unsafe void DestroyWnd(CWnd* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern void CoUninitialize();
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe HWND__* UnsubclassWindow(CWnd* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe int SetWindowLongW(HWND__* p0, int p1, int p2);
+    public static unsafe HWND__* UnsubclassWindow(CWnd* p0) { return Mfc.UnsubclassWindow(p0); }
+    public static unsafe int SetWindowLongW(HWND__* p0, int p1, int p2) { return User32.SetWindowLongW(p0, p1, p2); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe void DelTool(CToolTipCtrl* p0, CWnd* p1, uint p2);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -252,8 +241,7 @@ internal partial class Module {
     public static extern unsafe int SHAutoComplete(HWND__* p0, uint p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int CoInitialize(void* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe int SubclassWindow(CWnd* p0, HWND__* p1);
+    public static unsafe int SubclassWindow(CWnd* p0, HWND__* p1) { return Mfc.SubclassWindow(p0, p1); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern uint GetACP();
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]

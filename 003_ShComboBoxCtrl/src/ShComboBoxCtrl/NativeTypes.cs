@@ -1,7 +1,8 @@
 // The native classes of ShComboBox's MFC half, laid out at the offsets the decompiled bodies use.
 using System.Runtime.InteropServices;
 
-[StructLayout(LayoutKind.Explicit, Size = 292)]
+// CShComboBoxEx : CComboBoxEx; +80 its subclassed edit, +168 the current folder's PIDL, +292 the entries' PIDLs
+[StructLayout(LayoutKind.Explicit, Size = 312)]
 public struct CShComboBoxEx
 {
 	[StructLayout(LayoutKind.Explicit, Size = 88)]
@@ -12,8 +13,11 @@ public struct CShComboBoxEx
 		[FieldOffset(84)] public int m_pCombo;
 	}
 	[FieldOffset(28)] public int m_hWnd;
+	[FieldOffset(80)] public CSubclassedEdit m_Edit;
+	[FieldOffset(168)] public int m_pidlCurrent;
 	[FieldOffset(172)] public CToolTipCtrl m_ToolTip;
 	[FieldOffset(288)] public u m_Control;
+	[FieldOffset(292)] public ai m_Pidls;
 }
 [StructLayout(LayoutKind.Explicit, Size = 8)]
 public struct CComboBoxItem

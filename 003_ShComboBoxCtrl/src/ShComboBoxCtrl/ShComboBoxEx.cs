@@ -1,22 +1,202 @@
 using System;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 namespace GalleNia.ShComboBoxControl {
 internal partial class Module {
     // CShComboBoxEx: the combo box whose combo window ComboWindowProc serves
     public static unsafe CShComboBoxEx* ptr;
     // CShComboBoxEx: the combo window's procedure that ComboWindowProc replaced
     public static unsafe void* WndProc;
+    // CShComboBoxEx's message map and its edit's, as registered with their windows
+    static unsafe readonly WindowProcedure comboProc = ShComboWindowProc;
+    static unsafe readonly WindowProcedure editProc = EditWindowProc;
+    // ComboWindowProc as the GWL_WNDPROC of the combo window
+    static unsafe readonly int comboWindowProc = GCHandle.ToIntPtr(GCHandle.Alloc(new SubclassProcedure(ComboWindowProc))).ToInt32();
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe void* GetProcAddress(HINSTANCE__* p0, sbyte* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe int CallWindowProcW(void* p0, HWND__* p1, uint p2, uint p3, int p4);
-    // CShComboBoxEx::RelayEvent
+    public static unsafe int CallWindowProcW(void* p0, HWND__* p1, uint p2, uint p3, int p4) { return User32.CallWindowProcW(p0, p1, p2, p3, p4); }
+    // CShComboBoxEx::RelayEvent: hands the mouse message to the tooltip (CToolTipCtrl::RelayEvent, TTM_RELAYEVENT)
     public static unsafe void RelayEvent(HWND__* hwnd, uint message, uint wParam, int lParam, CToolTipCtrl* toolTip) {
-        throw new NotImplementedException();
+        int* msg = (int*)malloc(28);
+        memset((void*)msg, 0, 28);
+        msg[0] = (int)hwnd;
+        msg[1] = (int)message;
+        msg[2] = (int)wParam;
+        msg[3] = lParam;
+        SendMessageW((HWND__*)*(int*)((nint)toolTip + 28), 1031, 0, (int)msg);
+        free((void*)msg);
     }
     // CArray<_ITEMIDLIST*, _ITEMIDLIST*>::SetAtGrow
     public static unsafe void kh(ai* array, int nIndex, _ITEMIDLIST* newElement) {
-        throw new NotImplementedException();
+        if (nIndex >= *(int*)((nint)array + 8)) {
+            ArraySetSize(array, nIndex + 1, -1);
+        }
+        *(int*)(*(int*)((nint)array + 4) + nIndex * 4) = (int)newElement;
+    }
+    // CShComboBoxEx::CShComboBoxEx: the edit pointing back at the combo, the Desktop as the current folder, the root of the managed control
+    public static unsafe CShComboBoxEx* ConstructShComboBoxEx(CShComboBoxEx* combo) {
+        memset((void*)combo, 0, 312);
+        *(int*)((nint)combo + 164) = (int)combo;
+        *(int*)((nint)combo + 168) = (int)Create(2);
+        ConstructComboRoot((u*)((nint)combo + 288));
+        return combo;
+    }
+    // CShComboBoxEx::~CShComboBoxEx
+    public static unsafe void DestroyShComboBoxEx(CShComboBoxEx* combo) {
+        free((void*)*(int*)((nint)combo + 168));
+        DestroyComboRoot((u*)((nint)combo + 288));
+    }
+    // CShComboBoxEx::Init: attaches to the ComboBoxEx32 window with the system's small icons, subclasses its edit and its combo window, and lists the current folder
+    public static unsafe void Init(CShComboBoxEx* combo, HWND__* hWnd) {
+        _SHFILEINFOW info;
+        ushort desktop = 0;
+        Mfc.SetWindowProcedure((CWnd*)combo, comboProc);
+        if (SubclassWindow((CWnd*)combo, hWnd) == 0) {
+            return;
+        }
+        SendMessageW(hWnd, 1026, 0, (int)SHGetFileInfoW(&desktop, 0, &info, 692, 16393));
+        Mfc.SetWindowProcedure((CWnd*)((nint)combo + 80), editProc);
+        SubclassWindow((CWnd*)((nint)combo + 80), (HWND__*)SendMessageW(hWnd, 1031, 0, 0));
+        ptr = combo;
+        WndProc = (void*)SetWindowLongW((HWND__*)SendMessageW(hWnd, 1030, 0, 0), -4, comboWindowProc);
+        FillCombo(combo);
+    }
+    // CShComboBoxEx::FillCombo: lists the Desktop, its folders, and the current folder's ancestors under the one they lie in, indented by depth; selects the current folder and shows its path
+    public static unsafe void FillCombo(CShComboBoxEx* combo) {
+        IShellFolder* desktop;
+        IEnumIDList* items;
+        _ITEMIDLIST* pidl;
+        uint fetched;
+        bool placed = false;
+        SendMessageW((HWND__*)*(int*)((nint)combo + 28), 11, 0, 0);
+        ResetCombo(combo);
+        InsertFolder(combo, Create(2));
+        SHGetDesktopFolder(&desktop);
+        if (Shell32.ShellFolder_EnumObjects(desktop, (HWND__*)*(int*)((nint)combo + 28), 32, &items) == 0) {
+            while (Shell32.EnumIDList_Next(items, 1, &pidl, &fetched) == 0) {
+                InsertFolder(combo, pidl);
+                if (!placed && GalleNia.FolderViewControl.Module.IsParentPidl(pidl, (_ITEMIDLIST*)*(int*)((nint)combo + 168))) {
+                    InsertAncestors(combo, 2);
+                    placed = true;
+                }
+            }
+            Shell32.EnumIDList_Release(items);
+        }
+        Shell32.ShellFolder_Release(desktop);
+        if (!placed) {
+            InsertAncestors(combo, 1);
+        }
+        EndUpdate(combo);
+        ushort* path = (ushort*)malloc(520);
+        SHGetPathFromIDListW((_ITEMIDLIST*)*(int*)((nint)combo + 168), path);
+        SetEditText(combo, path);
+        free((void*)path);
+    }
+    // CShComboBoxEx::InsertAncestors: adds the current folder's ancestors from the given depth down to the folder itself
+    public static unsafe void InsertAncestors(CShComboBoxEx* combo, uint depth) {
+        _ITEMIDLIST* current = (_ITEMIDLIST*)*(int*)((nint)combo + 168);
+        for (; depth <= GetItemIDCount(current); depth++) {
+            _ITEMIDLIST* pidl = ConcatPidls(null, current);
+            _ITEMIDLIST* end = pidl;
+            for (uint i = 0; i < depth; i++) {
+                end = Next(end);
+            }
+            *(ushort*)end = 0;
+            InsertFolder(combo, pidl);
+        }
+    }
+    // CShComboBoxEx::InsertFolder: adds the entry of an absolute PIDL (kept in the array) with its name, icon, indent by depth and a ComboBoxItemData; the current folder's entry is selected
+    public static unsafe int InsertFolder(CShComboBoxEx* combo, _ITEMIDLIST* pidl) {
+        _ITEMIDLIST* current = (_ITEMIDLIST*)*(int*)((nint)combo + 168);
+        _SHFILEINFOW* info = (_SHFILEINFOW*)malloc(692);
+        tagCOMBOBOXEXITEMW* item = (tagCOMBOBOXEXITEMW*)malloc(36);
+        SHGetFileInfoW((ushort*)pidl, 0, info, 692, 16905);
+        *(int*)item = 51;
+        *(int*)((nint)item + 4) = ArrayAdd((ai*)((nint)combo + 292), pidl);
+        *(int*)((nint)item + 8) = (int)((nint)info + 12);
+        *(int*)((nint)item + 16) = *(int*)((nint)info + 4);
+        *(int*)((nint)item + 28) = (int)GetItemIDCount(pidl);
+        *(int*)((nint)item + 32) = (int)ConstructComboBoxItemData((ComboBoxItemData*)@new(8));
+        int index = ComboBoxExInsertItem((CComboBoxEx*)combo, item);
+        if (GetSize(pidl) == GetSize(current) && GalleNia.FolderViewControl.Module.IsParentPidl(pidl, current)) {
+            SetCurSel((CComboBox*)combo, index);
+        }
+        free((void*)item);
+        free((void*)info);
+        return index;
+    }
+    // CShComboBoxEx::ResetContent: empties the list, freeing the entries' data and PIDLs
+    public static unsafe void ResetCombo(CShComboBoxEx* combo) {
+        for (int i = 0; i < *(int*)((nint)combo + 300); i++) {
+            ComboBoxItemData* data = (ComboBoxItemData*)GetItemData((CComboBox*)combo, i);
+            DestroyComboBoxItemData(data);
+            delete((void*)data);
+            free((void*)*(int*)(*(int*)((nint)combo + 296) + i * 4));
+        }
+        ArraySetSize((ai*)((nint)combo + 292), 0, -1);
+        SendMessageW((HWND__*)*(int*)((nint)combo + 28), 331, 0, 0);
+    }
+    // CShComboBoxEx::SetCurrentFolder: makes an absolute PIDL (taken over) the current folder and lists it; bNotify moves the linked controls there
+    public static unsafe void SetCurrentFolder(CShComboBoxEx* combo, _ITEMIDLIST* pidl, bool bNotify) {
+        free((void*)*(int*)((nint)combo + 168));
+        *(int*)((nint)combo + 168) = (int)pidl;
+        if (*(int*)((nint)combo + 28) != 0) {
+            FillCombo(combo);
+        }
+        if (bNotify) {
+            GetComboRoot((u*)((nint)combo + 288)).FireFolderChanged((int)pidl);
+        }
+    }
+    // CShComboBoxEx::WindowProc: its message map (reflected CBN_SELCHANGE and CBEN_ENDEDITW, WM_DESTROY, WM_NCDESTROY)
+    public static unsafe int ShComboWindowProc(CWnd* wnd, uint message, uint wParam, int lParam) {
+        CShComboBoxEx* combo = (CShComboBoxEx*)wnd;
+        if (message == 2) {
+            Mfc.WndDefault(wnd);
+            OnDestroy(combo);
+            return 0;
+        } else if (message == 78 && *(int*)((nint)lParam + 8) == -806) {
+            OnEndEdit(combo, lParam);
+            return 0;
+        } else if (message == 130) {
+            Mfc.SetWindowProcedure(wnd, null);
+        } else if (message == 273 && wParam >> 16 == 1) {
+            OnSelChange(combo);
+            return 0;
+        }
+        return Mfc.WndDefault(wnd);
+    }
+    // CSubclassedEdit's message map
+    public static unsafe int EditWindowProc(CWnd* wnd, uint message, uint wParam, int lParam) {
+        return SubclassedEditWindowProc((CShComboBoxEx.CSubclassedEdit*)wnd, message, wParam, lParam);
+    }
+    // CShComboBoxEx::OnDestroy: empties the list, gives the combo window its procedure back and lets go of the edit
+    public static unsafe void OnDestroy(CShComboBoxEx* combo) {
+        ResetCombo(combo);
+        SetWindowLongW((HWND__*)SendMessageW((HWND__*)*(int*)((nint)combo + 28), 1030, 0, 0), -4, (int)WndProc);
+        UnsubclassWindow((CWnd*)((nint)combo + 80));
+        Mfc.SetWindowProcedure((CWnd*)((nint)combo + 80), null);
+    }
+    // CShComboBoxEx::OnSelChange (CBN_SELCHANGE): the picked entry's folder becomes the current one
+    public static unsafe void OnSelChange(CShComboBoxEx* combo) {
+        int index = GetCurSel((CComboBox*)combo);
+        if (index >= 0 && index < *(int*)((nint)combo + 300)) {
+            SetCurrentFolder(combo, ConcatPidls(null, (_ITEMIDLIST*)*(int*)(*(int*)((nint)combo + 296) + index * 4)), true);
+        }
+    }
+    // CShComboBoxEx::OnEndEdit (CBEN_ENDEDITW): Enter makes the typed folder the current one; a path that does not exist lists the current folder again
+    public static unsafe void OnEndEdit(CShComboBoxEx* combo, int pNMHDR) {
+        IShellFolder* desktop;
+        _ITEMIDLIST* pidl;
+        if (*(int*)((nint)pNMHDR + 540) != 2) {
+            return;
+        }
+        SHGetDesktopFolder(&desktop);
+        if (Shell32.ShellFolder_ParseDisplayName(desktop, (HWND__*)*(int*)((nint)combo + 28), null, (ushort*)((nint)pNMHDR + 20), null, &pidl, null) == 0) {
+            SetCurrentFolder(combo, pidl, true);
+        } else {
+            FillCombo(combo);
+        }
+        Shell32.ShellFolder_Release(desktop);
     }
 }
 }

@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GalleNia.FileViewControl;
+using GalleNia.FolderViewControl;
+using GalleNia.ShComboBoxControl;
+using Xunit;
+
+// ShComboBox C1-C3 and the three controls linked (L1), made behind the licence gate on a form, over a folder tree made as the Desktop.
+public unsafe class ShComboBoxTests : IDisposable
+{
+	// Stands in for a linked FileView or FolderView: records the folders the combo moves it to.
+	public class Sink : Control
+	{
+		public readonly List<string> Paths = new List<string>();
+		public void SetSLink(Control c) { }
+		public void SetPIDL(int pidl) { Paths.Add(Shell32.PathFromPidl((_ITEMIDLIST*)pidl)); }
+	}
+
+	readonly string desktop = Path.Combine(Path.GetTempPath(), "combo-" + Guid.NewGuid().ToString("N"));
+	readonly Form form = new Form();
+	readonly ShComboBox combo = new ShComboBox(null) { Dock = DockStyle.Top };
+
+	public ShComboBoxTests()
+	{
+		Directory.CreateDirectory(Path.Combine(desktop, "Alpha", "Inner", "Deep"));
+		Directory.CreateDirectory(Path.Combine(desktop, "Beta"));
+		File.WriteAllText(Path.Combine(desktop, "file.txt"), "x");
+		Environment.SetEnvironmentVariable("SHELL_DESKTOP", desktop);
+		form.Controls.Add(combo);
+	}
+
+	public void Dispose()
+	{
+		form.Dispose();
+		Environment.SetEnvironmentVariable("SHELL_DESKTOP", null);
+		Directory.Delete(desktop, true);
+	}
+
+	ComboBox Inner
+	{
+		get { return (ComboBox)User32.ControlOf((HWND__*)combo.Handle); }
+	}
+
+	TextBox Edit
+	{
+		get { return (TextBox)Control.FromHandle((IntPtr)User32.SendMessageW((HWND__*)combo.Handle, 0x407, 0, 0)); }
+	}
+
+	// The entries as shown: indent (one space a level) and name.
+	string[] Entries
+	{
+		get { return Inner.Items.Cast<ComboBoxExItem>().Select(i => new string(' ', i.Indent) + i.Text).ToArray(); }
+	}
+
+	void Show()
+	{
+		form.Show();
+		Application.DoEvents();
+	}
+
+	// What a user's mouse or key does: the message goes to the control's window procedure.
+	static void Send(Control c, int msg, int wParam, int x = 0, int y = 0)
+	{
+		var m = Message.Create(c.Handle, msg, (IntPtr)wParam, (IntPtr)(y << 16 | x & 0xFFFF));
+		typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { m });
+		Application.DoEvents();
+	}
+
+	void Type(string text)
+	{
+		Edit.Text = "";
+		foreach (char ch in text)
+			Send(Edit, 0x102, ch);
+		Send(Edit, 0x100, 13);
+	}
+
+	static int Pidl(string path)
+	{
+		return (int)Shell32.PidlFromPath(path);
+	}
+
+	[Fact]
+	public void C1_ListsTheDesktopItsFoldersAndTheCurrentFoldersAncestorsIndentedWithIcons()
+	{
+		Show();
+		Assert.Equal(new[] { "Desktop", " Computer", " Alpha", " Beta" }, Entries);
+		Assert.Equal(0, Inner.SelectedIndex);
+		Assert.Equal(desktop, Edit.Text);
+		combo.SetUShB(Pidl(Path.Combine(desktop, "Alpha", "Inner", "Deep")));
+		Assert.Equal(new[] { "Desktop", " Computer", " Alpha", "  Inner", "   Deep", " Beta" }, Entries);
+		Assert.Equal(4, Inner.SelectedIndex);
+		Assert.Equal(Path.Combine(desktop, "Alpha", "Inner", "Deep"), Edit.Text);
+		Assert.Equal(Shell32.IconFolder, ((ComboBoxExItem)Inner.Items[3]).Image);
+		Edit.Select(0, 0);
+		Send(Edit, 0x201, 1, 2, 2);
+		Send(Edit, 0x202, 0, 2, 2);
+		Assert.Equal(Edit.Text, Edit.SelectedText);
+		combo.Dispose();
+		Assert.True(combo.combo == null);
+	}
+
+	[Fact]
+	public void C2_PickingAnEntryOrTypingAPathAndEnterMovesTheLinkedControls()
+	{
+		Sink files = new Sink(), folders = new Sink();
+		combo.FileView = files;
+		combo.FolderView = folders;
+		Show();
+		Send(Inner, 0x100, 40);
+		Send(Inner, 0x100, 40);
+		Assert.Equal(new[] { "/", Path.Combine(desktop, "Alpha") }, files.Paths);
+		Type(Path.Combine(desktop, "Alpha", "Inner"));
+		Assert.Equal(new[] { "Desktop", " Computer", " Alpha", "  Inner", " Beta" }, Entries);
+		Assert.Equal(3, Inner.SelectedIndex);
+		Assert.Equal(new[] { "/", Path.Combine(desktop, "Alpha"), Path.Combine(desktop, "Alpha", "Inner") }, folders.Paths);
+		Assert.Equal(files.Paths, folders.Paths);
+	}
+
+	[Fact]
+	public void C2_ATypedPathThatDoesNotExistLeavesTheCurrentFolder()
+	{
+		Sink files = new Sink();
+		combo.FileView = files;
+		Show();
+		Type(Path.Combine(desktop, "Gamma"));
+		Assert.Empty(files.Paths);
+		Assert.Equal(desktop, Edit.Text);
+		Assert.Equal(0, Inner.SelectedIndex);
+	}
+
+	[Fact]
+	public void C3_SetUShBShowsTheFolderWithoutCallingBack()
+	{
+		Sink files = new Sink(), folders = new Sink();
+		combo.FileView = files;
+		combo.FolderView = folders;
+		Show();
+		combo.SetUShB(Pidl(Path.Combine(desktop, "Beta")));
+		Assert.Equal(3, Inner.SelectedIndex);
+		Assert.Equal(Path.Combine(desktop, "Beta"), Edit.Text);
+		Assert.Empty(files.Paths);
+		Assert.Empty(folders.Paths);
+	}
+
+	[Fact]
+	public void L1_AMoveInEachOfTheThreeReachesTheOtherTwoOnce()
+	{
+		var list = new FileView((System.ComponentModel.License)null) { Dock = DockStyle.Fill };
+		var tree = new FolderView(null) { Dock = DockStyle.Left };
+		form.Controls.Add(list);
+		form.Controls.Add(tree);
+		tree.FileView = list;
+		combo.FileView = list;
+		combo.FolderView = tree;
+		Show();
+		var changes = new List<string>();
+		list.CurrentFolderChanged += (s, e) => changes.Add("list " + Shell32.PathFromPidl((_ITEMIDLIST*)list.list->m_currentLFolderID));
+		tree.AfterSelect += (s, e) => changes.Add("tree " + ((TreeView)User32.ControlOf((HWND__*)tree.Handle)).SelectedNode.Text);
+		string alpha = Path.Combine(desktop, "Alpha");
+		list.CurrentFolder = alpha;
+		Assert.Equal(new[] { "list " + alpha, "tree Alpha" }, changes);
+		Assert.Equal(alpha, Edit.Text);
+		changes.Clear();
+		TreeNode beta = ((TreeView)User32.ControlOf((HWND__*)tree.Handle)).Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Beta");
+		beta.TreeView.SelectedNode = beta;
+		Application.DoEvents();
+		Assert.Equal(new[] { "tree Beta", "list " + Path.Combine(desktop, "Beta") }, changes);
+		Assert.Equal(Path.Combine(desktop, "Beta"), Edit.Text);
+		changes.Clear();
+		Type(Path.Combine(alpha, "Inner"));
+		Assert.Equal(new[] { "list " + Path.Combine(alpha, "Inner"), "tree Inner" }, changes);
+		changes.Clear();
+		combo.FileView = null;
+		combo.FolderView = null;
+		Type(alpha);
+		Assert.Empty(changes);
+		Assert.Equal(alpha, Edit.Text);
+	}
+}
