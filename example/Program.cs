@@ -25,6 +25,8 @@ static class Program
 			form.Controls.Add(tree);
 			form.Controls.Add(combo);
 			tree.FileView = list;
+			combo.FileView = list;
+			combo.FolderView = tree;
 		}
 		catch (LicenseException e)
 		{
