@@ -11,11 +11,12 @@ using FolderModule = GalleNia.FolderViewControl.Module;
 // FolderView T1 (show the tree) and T2 (select) on a folder tree made for each test as the Desktop, through the control made behind the licence gate.
 public unsafe class FolderViewTests : IDisposable
 {
-	// Stands in for a linked FileView: records the PIDLs AfterSelect hands it.
+	// Stands in for a linked FileView (or FolderView, for a ShComboBox): records the PIDLs it is moved to.
 	public class PidlSink : Control
 	{
 		public readonly List<string> Paths = new List<string>();
 		public void SetFLink(Control c) { }
+		public void SetSLink(Control c) { }
 		public void SetPIDL(int pidl) { Paths.Add(Shell32.PathFromPidl((_ITEMIDLIST*)pidl)); }
 	}
 
@@ -97,7 +98,7 @@ public unsafe class FolderViewTests : IDisposable
 	}
 
 	// What a user's mouse or key does: the message goes to the inner tree's window procedure.
-	static void Send(Control c, int msg, int wParam, int x = 0, int y = 0)
+	internal static void Send(Control c, int msg, int wParam, int x = 0, int y = 0)
 	{
 		var m = Message.Create(c.Handle, msg, (IntPtr)wParam, (IntPtr)(y << 16 | x & 0xFFFF));
 		typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { m });

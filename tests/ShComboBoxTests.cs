@@ -2,24 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using GalleNia.FileViewControl;
 using GalleNia.FolderViewControl;
 using GalleNia.ShComboBoxControl;
 using Xunit;
+using Sink = FolderViewTests.PidlSink;
+using static FolderViewTests;
 
 // ShComboBox C1-C3 and the three controls linked (L1), made behind the licence gate on a form, over a folder tree made as the Desktop.
 public unsafe class ShComboBoxTests : IDisposable
 {
-	// Stands in for a linked FileView or FolderView: records the folders the combo moves it to.
-	public class Sink : Control
-	{
-		public readonly List<string> Paths = new List<string>();
-		public void SetSLink(Control c) { }
-		public void SetPIDL(int pidl) { Paths.Add(Shell32.PathFromPidl((_ITEMIDLIST*)pidl)); }
-	}
-
 	readonly string desktop = Path.Combine(Path.GetTempPath(), "combo-" + Guid.NewGuid().ToString("N"));
 	readonly Form form = new Form();
 	readonly ShComboBox combo = new ShComboBox(null) { Dock = DockStyle.Top };
@@ -59,14 +52,6 @@ public unsafe class ShComboBoxTests : IDisposable
 	void Show()
 	{
 		form.Show();
-		Application.DoEvents();
-	}
-
-	// What a user's mouse or key does: the message goes to the control's window procedure.
-	static void Send(Control c, int msg, int wParam, int x = 0, int y = 0)
-	{
-		var m = Message.Create(c.Handle, msg, (IntPtr)wParam, (IntPtr)(y << 16 | x & 0xFFFF));
-		typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { m });
 		Application.DoEvents();
 	}
 

@@ -122,11 +122,10 @@ public static unsafe partial class User32
 		return host != null ? host.DefWindowProc(p1, p2, p3) : 0;
 	}
 
-	// The window procedure p0 that GWL_WNDPROC held; none: the window class's own processing.
+	// Calls the window procedure p0 that GWL_WNDPROC held.
 	public static int CallWindowProcW(void* p0, HWND__* p1, uint p2, uint p3, int p4)
 	{
-		var proc = p0 == null ? null : System.Runtime.InteropServices.GCHandle.FromIntPtr((IntPtr)p0).Target as SubclassProcedure;
-		return proc != null ? proc(p1, p2, p3, p4) : DefWindowProcW(p1, p2, p3, p4);
+		return ((SubclassProcedure)System.Runtime.InteropServices.GCHandle.FromIntPtr((IntPtr)p0).Target)(p1, p2, p3, p4);
 	}
 
 	public static int SetWindowTextW(HWND__* p0, ushort* p1)
