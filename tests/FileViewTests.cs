@@ -11,7 +11,7 @@ using GalleNia;
 using Xunit;
 
 // FileView F1-F3: a FileView made behind the licence gate on a form, over a folder tree made in a temporary Desktop.
-public unsafe class FileViewTests : IDisposable
+public unsafe partial class FileViewTests : IDisposable
 {
 	readonly string desktop = Path.Combine(Path.GetTempPath(), "fileview-" + Guid.NewGuid().ToString("N"));
 	readonly Form form = new Form();

@@ -177,12 +177,10 @@ partial class Module {
             public static extern unsafe void zv(
                 COleDataSource* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int DeleteObject(
-                void* p0);
+            public static unsafe int DeleteObject(
+                void* p0)
+            { return Gdi32.DeleteObject(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -904,13 +902,11 @@ partial class Module {
                 CWnd* p0, 
                 tagCREATESTRUCTW* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void** abs(
+            public static unsafe void** abs(
                 CMapPtrToPtr* p0, 
-                void* p1);
+                void* p1)
+            { return Mfc.MapSlot(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1125,14 +1121,12 @@ partial class Module {
                 int p3)
             { return User32.SendMessageW(p0, p1, p2, p3); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ace(
+            public static unsafe int ace(
                 CMapPtrToPtr* p0, 
                 void* p1, 
-                void** p2);
+                void** p2)
+            { return Mfc.MapLookup(p0, p1, p2); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1188,11 +1182,8 @@ partial class Module {
                 tagRECT* p1, 
                 int p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ExtTextOutW(
+            public static unsafe int ExtTextOutW(
                 HDC__* p0, 
                 int p1, 
                 int p2, 
@@ -1200,15 +1191,14 @@ partial class Module {
                 tagRECT* p4, 
                 ushort* p5, 
                 uint p6, 
-                int* p7);
+                int* p7)
+            { return Gdi32.ExtTextOutW(p0, p1, p2, p3, p4, p5, p6, p7); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint SetBkColor(
+            public static unsafe uint SetBkColor(
                 HDC__* p0, 
-                uint p1);
+                uint p1)
+            { return Gdi32.SetBkColor(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1310,13 +1300,11 @@ partial class Module {
                 int p1, 
                 HICON__* p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint ImageList_SetBkColor(
+            public static unsafe uint ImageList_SetBkColor(
                 _IMAGELIST* p0, 
-                uint p1);
+                uint p1)
+            { return Comctl32.ImageList_SetBkColor(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1327,13 +1315,11 @@ partial class Module {
                 int p1, 
                 int p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ImageList_SetImageCount(
+            public static unsafe int ImageList_SetImageCount(
                 _IMAGELIST* p0, 
-                uint p1);
+                uint p1)
+            { return Comctl32.ImageList_SetImageCount(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1545,21 +1531,17 @@ partial class Module {
                 CWindowDC* p0, 
                 CWnd* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int DestroyIcon(
-                HICON__* p0);
+            public static unsafe int DestroyIcon(
+                HICON__* p0)
+            { return User32.DestroyIcon(p0); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe HICON__* ImageList_GetIcon(
+            public static unsafe HICON__* ImageList_GetIcon(
                 _IMAGELIST* p0, 
                 int p1, 
-                uint p2);
+                uint p2)
+            { return Comctl32.ImageList_GetIcon(p0, p1, p2); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1611,12 +1593,10 @@ partial class Module {
                 uint p1, 
                 uint p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CImageList* ade(
-                _IMAGELIST* p0);
+            public static unsafe CImageList* ade(
+                _IMAGELIST* p0)
+            { return Mfc.ImageListFromHandle(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1670,14 +1650,12 @@ partial class Module {
                 _ITEMIDLIST* p1)
             { return GalleNia.ShComboBoxControl.Module.ConcatPidls(p0, p1); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ImageList_Add(
+            public static unsafe int ImageList_Add(
                 _IMAGELIST* p0, 
                 HBITMAP__* p1, 
-                HBITMAP__* p2);
+                HBITMAP__* p2)
+            { return Comctl32.ImageList_Add(p0, p1, p2); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1705,24 +1683,20 @@ partial class Module {
                 uint p2)
             { return Crt.memset(p0, p1, p2); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int adk(
+            public static unsafe int adk(
                 CImageList* p0, 
                 int p1, 
                 int p2, 
                 uint p3, 
                 int p4, 
-                int p5);
+                int p5)
+            { return ((*(System.Int32*)((System.Int32) p0 + 4) = (System.Int32) ImageList_Create(p1, p2, p3, p4, p5)) != 0) ? 1 : 0; }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int adl(
-                CImageList* p0);
+            public static unsafe int adl(
+                CImageList* p0)
+            { _IMAGELIST* h = (_IMAGELIST*) *(System.Int32*)((System.Int32) p0 + 4); *(System.Int32*)((System.Int32) p0 + 4) = 0; return (h == null) ? 0 : Comctl32.ImageList_Destroy(h); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1853,16 +1827,14 @@ partial class Module {
                 CImageList* p0, 
                 _IMAGELIST* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe _IMAGELIST* ImageList_Create(
+            public static unsafe _IMAGELIST* ImageList_Create(
                 int p0, 
                 int p1, 
                 uint p2, 
                 int p3, 
-                int p4);
+                int p4)
+            { return Comctl32.ImageList_Create(p0, p1, p2, p3, p4); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2048,12 +2020,10 @@ partial class Module {
             {	// this machine holds no vendor key: the string stays empty
             }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void adz(
-                CMapPtrToPtr* p0);
+            public static unsafe void adz(
+                CMapPtrToPtr* p0)
+            { Mfc.MapRemoveAll(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |

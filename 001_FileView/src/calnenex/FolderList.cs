@@ -17,6 +17,7 @@ partial class Module {
             b->m_shellVersion = 393216;
             b->m_comctlVersion = 393216;
             b->m_controlBorderStyle = 2;
+            b->m_thumbnailCX = b->m_thumbnailCY = 96;
             b->m_dragDropSetting = 7;
             b->m_allowExecution = b->m_allowEntering = b->m_allowMultipleSelection = b->m_itemContextMenus = true;
             b->m_showSpecialFolders = b->m_showHiddenItems = b->m_showFolders = b->m_autoUpdate = true;
@@ -32,6 +33,8 @@ partial class Module {
             Mfc.SetWindowProcedure((CWnd*) b, null);
             free((void*) b->m_currentLFolderID);
             uc(&b->m_columns, 0, -1);
+            adl(&b->m_thumbnailImageList);
+            adz(&b->m_thumbnailMap);
             lz((ATL.g*) &b->m_filePattern);
             lz((ATL.g*) &b->m_sortColumnName);
             su(&b->m_thisPointerHolder);
@@ -151,7 +154,7 @@ partial class Module {
             *(int*) lvi = 7 /*LVIF_TEXT | LVIF_IMAGE | LVIF_PARAM*/;
             *(int*)((int) lvi + 4) = wj((CListCtrl*) b);
             *(int*)((int) lvi + 20) = *(int*)((int) str + 4);
-            *(int*)((int) lvi + 28) = *(int*)((int) sfi + 4);
+            *(int*)((int) lvi + 28) = (b->m_viewStyle == 4) ? ThumbnailIndex(b, *(int*)((int) sfi + 4)) : *(int*)((int) sfi + 4);
             *(int*)((int) lvi + 32) = (int) data;
             view.FireAfterItemAddInt(wh((CListCtrl*) b, lvi));
             free((void*) *(int*)((int) str + 4));
@@ -269,8 +272,8 @@ partial class Module {
             b->m_normalImageList.ImageList = (int) SHGetFileInfoW((ushort*) lpiDesktop, 0, sfi, 692, 0x4000 | 0x8);
             free(sfi);
             free(lpiDesktop);
-            SendMessageW(hWnd, 0x1003 /*LVM_SETIMAGELIST*/, 1 /*LVSIL_SMALL*/, b->m_smallImageList.ImageList);
-            SendMessageW(hWnd, 0x1003 /*LVM_SETIMAGELIST*/, 0 /*LVSIL_NORMAL*/, b->m_normalImageList.ImageList);
+            sb(b, b->m_thumbnailCX, b->m_thumbnailCY);
+            rb(b);
             np(b);
             }
 
@@ -418,16 +421,39 @@ partial class Module {
             throw new NotImplementedException();
             }
 
-            // CFolderList::CreateFramedThumbnail (from an icon)
+            // CFolderList::CreateFramedThumbnail (from an icon): the icon's thumbnail in a frame
             public static unsafe HBITMAP__* rd(CFolderList* b, HICON__* hIcon)
-            {
-            throw new NotImplementedException();
+            {	HBITMAP__* hbmIcon;
+            HBITMAP__* hbmFramed;
+
+            hbmIcon = sa(b, hIcon);
+            hbmFramed = re(b, hbmIcon);
+            DeleteObject(hbmIcon);
+            return hbmFramed;
             }
 
-            // CFolderList::CreateFramedThumbnail (from a bitmap)
+            // CFolderList::CreateFramedThumbnail (from a bitmap): a new thumbnail with the bitmap at its centre (cut to fit) in a frame
             public static unsafe HBITMAP__* re(CFolderList* b, HBITMAP__* hBitmap)
-            {
-            throw new NotImplementedException();
+            {	HDC__* hdc;
+            HDC__* hdcSource;
+            void* hOld;
+            void* hOldSource;
+            int* bm;
+            int cx;
+            int cy;
+
+            hdc = ThumbnailDC(b, 1, &hOld);
+            hdcSource = Gdi32.CreateCompatibleDC(hdc);
+            hOldSource = Gdi32.SelectObject(hdcSource, hBitmap);
+            bm = (int*) malloc(24);
+            Gdi32.GetObjectW(hBitmap, 24, bm);
+            cx = (bm[1] < b->m_thumbnailCX - 2) ? bm[1] : b->m_thumbnailCX - 2;
+            cy = (bm[2] < b->m_thumbnailCY - 2) ? bm[2] : b->m_thumbnailCY - 2;
+            Gdi32.BitBlt(hdc, (b->m_thumbnailCX - cx) / 2, (b->m_thumbnailCY - cy) / 2, cx, cy, hdcSource, (bm[1] - cx) / 2, (bm[2] - cy) / 2, 0xCC0020 /*SRCCOPY*/);
+            free(bm);
+            Gdi32.SelectObject(hdcSource, hOldSource);
+            Gdi32.DeleteDC(hdcSource);
+            return EndThumbnail(hdc, hOld);
             }
 
             // CFolderList::SetCheckBoxBitmaps
@@ -436,16 +462,89 @@ partial class Module {
             throw new NotImplementedException();
             }
 
-            // CFolderList::InitThumbnailImageList: puts the standard images into the new thumbnail image list
+            // CFolderList::InitThumbnailImageList: the standard images 0-2 of the new thumbnail image list, the framed thumbnails of the
+            // system image list's first three icons; the thumbnails of other icons are made as items need them (ThumbnailIndex)
             public static unsafe void rz(CFolderList* b)
-            {
-            throw new NotImplementedException();
+            {	int nIcon;
+
+            adz(&b->m_thumbnailMap);
+            for (nIcon = 0; nIcon < 3; nIcon++)
+            {	AddThumbnail(b, nIcon);
+            }
             }
 
-            // CFolderList::CreateThumbnailFromIcon
+            // CFolderList::CreateThumbnailFromIcon: a thumbnail in the list's background colour with the icon (at most 32 x 32) at its centre
             public static unsafe HBITMAP__* sa(CFolderList* b, HICON__* hIcon)
-            {
-            throw new NotImplementedException();
+            {	HDC__* hdc;
+            void* hOld;
+            int size;
+
+            hdc = ThumbnailDC(b, 0, &hOld);
+            size = (b->m_thumbnailCX < b->m_thumbnailCY) ? b->m_thumbnailCX : b->m_thumbnailCY;
+            size = (size < 32) ? size : 32;
+            Gdi32.DrawIconEx(hdc, (b->m_thumbnailCX - size) / 2, (b->m_thumbnailCY - size) / 2, hIcon, size, size, 0, null, 3 /*DI_NORMAL*/);
+            return EndThumbnail(hdc, hOld);
+            }
+
+            // a memory DC holding a new thumbnail-sized bitmap filled with the list's background colour, inside a frame when bFrame
+            public static unsafe HDC__* ThumbnailDC(CFolderList* b, int bFrame, void** phOld)
+            {	HDC__* hdcScreen;
+            HDC__* hdc;
+            int* rc;
+
+            hdcScreen = User32.GetDC(null);
+            hdc = Gdi32.CreateCompatibleDC(hdcScreen);
+            *phOld = Gdi32.SelectObject(hdc, Gdi32.CreateCompatibleBitmap(hdcScreen, b->m_thumbnailCX, b->m_thumbnailCY));
+            User32.ReleaseDC(null, hdcScreen);
+            rc = (int*) malloc(16);
+            rc[0] = rc[1] = 0;
+            rc[2] = b->m_thumbnailCX;
+            rc[3] = b->m_thumbnailCY;
+            FillSolidRect(hdc, (bFrame != 0) ? GetSysColor(16 /*COLOR_3DSHADOW*/) : b->m_backColor, (tagRECT*) rc);
+            if (bFrame != 0)
+            {	rc[0] = rc[1] = 1;
+            rc[2] = b->m_thumbnailCX - 1;
+            rc[3] = b->m_thumbnailCY - 1;
+            FillSolidRect(hdc, b->m_backColor, (tagRECT*) rc);
+            }
+            free(rc);
+            return hdc;
+            }
+
+            // the thumbnail drawn in the DC of ThumbnailDC, taken out of it; the DC is deleted
+            public static unsafe HBITMAP__* EndThumbnail(HDC__* hdc, void* hOld)
+            {	HBITMAP__* hbm;
+
+            hbm = (HBITMAP__*) Gdi32.SelectObject(hdc, hOld);
+            Gdi32.DeleteDC(hdc);
+            return hbm;
+            }
+
+            // adds the framed thumbnail of a system icon to the thumbnail image list; its index
+            public static unsafe int AddThumbnail(CFolderList* b, int nIcon)
+            {	HICON__* hIcon;
+            HBITMAP__* hbm;
+
+            hIcon = ImageList_GetIcon((_IMAGELIST*) b->m_normalImageList.ImageList, nIcon, 0);
+            hbm = rd(b, hIcon);
+            b->m_lastThumbnailIndex = ImageList_Add((_IMAGELIST*) b->m_thumbnailImageList.ImageList, hbm, null);
+            DeleteObject(hbm);
+            DestroyIcon(hIcon);
+            return b->m_lastThumbnailIndex;
+            }
+
+            // CFolderList::GetThumbnailIndex: the thumbnail of a system icon: a standard image, else the one made for it since the view showed thumbnails
+            public static unsafe int ThumbnailIndex(CFolderList* b, int nIcon)
+            {	int nThumbnail;
+
+            if (nIcon < 3)
+            {	return nIcon;
+            }
+            if (ace(&b->m_thumbnailMap, (void*) nIcon, (void**) &nThumbnail) == 0)
+            {	nThumbnail = AddThumbnail(b, nIcon);
+            *(int*) abs(&b->m_thumbnailMap, (void*) nIcon) = nThumbnail;
+            }
+            return nThumbnail;
             }
 
             // CFolderList::GetColumnDisplayIndex
