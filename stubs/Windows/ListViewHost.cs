@@ -68,7 +68,7 @@ sealed unsafe class ListViewHost : WindowHost
 	int style = -1, exStyle, view, quiet, normalList, smallList, stateList, headerList, iconSpacing = 75 | 75 << 16;
 	uint bkColor = User32.GetSysColor(5), textColor = User32.GetSysColor(8), textBkColor = User32.GetSysColor(5);
 	ListViewItem applying, focused, hot;
-	Point clickAt, pointer;
+	Point clickAt, pointer, headerAt;
 	bool clickPending, rclickPending, headerRclick, headerRight, doubleClicking, menuHandled;
 
 	public ListViewHost(Control outer) : this(outer, new Listing { BorderStyle = BorderStyle.None })
@@ -95,7 +95,11 @@ sealed unsafe class ListViewHost : WindowHost
 		list.ItemDrag += (s, e) => Dragged(e);
 		list.BeforeLabelEdit += (s, e) => BeginLabelEdit(e);
 		list.AfterLabelEdit += (s, e) => EndLabelEdit(e);
-		header.MouseDown += (s, e) => headerRclick = headerRight = e.Button == MouseButtons.Right;
+		header.MouseDown += (s, e) =>
+		{
+			headerRclick = headerRight = e.Button == MouseButtons.Right;
+			headerAt = header.PointToScreen(e.Location);
+		};
 		header.MouseUp += (s, e) => MenuHandled();
 		list.Disposed += (s, e) => ReleaseHeader();
 	}
@@ -370,13 +374,16 @@ sealed unsafe class ListViewHost : WindowHost
 		return result;
 	}
 
-	// A notification of the header (NMHDR from the header's window, id 0) to the list's window procedure.
+	// A notification of the header (NMHDR from the header's window, id 0) to the list's window procedure; GetCursorPos gives where the mouse went down.
 	int NotifyHeader(int code)
 	{
 		byte* nm = (byte*)Crt.malloc(12);
+		Point? position = User32.InputPosition;
 		*(int*)nm = (int)header.Handle;
 		*(int*)(nm + 8) = code;
+		User32.InputPosition = headerAt;
 		int result = Send(0x004E, 0, (int)nm);
+		User32.InputPosition = position;
 		Crt.free(nm);
 		return result;
 	}
@@ -826,7 +833,7 @@ sealed unsafe class ListViewHost : WindowHost
 	}
 
 	// LVS_ICON 0, REPORT 1, SMALLICON 2, LIST 3, SINGLESEL 4, SHOWSELALWAYS 8, SORTASCENDING 0x10, SORTDESCENDING 0x20, NOLABELWRAP 0x80, AUTOARRANGE 0x100,
-	// EDITLABELS 0x200, ALIGNLEFT 0x800, NOSCROLL 0x2000, NOCOLUMNHEADER 0x4000, NOSORTHEADER 0x8000.
+	// EDITLABELS 0x200, ALIGNLEFT 0x800, NOSCROLL 0x2000, NOCOLUMNHEADER 0x4000, NOSORTHEADER 0x8000; the border: WS_BORDER, else WS_EX_CLIENTEDGE (0x200).
 	public override void ApplyStyle(int value)
 	{
 		if (style == -1 || ((value ^ style) & 3) != 0)
@@ -843,6 +850,7 @@ sealed unsafe class ListViewHost : WindowHost
 		list.Alignment = (value & 0x800) != 0 ? ListViewAlignment.Left : ListViewAlignment.Top;
 		list.Scrollable = (value & 0x2000) == 0;
 		list.HeaderStyle = (value & 0x4000) != 0 ? ColumnHeaderStyle.None : (value & 0x8000) != 0 ? ColumnHeaderStyle.Nonclickable : ColumnHeaderStyle.Clickable;
+		list.BorderStyle = (value & 0x800000) != 0 ? BorderStyle.FixedSingle : (User32.GetWindowLongW((HWND__*)Hwnd, -20) & 0x200) != 0 ? BorderStyle.Fixed3D : BorderStyle.None;
 		quiet--;
 	}
 
@@ -924,14 +932,22 @@ sealed unsafe class ListViewHost : WindowHost
 		return box;
 	}
 
-	int Sort(int pfnCompare, int sortParam)
+	// LVM_SORTITEMS compares the items' lParams; LVM_SORTITEMSEX (byIndex) their indexes, which stay as they were until the order is found.
+	int Sort(int pfnCompare, int sortParam, bool byIndex = false)
 	{
 		var compare = pfnCompare == 0 ? null : GCHandle.FromIntPtr((IntPtr)pfnCompare).Target as CompareProcedure;
 		if (compare == null)
 			return 0;
 		object keep = sorter.GetValue(list);
 		ListViewItem focus = list.FocusedItem;
-		sorter.SetValue(list, Comparer<ListViewItem>.Create((a, b) => compare(ItemOf(a).Param, ItemOf(b).Param, sortParam)));
+		Comparison<ListViewItem> order = (a, b) => compare(ItemOf(a).Param, ItemOf(b).Param, sortParam);
+		if (byIndex)
+		{
+			var items = list.Items.Cast<ListViewItem>().ToList();
+			var ranks = Enumerable.Range(0, items.Count).OrderBy(i => i, Comparer<int>.Create((i, j) => compare(i, j, sortParam))).Select((i, rank) => new { i, rank }).ToDictionary(x => items[x.i], x => x.rank);
+			order = (a, b) => ranks[a] - ranks[b];
+		}
+		sorter.SetValue(list, Comparer<ListViewItem>.Create(order));
 		quiet++;
 		list.Sort();
 		if (focus != null)
@@ -1092,6 +1108,8 @@ sealed unsafe class ListViewHost : WindowHost
 			return SetItem((byte*)lParam);
 		case 0x104D:
 			return Insert((byte*)lParam);
+		case 0x1051:
+			return Sort(lParam, (int)wParam, true);
 		case 0x1053:
 			return Find((int)wParam, (byte*)lParam);
 		case 0x105F:

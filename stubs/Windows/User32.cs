@@ -237,6 +237,14 @@ public static unsafe partial class User32
 		return 1;
 	}
 
+	// SetWindowPos: only SWP_FRAMECHANGED (0x20) is served: the window's styles apply again (its border).
+	public static int SetWindowPos(HWND__* p0, HWND__* p1, int p2, int p3, int p4, int p5, uint p6)
+	{
+		if ((p6 & 0x20) != 0)
+			HostOf(p0)?.ApplyStyle(GetWindowLongW(p0, GWL_STYLE));
+		return Window(p0) != null ? 1 : 0;
+	}
+
 	static int PutRect(tagRECT* rect, Rectangle r)
 	{
 		int* p = (int*)rect;
@@ -405,6 +413,13 @@ public static unsafe partial class User32
 	{
 		int index = (int)p1 - 32512;
 		return p0 != null || index < 0 || index >= icons.Length ? null : (HICON__*)Stock((int)p1 + 0x100, icons[index]);
+	}
+
+	public static uint CharUpperBuffW(ushort* p0, uint p1)
+	{
+		for (uint i = 0; i < p1; i++)
+			p0[i] = char.ToUpper((char)p0[i]);
+		return p1;
 	}
 
 	public static int DestroyIcon(HICON__* p0)

@@ -475,6 +475,27 @@ namespace GalleNia.FileViewControl
 	// The column about to be sorted; the handler may cancel the sort.
 	public class ColumnSortEventArgs : CancelEventArgs
 	{
+		private string columnName;
+		private int columnIndex;
+		public string ColumnName
+		{
+			get
+			{
+				return columnName;
+			}
+		}
+		public int ColumnIndex
+		{
+			get
+			{
+				return columnIndex;
+			}
+		}
+		public ColumnSortEventArgs(string columnName, int columnIndex)
+		{
+			this.columnName = columnName;
+			this.columnIndex = columnIndex;
+		}
 	}
 	// The user-defined context menu item that was selected.
 	public class CustomContextMenuItemSelectEventArgs : EventArgs

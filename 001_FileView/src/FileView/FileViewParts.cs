@@ -15,5 +15,12 @@ namespace GalleNia.FileViewControl
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			return ret;
 		}
+		// BeforeColumnSort, before the items are sorted by a column (a click on its header, SortByColumn); true when the handler cancelled.
+		internal bool FireBeforeColumnSortInt(int columnIndex)
+		{
+			ColumnSortEventArgs e = new ColumnSortEventArgs(get_ColumnName("",columnIndex),columnIndex);
+			raise_BeforeColumnSort(this, e);
+			return e.Cancel;
+		}
 	}
 }

@@ -1010,28 +1010,24 @@ partial class Module {
                 int p1, 
                 int p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int abz(
+            public static unsafe int abz(
                 CWnd* p0, 
                 CWnd* p1, 
                 int p2, 
                 int p3, 
                 int p4, 
                 int p5, 
-                uint p6);
+                uint p6)
+            { return User32.SetWindowPos((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), yo(p1), p2, p3, p4, p5, p6); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aca(
+            public static unsafe int aca(
                 CWnd* p0, 
                 uint p1, 
                 uint p2, 
-                uint p3);
+                uint p3)
+            { return AfxModifyStyle((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), -20, p1, p2); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int acb(
@@ -1151,13 +1147,11 @@ partial class Module {
                 HWND__* p0, 
                 tagRECT* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ScreenToClient(
+            public static unsafe int ScreenToClient(
                 HWND__* p0, 
-                tagPOINT* p1);
+                tagPOINT* p1)
+            { return User32.ScreenToClient(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1173,14 +1167,12 @@ partial class Module {
             public static extern unsafe CDC* acf(
                 HDC__* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int InvalidateRect(
+            public static unsafe int InvalidateRect(
                 HWND__* p0, 
                 tagRECT* p1, 
-                int p2);
+                int p2)
+            { return User32.InvalidateRect(p0, p1, p2); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int ExtTextOutW(
@@ -1335,13 +1327,11 @@ partial class Module {
             public static extern unsafe long _time64(
                 long* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint CharUpperBuffW(
+            public static unsafe uint CharUpperBuffW(
                 ushort* p0, 
-                uint p1);
+                uint p1)
+            { return User32.CharUpperBuffW(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1362,12 +1352,10 @@ partial class Module {
                 CWnd* p0, 
                 ushort* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CHeaderCtrl* acp(
-                CListCtrl* p0);
+            public static unsafe CHeaderCtrl* acp(
+                CListCtrl* p0)
+            { return (CHeaderCtrl*) Mfc.WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), 4127, 0, 0)); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1637,12 +1625,10 @@ partial class Module {
             public static extern unsafe uint adj(
                 CCmdTarget* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int GetCursorPos(
-                tagPOINT* p0);
+            public static unsafe int GetCursorPos(
+                tagPOINT* p0)
+            { return User32.GetCursorPos(p0); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe _ITEMIDLIST* ConcatPidls(
@@ -1698,14 +1684,34 @@ partial class Module {
                 CImageList* p0)
             { _IMAGELIST* h = (_IMAGELIST*) *(System.Int32*)((System.Int32) p0 + 4); *(System.Int32*)((System.Int32) p0 + 4) = 0; return (h == null) ? 0 : Comctl32.ImageList_Destroy(h); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            // CFolderList's PFNLVCOMPARE for LVM_SORTITEMSEX (items by index, the list in lParamSort): the shell's order of the sort column
+            // (CompareIDs: special folders, folders, then files), a column of the program's by CompareItems; reversed when descending
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern int ListViewCompareProc(
+            public static unsafe int ListViewCompareProc(
                 int p0, 
                 int p1, 
-                int p2);
+                int p2)
+            {	CFolderList* b;
+            IShellFolder* psf;
+            int nShellCol;
+            int result;
+
+            b = (CFolderList*) p2;
+            nShellCol = 0;
+            if (b->m_sortColumnIndex < *(System.Int32*)((System.Int32) b + 364))
+            {	nShellCol = tf(&b->m_columns, b->m_sortColumnIndex)->m_shellColumn;
+            }
+            if (nShellCol < 0)
+            {	result = mp(&b->m_thisPointerHolder).FireCompareItemsInt(p0, p1);
+            }
+            else
+            {	SHGetDesktopFolder(&psf);
+            result = (short) Shell32.ShellFolder_CompareIDs(psf, nShellCol, (_ITEMIDLIST*) *(System.Int32*)((System.Int32) ItemDataOf(b, p0) + 4),
+            (_ITEMIDLIST*) *(System.Int32*)((System.Int32) ItemDataOf(b, p1) + 4));
+            Shell32.ShellFolder_Release(psf);
+            }
+            return (b->m_sortDescending != 0) ? -result : result;
+            }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2776,16 +2782,27 @@ partial class Module {
             public static extern unsafe int aew(
                 CfileviewApp* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            // CListCtrl::SetBkImage(pszUrl, fTile, xOffsetPercent, yOffsetPercent): LVBKIMAGEW and a copy of the URL in low memory
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aex(
+            public static unsafe int aex(
                 CListCtrl* p0, 
                 ushort* p1, 
                 int p2, 
                 int p3, 
-                int p4);
+                int p4)
+            {	int* lvbk;
+            int result;
+
+            lvbk = (int*) malloc(24 + 2 * (wcslen(p1) + 1));
+            memset(lvbk, 0, 24);
+            lvbk[0] = 2 /*LVBKIF_SOURCE_URL*/ | ((p2 != 0) ? 0x10 /*LVBKIF_STYLE_TILE*/ : 0);
+            lvbk[2] = (int) wcscpy((ushort*) (lvbk + 6), p1);
+            lvbk[4] = p3;
+            lvbk[5] = p4;
+            result = SendMessageW((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), 4234, 0, (int) lvbk);
+            free(lvbk);
+            return result;
+            }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |

@@ -92,6 +92,7 @@ partial class Module {
             uint fetched;
             uint attribs;
             int bFolder;
+            int nItem;
 
             if (lpi == null)
             {	lpi = Create(2);
@@ -156,10 +157,15 @@ partial class Module {
             *(int*)((int) lvi + 20) = *(int*)((int) str + 4);
             *(int*)((int) lvi + 28) = (b->m_viewStyle == 4) ? ThumbnailIndex(b, *(int*)((int) sfi + 4)) : *(int*)((int) sfi + 4);
             *(int*)((int) lvi + 32) = (int) data;
-            view.FireAfterItemAddInt(wh((CListCtrl*) b, lvi));
+            nItem = wh((CListCtrl*) b, lvi);
+            SetItemDetails(b, psfFolder, lpiItem, nItem);
+            view.FireAfterItemAddInt(nItem);
             free((void*) *(int*)((int) str + 4));
             }
             Shell32.EnumIDList_Release(penum);
+            pn(b);
+            pp(b);
+            GroupItems(b);
             Shell32.ShellFolder_Release(psfFolder);
             free(sfi);
             free(str);
@@ -176,7 +182,10 @@ partial class Module {
             // CustomColInfo::operator=
             public static unsafe CustomColInfo* no(CustomColInfo* b, CustomColInfo* c)
             {
-            throw new NotImplementedException();
+            memcpy(b, c, 24);
+            lw((ATL.j*) &b->m_name, (ATL.j*) &c->m_name);
+            memcpy((void*) ((int) b + 28), (void*) ((int) c + 28), 12);
+            return b;
             }
 
             // ShellNewItem::ShellNewItem
@@ -232,16 +241,37 @@ partial class Module {
             }
             }
 
-            // CFolderList::SetHeaderSortArrow
+            // CFolderList::SetHeaderSortArrow: the sort column's header shows the sort order's arrow (HeaderSortArrowImageStyle), the others none
             public static unsafe void pn(CFolderList* b)
-            {
-            throw new NotImplementedException();
+            {	CHeaderCtrl* pHeader;
+            int* hdi;
+            int nCol;
+            int nCount;
+
+            if (b->m_hWnd == 0)
+            {	return;
+            }
+            pHeader = acp((CListCtrl*) b);
+            nCount = vp(pHeader);
+            hdi = (int*) malloc(48);
+            for (nCol = 0; nCol < nCount; nCol++)
+            {	hdi[0] = 4 /*HDI_FORMAT*/;
+            vt(pHeader, nCol, (_HD_ITEMW*) hdi);
+            hdi[5] &= ~0x600 /*HDF_SORTDOWN | HDF_SORTUP*/;
+            if ((b->m_headerArrowImageStyle != 0) && (nCol == b->m_sortColumnIndex))
+            {	hdi[5] |= (b->m_sortDescending != 0) ? 0x200 : 0x400;
+            }
+            SendMessageW((HWND__*) *(int*)((int) pHeader + 28), 0x120C /*HDM_SETITEMW*/, (uint) nCol, (int) hdi);
+            }
+            free(hdi);
             }
 
-            // CFolderList::SortItems
+            // CFolderList::SortItems: orders the items by the sort column and order (ListViewCompareProc)
             public static unsafe void pp(CFolderList* b)
             {
-            throw new NotImplementedException();
+            if (b->m_hWnd != 0)
+            {	SendMessageW((HWND__*) b->m_hWnd, 0x1051 /*LVM_SORTITEMSEX*/, (uint) b, listViewCompareProc);
+            }
             }
 
             // CFolderList::Init: subclasses the control's window, sets its styles, colours and image lists, and lists the starting folder
@@ -266,6 +296,7 @@ partial class Module {
             vm((CListCtrl*) b, b->m_backColor);
             vk((CListCtrl*) b, b->m_backColor);
             vl((CListCtrl*) b, b->m_foreColor);
+            qf(b, b->m_controlBorderStyle);
             lpiDesktop = Create(2);
             sfi = (_SHFILEINFOW*) malloc(692);
             b->m_smallImageList.ImageList = (int) SHGetFileInfoW((ushort*) lpiDesktop, 0, sfi, 692, 0x4000 | 0x8 | 0x1);
@@ -274,6 +305,7 @@ partial class Module {
             free(lpiDesktop);
             sb(b, b->m_thumbnailCX, b->m_thumbnailCY);
             rb(b);
+            InitColumns(b);
             np(b);
             }
 
@@ -343,22 +375,55 @@ partial class Module {
             throw new NotImplementedException();
             }
 
-            // CFolderList::SortByColumn
+            // CFolderList::SortByColumn: sorts as a click on the column's header does (BeforeColumnSort may cancel), in the given order
             public static unsafe void qc(CFolderList* b, ushort* columnName, int columnIndex, int sortOrder)
-            {
-            throw new NotImplementedException();
+            {	int* nm;
+            int nCol;
+            int result;
+
+            nCol = FindColumn(b, columnName, columnIndex);
+            if ((nCol < 0) || mp(&b->m_thisPointerHolder).FireBeforeColumnSortInt(nCol))
+            {	return;
+            }
+            b->m_sortColumnIndex = nCol;
+            b->m_sortDescending = (sortOrder == 1) ? 0 : 1;
+            nm = (int*) malloc(48);
+            nm[4] = nCol;
+            oq(b, (tagNMHDR*) nm, &result);
+            free(nm);
             }
 
-            // CFolderList::AddCustomColumn
+            // CFolderList::AddCustomColumn: a column of the program's after BeforeColumnAdd (extended); its index, -1 when it was not added
             public static unsafe int qi(CFolderList* b, ushort* name, int justification, int width)
-            {
-            throw new NotImplementedException();
+            {	CustomColInfo* col;
+            int nCol;
+
+            if ((b->m_hWnd == 0) || mp(&b->m_thisPointerHolder).FireBeforeColumnAddInt(name, true))
+            {	return -1;
+            }
+            col = nm((CustomColInfo*) memset(malloc(40), 0, 40));
+            col->m_shellColumn = -1;
+            lw((ATL.j*) &col->m_name, name);
+            nCol = InsertColumn(b, col, justification, width);
+            nn(col);
+            free(col);
+            return nCol;
             }
 
-            // CFolderList::DeleteCustomColumn
+            // CFolderList::DeleteCustomColumn: removes a column of the program's; 0 when there is none of that name
             public static unsafe int qj(CFolderList* b, ushort* name)
-            {
-            throw new NotImplementedException();
+            {	int nCol;
+
+            nCol = FindColumn(b, name, -1);
+            if ((nCol < 0) || (tf(&b->m_columns, nCol)->m_shellColumn >= 0))
+            {	return 0;
+            }
+            us((CListCtrl*) b, nCol);
+            tg(&b->m_columns, nCol, 1);
+            if (b->m_sortColumnIndex >= nCol)
+            {	b->m_sortColumnIndex = (b->m_sortColumnIndex == nCol) ? 0 : b->m_sortColumnIndex - 1;
+            }
+            return 1;
             }
 
             // CFolderList::AddCustomContextMenuItem
@@ -385,40 +450,49 @@ partial class Module {
             throw new NotImplementedException();
             }
 
-            // CFolderList::GetColumnName
+            // CFolderList::GetColumnName: null when there is no such column
             public static unsafe ushort* qq(CFolderList* b, ushort* columnName, int columnIndex)
-            {
-            throw new NotImplementedException();
+            {	int nCol;
+
+            nCol = FindColumn(b, columnName, columnIndex);
+            return (nCol < 0) ? null : (ushort*) *(int*) &tf(&b->m_columns, nCol)->m_name;
             }
 
-            // CFolderList::SetColumnName
+            // CFolderList::SetColumnName: the column's name and header text
             public static unsafe void qr(CFolderList* b, ushort* columnName, int columnIndex, ushort* newName)
-            {
-            throw new NotImplementedException();
+            {	int nCol;
+            ATL.CString* name;
+
+            nCol = FindColumn(b, columnName, columnIndex);
+            if (nCol >= 0)
+            {	name = &tf(&b->m_columns, nCol)->m_name;
+            lw((ATL.j*) name, newName);
+            ColumnField(b, null, nCol, 0x1060 /*LVM_SETCOLUMNW*/, 4 /*LVCF_TEXT*/, 3, *(int*) name);
+            }
             }
 
             // CFolderList::GetColumnTextJustification
             public static unsafe int qs(CFolderList* b, ushort* columnName, int columnIndex)
             {
-            throw new NotImplementedException();
+            return ColumnField(b, columnName, columnIndex, 0x105F /*LVM_GETCOLUMNW*/, 1 /*LVCF_FMT*/, 1, 0) & 3 /*LVCFMT_JUSTIFYMASK*/;
             }
 
             // CFolderList::SetColumnTextJustification
             public static unsafe void qt(CFolderList* b, ushort* columnName, int columnIndex, int justification)
             {
-            throw new NotImplementedException();
+            ColumnField(b, columnName, columnIndex, 0x1060 /*LVM_SETCOLUMNW*/, 1 /*LVCF_FMT*/, 1, justification);
             }
 
-            // CFolderList::GetColumnWidth
+            // CFolderList::GetColumnWidth: -1 when there is no such column
             public static unsafe int qu(CFolderList* b, ushort* columnName, int columnIndex)
             {
-            throw new NotImplementedException();
+            return ColumnField(b, columnName, columnIndex, 0x105F /*LVM_GETCOLUMNW*/, 2 /*LVCF_WIDTH*/, 2, -1);
             }
 
             // CFolderList::SetColumnWidth
             public static unsafe void qv(CFolderList* b, ushort* columnName, int columnIndex, int width)
             {
-            throw new NotImplementedException();
+            ColumnField(b, columnName, columnIndex, 0x1060 /*LVM_SETCOLUMNW*/, 2 /*LVCF_WIDTH*/, 2, width);
             }
 
             // CFolderList::CreateFramedThumbnail (from an icon): the icon's thumbnail in a frame
@@ -547,15 +621,177 @@ partial class Module {
             return nThumbnail;
             }
 
-            // CFolderList::GetColumnDisplayIndex
+            // CFolderList::GetColumnDisplayIndex: the column's place from the left; -1 when there is no such column
             public static unsafe int sd(CFolderList* b, ushort* columnName, int columnIndex)
             {
-            throw new NotImplementedException();
+            return ColumnField(b, columnName, columnIndex, 0x105F /*LVM_GETCOLUMNW*/, 0x20 /*LVCF_ORDER*/, 7, -1);
             }
 
-            // CFolderList::SetColumnDisplayIndex
+            // CFolderList::SetColumnDisplayIndex: moves the column to that place from the left; 0 when there is no such column
             public static unsafe int se(CFolderList* b, ushort* columnName, int columnIndex, int displayIndex)
             {
-            throw new NotImplementedException();
+            return (ColumnField(b, columnName, columnIndex, 0x1060 /*LVM_SETCOLUMNW*/, 0x20 /*LVCF_ORDER*/, 7, displayIndex) < 0) ? 0 : 1;
+            }
+
+            // CFolderList::FindColumn: the column of that name, or of that index when the name is empty; -1 when there is none
+            public static unsafe int FindColumn(CFolderList* b, ushort* name, int index)
+            {	int nCol;
+            int nCount;
+
+            nCount = *(int*)((int) b + 364);
+            if ((name != null) && (*name != 0))
+            {	for (nCol = 0; nCol < nCount; nCol++)
+            {	if (wcscmp(name, (ushort*) *(int*) &tf(&b->m_columns, nCol)->m_name) == 0)
+            {	return nCol;
+            }
+            }
+            return -1;
+            }
+            return ((index >= 0) && (index < nCount)) ? index : -1;
+            }
+
+            // gets (LVM_GETCOLUMNW) or sets (LVM_SETCOLUMNW) the int at nField of a column's LVCOLUMNW; its value, -1 when there is no such column
+            public static unsafe int ColumnField(CFolderList* b, ushort* name, int index, uint msg, int mask, int nField, int value)
+            {	int* lvc;
+            int nCol;
+
+            nCol = FindColumn(b, name, index);
+            lvc = (int*) malloc(32);
+            memset(lvc, 0, 32);
+            lvc[0] = mask;
+            lvc[nField] = value;
+            value = ((nCol >= 0) && (SendMessageW((HWND__*) b->m_hWnd, msg, (uint) nCol, (int) lvc) != 0)) ? lvc[nField] : -1;
+            free(lvc);
+            return value;
+            }
+
+            // CFolderList::InitColumns: the shell's columns (the Desktop's GetDetailsOf), each after BeforeColumnAdd, with their SCIDs (MapColumnToSCID)
+            public static unsafe void InitColumns(CFolderList* b)
+            {	IShellFolder* psf;
+            CustomColInfo* col;
+            byte* sd;
+            int nCol;
+
+            uc(&b->m_columns, 0, -1);
+            SHGetDesktopFolder(&psf);
+            sd = (byte*) malloc(272);
+            col = nm((CustomColInfo*) memset(malloc(40), 0, 40));
+            for (nCol = 0; Shell32.ShellFolder_GetDetailsOf(psf, null, (uint) nCol, sd) == 0; nCol++)
+            {	if (!mp(&b->m_thisPointerHolder).FireBeforeColumnAddInt((ushort*) *(int*)(sd + 12), false))
+            {	Shell32.ShellFolder_MapColumnToSCID(psf, (uint) nCol, (__MIDL___MIDL_itf_shobjidl_0196_0002*) col);
+            col->m_shellColumn = nCol;
+            lw((ATL.j*) &col->m_name, (ushort*) *(int*)(sd + 12));
+            InsertColumn(b, col, *(int*) sd, *(int*)(sd + 4) * 6);
+            }
+            free((void*) *(int*)(sd + 12));
+            }
+            nn(col);
+            free(col);
+            free(sd);
+            Shell32.ShellFolder_Release(psf);
+            }
+
+            // CFolderList::InsertColumn: adds the column to m_columns and at their end to the list; its index
+            public static unsafe int InsertColumn(CFolderList* b, CustomColInfo* col, int fmt, int cx)
+            {	int* lvc;
+            int nCol;
+
+            nCol = te(&b->m_columns, col);
+            lvc = (int*) malloc(32);
+            memset(lvc, 0, 32);
+            lvc[0] = 0xF /*LVCF_FMT | LVCF_WIDTH | LVCF_TEXT | LVCF_SUBITEM*/;
+            lvc[1] = fmt;
+            lvc[2] = cx;
+            lvc[3] = *(int*) &tf(&b->m_columns, nCol)->m_name;
+            lvc[5] = nCol;
+            SendMessageW((HWND__*) b->m_hWnd, 0x1061 /*LVM_INSERTCOLUMNW*/, (uint) nCol, (int) lvc);
+            free(lvc);
+            return nCol;
+            }
+
+            // CFolderList::SetItemDetails: the item's texts in the shell's columns after the first (GetDetailsOf)
+            public static unsafe void SetItemDetails(CFolderList* b, IShellFolder* psf, _ITEMIDLIST* lpiItem, int nItem)
+            {	tagLVITEMW* lvi;
+            byte* sd;
+            int nCol;
+            int nShellCol;
+
+            lvi = (tagLVITEMW*) malloc(60);
+            sd = (byte*) malloc(272);
+            for (nCol = 1; nCol < *(int*)((int) b + 364); nCol++)
+            {	nShellCol = tf(&b->m_columns, nCol)->m_shellColumn;
+            if ((nShellCol >= 0) && (Shell32.ShellFolder_GetDetailsOf(psf, lpiItem, (uint) nShellCol, sd) == 0))
+            {	memset(lvi, 0, 60);
+            *(int*)((int) lvi + 8) = nCol;
+            *(int*)((int) lvi + 20) = *(int*)(sd + 12);
+            SendMessageW((HWND__*) b->m_hWnd, 0x1074 /*LVM_SETITEMTEXTW*/, (uint) nItem, (int) lvi);
+            free((void*) *(int*)(sd + 12));
+            }
+            }
+            free(sd);
+            free(lvi);
+            }
+
+            // CFolderList::GroupItems: with EnableGroupView (not in list view) each item is in the group of its text in the sort column
+            // (of a name, its first letter); the groups are in alphabetical order
+            public static unsafe void GroupItems(CFolderList* b)
+            {	cf* groups;
+            tagLVITEMW* lvi;
+            int* group;
+            ushort* text;
+            int nItem;
+            int nGroup;
+            int nPos;
+            int nOrder;
+
+            b->m_groupViewShown = ((b->m_enableGroupView != 0) && (b->m_viewStyle != 3)) ? 1 : 0;
+            SendMessageW((HWND__*) b->m_hWnd, 0x10A0 /*LVM_REMOVEALLGROUPS*/, 0, 0);
+            SendMessageW((HWND__*) b->m_hWnd, 0x109D /*LVM_ENABLEGROUPVIEW*/, (uint) b->m_groupViewShown, 0);
+            if (b->m_groupViewShown == 0)
+            {	return;
+            }
+            groups = (cf*) memset(malloc(20), 0, 20);
+            lvi = (tagLVITEMW*) malloc(60);
+            group = (int*) malloc(40);
+            text = (ushort*) malloc(520);
+            for (nItem = 0; nItem < wj((CListCtrl*) b); nItem++)
+            {	memset(lvi, 0, 60);
+            *(int*)((int) lvi + 8) = b->m_sortColumnIndex;
+            *(int*)((int) lvi + 20) = (int) text;
+            *(int*)((int) lvi + 24) = 260;
+            SendMessageW((HWND__*) b->m_hWnd, 0x1073 /*LVM_GETITEMTEXTW*/, (uint) nItem, (int) lvi);
+            if ((b->m_sortColumnIndex >= *(int*)((int) b + 364)) || (tf(&b->m_columns, b->m_sortColumnIndex)->m_shellColumn == 0))
+            {	text[1] = 0;
+            CharUpperBuffW(text, 1);
+            }
+            nPos = 0;
+            for (nGroup = 0; nGroup < *(int*)((int) groups + 8); nGroup++)
+            {	nOrder = wcscmp((ushort*) *(int*)(*(int*)((int) groups + 4) + nGroup * 4), text);
+            if (nOrder == 0)
+            {	break;
+            }
+            nPos = nPos + ((nOrder < 0) ? 1 : 0);
+            }
+            if (nGroup == *(int*)((int) groups + 8))
+            {	zg(groups, nGroup + 1, -1);
+            lw((ATL.j*) (*(int*)((int) groups + 4) + nGroup * 4), text);
+            memset(group, 0, 40);
+            group[0] = 40;
+            group[1] = 0x11 /*LVGF_HEADER | LVGF_GROUPID*/;
+            group[2] = *(int*)(*(int*)((int) groups + 4) + nGroup * 4);
+            group[6] = nGroup;
+            SendMessageW((HWND__*) b->m_hWnd, 0x1091 /*LVM_INSERTGROUP*/, (uint) nPos, (int) group);
+            }
+            memset(lvi, 0, 60);
+            *(int*) lvi = 0x100 /*LVIF_GROUPID*/;
+            *(int*)((int) lvi + 4) = nItem;
+            *(int*)((int) lvi + 40) = nGroup;
+            SendMessageW((HWND__*) b->m_hWnd, 0x104C /*LVM_SETITEMW*/, 0, (int) lvi);
+            }
+            zg(groups, 0, -1);
+            free(text);
+            free(group);
+            free(lvi);
+            free(groups);
             }
 }

@@ -1,9 +1,12 @@
 // CFolderList's message map: the list view's notifications and the messages its members handle.
 using System;
+using System.Runtime.InteropServices;
 
 partial class Module {
             static readonly unsafe WindowProcedure folderListProc = FolderListProc;
             static bool listeningToShell;
+            // ListViewCompareProc as the PFNLVCOMPARE of LVM_SORTITEMSEX
+            static readonly int listViewCompareProc = GCHandle.ToIntPtr(GCHandle.Alloc(new CompareProcedure(ListViewCompareProc))).ToInt32();
 
             // CFolderList's message map (ON_NOTIFY_REFLECT and ON_MESSAGE entries)
             public static unsafe int FolderListProc(CWnd* wnd, uint message, uint wParam, int lParam)
@@ -15,6 +18,13 @@ partial class Module {
             switch (message)
             {
             case 0x004E /*WM_NOTIFY*/:
+            if (*(int*) lParam != b->m_hWnd)
+            {	if (*(int*)(lParam + 8) == -5 /*NM_RCLICK of the header*/)
+            {	OnHeaderRClick(b, (HWND__*) *(int*) lParam);
+            return 0;
+            }
+            break;
+            }
             switch (*(int*)(lParam + 8))
             {
             case -3 /*NM_DBLCLK*/:
@@ -22,6 +32,11 @@ partial class Module {
             return result;
             case -103 /*LVN_DELETEITEM*/:
             OnDeleteItem(b, (tagNMHDR*) lParam, &result);
+            return result;
+            case -108 /*LVN_COLUMNCLICK: BeforeColumnSort may cancel the sort*/:
+            if (!mp(&b->m_thisPointerHolder).FireBeforeColumnSortInt(*(int*)(lParam + 16)))
+            {	oq(b, (tagNMHDR*) lParam, &result);
+            }
             return result;
             }
             break;
@@ -80,6 +95,18 @@ partial class Module {
             delete(data);
             }
             *pResult = 0;
+            }
+
+            // CFolderList::OnHeaderRClick: HeaderRightClick with the column under the mouse (or the header's background) and the point in the header
+            public static unsafe void OnHeaderRClick(CFolderList* b, HWND__* hHeader)
+            {	int* hti;
+
+            hti = (int*) malloc(16);
+            GetCursorPos((tagPOINT*) hti);
+            ScreenToClient(hHeader, (tagPOINT*) hti);
+            SendMessageW(hHeader, 0x1206 /*HDM_HITTEST*/, 0, (int) hti);
+            mp(&b->m_thisPointerHolder).FireHeaderRightClick((hti[3] < 0) ? 1 /*Background*/ : 0 /*Column*/, hti[3], hti[0], hti[1]);
+            free(hti);
             }
 
             // delivers a shell change notification to the FileView window that registered for it, on that window's thread

@@ -73,10 +73,11 @@ public struct LVITEMDATA
 {
 	[FieldOffset(8)] public h m_object;
 }
-// a column: SHCOLUMNID (20 bytes) at 0, its name at 24
+// a column: SHCOLUMNID (20 bytes) at 0, the shell's column index at 20 (-1 for a column of the program's), its name at 24
 [StructLayout(LayoutKind.Explicit, Size = 40)]
 public struct CustomColInfo
 {
+	[FieldOffset(20)] public int m_shellColumn;
 	[FieldOffset(24)] public ATL.CString m_name;
 }
 // an entry of the shell's New menu: six CStrings and a flag (uh copies them)
