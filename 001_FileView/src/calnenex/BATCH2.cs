@@ -1677,7 +1677,7 @@ partial class Module {
                 uint p3, 
                 int p4, 
                 int p5)
-            { return ((*(System.Int32*)((System.Int32) p0 + 4) = (System.Int32) ImageList_Create(p1, p2, p3, p4, p5)) != 0) ? 1 : 0; }
+            { return ((*(System.Int32*)((System.Int32) p0 + 4) = (System.Int32) Comctl32.ImageList_Create(p1, p2, p3, p4, p5)) != 0) ? 1 : 0; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int adl(
@@ -1833,14 +1833,16 @@ partial class Module {
                 CImageList* p0, 
                 _IMAGELIST* p1);
 
+            [System.Runtime.CompilerServices.MethodImpl(
+                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
+                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe _IMAGELIST* ImageList_Create(
+            public static extern unsafe _IMAGELIST* ImageList_Create(
                 int p0, 
                 int p1, 
                 uint p2, 
                 int p3, 
-                int p4)
-            { return Comctl32.ImageList_Create(p0, p1, p2, p3, p4); }
+                int p4);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
