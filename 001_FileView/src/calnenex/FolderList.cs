@@ -274,7 +274,7 @@ partial class Module {
             }
             }
 
-            // CFolderList::Init: subclasses the control's window, sets its styles, colours and image lists, and lists the starting folder
+            // CFolderList::Init: subclasses the control's window, sets its styles, border, colours and image lists, adds the shell's columns and lists the starting folder
             public static unsafe void pq(CFolderList* b, HWND__* hWnd)
             {	_ITEMIDLIST* lpiDesktop;
             _SHFILEINFOW* sfi;
@@ -386,7 +386,7 @@ partial class Module {
             {	return;
             }
             b->m_sortColumnIndex = nCol;
-            b->m_sortDescending = (sortOrder == 1) ? 0 : 1;
+            b->m_sortDescending = (sortOrder == 1) ? 0 : 1 /*the click turns it*/;
             nm = (int*) malloc(48);
             nm[4] = nCol;
             oq(b, (tagNMHDR*) nm, &result);
