@@ -23,5 +23,12 @@ namespace GalleNia.FileViewControl
 			Module.qa(list, pidl);
 			synchF = false;
 		}
+		// BeforeColumnSort, before the items are sorted by a column (a click on its header, SortByColumn); true when the handler cancelled.
+		internal bool FireBeforeColumnSortInt(int columnIndex)
+		{
+			ColumnSortEventArgs e = new ColumnSortEventArgs(get_ColumnName("",columnIndex),columnIndex);
+			raise_BeforeColumnSort(this, e);
+			return e.Cancel;
+		}
 	}
 }

@@ -177,12 +177,10 @@ partial class Module {
             public static extern unsafe void zv(
                 COleDataSource* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int DeleteObject(
-                void* p0);
+            public static unsafe int DeleteObject(
+                void* p0)
+            { return Gdi32.DeleteObject(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -904,13 +902,11 @@ partial class Module {
                 CWnd* p0, 
                 tagCREATESTRUCTW* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void** abs(
+            public static unsafe void** abs(
                 CMapPtrToPtr* p0, 
-                void* p1);
+                void* p1)
+            { return Mfc.MapSlot(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1014,28 +1010,24 @@ partial class Module {
                 int p1, 
                 int p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int abz(
+            public static unsafe int abz(
                 CWnd* p0, 
                 CWnd* p1, 
                 int p2, 
                 int p3, 
                 int p4, 
                 int p5, 
-                uint p6);
+                uint p6)
+            { return User32.SetWindowPos((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), yo(p1), p2, p3, p4, p5, p6); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aca(
+            public static unsafe int aca(
                 CWnd* p0, 
                 uint p1, 
                 uint p2, 
-                uint p3);
+                uint p3)
+            { return AfxModifyStyle((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), -20, p1, p2); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int acb(
@@ -1125,14 +1117,12 @@ partial class Module {
                 int p3)
             { return User32.SendMessageW(p0, p1, p2, p3); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ace(
+            public static unsafe int ace(
                 CMapPtrToPtr* p0, 
                 void* p1, 
-                void** p2);
+                void** p2)
+            { return Mfc.MapLookup(p0, p1, p2); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1157,13 +1147,11 @@ partial class Module {
                 HWND__* p0, 
                 tagRECT* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ScreenToClient(
+            public static unsafe int ScreenToClient(
                 HWND__* p0, 
-                tagPOINT* p1);
+                tagPOINT* p1)
+            { return User32.ScreenToClient(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1179,20 +1167,15 @@ partial class Module {
             public static extern unsafe CDC* acf(
                 HDC__* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int InvalidateRect(
+            public static unsafe int InvalidateRect(
                 HWND__* p0, 
                 tagRECT* p1, 
-                int p2);
+                int p2)
+            { return User32.InvalidateRect(p0, p1, p2); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ExtTextOutW(
+            public static unsafe int ExtTextOutW(
                 HDC__* p0, 
                 int p1, 
                 int p2, 
@@ -1200,15 +1183,14 @@ partial class Module {
                 tagRECT* p4, 
                 ushort* p5, 
                 uint p6, 
-                int* p7);
+                int* p7)
+            { return Gdi32.ExtTextOutW(p0, p1, p2, p3, p4, p5, p6, p7); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint SetBkColor(
+            public static unsafe uint SetBkColor(
                 HDC__* p0, 
-                uint p1);
+                uint p1)
+            { return Gdi32.SetBkColor(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1310,13 +1292,11 @@ partial class Module {
                 int p1, 
                 HICON__* p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint ImageList_SetBkColor(
+            public static unsafe uint ImageList_SetBkColor(
                 _IMAGELIST* p0, 
-                uint p1);
+                uint p1)
+            { return Comctl32.ImageList_SetBkColor(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1327,13 +1307,11 @@ partial class Module {
                 int p1, 
                 int p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ImageList_SetImageCount(
+            public static unsafe int ImageList_SetImageCount(
                 _IMAGELIST* p0, 
-                uint p1);
+                uint p1)
+            { return Comctl32.ImageList_SetImageCount(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1349,13 +1327,11 @@ partial class Module {
             public static extern unsafe long _time64(
                 long* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint CharUpperBuffW(
+            public static unsafe uint CharUpperBuffW(
                 ushort* p0, 
-                uint p1);
+                uint p1)
+            { return User32.CharUpperBuffW(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1376,12 +1352,10 @@ partial class Module {
                 CWnd* p0, 
                 ushort* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CHeaderCtrl* acp(
-                CListCtrl* p0);
+            public static unsafe CHeaderCtrl* acp(
+                CListCtrl* p0)
+            { return (CHeaderCtrl*) Mfc.WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), 4127, 0, 0)); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1545,21 +1519,17 @@ partial class Module {
                 CWindowDC* p0, 
                 CWnd* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int DestroyIcon(
-                HICON__* p0);
+            public static unsafe int DestroyIcon(
+                HICON__* p0)
+            { return User32.DestroyIcon(p0); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe HICON__* ImageList_GetIcon(
+            public static unsafe HICON__* ImageList_GetIcon(
                 _IMAGELIST* p0, 
                 int p1, 
-                uint p2);
+                uint p2)
+            { return Comctl32.ImageList_GetIcon(p0, p1, p2); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1611,12 +1581,10 @@ partial class Module {
                 uint p1, 
                 uint p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CImageList* ade(
-                _IMAGELIST* p0);
+            public static unsafe CImageList* ade(
+                _IMAGELIST* p0)
+            { return Mfc.ImageListFromHandle(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1657,12 +1625,10 @@ partial class Module {
             public static extern unsafe uint adj(
                 CCmdTarget* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int GetCursorPos(
-                tagPOINT* p0);
+            public static unsafe int GetCursorPos(
+                tagPOINT* p0)
+            { return User32.GetCursorPos(p0); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe _ITEMIDLIST* ConcatPidls(
@@ -1670,14 +1636,12 @@ partial class Module {
                 _ITEMIDLIST* p1)
             { return GalleNia.ShComboBoxControl.Module.ConcatPidls(p0, p1); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ImageList_Add(
+            public static unsafe int ImageList_Add(
                 _IMAGELIST* p0, 
                 HBITMAP__* p1, 
-                HBITMAP__* p2);
+                HBITMAP__* p2)
+            { return Comctl32.ImageList_Add(p0, p1, p2); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1705,33 +1669,49 @@ partial class Module {
                 uint p2)
             { return Crt.memset(p0, p1, p2); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int adk(
+            public static unsafe int adk(
                 CImageList* p0, 
                 int p1, 
                 int p2, 
                 uint p3, 
                 int p4, 
-                int p5);
+                int p5)
+            { return ((*(System.Int32*)((System.Int32) p0 + 4) = (System.Int32) Comctl32.ImageList_Create(p1, p2, p3, p4, p5)) != 0) ? 1 : 0; }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int adl(
-                CImageList* p0);
+            public static unsafe int adl(
+                CImageList* p0)
+            { _IMAGELIST* h = (_IMAGELIST*) *(System.Int32*)((System.Int32) p0 + 4); *(System.Int32*)((System.Int32) p0 + 4) = 0; return (h == null) ? 0 : Comctl32.ImageList_Destroy(h); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            // CFolderList's PFNLVCOMPARE for LVM_SORTITEMSEX (items by index, the list in lParamSort): the shell's order of the sort column
+            // (CompareIDs: special folders, folders, then files), a column of the program's by CompareItems; reversed when descending
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern int ListViewCompareProc(
+            public static unsafe int ListViewCompareProc(
                 int p0, 
                 int p1, 
-                int p2);
+                int p2)
+            {	CFolderList* b;
+            IShellFolder* psf;
+            int nShellCol;
+            int result;
+
+            b = (CFolderList*) p2;
+            nShellCol = 0;
+            if (b->m_sortColumnIndex < *(System.Int32*)((System.Int32) b + 364))
+            {	nShellCol = tf(&b->m_columns, b->m_sortColumnIndex)->m_shellColumn;
+            }
+            if (nShellCol < 0)
+            {	result = mp(&b->m_thisPointerHolder).FireCompareItemsInt(p0, p1);
+            }
+            else
+            {	SHGetDesktopFolder(&psf);
+            result = (short) Shell32.ShellFolder_CompareIDs(psf, nShellCol, (_ITEMIDLIST*) *(System.Int32*)((System.Int32) ItemDataOf(b, p0) + 4),
+            (_ITEMIDLIST*) *(System.Int32*)((System.Int32) ItemDataOf(b, p1) + 4));
+            Shell32.ShellFolder_Release(psf);
+            }
+            return (b->m_sortDescending != 0) ? -result : result;
+            }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2048,12 +2028,10 @@ partial class Module {
             {	// this machine holds no vendor key: the string stays empty
             }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void adz(
-                CMapPtrToPtr* p0);
+            public static unsafe void adz(
+                CMapPtrToPtr* p0)
+            { Mfc.MapRemoveAll(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2806,16 +2784,27 @@ partial class Module {
             public static extern unsafe int aew(
                 CfileviewApp* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            // CListCtrl::SetBkImage(pszUrl, fTile, xOffsetPercent, yOffsetPercent): LVBKIMAGEW and a copy of the URL in low memory
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aex(
+            public static unsafe int aex(
                 CListCtrl* p0, 
                 ushort* p1, 
                 int p2, 
                 int p3, 
-                int p4);
+                int p4)
+            {	int* lvbk;
+            int result;
+
+            lvbk = (int*) malloc(24 + 2 * (wcslen(p1) + 1));
+            memset(lvbk, 0, 24);
+            lvbk[0] = 2 /*LVBKIF_SOURCE_URL*/ | ((p2 != 0) ? 0x10 /*LVBKIF_STYLE_TILE*/ : 0);
+            lvbk[2] = (int) wcscpy((ushort*) (lvbk + 6), p1);
+            lvbk[4] = p3;
+            lvbk[5] = p4;
+            result = SendMessageW((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), 4234, 0, (int) lvbk);
+            free(lvbk);
+            return result;
+            }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
