@@ -2,11 +2,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Windows.Forms;
 
 public static unsafe partial class Shell32
 {
-	// Raised as (hwnd, msg, wParam, lParam) for each registered window a change concerns: wParam points to {pidl1, pidl2}, lParam is the SHCNE_ event; possibly on a worker thread, and the PIDLs are freed when it returns, so deliver synchronously (Control.Invoke + the window procedure).
-	public static event Action<int, uint, int, int> Changed;
 	static readonly Dictionary<uint, Registration> registrations = new Dictionary<uint, Registration>();
 	static readonly HashSet<string> knownFolders = new HashSet<string>();
 	static uint lastRegistration;
@@ -103,16 +102,22 @@ public static unsafe partial class Shell32
 			Post(registration, eventId, item1, item2);
 	}
 
+	// Sends the registered message to the registered window, as Windows does: on the window's thread, wParam points to {pidl1, pidl2} (alive until it returns), lParam is the SHCNE_ event.
 	static void Post(Registration registration, int eventId, List<string> item1, List<string> item2)
 	{
-		if ((registration.Events & eventId) == 0 || Changed == null)
+		Control window = Control.FromHandle((IntPtr)registration.Window);
+		if ((registration.Events & eventId) == 0 || window == null || !window.IsHandleCreated)
 			return;
 		int* items = (int*)Crt.malloc(8);
 		items[0] = item1 == null ? 0 : (int)Build(item1);
 		items[1] = item2 == null ? 0 : (int)Build(item2);
+		int hWnd = registration.Window, pidls = (int)items;
 		try
 		{
-			Changed?.Invoke(registration.Window, registration.Message, (int)items, eventId);
+			window.Invoke((Action)(() => User32.SendMessageW((HWND__*)hWnd, registration.Message, (uint)pidls, eventId)));
+		}
+		catch (Exception e) when (e is ObjectDisposedException || e is InvalidOperationException)
+		{
 		}
 		finally
 		{

@@ -316,10 +316,6 @@ partial class Module {
             if (!enable || (b->m_hWnd == 0))
             {	return;
             }
-            if (!listeningToShell)
-            {	Shell32.Changed += ShellChanged;
-            listeningToShell = true;
-            }
             entry = (int*) malloc(8);
             entry[0] = b->m_currentLFolderID;
             entry[1] = 0;

@@ -81,19 +81,4 @@ partial class Module {
             }
             *pResult = 0;
             }
-
-            // delivers a shell change notification to the FileView window that registered for it, on that window's thread
-            static unsafe void ShellChanged(int hWnd, uint msg, int wParam, int lParam)
-            {
-            System.Windows.Forms.Control view = System.Windows.Forms.Control.FromHandle((IntPtr) hWnd) as GalleNia.FileViewControl.FileView;
-            if ((view == null) || !view.IsHandleCreated)
-            {	return;
-            }
-            try
-            {	view.Invoke((Action) (() => SendMessageW((HWND__*) hWnd, msg, (uint) wParam, lParam)));
-            }
-            catch (Exception e) when (e is ObjectDisposedException || e is InvalidOperationException)
-            {
-            }
-            }
 }
