@@ -28,6 +28,172 @@ public class FOVTreeNode
 	{
 	}
 
+	//The node of an item, or null
+	internal unsafe FOVTreeNode Wrap(_TREEITEM * other)
+	{
+		return other==null?null:new FOVTreeNode(view,other);
+	}
+
+	//The node's ID, which FolderView.GetNodeFromID takes
+	public unsafe int ID
+	{
+		get
+		{
+			return Module.tb(node);
+		}
+	}
+
+	public unsafe string DisplayName
+	{
+		get
+		{
+			ATL.d * text=Module.tn(node,(ATL.d *)Module.malloc(4));
+			string ret=new string((char *)Module.GetStringPointer((ATL.f *)text));
+			Module.ReleaseString(text);
+			Module.free(text);
+			return(ret);
+		}
+	}
+
+	//The file system path (null for none), or with parsingName the shell's parsing name, which virtual folders have too
+	public unsafe string GetPath(bool parsingName)
+	{
+		ushort * path=(ushort *)Module.malloc(1040);
+		string ret=Module.tf(node,path,parsingName)?new string((char *)path):null;
+		Module.free(path);
+		return(ret);
+	}
+
+	//The fully qualified PIDL of the node's folder (0 for a custom node)
+	public unsafe PIDL PIDL
+	{
+		get
+		{
+			return new PIDL(Module.st(node));
+		}
+	}
+
+	public unsafe FOVTreeNode Parent
+	{
+		get
+		{
+			return Wrap(Module.so(node));
+		}
+	}
+
+	//The next (or previous) node among the siblings
+	public unsafe FOVTreeNode GetSibling(bool next)
+	{
+		return Wrap(Module.sq(node,next));
+	}
+
+	//The child with the display name, the first child for null
+	public unsafe FOVTreeNode GetChild(string displayName)
+	{
+		System.IntPtr a=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(displayName);
+		FOVTreeNode ret=Wrap(Module.tj(node,(ushort *)a.ToPointer()));
+		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(a);
+		return(ret);
+	}
+
+	public unsafe bool IsExpanded
+	{
+		get
+		{
+			return Module.te(node);
+		}
+	}
+
+	//Expands (or collapses) the node
+	public unsafe void Expand(bool expand)
+	{
+		Module.td(node,expand);
+	}
+
+	public unsafe bool IsSelected
+	{
+		get
+		{
+			return Module.tg(node);
+		}
+	}
+
+	public unsafe bool Select()
+	{
+		return Module.ti(node,(int)CTreeView.TVGN_CARET);
+	}
+
+	public unsafe bool IsChecked
+	{
+		get
+		{
+			return Module.sv(node);
+		}
+	}
+
+	public unsafe bool SetCheck(bool check)
+	{
+		return Module.su(node,check?0:1);
+	}
+
+	public unsafe bool IsBold
+	{
+		get
+		{
+			return Module.th(node);
+		}
+	}
+
+	public unsafe void SetBold(bool bold)
+	{
+		Module.sw(node,bold);
+	}
+
+	//Starts editing the node's name, or ends the editing and keeps the name typed
+	public unsafe bool EditLabel(bool edit)
+	{
+		return Module.ss(node,edit)!=0;
+	}
+
+	public unsafe void EnsureVisible()
+	{
+		Module.sx(node);
+	}
+
+	//Index of the node's icon in the FolderView imagelist
+	public unsafe int ImageIndex
+	{
+		get
+		{
+			return Module.sy(node);
+		}
+	}
+
+	public unsafe int SelectedImageIndex
+	{
+		get
+		{
+			return Module.ta(node);
+		}
+	}
+
+	public unsafe void SetImages(int imageIndex,int selectedImageIndex)
+	{
+		Module.tk(node,imageIndex,selectedImageIndex);
+	}
+
+	//Shows an overlay icon (the index FolderView.SetOverlayIcon returns, 0 for none) on the node's icon
+	public unsafe void SetOverlayIcon(int overlayIndex)
+	{
+		Module.tc(node,overlayIndex);
+	}
+
+	//The node's state bits (TVIS_ flags) within mask
+	public unsafe int GetState(int mask)
+	{
+		return Module.sz(node,mask);
+	}
+
 	unsafe ~FOVTreeNode()
 	{
 		if(node!=null)

@@ -30,13 +30,37 @@ namespace GalleNia.FolderViewControl
         // CTreeCtrl::GetItemData
         public static uint GetItemData(CTreeCtrl* tree, _TREEITEM* hItem)
         {
+            return (uint)GetItemField(tree, hItem, 4u, 36);
+        }
+
+        // one field of an item's TVITEMW (mask +0: TVIF_ flag of the field, offset: +24 iImage, +28 iSelectedImage, +32 cChildren, +36 lParam)
+        public static int GetItemField(CTreeCtrl* tree, _TREEITEM* hItem, uint mask, int offset)
+        {
             tagTVITEMW* item = (tagTVITEMW*)malloc(40u);
-            *(uint*)item = 20u;
+            *(uint*)item = mask | 16u;
             *(int*)((byte*)item + 4) = (int)hItem;
+            *(int*)((byte*)item + offset) = 0;
             GetItem(tree, item);
-            uint data = *(uint*)((byte*)item + 36);
+            int value = *(int*)((byte*)item + offset);
             free(item);
-            return data;
+            return value;
+        }
+
+        // the absolute PIDL of a node (its TVITEMDATA +4; null for a custom node)
+        public static _ITEMIDLIST* ItemPidl(CFolderTree* tree, _TREEITEM* hItem)
+        {
+            return (_ITEMIDLIST*)(*(int*)((byte*)tl((CTreeCtrl*)tree, hItem) + 4));
+        }
+
+        // CTreeNode (+0 CFolderTree*, +4 HTREEITEM): its tree and its item
+        public static CTreeCtrl* NodeTree(CTreeNode* node)
+        {
+            return (CTreeCtrl*)(*(int*)node);
+        }
+
+        public static _TREEITEM* NodeItem(CTreeNode* node)
+        {
+            return (_TREEITEM*)(*(int*)((byte*)node + 4));
         }
 
         // CFolderTree::Create: attaches to the control's window (message map, styles, colours, indent, image list) and fills the tree
@@ -103,26 +127,34 @@ namespace GalleNia.FolderViewControl
         // CFolderTree::InsertNode: adds the node of a folder's item (its relative and absolute PIDL kept in a TVITEMDATA) with name, icons and expand button; NodeAdd
         public static _TREEITEM* InsertNode(CFolderTree* tree, _TREEITEM* hParent, IShellFolder* folder, _ITEMIDLIST* pidlRel, _ITEMIDLIST* pidlAbs, int children)
         {
-            TVITEMDATA* data = InitItemData((TVITEMDATA*)@new(12u));
-            *(int*)data = (int)pidlRel;
-            *(int*)((byte*)data + 4) = (int)pidlAbs;
             _STRRET name;
             Shell32.ShellFolder_GetDisplayNameOf(folder, pidlRel, 0u, &name);
             _SHFILEINFOW info;
+            SHGetFileInfoW((ushort*)pidlAbs, 0u, &info, 692u, 16393u);
+            int icon = *(int*)((byte*)&info + 4);
+            SHGetFileInfoW((ushort*)pidlAbs, 0u, &info, 692u, 16395u);
+            _TREEITEM* item = InsertItemData(tree, hParent, -65534, pidlRel, pidlAbs, (ushort*)(*(int*)((byte*)&name + 4)), icon, *(int*)((byte*)&info + 4), children);
+            free((void*)(*(int*)((byte*)&name + 4)));
+            return item;
+        }
+
+        // inserts an item after hInsertAfter with its TVITEMDATA (relative PIDL +0, absolute +4), text, icons and cChildren; NodeAdd
+        public static _TREEITEM* InsertItemData(CFolderTree* tree, _TREEITEM* hParent, int hInsertAfter, _ITEMIDLIST* pidlRel, _ITEMIDLIST* pidlAbs, ushort* text, int icon, int selectedIcon, int children)
+        {
+            TVITEMDATA* data = InitItemData((TVITEMDATA*)@new(12u));
+            *(int*)data = (int)pidlRel;
+            *(int*)((byte*)data + 4) = (int)pidlAbs;
             tagTVINSERTSTRUCTW* insert = (tagTVINSERTSTRUCTW*)malloc(64u);
             *(int*)insert = (int)hParent;
-            *(int*)((byte*)insert + 4) = -65534;
+            *(int*)((byte*)insert + 4) = hInsertAfter;
             *(uint*)((byte*)insert + 8) = 103u;
-            *(int*)((byte*)insert + 24) = *(int*)((byte*)&name + 4);
-            SHGetFileInfoW((ushort*)pidlAbs, 0u, &info, 692u, 16393u);
-            *(int*)((byte*)insert + 32) = *(int*)((byte*)&info + 4);
-            SHGetFileInfoW((ushort*)pidlAbs, 0u, &info, 692u, 16395u);
-            *(int*)((byte*)insert + 36) = *(int*)((byte*)&info + 4);
+            *(int*)((byte*)insert + 24) = (int)text;
+            *(int*)((byte*)insert + 32) = icon;
+            *(int*)((byte*)insert + 36) = selectedIcon;
             *(int*)((byte*)insert + 40) = children;
             *(int*)((byte*)insert + 44) = (int)data;
             _TREEITEM* item = InsertItem((CTreeCtrl*)tree, insert);
             free(insert);
-            free((void*)(*(int*)((byte*)&name + 4)));
             GetFolderView((q*)((byte*)tree + 80)).FireNodeAdd(item);
             return item;
         }
@@ -130,64 +162,111 @@ namespace GalleNia.FolderViewControl
         // CFolderTree::FillNode: adds the items of the node's folder as its children (folders, files when bShowFiles, hidden ones when bShowHiddenObjects), sorted as the shell sorts them
         public static void FillNode(CFolderTree* tree, _TREEITEM* hParent)
         {
-            _ITEMIDLIST* parent = (_ITEMIDLIST*)(*(int*)((byte*)tl((CTreeCtrl*)tree, hParent) + 4));
-            IShellFolder* folder = (IShellFolder*)(*(int*)((byte*)tree + 276));
-            if (*(ushort*)parent == 0)
-            {
-                Shell32.ShellFolder_AddRef(folder);
-            }
-            else if (Shell32.ShellFolder_BindToObject(folder, parent, null, null, (void**)&folder) < 0)
+            _ITEMIDLIST* parent = ItemPidl(tree, hParent);
+            IShellFolder* folder = BindFolder(tree, parent);
+            if (folder == null)
             {
                 return;
             }
-            bool showFiles = *((byte*)tree + 232) != 0;
             IEnumIDList* items;
-            if (Shell32.ShellFolder_EnumObjects(folder, WindowHandle(tree), 32u | (showFiles ? 64u : 0u) | (*((byte*)tree + 234) != 0 ? 128u : 0u), &items) >= 0)
+            if (Shell32.ShellFolder_EnumObjects(folder, WindowHandle(tree), 32u | (*((byte*)tree + 232) != 0 ? 64u : 0u) | (*((byte*)tree + 234) != 0 ? 128u : 0u), &items) >= 0)
             {
                 _ITEMIDLIST* pidl;
                 uint fetched;
                 while (Shell32.EnumIDList_Next(items, 1u, &pidl, &fetched) == 0)
                 {
-                    uint attribs = (uint)(*(int*)((byte*)tree + 252));
-                    Shell32.ShellFolder_GetAttributesOf(folder, 1u, &pidl, &attribs);
-                    int browsable = IsBrowsableFolder(tree, attribs);
-                    if (browsable == 0 && !showFiles || *((byte*)tree + 233) == 0 && (attribs & 1342177280u) == 0u)
-                    {
-                        free(pidl);
-                        continue;
-                    }
-                    int children = browsable != 0 && (showFiles || !HasAttributes(tree, 2147483648u) || (attribs & 2147483648u) != 0u) ? 1 : 0;
-                    InsertNode(tree, hParent, folder, pidl, ConcatPidls(parent, pidl, null), children);
+                    InsertChild(tree, hParent, folder, parent, pidl, true);
                 }
                 Shell32.EnumIDList_Release(items);
             }
+            SortChildren(tree, hParent, folder);
+            Shell32.ShellFolder_Release(folder);
+        }
+
+        // adds the node of a folder's item (relative PIDL, taken over) unless it does not exist or, with bFilter, the tree does not show such items (files, special folders, hidden ones)
+        public static _TREEITEM* InsertChild(CFolderTree* tree, _TREEITEM* hParent, IShellFolder* folder, _ITEMIDLIST* parent, _ITEMIDLIST* pidl, bool bFilter)
+        {
+            bool showFiles = *((byte*)tree + 232) != 0;
+            uint attribs = (uint)(*(int*)((byte*)tree + 252)) | 524288u;
+            Shell32.ShellFolder_GetAttributesOf(folder, 1u, &pidl, &attribs);
+            int browsable = IsBrowsableFolder(tree, attribs);
+            if (attribs == 0u || bFilter && (browsable == 0 && !showFiles || *((byte*)tree + 233) == 0 && (attribs & 1342177280u) == 0u || *((byte*)tree + 234) == 0 && (attribs & 524288u) != 0u))
+            {
+                free(pidl);
+                return null;
+            }
+            int children = browsable != 0 && (showFiles || !HasAttributes(tree, 2147483648u) || (attribs & 2147483648u) != 0u) ? 1 : 0;
+            return InsertNode(tree, hParent, folder, pidl, ConcatPidls(parent, pidl, null), children);
+        }
+
+        // sorts a node's children as the shell sorts its folder's items
+        public static void SortChildren(CFolderTree* tree, _TREEITEM* hParent, IShellFolder* folder)
+        {
             tagTVSORTCB* sort = (tagTVSORTCB*)malloc(12u);
             *(int*)sort = (int)hParent;
             *(int*)((byte*)sort + 4) = treeViewCompareProc;
             *(int*)((byte*)sort + 8) = (int)folder;
             SortChildrenCB((CTreeCtrl*)tree, sort);
             free(sort);
-            Shell32.ShellFolder_Release(folder);
         }
 
-        // CFolderTree::FindPidl: the node of an absolute PIDL, filling the nodes on the way down from the root; null when the tree has none
-        public static _TREEITEM* FindPidl(CFolderTree* tree, _ITEMIDLIST* pidl)
+        // the IShellFolder of a folder's absolute PIDL (the desktop folder for the empty PIDL); null when it is no folder
+        public static IShellFolder* BindFolder(CFolderTree* tree, _ITEMIDLIST* pidl)
         {
-            _TREEITEM* item = GetRootItem((CTreeCtrl*)tree);
-            while (item != null && IsParentPidl((_ITEMIDLIST*)(*(int*)((byte*)tl((CTreeCtrl*)tree, item) + 4)), pidl))
+            IShellFolder* folder = (IShellFolder*)(*(int*)((byte*)tree + 276));
+            if (*(ushort*)pidl == 0)
             {
-                if (GetSize((_ITEMIDLIST*)(*(int*)((byte*)tl((CTreeCtrl*)tree, item) + 4))) == GetSize(pidl))
-                {
-                    return item;
-                }
-                Expand((CTreeCtrl*)tree, item, 2u);
-                item = GetChildItem((CTreeCtrl*)tree, item);
-                while (item != null && !IsParentPidl((_ITEMIDLIST*)(*(int*)((byte*)tl((CTreeCtrl*)tree, item) + 4)), pidl))
+                Shell32.ShellFolder_AddRef(folder);
+                return folder;
+            }
+            Shell32.ShellFolder_BindToObject(folder, pidl, null, null, (void**)&folder);
+            return folder;
+        }
+
+        // adds the node of pidl, an item of hParent's folder, sorted among its siblings; null when it does not exist (or, with bFilter, the tree does not show it)
+        public static _TREEITEM* AddChild(CFolderTree* tree, _TREEITEM* hParent, _ITEMIDLIST* pidl, bool bFilter)
+        {
+            _ITEMIDLIST* parent = ItemPidl(tree, hParent);
+            IShellFolder* folder = BindFolder(tree, parent);
+            if (folder == null)
+            {
+                return null;
+            }
+            _TREEITEM* item = InsertChild(tree, hParent, folder, parent, CopyITEMID(null, (_ITEMIDLIST*)((byte*)pidl + GetSize(parent) - 2)), bFilter);
+            if (item != null)
+            {
+                SortChildren(tree, hParent, folder);
+            }
+            Shell32.ShellFolder_Release(folder);
+            return item;
+        }
+
+        // CFolderTree::FindPidl: the node of an absolute PIDL, filling (bFill) the nodes on the way down from the root and adding (bAdd) those the tree does not show; null when the tree has none
+        public static _TREEITEM* FindPidl(CFolderTree* tree, _ITEMIDLIST* pidl, bool bAdd = false, bool bFill = true)
+        {
+            _TREEITEM* parent = null;
+            _TREEITEM* item = GetRootItem((CTreeCtrl*)tree);
+            while (true)
+            {
+                while (item != null && !IsParentPidl(ItemPidl(tree, item), pidl))
                 {
                     item = GetNextSiblingItem((CTreeCtrl*)tree, item);
                 }
+                if (item == null && (!bAdd || parent == null || (item = AddChild(tree, parent, pidl, false)) == null))
+                {
+                    return null;
+                }
+                if (GetSize(ItemPidl(tree, item)) == GetSize(pidl))
+                {
+                    return item;
+                }
+                if (bFill && GetChildItem((CTreeCtrl*)tree, item) == null)
+                {
+                    FillNode(tree, item);
+                }
+                parent = item;
+                item = GetChildItem((CTreeCtrl*)tree, item);
             }
-            return null;
         }
 
         // ILIsParent(pidlParent, pidl, FALSE): whether pidl is pidlParent or lies below it
@@ -223,70 +302,163 @@ namespace GalleNia.FolderViewControl
             }
         }
 
-        // CFolderTree::RefreshView
+        // CFolderTree::RefreshView: fills the tree again from the shell, expanding the shown expanded folders and selecting the selected one where they still exist
         public static void RefreshView(CFolderTree* tree)
         {
-            throw new NotImplementedException();
+            int count = 0;
+            for (_TREEITEM* item = GetRootItem((CTreeCtrl*)tree); item != null; item = GetNextItemByCode((CTreeCtrl*)tree, item, 6u))
+            {
+                count++;
+            }
+            int* expanded = (int*)malloc((uint)count * 4u + 4u);
+            count = 0;
+            for (_TREEITEM* item = GetRootItem((CTreeCtrl*)tree); item != null; item = GetNextItemByCode((CTreeCtrl*)tree, item, 6u))
+            {
+                if ((sr((CTreeCtrl*)tree, item, 32u) & 32u) != 0u && ItemPidl(tree, item) != null)
+                {
+                    expanded[count++] = (int)ConcatPidls(null, ItemPidl(tree, item), null);
+                }
+            }
+            PopulateView(tree, (_ITEMIDLIST*)(*(int*)((byte*)tree + 300)), false);
+            for (int i = 0; i < count; i++)
+            {
+                _TREEITEM* item = FindPidl(tree, (_ITEMIDLIST*)expanded[i]);
+                if (item != null)
+                {
+                    Expand((CTreeCtrl*)tree, item, 2u);
+                }
+                free((void*)expanded[i]);
+            }
+            free(expanded);
         }
 
-        // CFolderTree::SelectNode
+        // CFolderTree::SelectNode: selects the node of a path or an absolute PIDL (see GetNode); false when there is none or BeforeSelect cancels
         public static bool SelectNode(CFolderTree* tree, ushort* pszPath, int pidl, bool bAdd)
         {
-            throw new NotImplementedException();
+            _TREEITEM* item = GetNode(tree, pszPath, pidl, bAdd);
+            if (item == null || SelectItem((CTreeCtrl*)tree, item) == 0)
+            {
+                return false;
+            }
+            EnsureVisible((CTreeCtrl*)tree, item);
+            return true;
         }
 
-        // CFolderTree::SelectChild
+        // CFolderTree::SelectChild: selects a child of the selected node, named by a path (absolute, or relative to the selected folder) or an absolute PIDL
         public static bool SelectChild(CFolderTree* tree, ushort* pszPath, int pidl)
         {
-            throw new NotImplementedException();
+            _TREEITEM* parent = GetSelectedItem((CTreeCtrl*)tree);
+            _ITEMIDLIST* parentPidl = parent != null ? ItemPidl(tree, parent) : null;
+            if (parentPidl == null)
+            {
+                return false;
+            }
+            _ITEMIDLIST* child = pidl != 0 ? ConcatPidls(null, (_ITEMIDLIST*)pidl, null) : null;
+            IShellFolder* folder;
+            _ITEMIDLIST* rel;
+            if (child == null && pszPath != null && (folder = BindFolder(tree, parentPidl)) != null)
+            {
+                if (Shell32.ShellFolder_ParseDisplayName(folder, WindowHandle(tree), null, pszPath, null, &rel, null) == 0)
+                {
+                    child = ConcatPidls(parentPidl, rel, null);
+                    free(rel);
+                }
+                Shell32.ShellFolder_Release(folder);
+            }
+            bool selected = child != null && GetItemIDCount(child) == GetItemIDCount(parentPidl) + 1u && IsParentPidl(parentPidl, child) && SelectNode(tree, null, (int)child, false);
+            free(child);
+            return selected;
         }
 
-        // CFolderTree::GetNode
+        // CFolderTree::GetNode: the node of a path or an absolute PIDL, filling the nodes on the way; with bAdd a node is added for an existing item the tree does not show; null when there is none
         public static _TREEITEM* GetNode(CFolderTree* tree, ushort* pszPath, int pidl, bool bAdd)
         {
-            throw new NotImplementedException();
+            _ITEMIDLIST* find = pidl != 0 ? (_ITEMIDLIST*)pidl : pszPath != null ? CreateFromPath((IShellFolder*)(*(int*)((byte*)tree + 276)), pszPath) : null;
+            _TREEITEM* item = find != null ? FindPidl(tree, find, bAdd) : null;
+            if (pidl == 0)
+            {
+                free(find);
+            }
+            return item;
         }
 
         // CFolderTree::ResetToDesktop
         public static void ResetToDesktop(CFolderTree* tree)
         {
-            throw new NotImplementedException();
+            SetPIDLAsRoot(tree, 0);
         }
 
-        // CFolderTree::SetSpecialFolderAsRoot
+        // CFolderTree::SetSpecialFolderAsRoot: a special folder (CSIDL) as the root
         public static void SetSpecialFolderAsRoot(CFolderTree* tree, int nFolder)
         {
-            throw new NotImplementedException();
+            _ITEMIDLIST* pidl;
+            if (SHGetSpecialFolderLocation(WindowHandle(tree), nFolder, &pidl) == 0)
+            {
+                SetPIDLAsRoot(tree, (int)pidl);
+                free(pidl);
+            }
         }
 
-        // CFolderTree::SelectRootFolder
+        // CFolderTree::SelectRootFolder: the folder the user picks in the folder dialog becomes the root
         public static void SelectRootFolder(CFolderTree* tree)
         {
-            throw new NotImplementedException();
+            _browseinfoW* bi = (_browseinfoW*)malloc(32u);
+            memset(bi, 0, 32u);
+            *(int*)bi = (int)WindowHandle(tree);
+            _ITEMIDLIST* pidl = SHBrowseForFolderW(bi);
+            free(bi);
+            if (pidl != null)
+            {
+                SetPIDLAsRoot(tree, (int)pidl);
+                free(pidl);
+            }
         }
 
-        // CFolderTree::SetFolderAsRoot
+        // CFolderTree::SetFolderAsRoot: the folder of a path as the root
         public static void SetFolderAsRoot(CFolderTree* tree, ushort* pszPath)
         {
-            throw new NotImplementedException();
+            _ITEMIDLIST* pidl = CreateFromPath((IShellFolder*)(*(int*)((byte*)tree + 276)), pszPath);
+            if (pidl != null)
+            {
+                SetPIDLAsRoot(tree, (int)pidl);
+                free(pidl);
+            }
         }
 
-        // CFolderTree::SetPIDLAsRoot
+        // CFolderTree::SetPIDLAsRoot: keeps a copy of the absolute PIDL (0: the Desktop) as the root (+108); a shown tree is filled again under it, listens there and selects it
         public static void SetPIDLAsRoot(CFolderTree* tree, int pidl)
         {
-            throw new NotImplementedException();
+            _ITEMIDLIST* root = pidl != 0 ? ConcatPidls(null, (_ITEMIDLIST*)pidl, null) : null;
+            free((void*)(*(int*)((byte*)tree + 108)));
+            *(int*)((byte*)tree + 108) = (int)root;
+            if (WindowHandle(tree) != null)
+            {
+                if (*(int*)((byte*)tree + 112) != 0)
+                {
+                    listenToShellChanges(tree, true);
+                }
+                _ITEMIDLIST* select = root != null ? root : Create(2u);
+                PopulateView(tree, select, false);
+                if (select != root)
+                {
+                    free(select);
+                }
+            }
         }
 
-        // CFolderTree::GetRootPIDL
+        // CFolderTree::GetRootPIDL: the root's absolute PIDL, 0 for the Desktop
         public static int GetRootPIDL(CFolderTree* tree)
         {
-            throw new NotImplementedException();
+            return *(int*)((byte*)tree + 108);
         }
 
-        // CFolderTree::AddCustomNode
+        // CFolderTree::AddCustomNode: a node of no shell item (empty relative PIDL, no absolute one) placed as VB's TreeView places it: relation 0 first, 1 last, 2 next, 3 previous among hRelative's siblings, 4 its last child; NodeAdd
         public static _TREEITEM* AddCustomNode(CFolderTree* tree, _TREEITEM* hRelative, int relation, ushort* pszDisplayName, int iIcon, int iSelectedIcon)
         {
-            throw new NotImplementedException();
+            _TREEITEM* parent = relation == 4 ? hRelative : hRelative != null ? GetParentItem((CTreeCtrl*)tree, hRelative) : null;
+            _TREEITEM* previous = relation == 3 && hRelative != null ? GetPrevSiblingItem((CTreeCtrl*)tree, hRelative) : null;
+            int after = relation == 0 || relation == 3 && previous == null ? -65535 : relation == 2 ? (int)hRelative : relation == 3 ? (int)previous : -65534;
+            return InsertItemData(tree, parent, after, Create(2u), null, pszDisplayName, iIcon, iSelectedIcon, 0);
         }
 
         // CFolderTree::AddCustomContextMenuItem
@@ -295,10 +467,40 @@ namespace GalleNia.FolderViewControl
             throw new NotImplementedException();
         }
 
-        // CFolderTree::CreateNewFolder
+        // CFolderTree::CreateNewFolder: makes "New Folder" (else "New Folder (n)") in the selected folder, tells the shell, selects its node and with bEditNow edits its name
         public static void CreateNewFolder(CFolderTree* tree, bool bEditNow)
         {
-            throw new NotImplementedException();
+            _TREEITEM* parent = GetSelectedItem((CTreeCtrl*)tree);
+            ushort* path = (ushort*)malloc(1040u);
+            if (parent != null && ItemPidl(tree, parent) != null && SHGetPathFromIDListW(ItemPidl(tree, parent), path) != 0)
+            {
+                ushort* end = path + wcslen(path);
+                int made = 0;
+                for (int i = 1; made == 0 && i < 100; i++)
+                {
+                    fixed (char* name = i == 1 ? "/New Folder" : "/New Folder (" + i + ")")
+                    {
+                        wcscpy(end, (ushort*)name);
+                    }
+                    made = CreateDirectoryW(path, null);
+                }
+                if (made != 0)
+                {
+                    SHChangeNotify(8, 5u, path, null);
+                    _ITEMIDLIST* pidl = CreateFromPath((IShellFolder*)(*(int*)((byte*)tree + 276)), path);
+                    _TREEITEM* item = pidl != null ? FindPidl(tree, pidl, true) : null;
+                    free(pidl);
+                    if (item != null && SelectItem((CTreeCtrl*)tree, item) != 0)
+                    {
+                        EnsureVisible((CTreeCtrl*)tree, item);
+                        if (bEditNow)
+                        {
+                            SendMessageW(WindowHandle(tree), 4417u, 0u, (int)item);
+                        }
+                    }
+                }
+            }
+            free(path);
         }
 
         // CFolderTree::SetCheckBoxBitmaps
@@ -310,7 +512,7 @@ namespace GalleNia.FolderViewControl
         // CFolderTree::SelectPidl: selects the node of an absolute PIDL (none, or not in the tree: the root), filling the nodes on the way; frees the PIDL
         public static void ke(CFolderTree* tree, _ITEMIDLIST* pidl = null, bool bAdd = false)
         {
-            _TREEITEM* item = pidl != null ? FindPidl(tree, pidl) : null;
+            _TREEITEM* item = pidl != null ? FindPidl(tree, pidl, bAdd) : null;
             if (item == null)
             {
                 item = GetRootItem((CTreeCtrl*)tree);
@@ -323,7 +525,7 @@ namespace GalleNia.FolderViewControl
             free(pidl);
         }
 
-        // CFolderTree::UpdateSelectedPidl: keeps the selected node's PIDL (oldItem); true when it changed
+        // CFolderTree::UpdateSelectedPidl: keeps the selected node's PIDL (oldItem); true when it changed to a folder's
         public static bool lp(CFolderTree* tree, _TREEITEM* hItem)
         {
             _ITEMIDLIST* pidl = (_ITEMIDLIST*)(*(int*)((byte*)tl((CTreeCtrl*)tree, hItem) + 4));
@@ -334,7 +536,7 @@ namespace GalleNia.FolderViewControl
             }
             free(oldPidl);
             *(int*)((byte*)tree + 300) = pidl != null ? (int)ConcatPidls(null, pidl, null) : 0;
-            return true;
+            return pidl != null;
         }
     }
 }

@@ -10,7 +10,7 @@ namespace GalleNia.FolderViewControl
         // TreeViewCompareProc as the PFNTVCOMPARE of a TVSORTCB
         static readonly int treeViewCompareProc = GCHandle.ToIntPtr(GCHandle.Alloc(new CompareProcedure(TreeViewCompareProc))).ToInt32();
 
-        // CFolderTree::WindowProc: its message map (reflected tree notifications, WM_TIMER, WM_DESTROY)
+        // CFolderTree::WindowProc: its message map (reflected tree notifications, WM_TIMER, WM_DESTROY, the shell change message 0x401)
         public static int FolderTreeWindowProc(CWnd* wnd, uint message, uint wParam, int lParam)
         {
             CFolderTree* tree = (CFolderTree*)wnd;
@@ -45,6 +45,9 @@ namespace GalleNia.FolderViewControl
                     break;
                 case 275u:
                     OnTimer(tree, wParam);
+                    return 0;
+                case 1025u:
+                    OnShellNotify(tree, wParam, lParam);
                     return 0;
             }
             return Mfc.WndDefault(wnd);
@@ -120,6 +123,50 @@ namespace GalleNia.FolderViewControl
                 int result;
                 OnSelChanged(tree, (tagNMHDR*)nm, &result);
             }
+        }
+
+        // CFolderTree::OnShellNotify (0x401, wParam -> {pidl1, pidl2}, lParam the SHCNE_ event): a deleted or renamed item's node goes; a made or renamed item gets its node under its parent's node when that is filled, else the parent gets its expand button
+        public static void OnShellNotify(CFolderTree* tree, uint wParam, int lParam)
+        {
+            _ITEMIDLIST* pidl = (_ITEMIDLIST*)(*(int*)wParam);
+            _TREEITEM* item;
+            if ((lParam & 131093) != 0 && (item = FindPidl(tree, pidl, false, false)) != null)
+            {
+                DeleteItem((CTreeCtrl*)tree, item);
+            }
+            if ((lParam & 131083) == 0)
+            {
+                return;
+            }
+            if ((lParam & 131073) != 0)
+            {
+                pidl = (_ITEMIDLIST*)(*(int*)((byte*)wParam + 4));
+            }
+            _ITEMIDLIST* parent = ConcatPidls(null, pidl, null);
+            _ITEMIDLIST* last = parent;
+            for (_ITEMIDLIST* id = parent; *(ushort*)id != 0; id = Next(id))
+            {
+                last = id;
+            }
+            *(ushort*)last = 0;
+            _TREEITEM* hParent = FindPidl(tree, parent, false, false);
+            if (hParent != null && FindPidl(tree, pidl, false, false) == null)
+            {
+                if (GetChildItem((CTreeCtrl*)tree, hParent) != null)
+                {
+                    AddChild(tree, hParent, pidl, true);
+                }
+                else if ((lParam & 131080) != 0)
+                {
+                    tagTVITEMW* tvItem = (tagTVITEMW*)malloc(40u);
+                    *(uint*)tvItem = 80u;
+                    *(int*)((byte*)tvItem + 4) = (int)hParent;
+                    *(int*)((byte*)tvItem + 32) = 1;
+                    SetItem((CTreeCtrl*)tree, tvItem);
+                    free(tvItem);
+                }
+            }
+            free(parent);
         }
 	}
 }

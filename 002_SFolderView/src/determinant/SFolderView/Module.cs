@@ -194,103 +194,127 @@ namespace GalleNia.FolderViewControl
         { }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe _TREEITEM* so(CTreeNode* p0);
+        public static unsafe _TREEITEM* so(CTreeNode* p0)
+        { return GetParentItem(NodeTree(p0), NodeItem(p0)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe CTreeNode* sp(CTreeNode* p0, CFolderTree* p1, _TREEITEM* p2)
         { *(int*)p0 = (int)p1; *(int*)((byte*)p0 + 4) = (int)p2; return p0; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe _TREEITEM* sq(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1);
+        public static unsafe _TREEITEM* sq(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
+        { return p1 ? GetNextSiblingItem(NodeTree(p0), NodeItem(p0)) : GetPrevSiblingItem(NodeTree(p0), NodeItem(p0)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint sr(CTreeCtrl* p0, _TREEITEM* p1, uint p2);
+        public static unsafe uint sr(CTreeCtrl* p0, _TREEITEM* p1, uint p2)
+        { return (uint)SendMessageW(WindowHandle(p0), 4391u, (uint)p1, (int)p2) & p2; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int ss(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1);
+        public static unsafe int ss(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
+        { return p1 ? SendMessageW(WindowHandle(NodeTree(p0)), 4417u, 0u, (int)NodeItem(p0)) : SendMessageW(WindowHandle(NodeTree(p0)), 4374u, 0u, 0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int st(CTreeNode* p0);
+        public static unsafe int st(CTreeNode* p0)
+        { return (int)ItemPidl((CFolderTree*)NodeTree(p0), NodeItem(p0)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static extern unsafe bool su(CTreeNode* p0, int p1);
+        public static unsafe bool su(CTreeNode* p0, int p1)
+        { return SetCheck((CFolderTree*)NodeTree(p0), NodeItem(p0), p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static extern unsafe bool sv(CTreeNode* p0);
+        public static unsafe bool sv(CTreeNode* p0)
+        { return IsChecked((CFolderTree*)NodeTree(p0), NodeItem(p0)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void sw(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1);
+        public static unsafe void sw(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
+        { SetItemState(NodeTree(p0), NodeItem(p0), p1 ? 16u : 0u, 16u); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void sx(CTreeNode* p0);
+        public static unsafe void sx(CTreeNode* p0)
+        { EnsureVisible(NodeTree(p0), NodeItem(p0)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int sy(CTreeNode* p0);
+        public static unsafe int sy(CTreeNode* p0)
+        { return GetItemField(NodeTree(p0), NodeItem(p0), 2u, 24); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int sz(CTreeNode* p0, int p1);
+        public static unsafe int sz(CTreeNode* p0, int p1)
+        { return (int)sr(NodeTree(p0), NodeItem(p0), (uint)p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int ta(CTreeNode* p0);
+        public static unsafe int ta(CTreeNode* p0)
+        { return GetItemField(NodeTree(p0), NodeItem(p0), 32u, 28); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int tb(CTreeNode* p0);
+        public static unsafe int tb(CTreeNode* p0)
+        { return (int)NodeItem(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void tc(CTreeNode* p0, int p1);
+        public static unsafe void tc(CTreeNode* p0, int p1)
+        { SetItemState(NodeTree(p0), NodeItem(p0), (uint)p1 << 8, 3840u); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void td(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1);
+        public static unsafe void td(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
+        { Expand(NodeTree(p0), NodeItem(p0), p1 ? 2u : 1u); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static extern unsafe bool te(CTreeNode* p0);
+        public static unsafe bool te(CTreeNode* p0)
+        { return (sr(NodeTree(p0), NodeItem(p0), 32u) & 32u) != 0u; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static extern unsafe bool tf(CTreeNode* p0, ushort* p1, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2);
+        public static unsafe bool tf(CTreeNode* p0, ushort* p1, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2)
+        {
+            _ITEMIDLIST* pidl = ItemPidl((CFolderTree*)NodeTree(p0), NodeItem(p0));
+            _STRRET name;
+            if (pidl == null || !p2)
+            {
+                return pidl != null && SHGetPathFromIDListW(pidl, p1) != 0;
+            }
+            Shell32.ShellFolder_GetDisplayNameOf(*(IShellFolder**)((byte*)*(int*)p0 + 276), pidl, 32768u, &name);
+            wcscpy(p1, (ushort*)(*(int*)((byte*)&name + 4)));
+            free((void*)(*(int*)((byte*)&name + 4)));
+            return true;
+        }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static extern unsafe bool tg(CTreeNode* p0);
+        public static unsafe bool tg(CTreeNode* p0)
+        { return sr(NodeTree(p0), NodeItem(p0), 2u) != 0u; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static extern unsafe bool th(CTreeNode* p0);
+        public static unsafe bool th(CTreeNode* p0)
+        { return sr(NodeTree(p0), NodeItem(p0), 16u) != 0u; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static extern unsafe bool ti(CTreeNode* p0, int p1);
+        public static unsafe bool ti(CTreeNode* p0, int p1)
+        { return SendMessageW(WindowHandle(NodeTree(p0)), 4363u, (uint)p1, (int)NodeItem(p0)) != 0; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe _TREEITEM* tj(CTreeNode* p0, ushort* p1);
+        public static unsafe _TREEITEM* tj(CTreeNode* p0, ushort* p1)
+        {
+            for (_TREEITEM* child = GetChildItem(NodeTree(p0), NodeItem(p0)); child != null; child = GetNextSiblingItem(NodeTree(p0), child))
+            {
+                ATL.d* text = to(NodeTree(p0), (ATL.d*)malloc(4u), child);
+                bool found = p1 == null || wcscmp(GetStringPointer((ATL.f*)text), p1) == 0;
+                ReleaseString(text);
+                free(text);
+                if (found)
+                {
+                    return child;
+                }
+            }
+            return null;
+        }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void tk(CTreeNode* p0, int p1, int p2);
+        public static unsafe void tk(CTreeNode* p0, int p1, int p2)
+        { po(NodeTree(p0), NodeItem(p0), 34u, null, p1, p2, 0u, 0u, 0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int InterlockedIncrement(int* p0)
@@ -301,20 +325,44 @@ namespace GalleNia.FolderViewControl
         { return User32.SendMessageW(p0, p1, p2, p3); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int po(CTreeCtrl* p0, _TREEITEM* p1, uint p2, ushort* p3, int p4, int p5, uint p6, uint p7, int p8);
+        public static unsafe int po(CTreeCtrl* p0, _TREEITEM* p1, uint p2, ushort* p3, int p4, int p5, uint p6, uint p7, int p8)
+        {
+            tagTVITEMW* item = (tagTVITEMW*)malloc(40u);
+            *(uint*)item = p2;
+            *(int*)((byte*)item + 4) = (int)p1;
+            *(uint*)((byte*)item + 8) = p6;
+            *(uint*)((byte*)item + 12) = p7;
+            *(int*)((byte*)item + 16) = (int)p3;
+            *(int*)((byte*)item + 24) = p4;
+            *(int*)((byte*)item + 28) = p5;
+            *(int*)((byte*)item + 36) = p8;
+            int result = SetItem(p0, item);
+            free(item);
+            return result;
+        }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe uint tl(CTreeCtrl* p0, _TREEITEM* p1)
         { return GetItemData(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe ATL.d* tn(CTreeNode* p0, ATL.d* p1);
+        public static unsafe ATL.d* tn(CTreeNode* p0, ATL.d* p1)
+        { return to(NodeTree(p0), p1, NodeItem(p0)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe ATL.d* to(CTreeCtrl* p0, ATL.d* p1, _TREEITEM* p2);
+        public static unsafe ATL.d* to(CTreeCtrl* p0, ATL.d* p1, _TREEITEM* p2)
+        {
+            tagTVITEMW* item = (tagTVITEMW*)malloc(560u);
+            *(uint*)item = 17u;
+            *(int*)((byte*)item + 4) = (int)p2;
+            *(int*)((byte*)item + 16) = (int)((byte*)item + 40);
+            *(int*)((byte*)item + 20) = 260;
+            *(ushort*)((byte*)item + 40) = 0;
+            GetItem(p0, item);
+            ConstructString(p1, (ushort*)((byte*)item + 40), StringLength((ushort*)((byte*)item + 40)), AfxGetStringManager());
+            free(item);
+            return p1;
+        }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("ole32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -333,8 +381,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe int ExtractFolder(IShellFolder** p0, _ITEMIDLIST** p1, _ITEMIDLIST* p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe _ITEMIDLIST* CreateFromPath(IShellFolder* p0, ushort* p1);
+        public static unsafe _ITEMIDLIST* CreateFromPath(IShellFolder* p0, ushort* p1)
+        { _ITEMIDLIST* pidl; return Shell32.ShellFolder_ParseDisplayName(p0, null, null, p1, null, &pidl, null) == 0 ? pidl : null; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("ole32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -557,8 +605,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe long _time64(long* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int ui(CTreeCtrl* p0, _TREEITEM* p1);
+        public static unsafe int ui(CTreeCtrl* p0, _TREEITEM* p1)
+        { return GetItemField(p0, p1, 64u, 32); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -582,8 +630,12 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe _TREEITEM* jz(CTreeCtrl* p0, CPoint p1, uint* p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe _ITEMIDLIST* CopyITEMID(IMalloc* p0, _ITEMIDLIST* p1);
+        public static unsafe _ITEMIDLIST* CopyITEMID(IMalloc* p0, _ITEMIDLIST* p1)
+        {
+            _ITEMIDLIST* pidl = Create(*(ushort*)p1 + 2u);
+            memcpy(pidl, p1, *(ushort*)p1);
+            return pidl;
+        }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe void* memset(void* p0, int p1, uint p2)
@@ -726,28 +778,28 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe CImageList* ve(_IMAGELIST* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int SHGetSpecialFolderLocation(HWND__* p0, int p1, _ITEMIDLIST** p2);
+        public static unsafe int SHGetSpecialFolderLocation(HWND__* p0, int p1, _ITEMIDLIST** p2)
+        { return Shell32.SHGetSpecialFolderLocation(p0, p1, p2); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe void SHChangeNotify(int p0, uint p1, void* p2, void* p3);
+        public static unsafe void SHChangeNotify(int p0, uint p1, void* p2, void* p3)
+        { Shell32.SHChangeNotify(p0, p1, p2, p3); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe ushort* wcscpy(ushort* p0, ushort* p1)
         { return Crt.wcscpy(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int CreateDirectoryW(ushort* p0, _SECURITY_ATTRIBUTES* p1);
+        public static unsafe int CreateDirectoryW(ushort* p0, _SECURITY_ATTRIBUTES* p1)
+        { return Kernel32.CreateDirectoryW(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe ushort* wcscat(ushort* p0, ushort* p1)
         { return Crt.wcscat(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe int SHGetPathFromIDListW(_ITEMIDLIST* p0, ushort* p1);
+        public static unsafe int SHGetPathFromIDListW(_ITEMIDLIST* p0, ushort* p1)
+        { return Shell32.SHGetPathFromIDListW(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -827,8 +879,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe int memcmp(void* p0, void* p1, uint p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe _ITEMIDLIST* SHBrowseForFolderW(_browseinfoW* p0);
+        public static unsafe _ITEMIDLIST* SHBrowseForFolderW(_browseinfoW* p0)
+        { return Shell32.SHBrowseForFolderW(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
