@@ -9,7 +9,7 @@ using Xunit;
 using FolderModule = GalleNia.FolderViewControl.Module;
 
 // FolderView T1 (show the tree) and T2 (select) on a folder tree made for each test as the Desktop, through the control made behind the licence gate.
-public unsafe class FolderViewTests : IDisposable
+public unsafe partial class FolderViewTests : IDisposable
 {
 	// Stands in for a linked FileView: records the PIDLs AfterSelect hands it.
 	public class PidlSink : Control

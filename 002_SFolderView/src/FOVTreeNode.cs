@@ -90,7 +90,7 @@ public class FOVTreeNode
 	//The child with the display name, the first child for null
 	public unsafe FOVTreeNode GetChild(string displayName)
 	{
-		System.IntPtr a=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(displayName);
+		System.IntPtr a=displayName==null?System.IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(displayName);
 		FOVTreeNode ret=Wrap(Module.tj(node,(ushort *)a.ToPointer()));
 		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(a);
 		return(ret);

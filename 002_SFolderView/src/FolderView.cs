@@ -949,7 +949,7 @@ public partial class FolderView : Control
 	public unsafe bool SelectNode(string iPath,PIDL iPidl,bool iAdd)
 	{
 		System.IntPtr a;
-		a=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
+		a=iPath==null?IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
 		ushort * pwsz;
 		pwsz = (ushort *)a.ToPointer();
 		int lpifq;
@@ -970,7 +970,7 @@ public partial class FolderView : Control
 	public unsafe bool SelectChild(string iPath,PIDL iPidl)
 	{
 		System.IntPtr a;
-		a=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
+		a=iPath==null?IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
 		ushort * pwsz;
 		pwsz = (ushort *)a.ToPointer();
 		int lpifq;
@@ -991,7 +991,7 @@ public partial class FolderView : Control
 	public unsafe FOVTreeNode GetNode(string iPath,PIDL iPidl,bool iAdd)
 	{
 		System.IntPtr a;
-		a=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
+		a=iPath==null?IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
 		ushort * pwsz;
 		pwsz = (ushort *)a.ToPointer();
 		_TREEITEM * ret;

@@ -458,7 +458,10 @@ namespace GalleNia.FolderViewControl
             _TREEITEM* parent = relation == 4 ? hRelative : hRelative != null ? GetParentItem((CTreeCtrl*)tree, hRelative) : null;
             _TREEITEM* previous = relation == 3 && hRelative != null ? GetPrevSiblingItem((CTreeCtrl*)tree, hRelative) : null;
             int after = relation == 0 || relation == 3 && previous == null ? -65535 : relation == 2 ? (int)hRelative : relation == 3 ? (int)previous : -65534;
-            return InsertItemData(tree, parent, after, Create(2u), null, pszDisplayName, iIcon, iSelectedIcon, 0);
+            ushort* text = wcscpy((ushort*)malloc(wcslen(pszDisplayName) * 2u + 2u), pszDisplayName);
+            _TREEITEM* item = InsertItemData(tree, parent, after, Create(2u), null, text, iIcon, iSelectedIcon, 0);
+            free(text);
+            return item;
         }
 
         // CFolderTree::AddCustomContextMenuItem
