@@ -126,6 +126,7 @@ namespace GalleNia.FolderViewControl
         }
 
         // CFolderTree::OnShellNotify (0x401, wParam -> {pidl1, pidl2}, lParam the SHCNE_ event): a deleted or renamed item's node goes; a made or renamed item gets its node under its parent's node when that is filled, else the parent gets its expand button
+        // (SHCNE_RENAMEITEM 1, CREATE 2, DELETE 4, MKDIR 8, RMDIR 0x10, RENAMEFOLDER 0x20000)
         public static void OnShellNotify(CFolderTree* tree, uint wParam, int lParam)
         {
             _ITEMIDLIST* pidl = (_ITEMIDLIST*)(*(int*)wParam);
