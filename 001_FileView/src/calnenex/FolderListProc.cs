@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 
 partial class Module {
             static readonly unsafe WindowProcedure folderListProc = FolderListProc;
-            static bool listeningToShell;
             // ListViewCompareProc as the PFNLVCOMPARE of LVM_SORTITEMSEX
             static readonly int listViewCompareProc = GCHandle.ToIntPtr(GCHandle.Alloc(new CompareProcedure(ListViewCompareProc))).ToInt32();
 
@@ -107,20 +106,5 @@ partial class Module {
             SendMessageW(hHeader, 0x1206 /*HDM_HITTEST*/, 0, (int) hti);
             mp(&b->m_thisPointerHolder).FireHeaderRightClick((hti[3] < 0) ? 1 /*Background*/ : 0 /*Column*/, hti[3], hti[0], hti[1]);
             free(hti);
-            }
-
-            // delivers a shell change notification to the FileView window that registered for it, on that window's thread
-            static unsafe void ShellChanged(int hWnd, uint msg, int wParam, int lParam)
-            {
-            System.Windows.Forms.Control view = System.Windows.Forms.Control.FromHandle((IntPtr) hWnd) as GalleNia.FileViewControl.FileView;
-            if ((view == null) || !view.IsHandleCreated)
-            {	return;
-            }
-            try
-            {	view.Invoke((Action) (() => SendMessageW((HWND__*) hWnd, msg, (uint) wParam, lParam)));
-            }
-            catch (Exception e) when (e is ObjectDisposedException || e is InvalidOperationException)
-            {
-            }
             }
 }
