@@ -129,7 +129,7 @@ public unsafe partial class FileViewTests : IDisposable
 			DoubleClick("sub");
 			Assert.Equal(new[] { "BeforeFill", "Add deep", "Add inner.txt", "AfterFill", "Changed" }, events);
 			DoubleClick("inner.txt");
-			for (DateTime end = DateTime.Now.AddSeconds(10); !File.Exists(opened) && DateTime.Now < end; )
+			for (DateTime end = DateTime.Now.AddSeconds(10); (!File.Exists(opened) || File.ReadAllText(opened) == "") && DateTime.Now < end; )
 				Application.DoEvents();
 			Assert.Equal(Path.Combine(desktop, "sub", "inner.txt"), File.ReadAllText(opened).Trim());
 			view.GoUp();
