@@ -392,6 +392,7 @@ sealed unsafe class ListViewHost : WindowHost
 		byte* nm = (byte*)Crt.malloc(36 + TextChars * 2);
 		*(int*)(nm + 12) = 1;
 		*(int*)(nm + 16) = (int)(nm + 36);
+		*(char*)(nm + 36) = '\0';
 		*(int*)(nm + 20) = TextChars;
 		*(int*)(nm + 24) = lvi.Index;
 		*(int*)(nm + 32) = ItemOf(lvi).Param;

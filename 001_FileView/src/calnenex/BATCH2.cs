@@ -177,12 +177,10 @@ partial class Module {
             public static extern unsafe void zv(
                 COleDataSource* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int DeleteObject(
-                void* p0);
+            public static unsafe int DeleteObject(
+                void* p0)
+            { return Gdi32.DeleteObject(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -240,12 +238,10 @@ partial class Module {
                 CListItem* p0)
             { }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int zy(
-                CListItem* p0);
+            public static unsafe int zy(
+                CListItem* p0)
+            { return *(System.Int32*)((System.Int32) p0 + 4); }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
@@ -264,200 +260,187 @@ partial class Module {
                 ushort* p1, 
                 ushort* p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aaa(
-                CListItem* p0);
+            public static unsafe int aaa(
+                CListItem* p0)
+            {	tagLVITEMW* lvi;
+            int nImage;
+            lvi = ItemStruct(zy(p0), 2, 0);
+            xo((CListCtrl*) *(System.Int32*) p0, lvi);
+            nImage = *(System.Int32*)((System.Int32) lvi + 28);
+            free(lvi);
+            return nImage;
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aab(
+            public static unsafe void aab(
                 CListItem* p0, 
-                int p1);
+                int p1)
+            {	tagLVITEMW* lvi;
+            lvi = ItemStruct(zy(p0), 2, 0);
+            *(System.Int32*)((System.Int32) lvi + 28) = p1;
+            xn((CListCtrl*) *(System.Int32*) p0, lvi);
+            free(lvi);
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aac(
+            public static unsafe int aac(
                 CListItem* p0, 
-                int p1);
+                int p1)
+            {	_SHFILEINFOW* sfi;
+            int attribs;
+            sfi = ItemFileInfo(p0, 0x800 /*SHGFI_ATTRIBUTES*/ | 0x20000 /*SHGFI_ATTR_SPECIFIED*/, (uint) p1);
+            attribs = *(System.Int32*)((System.Int32) sfi + 8);
+            free(sfi);
+            return attribs;
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static extern unsafe bool aad(
-                CListItem* p0);
+            public static unsafe bool aad(
+                CListItem* p0)
+            { return vw((CListCtrl*) *(System.Int32*) p0, zy(p0), 2) != 0; }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aae(
+            public static unsafe void aae(
                 CListItem* p0, 
-                bool p1);
+                bool p1)
+            { abl((CListCtrl*) *(System.Int32*) p0, zy(p0), p1 ? 2u : 0u, 2); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aaf(
-                CListItem* p0);
+            public static unsafe int aaf(
+                CListItem* p0)
+            { return (int) (vw((CListCtrl*) *(System.Int32*) p0, zy(p0), 0xF00) >> 8); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aag(
+            public static unsafe void aag(
                 CListItem* p0, 
-                int p1);
+                int p1)
+            { abl((CListCtrl*) *(System.Int32*) p0, zy(p0), (uint) p1 << 8, 0xF00); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aah(
+            public static unsafe void aah(
                 CListItem* p0, 
                 ushort* p1, 
                 int p2, 
-                ushort* p3);
+                ushort* p3)
+            {	tagLVITEMW* lvi;
+            ATL.g* str;
+            str = LowString(p3);
+            lvi = ItemStruct(zy(p0), 1, ColumnOf(p0, p1, p2));
+            *(System.Int32*)((System.Int32) lvi + 20) = (System.Int32) ly((ATL.j*) str);
+            SendMessageW((HWND__*) *(System.Int32*)(*(System.Int32*) p0 + 28), 4212, (uint) zy(p0), (int) lvi);
+            free(lvi);
+            FreeString(str);
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aai(
-                CListItem* p0);
+            public static unsafe int aai(
+                CListItem* p0)
+            {	LVITEMDATA* data;
+            data = ItemDataOf((CFolderList*) *(System.Int32*) p0, zy(p0));
+            return (data == null) ? 0 : *(System.Int32*)((System.Int32) data + 4);
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aaj(
+            public static unsafe void aaj(
                 CListItem* p0, 
-                ushort* p1);
+                ushort* p1)
+            { aah(p0, null, 0, p1); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aak(
+            public static unsafe void aak(
                 CListItem* p0, 
-                bool p1);
+                bool p1)
+            { abl((CListCtrl*) *(System.Int32*) p0, zy(p0), p1 ? 1u : 0u, 1); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static extern unsafe bool aal(
-                CListItem* p0);
+            public static unsafe bool aal(
+                CListItem* p0)
+            { return vw((CListCtrl*) *(System.Int32*) p0, zy(p0), 1) != 0; }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aam(
-                CListItem* p0);
+            public static unsafe void aam(
+                CListItem* p0)
+            { SendMessageW((HWND__*) *(System.Int32*)(*(System.Int32*) p0 + 28), 4214, (uint) zy(p0), 0); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aan(
+            public static unsafe void aan(
                 CListItem* p0, 
-                int p1);
+                int p1)
+            { abl((CListCtrl*) *(System.Int32*) p0, zy(p0), (p1 != 0) ? 4u : 0u, 4); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aao(
-                CListItem* p0);
+            public static unsafe int aao(
+                CListItem* p0)
+            { return (vw((CListCtrl*) *(System.Int32*) p0, zy(p0), 4) != 0) ? 1 : 0; }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aap(
+            public static unsafe void aap(
                 CListItem* p0, 
-                bool p1);
+                bool p1)
+            { acr((CListCtrl*) *(System.Int32*) p0, zy(p0), p1 ? 1 : 0); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static extern unsafe bool aaq(
-                CListItem* p0);
+            public static unsafe bool aaq(
+                CListItem* p0)
+            { return (vw((CListCtrl*) *(System.Int32*) p0, zy(p0), 0xF000) >> 12) == 2; }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static extern unsafe bool aar(
-                CListItem* p0);
+            public static unsafe bool aar(
+                CListItem* p0)
+            { return ni((CFolderList*) *(System.Int32*) p0, (uint) aac(p0, 0x20000000 /*SFGAO_FOLDER*/ | 0x40000000 /*SFGAO_FILESYSTEM*/ | 0x400000 /*SFGAO_STREAM*/)) != 0; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int InterlockedIncrement(
                 int* p0)
             { return Kernel32.InterlockedIncrement(p0); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aas(
+            public static unsafe void aas(
                 CListItem* p0, 
-                int p1);
+                int p1)
+            { abl((CListCtrl*) *(System.Int32*) p0, zy(p0), (p1 != 0) ? 8u : 0u, 8); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aat(
-                CListItem* p0);
+            public static unsafe void aat(
+                CListItem* p0)
+            { xl((CListCtrl*) *(System.Int32*) p0, zy(p0)); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int InterlockedDecrement(
                 int* p0)
             { return Kernel32.InterlockedDecrement(p0); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aau(
-                CListItem* p0);
+            public static unsafe void aau(
+                CListItem* p0)
+            { vr((CListCtrl*) *(System.Int32*) p0, zy(p0)); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static extern unsafe bool aav(
+            public static unsafe bool aav(
                 CListItem* p0, 
-                int p1);
+                int p1)
+            { return xp((CListCtrl*) *(System.Int32*) p0, zy(p0), p1) != 0; }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe HICON__* aaw(
+            public static unsafe HICON__* aaw(
                 CListItem* p0, 
-                int p1);
+                int p1)
+            {	CFolderList* b;
+            b = (CFolderList*) *(System.Int32*) p0;
+            return Comctl32.ImageList_GetIcon((_IMAGELIST*) ((p1 == 0) ? b->m_normalImageList.ImageList : (p1 == 1) ? b->m_smallImageList.ImageList :
+            b->m_thumbnailImageList.ImageList), aaa(p0), 0);
+            }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -485,38 +468,51 @@ partial class Module {
                 CListCtrl* p0, 
                 int p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ATL.g* aay(
+            public static unsafe ATL.g* aay(
                 CListItem* p0, 
-                ATL.g* p1);
+                ATL.g* p1)
+            {
+            lo(p1);
+            return lv(p1, ItemText(p0, 0));
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ATL.g* aaz(
+            public static unsafe ATL.g* aaz(
                 CListItem* p0, 
-                ATL.g* p1);
+                ATL.g* p1)
+            {	LVITEMDATA* data;
+            ushort* path;
+            path = (ushort*) malloc(520);
+            *path = 0;
+            data = ItemDataOf((CFolderList*) *(System.Int32*) p0, zy(p0));
+            if ((data != null) && (*(System.Int32*)((System.Int32) data + 4) != 0))
+            {	SHGetPathFromIDListW((_ITEMIDLIST*) *(System.Int32*)((System.Int32) data + 4), path);
+            }
+            lo(p1);
+            lv(p1, path);
+            free(path);
+            return p1;
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ATL.g* aba(
+            public static unsafe ATL.g* aba(
                 CListItem* p0, 
-                ATL.g* p1);
+                ATL.g* p1)
+            {	_SHFILEINFOW* sfi;
+            sfi = ItemFileInfo(p0, 0x400 /*SHGFI_TYPENAME*/, 0);
+            lo(p1);
+            lv(p1, (ushort*) ((System.Int32) sfi + 532));
+            free(sfi);
+            return p1;
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ushort* abb(
+            public static unsafe ushort* abb(
                 CListItem* p0, 
                 ushort* p1, 
-                int p2);
+                int p2)
+            { return ItemText(p0, ColumnOf(p0, p1, p2)); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -656,15 +652,21 @@ partial class Module {
             public static extern unsafe void abk(
                 COleDropTarget* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int abl(
+            public static unsafe int abl(
                 CListCtrl* p0, 
                 int p1, 
                 uint p2, 
-                uint p3);
+                uint p3)
+            {	tagLVITEMW* lvi;
+            int result;
+            lvi = ItemStruct(p1, 8, 0);
+            *(System.UInt32*)((System.Int32) lvi + 12) = p2;
+            *(System.UInt32*)((System.Int32) lvi + 16) = p3;
+            result = SendMessageW((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), 4139, (uint) p1, (int) lvi);
+            free(lvi);
+            return result;
+            }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1445,14 +1447,12 @@ partial class Module {
             public static extern unsafe CWnd* acq(
                 CWnd* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int acr(
+            public static unsafe int acr(
                 CListCtrl* p0, 
                 int p1, 
-                int p2);
+                int p2)
+            { return abl(p0, p1, (uint) ((p2 != 0) ? 2 : 1) << 12, 0xF000); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1545,12 +1545,10 @@ partial class Module {
                 CWindowDC* p0, 
                 CWnd* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int DestroyIcon(
-                HICON__* p0);
+            public static unsafe int DestroyIcon(
+                HICON__* p0)
+            { return User32.DestroyIcon(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -3249,7 +3247,7 @@ partial class Module {
             if (((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 24) ^
             *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 20)) & 2) != 0)
             {	*pResult =
-            ((!mp((m* )((System.Int32) (System.Int32) b + 80)).
+            ((mp((m* )((System.Int32) (System.Int32) b + 80)).
             FireBeforeSelectionChangeInt(*(System.Int32*)((System.Int32) (System.Int32)
             pNMHDR + 12))) ? 1 : 0);
             }
@@ -4681,7 +4679,7 @@ partial class Module {
 
             tmp = new IntPtr((void*) hIcon);
             icon =
-            System.Drawing.Icon.FromHandle(tmp);
+            (System.Drawing.Icon) Gdi32.IconOf((void*) tmp).Clone();
             rtnVal = (System.Drawing.Icon) icon.Clone();
             icon.Dispose();
             DestroyIcon(hIcon);

@@ -149,6 +149,7 @@ partial class Module {
             SHGetFileInfoW((ushort*) *(int*)((int) data + 4), 0, sfi, 692, 0x4000 /*SHGFI_SYSICONINDEX*/ | 0x8 /*SHGFI_PIDL*/ | 0x1 /*SHGFI_SMALLICON*/);
             memset(lvi, 0, 60);
             *(int*) lvi = 7 /*LVIF_TEXT | LVIF_IMAGE | LVIF_PARAM*/;
+            CheckBoxState(b, lvi);
             *(int*)((int) lvi + 4) = wj((CListCtrl*) b);
             *(int*)((int) lvi + 20) = *(int*)((int) str + 4);
             *(int*)((int) lvi + 28) = *(int*)((int) sfi + 4);
@@ -334,10 +335,21 @@ partial class Module {
             nj(b, ConcatPidls(null, (_ITEMIDLIST*) lpi), 1);
             }
 
-            // CFolderList::GetItemFromName
+            // CFolderList::GetItemFromName: the index of the item whose display name is name, or -1
             public static unsafe int qb(CFolderList* b, ushort* name)
-            {
-            throw new NotImplementedException();
+            {	int* lvfi;
+            ATL.g* str;
+            int nItem;
+
+            str = LowString(name);
+            lvfi = (int*) malloc(24);
+            memset(lvfi, 0, 24);
+            lvfi[0] = 2 /*LVFI_STRING*/;
+            lvfi[1] = (int) ly((ATL.j*) str);
+            nItem = SendMessageW(b->m_hWnd, 0x1053 /*LVM_FINDITEMW*/, 0xFFFFFFFF, (int) lvfi);
+            free(lvfi);
+            FreeString(str);
+            return nItem;
             }
 
             // CFolderList::SortByColumn
@@ -364,10 +376,26 @@ partial class Module {
             throw new NotImplementedException();
             }
 
-            // CFolderList::AddCustomItem
+            // CFolderList::AddCustomItem: adds an item of the program's own (no PIDL) with a display name and an icon index at the end of the list
             public static unsafe int ql(CFolderList* b, ushort* displayName, int iconIndex)
-            {
-            throw new NotImplementedException();
+            {	LVITEMDATA* data;
+            tagLVITEMW* lvi;
+            ATL.g* str;
+            int nItem;
+
+            data = nl((LVITEMDATA*) @new(12));
+            *(int*) data = 0;
+            *(int*)((int) data + 4) = 0;
+            str = LowString(displayName);
+            lvi = ItemStruct(wj((CListCtrl*) b), 7 /*LVIF_TEXT | LVIF_IMAGE | LVIF_PARAM*/, 0);
+            CheckBoxState(b, lvi);
+            *(int*)((int) lvi + 20) = (int) ly((ATL.j*) str);
+            *(int*)((int) lvi + 28) = iconIndex;
+            *(int*)((int) lvi + 32) = (int) data;
+            nItem = wh((CListCtrl*) b, lvi);
+            free(lvi);
+            FreeString(str);
+            return nItem;
             }
 
             // CFolderList::CreateNewFolder
@@ -430,10 +458,45 @@ partial class Module {
             throw new NotImplementedException();
             }
 
-            // CFolderList::SetCheckBoxBitmaps
+            // CFolderList::SetCheckBoxBitmaps: the check boxes (state image 1 unchecked, 2 checked) from a strip of boxes checkBoxWidth wide on crTransparent
+            // (checked, then unchecked, each normal, focused, hover), else those shown or the system's; none while they are hidden
             public static unsafe void rj(CFolderList* b, HBITMAP__* hBitmap, int checkBoxWidth, uint crTransparent)
-            {
-            throw new NotImplementedException();
+            {	_IMAGELIST* himl;
+            HICON__* hChecked;
+            HICON__* hUnchecked;
+            int nItem;
+
+            if (b->m_hWnd == 0)
+            {	return;
+            }
+            himl = null;
+            if (b->m_showItemCheckBoxes)
+            {	if (hBitmap != null)
+            {	himl = Comctl32.ImageList_Create(checkBoxWidth, checkBoxWidth, 0x21 /*ILC_COLOR32 | ILC_MASK*/, 6, 0);
+            ImageList_AddMasked((int) himl, hBitmap, crTransparent);
+            hChecked = Comctl32.ImageList_GetIcon(himl, 0, 0);
+            hUnchecked = Comctl32.ImageList_GetIcon(himl, 3, 0);
+            ImageList_ReplaceIcon((int) himl, 0, hUnchecked);
+            ImageList_ReplaceIcon((int) himl, 1, hChecked);
+            DestroyIcon(hChecked);
+            DestroyIcon(hUnchecked);
+            }
+            else if (SendMessageW(b->m_hWnd, 0x1002 /*LVM_GETIMAGELIST*/, 2 /*LVSIL_STATE*/, 0) != 0)
+            {	return;
+            }
+            else
+            {	hBitmap = User32.LoadBitmapW(null, (ushort*) 32759 /*OBM_CHECKBOXES*/);
+            himl = Comctl32.ImageList_Create(13, 13, 0x21, 4, 0);
+            ImageList_Add((int) himl, hBitmap, 0);
+            DeleteObject(hBitmap);
+            }
+            for (nItem = wj((CListCtrl*) b) - 1; nItem >= 0; nItem--)
+            {	if (vw((CListCtrl*) b, nItem, 0xF000) == 0)
+            {	abl((CListCtrl*) b, nItem, 0x1000, 0xF000);
+            }
+            }
+            }
+            Comctl32.ImageList_Destroy((_IMAGELIST*) SendMessageW(b->m_hWnd, 0x1003 /*LVM_SETIMAGELIST*/, 2 /*LVSIL_STATE*/, (int) himl));
             }
 
             // CFolderList::InitThumbnailImageList: puts the standard images into the new thumbnail image list

@@ -23,6 +23,24 @@ partial class Module {
             case -103 /*LVN_DELETEITEM*/:
             OnDeleteItem(b, (tagNMHDR*) lParam, &result);
             return result;
+            case -100 /*LVN_ITEMCHANGING*/:
+            om(b, (tagNMHDR*) lParam, &result);
+            return result;
+            case -101 /*LVN_ITEMCHANGED*/:
+            pl(b, (tagNMHDR*) lParam, &result);
+            return result;
+            case -2 /*NM_CLICK*/:
+            OnClick(b, (tagNMHDR*) lParam, &result);
+            return result;
+            case -5 /*NM_RCLICK*/:
+            OnRClick(b, (tagNMHDR*) lParam, &result);
+            return result;
+            case -155 /*LVN_KEYDOWN*/:
+            OnKeyDown(b, (tagNMHDR*) lParam, &result);
+            return result;
+            case -158 /*LVN_GETINFOTIPW*/:
+            OnGetInfoTip(b, (tagNMHDR*) lParam, &result);
+            return result;
             }
             break;
             case 0x0002 /*WM_DESTROY*/:
@@ -67,6 +85,71 @@ partial class Module {
             free(path);
             }
             free(sfi);
+            }
+
+            // CFolderList::OnClick: a click on an item's check box checks or unchecks it (os); ItemClick
+            public static unsafe void OnClick(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            {	int* hit;
+            int nItem;
+
+            *pResult = 0;
+            nItem = *(int*)((int) pNMHDR + 12);
+            if (nItem < 0)
+            {	return;
+            }
+            if (b->m_showItemCheckBoxes)
+            {	hit = (int*) malloc(24);
+            hit[0] = *(int*)((int) pNMHDR + 32);
+            hit[1] = *(int*)((int) pNMHDR + 36);
+            SendMessageW(b->m_hWnd, 0x1012 /*LVM_HITTEST*/, 0, (int) hit);
+            if ((hit[2] & 8 /*LVHT_ONITEMSTATEICON*/) != 0)
+            {	os(b, nItem);
+            }
+            free(hit);
+            }
+            mp(&b->m_thisPointerHolder).FireItemClickInt(nItem);
+            }
+
+            // CFolderList::OnRClick: ItemRightClick, whose handler may keep the menu back
+            public static unsafe void OnRClick(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            {	int nItem;
+
+            nItem = *(int*)((int) pNMHDR + 12);
+            *pResult = ((nItem >= 0) && mp(&b->m_thisPointerHolder).FireItemRightClickInt(nItem)) ? 1 : 0;
+            }
+
+            // CFolderList::OnKeyDown: Space checks or unchecks the focused item (os)
+            public static unsafe void OnKeyDown(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            {	int nItem;
+
+            *pResult = 0;
+            if ((*(ushort*)((int) pNMHDR + 12) == 32 /*VK_SPACE*/) && b->m_showItemCheckBoxes)
+            {	nItem = we((CListCtrl*) b, -1, 1 /*LVNI_FOCUSED*/);
+            if (nItem >= 0)
+            {	os(b, nItem);
+            }
+            }
+            }
+
+            // CFolderList::OnGetInfoTip: the tip of the item under the mouse is the one GetInfoTip leaves
+            public static unsafe void OnGetInfoTip(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            {	ATL.g* tip;
+            ushort* pszText;
+            int cchTextMax;
+            int nLength;
+
+            *pResult = 0;
+            pszText = (ushort*) *(int*)((int) pNMHDR + 16);
+            cchTextMax = *(int*)((int) pNMHDR + 20);
+            tip = LowString(pszText);
+            mp(&b->m_thisPointerHolder).FireGetInfoTip(*(int*)((int) pNMHDR + 24), (ATL.CString*) tip);
+            nLength = lx(ly((ATL.j*) tip));
+            if (nLength > cchTextMax - 1)
+            {	nLength = cchTextMax - 1;
+            }
+            memcpy(pszText, ly((ATL.j*) tip), (uint) nLength * 2);
+            pszText[nLength] = 0;
+            FreeString(tip);
             }
 
             // CFolderList::OnDeleteItem: frees the item's LVITEMDATA and its PIDLs

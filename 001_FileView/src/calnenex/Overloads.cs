@@ -17,25 +17,25 @@ partial class Module {
             // ImageList_Add to an image list handle kept in an int
             public static unsafe int ImageList_Add(int himl, HBITMAP__* hbmImage, int hbmMask)
             {
-            return ImageList_Add((_IMAGELIST*) himl, hbmImage, (HBITMAP__*) hbmMask);
+            return Comctl32.ImageList_Add((_IMAGELIST*) himl, hbmImage, (HBITMAP__*) hbmMask);
             }
 
             // ImageList_AddMasked to an image list handle kept in an int
             public static unsafe int ImageList_AddMasked(int himl, HBITMAP__* hbmImage, uint crMask)
             {
-            return ImageList_AddMasked((_IMAGELIST*) himl, hbmImage, crMask);
+            return Comctl32.ImageList_AddMasked((_IMAGELIST*) himl, hbmImage, crMask);
             }
 
             // ImageList_ReplaceIcon of an image list handle kept in an int
             public static unsafe int ImageList_ReplaceIcon(int himl, int i, HICON__* hicon)
             {
-            return ImageList_ReplaceIcon((_IMAGELIST*) himl, i, hicon);
+            return Comctl32.ImageList_ReplaceIcon((_IMAGELIST*) himl, i, hicon);
             }
 
             // ImageList_SetOverlayImage of an image list handle kept in an int
             public static unsafe int ImageList_SetOverlayImage(int himl, int iImage, int iOverlay)
             {
-            return ImageList_SetOverlayImage((_IMAGELIST*) himl, iImage, iOverlay);
+            return Comctl32.ImageList_SetOverlayImage((_IMAGELIST*) himl, iImage, iOverlay);
             }
 
             // CSimpleStringT::operator= (PCXSTR) on a CString seen as CSimpleString

@@ -1,0 +1,107 @@
+// Helpers of CListItem (which names an item of the list: the CFolderList at 0, the item's index at 4), of the items' check boxes, and CStrings in low memory.
+using System;
+
+partial class Module {
+            static unsafe ushort* itemText;
+
+            // an LVITEMW in low memory for item nItem, its subitem subItem and the fields of mask; the caller frees it
+            public static unsafe tagLVITEMW* ItemStruct(int nItem, uint mask, int subItem)
+            {	tagLVITEMW* lvi;
+
+            lvi = (tagLVITEMW*) malloc(60);
+            memset(lvi, 0, 60);
+            *(uint*) lvi = mask;
+            *(int*)((int) lvi + 4) = nItem;
+            *(int*)((int) lvi + 8) = subItem;
+            return lvi;
+            }
+
+            // the item's text in a column (subItem, -1: none), in a buffer the next call reuses
+            public static unsafe ushort* ItemText(CListItem* b, int subItem)
+            {	tagLVITEMW* lvi;
+
+            if (itemText == null)
+            {	itemText = (ushort*) malloc(2048);
+            }
+            *itemText = 0;
+            if (subItem >= 0)
+            {	lvi = ItemStruct(zy(b), 1 /*LVIF_TEXT*/, subItem);
+            *(int*)((int) lvi + 20) = (int) itemText;
+            *(int*)((int) lvi + 24) = 1024;
+            SendMessageW((HWND__*) *(int*)(*(int*) b + 28), 0x1073 /*LVM_GETITEMTEXTW*/, (uint) zy(b), (int) lvi);
+            free(lvi);
+            }
+            return itemText;
+            }
+
+            // the index of the list's column named name, else index when no name is given; -1 for a name the list does not show
+            public static unsafe int ColumnOf(CListItem* b, ushort* name, int index)
+            {	int* col;
+            ushort* text;
+            int nCol;
+
+            if ((name == null) || (*name == 0))
+            {	return index;
+            }
+            col = (int*) malloc(32);
+            text = (ushort*) malloc(520);
+            for (nCol = 0; ; nCol++)
+            {	memset(col, 0, 32);
+            col[0] = 4 /*LVCF_TEXT*/;
+            col[3] = (int) text;
+            col[4] = 260;
+            if (SendMessageW((HWND__*) *(int*)(*(int*) b + 28), 0x105F /*LVM_GETCOLUMNW*/, (uint) nCol, (int) col) == 0)
+            {	nCol = -1;
+            break;
+            }
+            if (wcscmp(text, name) == 0)
+            {	break;
+            }
+            }
+            free(text);
+            free(col);
+            return nCol;
+            }
+
+            // the item's SHFILEINFOW for flags, dwAttributes (at 8) preset to attribs; all zero for an item without a PIDL; the caller frees it
+            public static unsafe _SHFILEINFOW* ItemFileInfo(CListItem* b, uint flags, uint attribs)
+            {	LVITEMDATA* data;
+            _SHFILEINFOW* sfi;
+
+            sfi = (_SHFILEINFOW*) malloc(692);
+            memset(sfi, 0, 692);
+            *(uint*)((int) sfi + 8) = attribs;
+            data = ItemDataOf((CFolderList*) *(int*) b, zy(b));
+            if ((data == null) || (*(int*)((int) data + 4) == 0) ||
+            (SHGetFileInfoW((ushort*) *(int*)((int) data + 4), 0, sfi, 692, flags | 0x8 /*SHGFI_PIDL*/) == 0))
+            {	memset(sfi, 0, 692);
+            }
+            return sfi;
+            }
+
+            // an item to insert (its LVITEMW) gets an unchecked box while check boxes are shown
+            public static unsafe void CheckBoxState(CFolderList* b, tagLVITEMW* lvi)
+            {
+            if (b->m_showItemCheckBoxes)
+            {	*(int*) lvi |= 8 /*LVIF_STATE*/;
+            *(int*)((int) lvi + 12) = 0x1000 /*INDEXTOSTATEIMAGEMASK(1)*/;
+            *(int*)((int) lvi + 16) = 0xF000 /*LVIS_STATEIMAGEMASK*/;
+            }
+            }
+
+            // a CString in low memory holding text (which may lie anywhere); FreeString ends it
+            public static unsafe ATL.g* LowString(ushort* text)
+            {	ATL.g* str;
+
+            str = (ATL.g*) malloc(4);
+            lo(str);
+            lv(str, text);
+            return str;
+            }
+
+            public static unsafe void FreeString(ATL.g* str)
+            {
+            lz(str);
+            free(str);
+            }
+}
