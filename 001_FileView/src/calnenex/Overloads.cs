@@ -17,7 +17,7 @@ partial class Module {
             // ImageList_Add to an image list handle kept in an int
             public static unsafe int ImageList_Add(int himl, HBITMAP__* hbmImage, int hbmMask)
             {
-            return Comctl32.ImageList_Add((_IMAGELIST*) himl, hbmImage, (HBITMAP__*) hbmMask);
+            return ImageList_Add((_IMAGELIST*) himl, hbmImage, (HBITMAP__*) hbmMask);
             }
 
             // ImageList_AddMasked to an image list handle kept in an int
