@@ -67,7 +67,8 @@ sealed unsafe class ListViewHost : WindowHost
 	CWnd* headerWnd;
 	int style = -1, exStyle, view, quiet, normalList, smallList, stateList, headerList, iconSpacing = 75 | 75 << 16;
 	uint bkColor = User32.GetSysColor(5), textColor = User32.GetSysColor(8), textBkColor = User32.GetSysColor(5);
-	ListViewItem applying, focused, hot;
+	ListViewItem applying, focused, hot, changing;
+	uint changingState;
 	Point clickAt, pointer, headerAt;
 	bool clickPending, rclickPending, headerRclick, headerRight, doubleClicking, menuHandled;
 
@@ -188,9 +189,12 @@ sealed unsafe class ListViewHost : WindowHost
 		}
 	}
 
-	// The item's state: selection and focus from the ListView, the check box's state image index when it shows check boxes, the rest as set.
+	// The item's state: selection and focus from the ListView, the check box's state image index when it shows check boxes, the rest as set;
+	// while LVN_ITEMCHANGING asks about a change the ListView made, the state before it.
 	uint State(ListViewItem lvi)
 	{
+		if (lvi == changing)
+			return changingState;
 		uint state = ItemOf(lvi).State & ~(LVIS_SELECTED | LVIS_FOCUSED) | (lvi.Selected ? LVIS_SELECTED : 0) | (lvi.Focused ? LVIS_FOCUSED : 0);
 		if (list.CheckBoxes)
 			state = state & ~LVIS_STATEIMAGEMASK | (lvi.Checked ? 0x2000 : (state & LVIS_STATEIMAGEMASK) == 0x2000 ? 0x1000 : state & LVIS_STATEIMAGEMASK);
@@ -244,7 +248,11 @@ sealed unsafe class ListViewHost : WindowHost
 		if (now == was)
 			return;
 		item.Notified = now;
-		if (NotifyList(LVN_ITEMCHANGING, lvi.Index, 0, now | rest, was | rest, LVIF_STATE) != 0)
+		changing = lvi;
+		changingState = was | rest;
+		int refuse = NotifyList(LVN_ITEMCHANGING, lvi.Index, 0, now | rest, was | rest, LVIF_STATE);
+		changing = null;
+		if (refuse != 0)
 		{
 			item.Notified = was;
 			quiet++;

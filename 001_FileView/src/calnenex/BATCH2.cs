@@ -328,7 +328,7 @@ partial class Module {
             {	tagLVITEMW* lvi;
             ATL.g* str;
             str = LowString(p3);
-            lvi = ItemStruct(zy(p0), 1, ColumnOf(p0, p1, p2));
+            lvi = ItemStruct(zy(p0), 1, FindColumn((CFolderList*) *(System.Int32*) p0, p1, p2));
             *(System.Int32*)((System.Int32) lvi + 20) = (System.Int32) ly((ATL.j*) str);
             SendMessageW((HWND__*) *(System.Int32*)(*(System.Int32*) p0 + 28), 4212, (uint) zy(p0), (int) lvi);
             free(lvi);
@@ -512,7 +512,7 @@ partial class Module {
                 CListItem* p0, 
                 ushort* p1, 
                 int p2)
-            { return ItemText(p0, ColumnOf(p0, p1, p2)); }
+            { return ItemText(p0, FindColumn((CFolderList*) *(System.Int32*) p0, p1, p2)); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |

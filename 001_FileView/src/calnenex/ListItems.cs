@@ -34,35 +34,6 @@ partial class Module {
             return itemText;
             }
 
-            // the index of the list's column named name, else index when no name is given; -1 for a name the list does not show
-            public static unsafe int ColumnOf(CListItem* b, ushort* name, int index)
-            {	int* col;
-            ushort* text;
-            int nCol;
-
-            if ((name == null) || (*name == 0))
-            {	return index;
-            }
-            col = (int*) malloc(32);
-            text = (ushort*) malloc(520);
-            for (nCol = 0; ; nCol++)
-            {	memset(col, 0, 32);
-            col[0] = 4 /*LVCF_TEXT*/;
-            col[3] = (int) text;
-            col[4] = 260;
-            if (SendMessageW((HWND__*) *(int*)(*(int*) b + 28), 0x105F /*LVM_GETCOLUMNW*/, (uint) nCol, (int) col) == 0)
-            {	nCol = -1;
-            break;
-            }
-            if (wcscmp(text, name) == 0)
-            {	break;
-            }
-            }
-            free(text);
-            free(col);
-            return nCol;
-            }
-
             // the item's SHFILEINFOW for flags, dwAttributes (at 8) preset to attribs; all zero for an item without a PIDL; the caller frees it
             public static unsafe _SHFILEINFOW* ItemFileInfo(CListItem* b, uint flags, uint attribs)
             {	LVITEMDATA* data;
