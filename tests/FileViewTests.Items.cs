@@ -258,7 +258,14 @@ public unsafe partial class FileViewTests
 		int icon = view.AddCustomIcon(Filled(16, Color.Red), FileViewImageLists.Small);
 		int overlay = view.SetOverlayIcon(icon, FileViewImageLists.Small);
 		Assert.Equal(1, overlay);
+		view.ViewStyle = ViewStyles.SmallIcon;
+		Rectangle r = Item("a.txt").GetBounds(ItemBoundsPortion.Icon);
+		var shown = new Bitmap(ItemArea.Width, ItemArea.Height);
+		ItemArea.DrawToBitmap(shown, new Rectangle(Point.Empty, shown.Size));
+		Assert.NotEqual(Color.Red.ToArgb(), shown.GetPixel(r.X + r.Width / 2, r.Y + r.Height / 2).ToArgb());
 		view.GetItemFromName("a.txt").OverlayIndex = overlay;
 		Assert.Equal(overlay, view.GetItemFromName("a.txt").OverlayIndex);
+		ItemArea.DrawToBitmap(shown, new Rectangle(Point.Empty, shown.Size));
+		Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(r.X + r.Width / 2, r.Y + r.Height / 2).ToArgb());
 	}
 }

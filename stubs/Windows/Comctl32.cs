@@ -264,6 +264,13 @@ public static unsafe partial class Comctl32
 		return 1;
 	}
 
+	// The image that overlay (1-15) names in the list (ImageList_SetOverlayImage), or -1.
+	public static int OverlayImage(_IMAGELIST* h, int overlay)
+	{
+		List list = Find(h);
+		return list == null || overlay < 1 || overlay > 15 ? -1 : list.Overlays[overlay];
+	}
+
 	public static uint ImageList_SetBkColor(_IMAGELIST* p0, uint p1)
 	{
 		List list = Find(p0);

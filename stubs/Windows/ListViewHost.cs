@@ -85,6 +85,7 @@ sealed unsafe class ListViewHost : WindowHost
 		Intercept("MouseDownEvent", 0);
 		Intercept("MouseUpEvent", 1);
 		Intercept("MouseMoveEvent", 2);
+		items.Paint += (s, e) => DrawOverlays(e.Graphics);
 		list.ItemSelectionChanged += (s, e) => Selected(e.Item);
 		list.ItemChecked += (s, e) => Checked(e.Item);
 		list.ColumnClick += (s, e) =>
@@ -211,11 +212,29 @@ sealed unsafe class ListViewHost : WindowHost
 			lvi.Focused = (state & LVIS_FOCUSED) != 0;
 		if ((mask & LVIS_STATEIMAGEMASK) != 0 && list.CheckBoxes)
 			lvi.Checked = (state & LVIS_STATEIMAGEMASK) == 0x2000;
+		if ((mask & 0xF00 /*LVIS_OVERLAYMASK*/) != 0)
+			items.Invalidate();
 		if ((mask & (LVIS_CUT | LVIS_DROPHILITED)) != 0)
 		{
 			bool hilite = (item.State & LVIS_DROPHILITED) != 0;
 			lvi.BackColor = hilite ? SystemColors.Highlight : Color.Empty;
 			lvi.ForeColor = hilite ? SystemColors.HighlightText : (item.State & LVIS_CUT) != 0 ? SystemColors.GrayText : Color.Empty;
+		}
+	}
+
+	// Over the icons the ListView drew, each item's overlay (state bits 8-11): the image its image list names for that overlay.
+	void DrawOverlays(Graphics g)
+	{
+		bool large = list.View == View.LargeIcon || list.View == View.Tile;
+		ImageList images = large ? list.LargeImageList : list.SmallImageList;
+		if (images == null)
+			return;
+		foreach (ListViewItem lvi in list.Items)
+		{
+			int overlay = (int)(ItemOf(lvi).State >> 8 & 0xF), image = overlay == 0 ? -1 : Comctl32.OverlayImage((_IMAGELIST*)(large ? normalList : smallList), overlay);
+			Rectangle r = lvi.GetBounds(ItemBoundsPortion.Icon);
+			if (image >= 0 && image < images.Images.Count)
+				images.Draw(g, r.X - items.Left + (r.Width - images.ImageSize.Width) / 2, r.Y - items.Top + (r.Height - images.ImageSize.Height) / 2, image);
 		}
 	}
 
