@@ -429,24 +429,15 @@ public static unsafe partial class User32
 		return Gdi32.ObjectOf(p0) is Icon && Gdi32.Release(p0) ? 1 : 0;
 	}
 
-	// The system's bitmap OBM_CHECKBOXES (no module): rows of check boxes, radio buttons and three-state boxes, 13 wide, each unchecked, checked, then both pushed.
+	// The system's bitmap OBM_CHECKBOXES (no module), its row of check boxes 13 wide: unchecked, checked, then both pushed.
 	public static HBITMAP__* LoadBitmapW(HINSTANCE__* p0, ushort* p1)
 	{
 		if (p0 != null || (int)p1 != 32759)
 			return null;
-		var bitmap = new Bitmap(52, 39);
+		var bitmap = new Bitmap(52, 13);
 		using (Graphics g = Graphics.FromImage(bitmap))
-			for (int i = 0; i < 12; i++)
-			{
-				var r = new Rectangle(i % 4 * 13, i / 4 * 13, 13, 13);
-				ButtonState state = (i % 2 == 1 ? ButtonState.Checked : 0) | (i % 4 > 1 ? ButtonState.Pushed : 0);
-				if (i / 4 == 1)
-					ControlPaint.DrawRadioButton(g, r, state);
-				else if (i / 4 == 2)
-					ControlPaint.DrawMixedCheckBox(g, r, state);
-				else
-					ControlPaint.DrawCheckBox(g, r, state);
-			}
+			for (int i = 0; i < 4; i++)
+				ControlPaint.DrawCheckBox(g, i * 13, 0, 13, 13, (i % 2 == 1 ? ButtonState.Checked : 0) | (i > 1 ? ButtonState.Pushed : 0));
 		return (HBITMAP__*)Gdi32.NewHandle(bitmap);
 	}
 }
