@@ -184,7 +184,7 @@ public unsafe partial class FileViewTests
 		Show();
 		view.ItemChecking += (s, e) => seen.Add(e.Item.DisplayName);
 		view.ShowCheckBoxes = true;
-		Assert.True(Inner.CheckBoxes);
+		Assert.True(Inner.CheckBoxes && Inner.StateImageList.Images.Count == 4);
 		ClickBox("a.txt");
 		view.GetItemFromName("b.cs").Focused = true;
 		Key(Keys.Space);
