@@ -67,7 +67,8 @@ sealed unsafe class ListViewHost : WindowHost
 	CWnd* headerWnd;
 	int style = -1, exStyle, view, quiet, normalList, smallList, stateList, headerList, iconSpacing = 75 | 75 << 16;
 	uint bkColor = User32.GetSysColor(5), textColor = User32.GetSysColor(8), textBkColor = User32.GetSysColor(5);
-	ListViewItem applying, focused, hot;
+	ListViewItem applying, focused, hot, changing;
+	uint changingState;
 	Point clickAt, pointer, headerAt;
 	bool clickPending, rclickPending, headerRclick, headerRight, doubleClicking, menuHandled;
 
@@ -84,6 +85,7 @@ sealed unsafe class ListViewHost : WindowHost
 		Intercept("MouseDownEvent", 0);
 		Intercept("MouseUpEvent", 1);
 		Intercept("MouseMoveEvent", 2);
+		items.Paint += (s, e) => DrawOverlays(e.Graphics);
 		list.ItemSelectionChanged += (s, e) => Selected(e.Item);
 		list.ItemChecked += (s, e) => Checked(e.Item);
 		list.ColumnClick += (s, e) =>
@@ -188,9 +190,12 @@ sealed unsafe class ListViewHost : WindowHost
 		}
 	}
 
-	// The item's state: selection and focus from the ListView, the check box's state image index when it shows check boxes, the rest as set.
+	// The item's state: selection and focus from the ListView, the check box's state image index when it shows check boxes, the rest as set;
+	// while LVN_ITEMCHANGING asks about a change the ListView made, the state before it.
 	uint State(ListViewItem lvi)
 	{
+		if (lvi == changing)
+			return changingState;
 		uint state = ItemOf(lvi).State & ~(LVIS_SELECTED | LVIS_FOCUSED) | (lvi.Selected ? LVIS_SELECTED : 0) | (lvi.Focused ? LVIS_FOCUSED : 0);
 		if (list.CheckBoxes)
 			state = state & ~LVIS_STATEIMAGEMASK | (lvi.Checked ? 0x2000 : (state & LVIS_STATEIMAGEMASK) == 0x2000 ? 0x1000 : state & LVIS_STATEIMAGEMASK);
@@ -207,11 +212,29 @@ sealed unsafe class ListViewHost : WindowHost
 			lvi.Focused = (state & LVIS_FOCUSED) != 0;
 		if ((mask & LVIS_STATEIMAGEMASK) != 0 && list.CheckBoxes)
 			lvi.Checked = (state & LVIS_STATEIMAGEMASK) == 0x2000;
+		if ((mask & 0xF00 /*LVIS_OVERLAYMASK*/) != 0)
+			items.Invalidate();
 		if ((mask & (LVIS_CUT | LVIS_DROPHILITED)) != 0)
 		{
 			bool hilite = (item.State & LVIS_DROPHILITED) != 0;
 			lvi.BackColor = hilite ? SystemColors.Highlight : Color.Empty;
 			lvi.ForeColor = hilite ? SystemColors.HighlightText : (item.State & LVIS_CUT) != 0 ? SystemColors.GrayText : Color.Empty;
+		}
+	}
+
+	// Over the icons the ListView drew, each item's overlay (state bits 8-11): the image its image list names for that overlay.
+	void DrawOverlays(Graphics g)
+	{
+		bool large = list.View == View.LargeIcon || list.View == View.Tile;
+		ImageList images = large ? list.LargeImageList : list.SmallImageList;
+		if (images == null)
+			return;
+		foreach (ListViewItem lvi in list.Items)
+		{
+			int overlay = (int)(ItemOf(lvi).State >> 8 & 0xF), image = overlay == 0 ? -1 : Comctl32.OverlayImage((_IMAGELIST*)(large ? normalList : smallList), overlay);
+			Rectangle r = lvi.GetBounds(ItemBoundsPortion.Icon);
+			if (image >= 0 && image < images.Images.Count)
+				images.Draw(g, r.X - items.Left + (r.Width - images.ImageSize.Width) / 2, r.Y - items.Top + (r.Height - images.ImageSize.Height) / 2, image);
 		}
 	}
 
@@ -244,7 +267,11 @@ sealed unsafe class ListViewHost : WindowHost
 		if (now == was)
 			return;
 		item.Notified = now;
-		if (NotifyList(LVN_ITEMCHANGING, lvi.Index, 0, now | rest, was | rest, LVIF_STATE) != 0)
+		changing = lvi;
+		changingState = was | rest;
+		int refuse = NotifyList(LVN_ITEMCHANGING, lvi.Index, 0, now | rest, was | rest, LVIF_STATE);
+		changing = null;
+		if (refuse != 0)
 		{
 			item.Notified = was;
 			quiet++;
@@ -399,6 +426,7 @@ sealed unsafe class ListViewHost : WindowHost
 		byte* nm = (byte*)Crt.malloc(36 + TextChars * 2);
 		*(int*)(nm + 12) = 1;
 		*(int*)(nm + 16) = (int)(nm + 36);
+		*(char*)(nm + 36) = '\0';
 		*(int*)(nm + 20) = TextChars;
 		*(int*)(nm + 24) = lvi.Index;
 		*(int*)(nm + 32) = ItemOf(lvi).Param;
