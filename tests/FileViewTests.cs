@@ -11,7 +11,7 @@ using GalleNia;
 using Xunit;
 
 // FileView F1-F3: a FileView made behind the licence gate on a form, over a folder tree made in a temporary Desktop.
-public unsafe class FileViewTests : IDisposable
+public unsafe partial class FileViewTests : IDisposable
 {
 	readonly string desktop = Path.Combine(Path.GetTempPath(), "fileview-" + Guid.NewGuid().ToString("N"));
 	readonly Form form = new Form();
@@ -129,7 +129,7 @@ public unsafe class FileViewTests : IDisposable
 			DoubleClick("sub");
 			Assert.Equal(new[] { "BeforeFill", "Add deep", "Add inner.txt", "AfterFill", "Changed" }, events);
 			DoubleClick("inner.txt");
-			for (DateTime end = DateTime.Now.AddSeconds(10); !File.Exists(opened) && DateTime.Now < end; )
+			for (DateTime end = DateTime.Now.AddSeconds(10); (!File.Exists(opened) || File.ReadAllText(opened) == "") && DateTime.Now < end; )
 				Application.DoEvents();
 			Assert.Equal(Path.Combine(desktop, "sub", "inner.txt"), File.ReadAllText(opened).Trim());
 			view.GoUp();

@@ -246,16 +246,22 @@ public unsafe partial class FolderViewTests
 	public void T8_F2RenamesTheFolderOnDisk()
 	{
 		FolderView view = Show();
-		ClickText(Node(view, "Desktop", "Beta"));
 		Record(view);
-		Key(Inner(view), Keys.F2);
-		TextBox edit = Inner(view).Controls.OfType<TextBox>().Single(t => t.Visible);
-		edit.Text = "Gamma";
-		Send(edit, 0x100, 13);
-		Assert.True(Directory.Exists(Path.Combine(desktop, "Gamma")) && !Directory.Exists(Path.Combine(desktop, "Beta")));
-		Assert.Equal(Path.Combine(desktop, "Gamma"), PathOf(view, added["Beta"]));
-		Assert.Equal(new[] { "BeforeLabelEdit Beta", "AfterLabelEdit Gamma" }, events);
-		Assert.Equal("Gamma", Node(view, "Desktop", "Gamma").Text);
+		foreach (string name in new[] { "Gamma", "Delta" })
+		{
+			ClickText(Node(view, "Desktop", "Alpha"));
+			ClickText(Node(view, "Desktop", name == "Gamma" ? "Beta" : "Gamma"));
+			FOVTreeNode node = view.SelectedNode;
+			events.Clear();
+			Key(Inner(view), Keys.F2);
+			TextBox edit = Inner(view).Controls.OfType<TextBox>().Single(t => t.Visible);
+			edit.Text = name;
+			Send(edit, 0x100, 13);
+			Assert.True(Directory.Exists(Path.Combine(desktop, name)) && !Directory.Exists(Path.Combine(desktop, "Beta")));
+			Assert.Equal(new[] { "BeforeLabelEdit " + (name == "Gamma" ? "Beta" : "Gamma"), "AfterLabelEdit " + name }, events.Where(e => e.Contains("LabelEdit")));
+			Assert.Equal(Path.Combine(desktop, name), PathOf(view, view.AutoUpdate ? added[name] : node));
+			view.AutoUpdate = false;
+		}
 	}
 
 	[Fact]

@@ -15,6 +15,7 @@ public partial class FolderView
 		tree = (CFolderTree *)Module.@new((uint)sizeof(CFolderTree));
 		Module.InitViewRoot(&tree->_peventTNV);
 		Module.SHGetDesktopFolder((IShellFolder **)((byte *)tree + 276));
+		*(int *)((byte *)tree + 88) = 393216;	//shell32 6.0, the stand-in's version: zip files are folders (AllowZipFolders)
 		Module.SetShowInfoTips(tree, true);
 		tree->bShowContextMenus = true;
 		tree->bAllowDragDrop = true;
@@ -32,6 +33,22 @@ public partial class FolderView
 		tree->updateShell = true;
 		QueryHasSubFolders = true;
 		wndStyle = (int)BorderStyles.Fixed3D;
+	}
+
+	//Shows the folder of an absolute PIDL that a linked FileView or ShComboBox moved to: selects its node, opening the tree down to it,
+	//without calling them back (the selected PIDL is already that folder, and the sync flag +116 holds the combo back)
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public unsafe void SetPIDL(int pidl)
+	{
+		_TREEITEM* item = Module.FindPidl(tree, (_ITEMIDLIST*)pidl);
+		if (item == null)
+			return;
+		Module.free(tree->oldItem);
+		tree->pOldItem = (int)Module.ConcatPidls(null, (_ITEMIDLIST*)pidl, null);
+		*((byte*)tree + 116) = 1;
+		Module.SelectItem((CTreeCtrl*)tree, item);
+		Module.EnsureVisible((CTreeCtrl*)tree, item);
+		*((byte*)tree + 116) = 0;
 	}
 
 	protected override unsafe void Dispose(bool disposing)

@@ -787,6 +787,15 @@ public partial class FolderView : Control
 			hP=new System.IntPtr(pwsz);
 			System.Runtime.InteropServices.Marshal.FreeCoTaskMem(hP);
 		}
+		get
+		{
+			ushort * pwsz;
+			pwsz=(ushort *)Module.malloc(520);
+			Module.SHGetPathFromIDListW((_ITEMIDLIST *)Module.GetRootPIDL(tree),pwsz);
+			string ret=new string((char *)pwsz);
+			Module.free(pwsz);
+			return(ret);
+		}
 	}
 
 	[
@@ -940,7 +949,7 @@ public partial class FolderView : Control
 	public unsafe bool SelectNode(string iPath,PIDL iPidl,bool iAdd)
 	{
 		System.IntPtr a;
-		a=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
+		a=iPath==null?IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
 		ushort * pwsz;
 		pwsz = (ushort *)a.ToPointer();
 		int lpifq;
@@ -961,7 +970,7 @@ public partial class FolderView : Control
 	public unsafe bool SelectChild(string iPath,PIDL iPidl)
 	{
 		System.IntPtr a;
-		a=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
+		a=iPath==null?IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
 		ushort * pwsz;
 		pwsz = (ushort *)a.ToPointer();
 		int lpifq;
@@ -982,7 +991,7 @@ public partial class FolderView : Control
 	public unsafe FOVTreeNode GetNode(string iPath,PIDL iPidl,bool iAdd)
 	{
 		System.IntPtr a;
-		a=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
+		a=iPath==null?IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
 		ushort * pwsz;
 		pwsz = (ushort *)a.ToPointer();
 		_TREEITEM * ret;

@@ -67,8 +67,9 @@ sealed unsafe class ListViewHost : WindowHost
 	CWnd* headerWnd;
 	int style = -1, exStyle, view, quiet, normalList, smallList, stateList, headerList, iconSpacing = 75 | 75 << 16;
 	uint bkColor = User32.GetSysColor(5), textColor = User32.GetSysColor(8), textBkColor = User32.GetSysColor(5);
-	ListViewItem applying, focused, hot;
-	Point clickAt, pointer;
+	ListViewItem applying, focused, hot, changing;
+	uint changingState;
+	Point clickAt, pointer, headerAt;
 	bool clickPending, rclickPending, headerRclick, headerRight, doubleClicking, menuHandled;
 
 	public ListViewHost(Control outer) : this(outer, new Listing { BorderStyle = BorderStyle.None })
@@ -84,6 +85,7 @@ sealed unsafe class ListViewHost : WindowHost
 		Intercept("MouseDownEvent", 0);
 		Intercept("MouseUpEvent", 1);
 		Intercept("MouseMoveEvent", 2);
+		items.Paint += (s, e) => DrawOverlays(e.Graphics);
 		list.ItemSelectionChanged += (s, e) => Selected(e.Item);
 		list.ItemChecked += (s, e) => Checked(e.Item);
 		list.ColumnClick += (s, e) =>
@@ -95,7 +97,11 @@ sealed unsafe class ListViewHost : WindowHost
 		list.ItemDrag += (s, e) => Dragged(e);
 		list.BeforeLabelEdit += (s, e) => BeginLabelEdit(e);
 		list.AfterLabelEdit += (s, e) => EndLabelEdit(e);
-		header.MouseDown += (s, e) => headerRclick = headerRight = e.Button == MouseButtons.Right;
+		header.MouseDown += (s, e) =>
+		{
+			headerRclick = headerRight = e.Button == MouseButtons.Right;
+			headerAt = header.PointToScreen(e.Location);
+		};
 		header.MouseUp += (s, e) => MenuHandled();
 		list.Disposed += (s, e) => ReleaseHeader();
 	}
@@ -184,9 +190,12 @@ sealed unsafe class ListViewHost : WindowHost
 		}
 	}
 
-	// The item's state: selection and focus from the ListView, the check box's state image index when it shows check boxes, the rest as set.
+	// The item's state: selection and focus from the ListView, the check box's state image index when it shows check boxes, the rest as set;
+	// while LVN_ITEMCHANGING asks about a change the ListView made, the state before it.
 	uint State(ListViewItem lvi)
 	{
+		if (lvi == changing)
+			return changingState;
 		uint state = ItemOf(lvi).State & ~(LVIS_SELECTED | LVIS_FOCUSED) | (lvi.Selected ? LVIS_SELECTED : 0) | (lvi.Focused ? LVIS_FOCUSED : 0);
 		if (list.CheckBoxes)
 			state = state & ~LVIS_STATEIMAGEMASK | (lvi.Checked ? 0x2000 : (state & LVIS_STATEIMAGEMASK) == 0x2000 ? 0x1000 : state & LVIS_STATEIMAGEMASK);
@@ -203,11 +212,29 @@ sealed unsafe class ListViewHost : WindowHost
 			lvi.Focused = (state & LVIS_FOCUSED) != 0;
 		if ((mask & LVIS_STATEIMAGEMASK) != 0 && list.CheckBoxes)
 			lvi.Checked = (state & LVIS_STATEIMAGEMASK) == 0x2000;
+		if ((mask & 0xF00 /*LVIS_OVERLAYMASK*/) != 0)
+			items.Invalidate();
 		if ((mask & (LVIS_CUT | LVIS_DROPHILITED)) != 0)
 		{
 			bool hilite = (item.State & LVIS_DROPHILITED) != 0;
 			lvi.BackColor = hilite ? SystemColors.Highlight : Color.Empty;
 			lvi.ForeColor = hilite ? SystemColors.HighlightText : (item.State & LVIS_CUT) != 0 ? SystemColors.GrayText : Color.Empty;
+		}
+	}
+
+	// Over the icons the ListView drew, each item's overlay (state bits 8-11): the image its image list names for that overlay.
+	void DrawOverlays(Graphics g)
+	{
+		bool large = list.View == View.LargeIcon || list.View == View.Tile;
+		ImageList images = large ? list.LargeImageList : list.SmallImageList;
+		if (images == null)
+			return;
+		foreach (ListViewItem lvi in list.Items)
+		{
+			int overlay = (int)(ItemOf(lvi).State >> 8 & 0xF), image = overlay == 0 ? -1 : Comctl32.OverlayImage((_IMAGELIST*)(large ? normalList : smallList), overlay);
+			Rectangle r = lvi.GetBounds(ItemBoundsPortion.Icon);
+			if (image >= 0 && image < images.Images.Count)
+				images.Draw(g, r.X - items.Left + (r.Width - images.ImageSize.Width) / 2, r.Y - items.Top + (r.Height - images.ImageSize.Height) / 2, image);
 		}
 	}
 
@@ -240,7 +267,11 @@ sealed unsafe class ListViewHost : WindowHost
 		if (now == was)
 			return;
 		item.Notified = now;
-		if (NotifyList(LVN_ITEMCHANGING, lvi.Index, 0, now | rest, was | rest, LVIF_STATE) != 0)
+		changing = lvi;
+		changingState = was | rest;
+		int refuse = NotifyList(LVN_ITEMCHANGING, lvi.Index, 0, now | rest, was | rest, LVIF_STATE);
+		changing = null;
+		if (refuse != 0)
 		{
 			item.Notified = was;
 			quiet++;
@@ -370,13 +401,16 @@ sealed unsafe class ListViewHost : WindowHost
 		return result;
 	}
 
-	// A notification of the header (NMHDR from the header's window, id 0) to the list's window procedure.
+	// A notification of the header (NMHDR from the header's window, id 0) to the list's window procedure; GetCursorPos gives where the mouse went down.
 	int NotifyHeader(int code)
 	{
 		byte* nm = (byte*)Crt.malloc(12);
+		Point? position = User32.InputPosition;
 		*(int*)nm = (int)header.Handle;
 		*(int*)(nm + 8) = code;
+		User32.InputPosition = headerAt;
 		int result = Send(0x004E, 0, (int)nm);
+		User32.InputPosition = position;
 		Crt.free(nm);
 		return result;
 	}
@@ -392,6 +426,7 @@ sealed unsafe class ListViewHost : WindowHost
 		byte* nm = (byte*)Crt.malloc(36 + TextChars * 2);
 		*(int*)(nm + 12) = 1;
 		*(int*)(nm + 16) = (int)(nm + 36);
+		*(char*)(nm + 36) = '\0';
 		*(int*)(nm + 20) = TextChars;
 		*(int*)(nm + 24) = lvi.Index;
 		*(int*)(nm + 32) = ItemOf(lvi).Param;
@@ -826,7 +861,7 @@ sealed unsafe class ListViewHost : WindowHost
 	}
 
 	// LVS_ICON 0, REPORT 1, SMALLICON 2, LIST 3, SINGLESEL 4, SHOWSELALWAYS 8, SORTASCENDING 0x10, SORTDESCENDING 0x20, NOLABELWRAP 0x80, AUTOARRANGE 0x100,
-	// EDITLABELS 0x200, ALIGNLEFT 0x800, NOSCROLL 0x2000, NOCOLUMNHEADER 0x4000, NOSORTHEADER 0x8000.
+	// EDITLABELS 0x200, ALIGNLEFT 0x800, NOSCROLL 0x2000, NOCOLUMNHEADER 0x4000, NOSORTHEADER 0x8000; the border: WS_BORDER, else WS_EX_CLIENTEDGE (0x200).
 	public override void ApplyStyle(int value)
 	{
 		if (style == -1 || ((value ^ style) & 3) != 0)
@@ -843,6 +878,7 @@ sealed unsafe class ListViewHost : WindowHost
 		list.Alignment = (value & 0x800) != 0 ? ListViewAlignment.Left : ListViewAlignment.Top;
 		list.Scrollable = (value & 0x2000) == 0;
 		list.HeaderStyle = (value & 0x4000) != 0 ? ColumnHeaderStyle.None : (value & 0x8000) != 0 ? ColumnHeaderStyle.Nonclickable : ColumnHeaderStyle.Clickable;
+		list.BorderStyle = (value & 0x800000) != 0 ? BorderStyle.FixedSingle : (User32.GetWindowLongW((HWND__*)Hwnd, -20) & 0x200) != 0 ? BorderStyle.Fixed3D : BorderStyle.None;
 		quiet--;
 	}
 
@@ -924,14 +960,22 @@ sealed unsafe class ListViewHost : WindowHost
 		return box;
 	}
 
-	int Sort(int pfnCompare, int sortParam)
+	// LVM_SORTITEMS compares the items' lParams; LVM_SORTITEMSEX (byIndex) their indexes, which stay as they were until the order is found.
+	int Sort(int pfnCompare, int sortParam, bool byIndex = false)
 	{
 		var compare = pfnCompare == 0 ? null : GCHandle.FromIntPtr((IntPtr)pfnCompare).Target as CompareProcedure;
 		if (compare == null)
 			return 0;
 		object keep = sorter.GetValue(list);
 		ListViewItem focus = list.FocusedItem;
-		sorter.SetValue(list, Comparer<ListViewItem>.Create((a, b) => compare(ItemOf(a).Param, ItemOf(b).Param, sortParam)));
+		Comparison<ListViewItem> order = (a, b) => compare(ItemOf(a).Param, ItemOf(b).Param, sortParam);
+		if (byIndex)
+		{
+			var items = list.Items.Cast<ListViewItem>().ToList();
+			var ranks = Enumerable.Range(0, items.Count).OrderBy(i => i, Comparer<int>.Create((i, j) => compare(i, j, sortParam))).Select((i, rank) => new { i, rank }).ToDictionary(x => items[x.i], x => x.rank);
+			order = (a, b) => ranks[a] - ranks[b];
+		}
+		sorter.SetValue(list, Comparer<ListViewItem>.Create(order));
 		quiet++;
 		list.Sort();
 		if (focus != null)
@@ -1092,6 +1136,8 @@ sealed unsafe class ListViewHost : WindowHost
 			return SetItem((byte*)lParam);
 		case 0x104D:
 			return Insert((byte*)lParam);
+		case 0x1051:
+			return Sort(lParam, (int)wParam, true);
 		case 0x1053:
 			return Find((int)wParam, (byte*)lParam);
 		case 0x105F:

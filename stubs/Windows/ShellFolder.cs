@@ -308,10 +308,11 @@ public static unsafe partial class Shell32
 	public static int ShellFolder_SetNameOf(IShellFolder* sf, HWND__* hwnd, _ITEMIDLIST* pidl, ushort* pszName, uint uFlags, _ITEMIDLIST** ppidlOut)
 	{
 		int hr = SetNameOf(sf, pidl, pszName, ppidlOut);
+		if (hr >= 0 || hwnd == null)
+			return hr;
 		string name = new string((char*)pszName), text = "Cannot rename " + DisplayName(Child(sf, pidl), 0) + ": " + (hr == unchecked((int)0x800700B7) ? "an item named " + name + " is already there." : "the name " + name + " cannot be given.");
-		if (hr < 0 && hwnd != null)
-			fixed (char* message = text, caption = "Error Renaming File or Folder")
-				User32.MessageBoxW(hwnd, (ushort*)message, (ushort*)caption, 0x10);
+		fixed (char* message = text, caption = "Error Renaming File or Folder")
+			User32.MessageBoxW(hwnd, (ushort*)message, (ushort*)caption, 0x10);
 		return hr;
 	}
 

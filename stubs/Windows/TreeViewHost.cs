@@ -491,10 +491,10 @@ sealed unsafe class TreeViewHost : WindowHost
 	void DrawOverlay(DrawTreeNodeEventArgs e)
 	{
 		e.DrawDefault = true;
-		int overlay = (int)((ItemOf(e.Node)?.State ?? 0) >> 8 & 0xF);
-		Image image = overlay == 0 ? null : Comctl32.OverlayImage((_IMAGELIST*)normalList, overlay);
-		if (image != null)
-			e.Graphics.DrawImage(image, e.Node.Bounds.X - image.Width - 3, e.Node.Bounds.Y + (e.Node.Bounds.Height - image.Height) / 2, image.Width, image.Height);
+		int overlay = (int)((ItemOf(e.Node)?.State ?? 0) >> 8 & 0xF), image = overlay == 0 ? -1 : Comctl32.OverlayImage((_IMAGELIST*)normalList, overlay);
+		Size size = tree.ImageList?.ImageSize ?? Size.Empty;
+		if (image >= 0 && image < tree.ImageList.Images.Count)
+			tree.ImageList.Draw(e.Graphics, e.Node.Bounds.X - size.Width - 3, e.Node.Bounds.Y + (e.Node.Bounds.Height - size.Height) / 2, image);
 	}
 
 	void BeginLabelEdit(NodeLabelEditEventArgs e)

@@ -9,6 +9,9 @@ using System.Windows.Forms;
 // A sort callback (PFNTVCOMPARE, PFNLVCOMPARE): the sort struct holds a GCHandle of it where Windows holds the function pointer.
 public delegate int CompareProcedure(int lParam1, int lParam2, int lParamSort);
 
+// A window procedure put in place with SetWindowLongW(GWL_WNDPROC): the window long holds a GCHandle of it where Windows holds the function pointer.
+public unsafe delegate int SubclassProcedure(HWND__* hWnd, uint message, uint wParam, int lParam);
+
 public static unsafe partial class User32
 {
 	const int GWL_STYLE = -16, GWL_EXSTYLE = -20, WS_VISIBLE = 0x10000000, WS_DISABLED = 0x08000000;
@@ -19,7 +22,7 @@ public static unsafe partial class User32
 	{
 		{ "SysTreeView32", c => new TreeViewHost(c) },
 		{ "SysListView32", c => new ListViewHost(c) },
-		// "ComboBoxEx32" -> ComboBox: added with its host
+		{ "ComboBoxEx32", c => new ComboBoxHost(c) },
 	};
 	static readonly Dictionary<int, WindowHost> hosts = new Dictionary<int, WindowHost>();
 	static readonly Dictionary<long, int> windowLongs = new Dictionary<long, int>();
@@ -117,6 +120,26 @@ public static unsafe partial class User32
 	{
 		WindowHost host = HostOf(p0);
 		return host != null ? host.DefWindowProc(p1, p2, p3) : 0;
+	}
+
+	// Calls the window procedure p0 that GWL_WNDPROC held.
+	public static int CallWindowProcW(void* p0, HWND__* p1, uint p2, uint p3, int p4)
+	{
+		return ((SubclassProcedure)System.Runtime.InteropServices.GCHandle.FromIntPtr((IntPtr)p0).Target)(p1, p2, p3, p4);
+	}
+
+	public static int SetWindowTextW(HWND__* p0, ushort* p1)
+	{
+		return SendMessageW(p0, 0x000C, 0, (int)p1);
+	}
+
+	// A child window of a host's inner control (a combo box's edit) whose messages that host serves; null: no more.
+	internal static void Share(int hWnd, WindowHost host)
+	{
+		if (host == null)
+			hosts.Remove(hWnd);
+		else
+			hosts[hWnd] = host;
 	}
 
 	public static int PostMessageW(HWND__* p0, uint p1, uint p2, int p3)
@@ -235,6 +258,14 @@ public static unsafe partial class User32
 		if ((p3 & 0x100) != 0)
 			UpdateWindow(p0);
 		return 1;
+	}
+
+	// SetWindowPos: only SWP_FRAMECHANGED (0x20) is served: the window's styles apply again (its border).
+	public static int SetWindowPos(HWND__* p0, HWND__* p1, int p2, int p3, int p4, int p5, uint p6)
+	{
+		if ((p6 & 0x20) != 0)
+			HostOf(p0)?.ApplyStyle(GetWindowLongW(p0, GWL_STYLE));
+		return Window(p0) != null ? 1 : 0;
 	}
 
 	static int PutRect(tagRECT* rect, Rectangle r)
@@ -405,11 +436,30 @@ public static unsafe partial class User32
 		return p0 != null || index < 0 || index >= icons.Length ? null : (HICON__*)Stock((int)p1 + 0x100, icons[index]);
 	}
 
+	public static uint CharUpperBuffW(ushort* p0, uint p1)
+	{
+		for (uint i = 0; i < p1; i++)
+			p0[i] = char.ToUpper((char)p0[i]);
+		return p1;
+	}
+
 	public static int DestroyIcon(HICON__* p0)
 	{
 		if (stockHandles.ContainsValue((IntPtr)p0) || (long)p0 >= Shell32.SystemIconHandle && (long)p0 < Shell32.SystemIconHandle + 8)
 			return 1;
 		return Gdi32.ObjectOf(p0) is Icon && Gdi32.Release(p0) ? 1 : 0;
+	}
+
+	// The system's bitmap OBM_CHECKBOXES (no module), its row of check boxes 13 wide: unchecked, checked, then both pushed.
+	public static HBITMAP__* LoadBitmapW(HINSTANCE__* p0, ushort* p1)
+	{
+		if (p0 != null || (int)p1 != 32759)
+			return null;
+		var bitmap = new Bitmap(52, 13);
+		using (Graphics g = Graphics.FromImage(bitmap))
+			for (int i = 0; i < 4; i++)
+				ControlPaint.DrawCheckBox(g, i * 13, 0, 13, 13, (i % 2 == 1 ? ButtonState.Checked : 0) | (i > 1 ? ButtonState.Pushed : 0));
+		return (HBITMAP__*)Gdi32.NewHandle(bitmap);
 	}
 }
 

@@ -15,5 +15,20 @@ namespace GalleNia.FileViewControl
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			return ret;
 		}
+		// Shows the folder of an absolute PIDL that a linked FolderView or ShComboBox moved to, without calling them back (synchF).
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+		public unsafe void SetPIDL(int pidl)
+		{
+			synchF = true;
+			Module.qa(list, pidl);
+			synchF = false;
+		}
+		// BeforeColumnSort, before the items are sorted by a column (a click on its header, SortByColumn); true when the handler cancelled.
+		internal bool FireBeforeColumnSortInt(int columnIndex)
+		{
+			ColumnSortEventArgs e = new ColumnSortEventArgs(get_ColumnName("",columnIndex),columnIndex);
+			raise_BeforeColumnSort(this, e);
+			return e.Cancel;
+		}
 	}
 }

@@ -177,12 +177,10 @@ partial class Module {
             public static extern unsafe void zv(
                 COleDataSource* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int DeleteObject(
-                void* p0);
+            public static unsafe int DeleteObject(
+                void* p0)
+            { return Gdi32.DeleteObject(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -240,12 +238,10 @@ partial class Module {
                 CListItem* p0)
             { }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int zy(
-                CListItem* p0);
+            public static unsafe int zy(
+                CListItem* p0)
+            { return *(System.Int32*)((System.Int32) p0 + 4); }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
@@ -264,200 +260,187 @@ partial class Module {
                 ushort* p1, 
                 ushort* p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aaa(
-                CListItem* p0);
+            public static unsafe int aaa(
+                CListItem* p0)
+            {	tagLVITEMW* lvi;
+            int nImage;
+            lvi = ItemStruct(zy(p0), 2, 0);
+            xo((CListCtrl*) *(System.Int32*) p0, lvi);
+            nImage = *(System.Int32*)((System.Int32) lvi + 28);
+            free(lvi);
+            return nImage;
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aab(
+            public static unsafe void aab(
                 CListItem* p0, 
-                int p1);
+                int p1)
+            {	tagLVITEMW* lvi;
+            lvi = ItemStruct(zy(p0), 2, 0);
+            *(System.Int32*)((System.Int32) lvi + 28) = p1;
+            xn((CListCtrl*) *(System.Int32*) p0, lvi);
+            free(lvi);
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aac(
+            public static unsafe int aac(
                 CListItem* p0, 
-                int p1);
+                int p1)
+            {	_SHFILEINFOW* sfi;
+            int attribs;
+            sfi = ItemFileInfo(p0, 0x800 /*SHGFI_ATTRIBUTES*/ | 0x20000 /*SHGFI_ATTR_SPECIFIED*/, (uint) p1);
+            attribs = *(System.Int32*)((System.Int32) sfi + 8);
+            free(sfi);
+            return attribs;
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static extern unsafe bool aad(
-                CListItem* p0);
+            public static unsafe bool aad(
+                CListItem* p0)
+            { return vw((CListCtrl*) *(System.Int32*) p0, zy(p0), 2) != 0; }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aae(
+            public static unsafe void aae(
                 CListItem* p0, 
-                bool p1);
+                bool p1)
+            { abl((CListCtrl*) *(System.Int32*) p0, zy(p0), p1 ? 2u : 0u, 2); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aaf(
-                CListItem* p0);
+            public static unsafe int aaf(
+                CListItem* p0)
+            { return (int) (vw((CListCtrl*) *(System.Int32*) p0, zy(p0), 0xF00) >> 8); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aag(
+            public static unsafe void aag(
                 CListItem* p0, 
-                int p1);
+                int p1)
+            { abl((CListCtrl*) *(System.Int32*) p0, zy(p0), (uint) p1 << 8, 0xF00); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aah(
+            public static unsafe void aah(
                 CListItem* p0, 
                 ushort* p1, 
                 int p2, 
-                ushort* p3);
+                ushort* p3)
+            {	tagLVITEMW* lvi;
+            ATL.g* str;
+            str = LowString(p3);
+            lvi = ItemStruct(zy(p0), 1, FindColumn((CFolderList*) *(System.Int32*) p0, p1, p2));
+            *(System.Int32*)((System.Int32) lvi + 20) = (System.Int32) ly((ATL.j*) str);
+            SendMessageW((HWND__*) *(System.Int32*)(*(System.Int32*) p0 + 28), 4212, (uint) zy(p0), (int) lvi);
+            free(lvi);
+            FreeString(str);
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aai(
-                CListItem* p0);
+            public static unsafe int aai(
+                CListItem* p0)
+            {	LVITEMDATA* data;
+            data = ItemDataOf((CFolderList*) *(System.Int32*) p0, zy(p0));
+            return (data == null) ? 0 : *(System.Int32*)((System.Int32) data + 4);
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aaj(
+            public static unsafe void aaj(
                 CListItem* p0, 
-                ushort* p1);
+                ushort* p1)
+            { aah(p0, null, 0, p1); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aak(
+            public static unsafe void aak(
                 CListItem* p0, 
-                bool p1);
+                bool p1)
+            { abl((CListCtrl*) *(System.Int32*) p0, zy(p0), p1 ? 1u : 0u, 1); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static extern unsafe bool aal(
-                CListItem* p0);
+            public static unsafe bool aal(
+                CListItem* p0)
+            { return vw((CListCtrl*) *(System.Int32*) p0, zy(p0), 1) != 0; }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aam(
-                CListItem* p0);
+            public static unsafe void aam(
+                CListItem* p0)
+            { SendMessageW((HWND__*) *(System.Int32*)(*(System.Int32*) p0 + 28), 4214, (uint) zy(p0), 0); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aan(
+            public static unsafe void aan(
                 CListItem* p0, 
-                int p1);
+                int p1)
+            { abl((CListCtrl*) *(System.Int32*) p0, zy(p0), (p1 != 0) ? 4u : 0u, 4); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aao(
-                CListItem* p0);
+            public static unsafe int aao(
+                CListItem* p0)
+            { return (vw((CListCtrl*) *(System.Int32*) p0, zy(p0), 4) != 0) ? 1 : 0; }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aap(
+            public static unsafe void aap(
                 CListItem* p0, 
-                bool p1);
+                bool p1)
+            { acr((CListCtrl*) *(System.Int32*) p0, zy(p0), p1 ? 1 : 0); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static extern unsafe bool aaq(
-                CListItem* p0);
+            public static unsafe bool aaq(
+                CListItem* p0)
+            { return (vw((CListCtrl*) *(System.Int32*) p0, zy(p0), 0xF000) >> 12) == 2; }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static extern unsafe bool aar(
-                CListItem* p0);
+            public static unsafe bool aar(
+                CListItem* p0)
+            { return ni((CFolderList*) *(System.Int32*) p0, (uint) aac(p0, 0x20000000 /*SFGAO_FOLDER*/ | 0x40000000 /*SFGAO_FILESYSTEM*/ | 0x400000 /*SFGAO_STREAM*/)) != 0; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int InterlockedIncrement(
                 int* p0)
             { return Kernel32.InterlockedIncrement(p0); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aas(
+            public static unsafe void aas(
                 CListItem* p0, 
-                int p1);
+                int p1)
+            { abl((CListCtrl*) *(System.Int32*) p0, zy(p0), (p1 != 0) ? 8u : 0u, 8); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aat(
-                CListItem* p0);
+            public static unsafe void aat(
+                CListItem* p0)
+            { xl((CListCtrl*) *(System.Int32*) p0, zy(p0)); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int InterlockedDecrement(
                 int* p0)
             { return Kernel32.InterlockedDecrement(p0); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aau(
-                CListItem* p0);
+            public static unsafe void aau(
+                CListItem* p0)
+            { vr((CListCtrl*) *(System.Int32*) p0, zy(p0)); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static extern unsafe bool aav(
+            public static unsafe bool aav(
                 CListItem* p0, 
-                int p1);
+                int p1)
+            { return xp((CListCtrl*) *(System.Int32*) p0, zy(p0), p1) != 0; }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe HICON__* aaw(
+            public static unsafe HICON__* aaw(
                 CListItem* p0, 
-                int p1);
+                int p1)
+            {	CFolderList* b;
+            b = (CFolderList*) *(System.Int32*) p0;
+            return ImageList_GetIcon((_IMAGELIST*) ((p1 == 0) ? b->m_normalImageList.ImageList : (p1 == 1) ? b->m_smallImageList.ImageList :
+            b->m_thumbnailImageList.ImageList), aaa(p0), 0);
+            }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -485,38 +468,51 @@ partial class Module {
                 CListCtrl* p0, 
                 int p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ATL.g* aay(
+            public static unsafe ATL.g* aay(
                 CListItem* p0, 
-                ATL.g* p1);
+                ATL.g* p1)
+            {
+            lo(p1);
+            return lv(p1, ItemText(p0, 0));
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ATL.g* aaz(
+            public static unsafe ATL.g* aaz(
                 CListItem* p0, 
-                ATL.g* p1);
+                ATL.g* p1)
+            {	LVITEMDATA* data;
+            ushort* path;
+            path = (ushort*) malloc(520);
+            *path = 0;
+            data = ItemDataOf((CFolderList*) *(System.Int32*) p0, zy(p0));
+            if ((data != null) && (*(System.Int32*)((System.Int32) data + 4) != 0))
+            {	SHGetPathFromIDListW((_ITEMIDLIST*) *(System.Int32*)((System.Int32) data + 4), path);
+            }
+            lo(p1);
+            lv(p1, path);
+            free(path);
+            return p1;
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ATL.g* aba(
+            public static unsafe ATL.g* aba(
                 CListItem* p0, 
-                ATL.g* p1);
+                ATL.g* p1)
+            {	_SHFILEINFOW* sfi;
+            sfi = ItemFileInfo(p0, 0x400 /*SHGFI_TYPENAME*/, 0);
+            lo(p1);
+            lv(p1, (ushort*) ((System.Int32) sfi + 532));
+            free(sfi);
+            return p1;
+            }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ushort* abb(
+            public static unsafe ushort* abb(
                 CListItem* p0, 
                 ushort* p1, 
-                int p2);
+                int p2)
+            { return ItemText(p0, FindColumn((CFolderList*) *(System.Int32*) p0, p1, p2)); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -656,15 +652,21 @@ partial class Module {
             public static extern unsafe void abk(
                 COleDropTarget* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int abl(
+            public static unsafe int abl(
                 CListCtrl* p0, 
                 int p1, 
                 uint p2, 
-                uint p3);
+                uint p3)
+            {	tagLVITEMW* lvi;
+            int result;
+            lvi = ItemStruct(p1, 8, 0);
+            *(System.UInt32*)((System.Int32) lvi + 12) = p2;
+            *(System.UInt32*)((System.Int32) lvi + 16) = p3;
+            result = SendMessageW((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), 4139, (uint) p1, (int) lvi);
+            free(lvi);
+            return result;
+            }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -904,13 +906,11 @@ partial class Module {
                 CWnd* p0, 
                 tagCREATESTRUCTW* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void** abs(
+            public static unsafe void** abs(
                 CMapPtrToPtr* p0, 
-                void* p1);
+                void* p1)
+            { return Mfc.MapSlot(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1014,28 +1014,24 @@ partial class Module {
                 int p1, 
                 int p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int abz(
+            public static unsafe int abz(
                 CWnd* p0, 
                 CWnd* p1, 
                 int p2, 
                 int p3, 
                 int p4, 
                 int p5, 
-                uint p6);
+                uint p6)
+            { return User32.SetWindowPos((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), yo(p1), p2, p3, p4, p5, p6); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aca(
+            public static unsafe int aca(
                 CWnd* p0, 
                 uint p1, 
                 uint p2, 
-                uint p3);
+                uint p3)
+            { return AfxModifyStyle((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), -20, p1, p2); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int acb(
@@ -1125,14 +1121,12 @@ partial class Module {
                 int p3)
             { return User32.SendMessageW(p0, p1, p2, p3); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ace(
+            public static unsafe int ace(
                 CMapPtrToPtr* p0, 
                 void* p1, 
-                void** p2);
+                void** p2)
+            { return Mfc.MapLookup(p0, p1, p2); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1157,13 +1151,11 @@ partial class Module {
                 HWND__* p0, 
                 tagRECT* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ScreenToClient(
+            public static unsafe int ScreenToClient(
                 HWND__* p0, 
-                tagPOINT* p1);
+                tagPOINT* p1)
+            { return User32.ScreenToClient(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1179,20 +1171,15 @@ partial class Module {
             public static extern unsafe CDC* acf(
                 HDC__* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int InvalidateRect(
+            public static unsafe int InvalidateRect(
                 HWND__* p0, 
                 tagRECT* p1, 
-                int p2);
+                int p2)
+            { return User32.InvalidateRect(p0, p1, p2); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ExtTextOutW(
+            public static unsafe int ExtTextOutW(
                 HDC__* p0, 
                 int p1, 
                 int p2, 
@@ -1200,15 +1187,14 @@ partial class Module {
                 tagRECT* p4, 
                 ushort* p5, 
                 uint p6, 
-                int* p7);
+                int* p7)
+            { return Gdi32.ExtTextOutW(p0, p1, p2, p3, p4, p5, p6, p7); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint SetBkColor(
+            public static unsafe uint SetBkColor(
                 HDC__* p0, 
-                uint p1);
+                uint p1)
+            { return Gdi32.SetBkColor(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1310,13 +1296,11 @@ partial class Module {
                 int p1, 
                 HICON__* p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint ImageList_SetBkColor(
+            public static unsafe uint ImageList_SetBkColor(
                 _IMAGELIST* p0, 
-                uint p1);
+                uint p1)
+            { return Comctl32.ImageList_SetBkColor(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1327,13 +1311,11 @@ partial class Module {
                 int p1, 
                 int p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ImageList_SetImageCount(
+            public static unsafe int ImageList_SetImageCount(
                 _IMAGELIST* p0, 
-                uint p1);
+                uint p1)
+            { return Comctl32.ImageList_SetImageCount(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1349,13 +1331,11 @@ partial class Module {
             public static extern unsafe long _time64(
                 long* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint CharUpperBuffW(
+            public static unsafe uint CharUpperBuffW(
                 ushort* p0, 
-                uint p1);
+                uint p1)
+            { return User32.CharUpperBuffW(p0, p1); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1376,12 +1356,10 @@ partial class Module {
                 CWnd* p0, 
                 ushort* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CHeaderCtrl* acp(
-                CListCtrl* p0);
+            public static unsafe CHeaderCtrl* acp(
+                CListCtrl* p0)
+            { return (CHeaderCtrl*) Mfc.WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), 4127, 0, 0)); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1445,14 +1423,12 @@ partial class Module {
             public static extern unsafe CWnd* acq(
                 CWnd* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int acr(
+            public static unsafe int acr(
                 CListCtrl* p0, 
                 int p1, 
-                int p2);
+                int p2)
+            { return abl(p0, p1, (uint) ((p2 != 0) ? 2 : 1) << 12, 0xF000); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1545,21 +1521,17 @@ partial class Module {
                 CWindowDC* p0, 
                 CWnd* p1);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int DestroyIcon(
-                HICON__* p0);
+            public static unsafe int DestroyIcon(
+                HICON__* p0)
+            { return User32.DestroyIcon(p0); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe HICON__* ImageList_GetIcon(
+            public static unsafe HICON__* ImageList_GetIcon(
                 _IMAGELIST* p0, 
                 int p1, 
-                uint p2);
+                uint p2)
+            { return Comctl32.ImageList_GetIcon(p0, p1, p2); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1611,12 +1583,10 @@ partial class Module {
                 uint p1, 
                 uint p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CImageList* ade(
-                _IMAGELIST* p0);
+            public static unsafe CImageList* ade(
+                _IMAGELIST* p0)
+            { return Mfc.ImageListFromHandle(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1657,12 +1627,10 @@ partial class Module {
             public static extern unsafe uint adj(
                 CCmdTarget* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int GetCursorPos(
-                tagPOINT* p0);
+            public static unsafe int GetCursorPos(
+                tagPOINT* p0)
+            { return User32.GetCursorPos(p0); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe _ITEMIDLIST* ConcatPidls(
@@ -1670,14 +1638,12 @@ partial class Module {
                 _ITEMIDLIST* p1)
             { return GalleNia.ShComboBoxControl.Module.ConcatPidls(p0, p1); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ImageList_Add(
+            public static unsafe int ImageList_Add(
                 _IMAGELIST* p0, 
                 HBITMAP__* p1, 
-                HBITMAP__* p2);
+                HBITMAP__* p2)
+            { return Comctl32.ImageList_Add(p0, p1, p2); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1705,33 +1671,49 @@ partial class Module {
                 uint p2)
             { return Crt.memset(p0, p1, p2); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int adk(
+            public static unsafe int adk(
                 CImageList* p0, 
                 int p1, 
                 int p2, 
                 uint p3, 
                 int p4, 
-                int p5);
+                int p5)
+            { return ((*(System.Int32*)((System.Int32) p0 + 4) = (System.Int32) Comctl32.ImageList_Create(p1, p2, p3, p4, p5)) != 0) ? 1 : 0; }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int adl(
-                CImageList* p0);
+            public static unsafe int adl(
+                CImageList* p0)
+            { _IMAGELIST* h = (_IMAGELIST*) *(System.Int32*)((System.Int32) p0 + 4); *(System.Int32*)((System.Int32) p0 + 4) = 0; return (h == null) ? 0 : Comctl32.ImageList_Destroy(h); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            // CFolderList's PFNLVCOMPARE for LVM_SORTITEMSEX (items by index, the list in lParamSort): the shell's order of the sort column
+            // (CompareIDs: special folders, folders, then files), a column of the program's by CompareItems; reversed when descending
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern int ListViewCompareProc(
+            public static unsafe int ListViewCompareProc(
                 int p0, 
                 int p1, 
-                int p2);
+                int p2)
+            {	CFolderList* b;
+            IShellFolder* psf;
+            int nShellCol;
+            int result;
+
+            b = (CFolderList*) p2;
+            nShellCol = 0;
+            if (b->m_sortColumnIndex < *(System.Int32*)((System.Int32) b + 364))
+            {	nShellCol = tf(&b->m_columns, b->m_sortColumnIndex)->m_shellColumn;
+            }
+            if (nShellCol < 0)
+            {	result = mp(&b->m_thisPointerHolder).FireCompareItemsInt(p0, p1);
+            }
+            else
+            {	SHGetDesktopFolder(&psf);
+            result = (short) Shell32.ShellFolder_CompareIDs(psf, nShellCol, (_ITEMIDLIST*) *(System.Int32*)((System.Int32) ItemDataOf(b, p0) + 4),
+            (_ITEMIDLIST*) *(System.Int32*)((System.Int32) ItemDataOf(b, p1) + 4));
+            Shell32.ShellFolder_Release(psf);
+            }
+            return (b->m_sortDescending != 0) ? -result : result;
+            }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2048,12 +2030,10 @@ partial class Module {
             {	// this machine holds no vendor key: the string stays empty
             }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void adz(
-                CMapPtrToPtr* p0);
+            public static unsafe void adz(
+                CMapPtrToPtr* p0)
+            { Mfc.MapRemoveAll(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -2806,16 +2786,27 @@ partial class Module {
             public static extern unsafe int aew(
                 CfileviewApp* p0);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+            // CListCtrl::SetBkImage(pszUrl, fTile, xOffsetPercent, yOffsetPercent): LVBKIMAGEW and a copy of the URL in low memory
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aex(
+            public static unsafe int aex(
                 CListCtrl* p0, 
                 ushort* p1, 
                 int p2, 
                 int p3, 
-                int p4);
+                int p4)
+            {	int* lvbk;
+            int result;
+
+            lvbk = (int*) malloc(24 + 2 * (wcslen(p1) + 1));
+            memset(lvbk, 0, 24);
+            lvbk[0] = 2 /*LVBKIF_SOURCE_URL*/ | ((p2 != 0) ? 0x10 /*LVBKIF_STYLE_TILE*/ : 0);
+            lvbk[2] = (int) wcscpy((ushort*) (lvbk + 6), p1);
+            lvbk[4] = p3;
+            lvbk[5] = p4;
+            result = SendMessageW((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), 4234, 0, (int) lvbk);
+            free(lvbk);
+            return result;
+            }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -3249,7 +3240,7 @@ partial class Module {
             if (((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 24) ^
             *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 20)) & 2) != 0)
             {	*pResult =
-            ((!mp((m* )((System.Int32) (System.Int32) b + 80)).
+            ((mp((m* )((System.Int32) (System.Int32) b + 80)).
             FireBeforeSelectionChangeInt(*(System.Int32*)((System.Int32) (System.Int32)
             pNMHDR + 12))) ? 1 : 0);
             }
@@ -4681,7 +4672,7 @@ partial class Module {
 
             tmp = new IntPtr((void*) hIcon);
             icon =
-            System.Drawing.Icon.FromHandle(tmp);
+            (System.Drawing.Icon) Gdi32.IconOf((void*) tmp).Clone();
             rtnVal = (System.Drawing.Icon) icon.Clone();
             icon.Dispose();
             DestroyIcon(hIcon);

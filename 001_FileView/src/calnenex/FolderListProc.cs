@@ -1,9 +1,11 @@
 // CFolderList's message map: the list view's notifications and the messages its members handle.
 using System;
+using System.Runtime.InteropServices;
 
 partial class Module {
             static readonly unsafe WindowProcedure folderListProc = FolderListProc;
-            static bool listeningToShell;
+            // ListViewCompareProc as the PFNLVCOMPARE of LVM_SORTITEMSEX
+            static readonly int listViewCompareProc = GCHandle.ToIntPtr(GCHandle.Alloc(new CompareProcedure(ListViewCompareProc))).ToInt32();
 
             // CFolderList's message map (ON_NOTIFY_REFLECT and ON_MESSAGE entries)
             public static unsafe int FolderListProc(CWnd* wnd, uint message, uint wParam, int lParam)
@@ -15,6 +17,13 @@ partial class Module {
             switch (message)
             {
             case 0x004E /*WM_NOTIFY*/:
+            if (*(int*) lParam != b->m_hWnd)
+            {	if (*(int*)(lParam + 8) == -5 /*NM_RCLICK of the header*/)
+            {	OnHeaderRClick(b, (HWND__*) *(int*) lParam);
+            return 0;
+            }
+            break;
+            }
             switch (*(int*)(lParam + 8))
             {
             case -3 /*NM_DBLCLK*/:
@@ -22,6 +31,29 @@ partial class Module {
             return result;
             case -103 /*LVN_DELETEITEM*/:
             OnDeleteItem(b, (tagNMHDR*) lParam, &result);
+            return result;
+            case -100 /*LVN_ITEMCHANGING*/:
+            om(b, (tagNMHDR*) lParam, &result);
+            return result;
+            case -101 /*LVN_ITEMCHANGED*/:
+            pl(b, (tagNMHDR*) lParam, &result);
+            return result;
+            case -2 /*NM_CLICK*/:
+            OnClick(b, (tagNMHDR*) lParam, &result);
+            return result;
+            case -5 /*NM_RCLICK*/:
+            OnRClick(b, (tagNMHDR*) lParam, &result);
+            return result;
+            case -155 /*LVN_KEYDOWN*/:
+            OnKeyDown(b, (tagNMHDR*) lParam, &result);
+            return result;
+            case -158 /*LVN_GETINFOTIPW*/:
+            OnGetInfoTip(b, (tagNMHDR*) lParam, &result);
+            return result;
+            case -108 /*LVN_COLUMNCLICK: BeforeColumnSort may cancel the sort*/:
+            if (!mp(&b->m_thisPointerHolder).FireBeforeColumnSortInt(*(int*)(lParam + 16)))
+            {	oq(b, (tagNMHDR*) lParam, &result);
+            }
             return result;
             }
             break;
@@ -69,6 +101,71 @@ partial class Module {
             free(sfi);
             }
 
+            // CFolderList::OnClick: a click on an item's check box checks or unchecks it (os); ItemClick
+            public static unsafe void OnClick(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            {	int* hit;
+            int nItem;
+
+            *pResult = 0;
+            nItem = *(int*)((int) pNMHDR + 12);
+            if (nItem < 0)
+            {	return;
+            }
+            if (b->m_showItemCheckBoxes)
+            {	hit = (int*) malloc(24);
+            hit[0] = *(int*)((int) pNMHDR + 32);
+            hit[1] = *(int*)((int) pNMHDR + 36);
+            SendMessageW(b->m_hWnd, 0x1012 /*LVM_HITTEST*/, 0, (int) hit);
+            if ((hit[2] & 8 /*LVHT_ONITEMSTATEICON*/) != 0)
+            {	os(b, nItem);
+            }
+            free(hit);
+            }
+            mp(&b->m_thisPointerHolder).FireItemClickInt(nItem);
+            }
+
+            // CFolderList::OnRClick: ItemRightClick, whose handler may keep the menu back
+            public static unsafe void OnRClick(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            {	int nItem;
+
+            nItem = *(int*)((int) pNMHDR + 12);
+            *pResult = ((nItem >= 0) && mp(&b->m_thisPointerHolder).FireItemRightClickInt(nItem)) ? 1 : 0;
+            }
+
+            // CFolderList::OnKeyDown: Space checks or unchecks the focused item (os)
+            public static unsafe void OnKeyDown(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            {	int nItem;
+
+            *pResult = 0;
+            if ((*(ushort*)((int) pNMHDR + 12) == 32 /*VK_SPACE*/) && b->m_showItemCheckBoxes)
+            {	nItem = we((CListCtrl*) b, -1, 1 /*LVNI_FOCUSED*/);
+            if (nItem >= 0)
+            {	os(b, nItem);
+            }
+            }
+            }
+
+            // CFolderList::OnGetInfoTip: the tip of the item under the mouse is the one GetInfoTip leaves
+            public static unsafe void OnGetInfoTip(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            {	ATL.g* tip;
+            ushort* pszText;
+            int cchTextMax;
+            int nLength;
+
+            *pResult = 0;
+            pszText = (ushort*) *(int*)((int) pNMHDR + 16);
+            cchTextMax = *(int*)((int) pNMHDR + 20);
+            tip = LowString(pszText);
+            mp(&b->m_thisPointerHolder).FireGetInfoTip(*(int*)((int) pNMHDR + 24), (ATL.CString*) tip);
+            nLength = lx(ly((ATL.j*) tip));
+            if (nLength > cchTextMax - 1)
+            {	nLength = cchTextMax - 1;
+            }
+            memcpy(pszText, ly((ATL.j*) tip), (uint) nLength * 2);
+            pszText[nLength] = 0;
+            FreeString(tip);
+            }
+
             // CFolderList::OnDeleteItem: frees the item's LVITEMDATA and its PIDLs
             public static unsafe void OnDeleteItem(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
             {	LVITEMDATA* data;
@@ -82,18 +179,15 @@ partial class Module {
             *pResult = 0;
             }
 
-            // delivers a shell change notification to the FileView window that registered for it, on that window's thread
-            static unsafe void ShellChanged(int hWnd, uint msg, int wParam, int lParam)
-            {
-            System.Windows.Forms.Control view = System.Windows.Forms.Control.FromHandle((IntPtr) hWnd) as GalleNia.FileViewControl.FileView;
-            if ((view == null) || !view.IsHandleCreated)
-            {	return;
-            }
-            try
-            {	view.Invoke((Action) (() => SendMessageW((HWND__*) hWnd, msg, (uint) wParam, lParam)));
-            }
-            catch (Exception e) when (e is ObjectDisposedException || e is InvalidOperationException)
-            {
-            }
+            // CFolderList::OnHeaderRClick: HeaderRightClick with the column under the mouse (or the header's background) and the point in the header
+            public static unsafe void OnHeaderRClick(CFolderList* b, HWND__* hHeader)
+            {	int* hti;
+
+            hti = (int*) malloc(16);
+            GetCursorPos((tagPOINT*) hti);
+            ScreenToClient(hHeader, (tagPOINT*) hti);
+            SendMessageW(hHeader, 0x1206 /*HDM_HITTEST*/, 0, (int) hti);
+            mp(&b->m_thisPointerHolder).FireHeaderRightClick((hti[3] < 0) ? 1 /*Background*/ : 0 /*Column*/, hti[3], hti[0], hti[1]);
+            free(hti);
             }
 }

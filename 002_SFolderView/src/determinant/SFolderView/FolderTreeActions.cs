@@ -17,11 +17,11 @@ namespace GalleNia.FolderViewControl
             return item;
         }
 
-        // the shell attributes of a node's item (none for a node without a PIDL)
-        static uint ItemAttributes(TVITEMDATA* data)
+        // the shell attributes of a node's item (none for a custom node)
+        static uint ItemAttributes(CFolderTree* tree, _TREEITEM* item)
         {
             _SHFILEINFOW info;
-            if (data == null || *(int*)((byte*)data + 4) == 0 || SHGetFileInfoW((ushort*)(*(int*)((byte*)data + 4)), 0u, &info, 692u, 2056u) == 0u)
+            if (ItemPidl(tree, item) == null || SHGetFileInfoW((ushort*)ItemPidl(tree, item), 0u, &info, 692u, 2056u) == 0u)
             {
                 return 0u;
             }
@@ -31,11 +31,10 @@ namespace GalleNia.FolderViewControl
         // the shell's IContextMenu or IDropTarget (riid) of a node's item; null for a node without one
         static void* ItemUIObject(CFolderTree* tree, _TREEITEM* item, _GUID* riid)
         {
-            TVITEMDATA* data = (TVITEMDATA*)tl((CTreeCtrl*)tree, item);
             void* obj = null;
             IShellFolder* folder;
             _ITEMIDLIST* last;
-            if (data != null && *(int*)((byte*)data + 4) != 0 && ExtractFolder(&folder, &last, (_ITEMIDLIST*)(*(int*)((byte*)data + 4))) >= 0)
+            if (ItemPidl(tree, item) != null && ExtractFolder(&folder, &last, ItemPidl(tree, item)) >= 0)
             {
                 Shell32.ShellFolder_GetUIObjectOf(folder, WindowHandle(tree), 1u, &last, riid, null, &obj);
                 Shell32.ShellFolder_Release(folder);
@@ -239,32 +238,32 @@ namespace GalleNia.FolderViewControl
         // CFolderTree::OnBeginLabelEdit (TVN_BEGINLABELEDIT): only with AllowNodeRenaming and an item the shell can rename; BeforeLabelEdit may cancel
         public static void OnBeginLabelEdit(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
         {
-            bool allowed = *((byte*)tree + 240) != 0 && (ItemAttributes((TVITEMDATA*)(*(int*)((byte*)pNMHDR + 48))) & 16u) != 0u;
+            bool allowed = *((byte*)tree + 240) != 0 && (ItemAttributes(tree, (_TREEITEM*)(*(int*)((byte*)pNMHDR + 16))) & 16u) != 0u;
             *pResult = !allowed || GetFolderView((q*)((byte*)tree + 80)).FireBeforeLabelEdit((_TREEITEM*)(*(int*)((byte*)pNMHDR + 16))) ? 1 : 0;
         }
 
         // CFolderTree::OnEndLabelEdit (TVN_ENDLABELEDIT): AfterLabelEdit may refuse the name; else the shell renames the item (a window for its message when ShowUIDialogs)
-        // and the node takes the name and its new PIDLs
+        // and the node, unless AutoUpdate has replaced it meanwhile, takes the name and its new PIDLs
         public static void OnEndLabelEdit(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
         {
-            TVITEMDATA* data = (TVITEMDATA*)(*(int*)((byte*)pNMHDR + 48));
+            _TREEITEM* item = (_TREEITEM*)(*(int*)((byte*)pNMHDR + 16));
             ushort* label = (ushort*)(*(int*)((byte*)pNMHDR + 28));
             IShellFolder* folder;
             _ITEMIDLIST* last;
             _ITEMIDLIST* renamed;
             *pResult = 0;
-            if (GetFolderView((q*)((byte*)tree + 80)).FireAfterLabelEdit((_TREEITEM*)(*(int*)((byte*)pNMHDR + 16)), label) || label == null || data == null || *(int*)((byte*)data + 4) == 0
-                || ExtractFolder(&folder, &last, (_ITEMIDLIST*)(*(int*)((byte*)data + 4))) < 0)
+            if (GetFolderView((q*)((byte*)tree + 80)).FireAfterLabelEdit(item, label) || label == null || ItemPidl(tree, item) == null || ExtractFolder(&folder, &last, ItemPidl(tree, item)) < 0)
             {
                 return;
             }
-            if (Shell32.ShellFolder_SetNameOf(folder, *((byte*)tree + 243) != 0 ? WindowHandle(tree) : null, last, label, 1u, &renamed) >= 0)
+            TVITEMDATA* data;
+            if (Shell32.ShellFolder_SetNameOf(folder, *((byte*)tree + 243) != 0 ? WindowHandle(tree) : null, last, label, 1u, &renamed) >= 0 && (data = (TVITEMDATA*)tl((CTreeCtrl*)tree, item)) != null)
             {
                 *(int*)data = (int)ReplaceLastID((_ITEMIDLIST*)(*(int*)data), renamed);
                 *(int*)((byte*)data + 4) = (int)ReplaceLastID((_ITEMIDLIST*)(*(int*)((byte*)data + 4)), renamed);
-                free(renamed);
                 *pResult = 1;
             }
+            free(renamed);
             Shell32.ShellFolder_Release(folder);
         }
 
@@ -272,11 +271,10 @@ namespace GalleNia.FolderViewControl
         public static void OnGetInfoTip(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
         {
             byte* nm = (byte*)pNMHDR;
-            TVITEMDATA* data = (TVITEMDATA*)(*(int*)(nm + 24));
             ushort* path = (ushort*)malloc(520u);
-            if (data != null && *(int*)((byte*)data + 4) != 0)
+            if (ItemPidl(tree, (_TREEITEM*)(*(int*)(nm + 20))) != null)
             {
-                SHGetPathFromIDListW((_ITEMIDLIST*)(*(int*)((byte*)data + 4)), path);
+                SHGetPathFromIDListW(ItemPidl(tree, (_TREEITEM*)(*(int*)(nm + 20))), path);
             }
             ATL.d* tip = ConstructEmptyString((ATL.d*)malloc(4u));
             AssignString(tip, path);
@@ -299,11 +297,11 @@ namespace GalleNia.FolderViewControl
         // FolderViewDragStart may cancel or change them
         public static void OnBeginDrag(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
         {
-            TVITEMDATA* data = (TVITEMDATA*)(*(int*)((byte*)pNMHDR + 92));
-            uint effects = ItemAttributes(data) & 7u;
+            _TREEITEM* item = (_TREEITEM*)(*(int*)((byte*)pNMHDR + 60));
+            uint effects = ItemAttributes(tree, item) & 7u;
             ushort* path = (ushort*)malloc(520u);
             *pResult = 0;
-            if (*((byte*)tree + 86) != 0 && effects != 0u && SHGetPathFromIDListW((_ITEMIDLIST*)(*(int*)((byte*)data + 4)), path) != 0)
+            if (*((byte*)tree + 86) != 0 && effects != 0u && SHGetPathFromIDListW(ItemPidl(tree, item), path) != 0)
             {
                 byte* drop = (byte*)GlobalAlloc(66u, 24u + wcslen(path) * 2u);
                 *(int*)drop = 20;
@@ -311,7 +309,7 @@ namespace GalleNia.FolderViewControl
                 wcscpy((ushort*)(drop + 20), path);
                 COleDataSource* source = vl((COleDataSource*)@new(48u));
                 sb(source, 15, drop, null);
-                if (!GetFolderView((q*)((byte*)tree + 80)).FireFolderViewDragStart(source, &effects, *(int*)((byte*)pNMHDR + 8) == -457 ? 2 : 1, (_TREEITEM*)(*(int*)((byte*)pNMHDR + 60))))
+                if (!GetFolderView((q*)((byte*)tree + 80)).FireFolderViewDragStart(source, &effects, *(int*)((byte*)pNMHDR + 8) == -457 ? 2 : 1, item))
                 {
                     vn(source, effects, null, null);
                 }
