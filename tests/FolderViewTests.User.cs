@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using GalleNia;
 using GalleNia.FolderViewControl;
 using Xunit;
-using FolderModule = GalleNia.FolderViewControl.Module;
 
 // FolderView T6 (check boxes), T7 (appearance) and T8 (menus, renaming, keys, drag and drop, mouse), driven on the tree as a user works it.
 public unsafe partial class FolderViewTests
@@ -56,8 +55,7 @@ public unsafe partial class FolderViewTests
 		view.AfterCheck += (s, e) => events.Add("AfterCheck " + Text(view, e.Node));
 		events.Clear();
 		ClickAt(Node(view, "Desktop", "Beta"), TreeViewHitTestLocations.StateImage);
-		Assert.True(FolderModule.IsChecked(view.tree, added["Beta"].item));
-		Assert.True(Node(view, "Desktop", "Beta").Checked);
+		Assert.True(added["Beta"].IsChecked && Node(view, "Desktop", "Beta").Checked);
 		ClickText(Node(view, "Desktop", "Beta"));
 		Key(Inner(view), Keys.Space);
 		Assert.False(Node(view, "Desktop", "Beta").Checked);
@@ -70,7 +68,7 @@ public unsafe partial class FolderViewTests
 		FolderView view = Show(v => v.ShowCheckBoxes = true);
 		view.BeforeCheck += (s, e) => e.Cancel = true;
 		ClickAt(Node(view, "Desktop", "Beta"), TreeViewHitTestLocations.StateImage);
-		Assert.False(FolderModule.IsChecked(view.tree, added["Beta"].item));
+		Assert.False(added["Beta"].IsChecked);
 	}
 
 	[Fact]
@@ -166,13 +164,7 @@ public unsafe partial class FolderViewTests
 		int count = Inner(view).ImageList.Images.Count;
 		Assert.Equal(count, view.AddCustomIcon(Icon.FromHandle(bitmap.GetHicon())));
 		Assert.Equal(1, view.SetOverlayIcon(count));
-		byte* item = (byte*)Crt.malloc(40);
-		*(uint*)item = 8;
-		*(int*)(item + 4) = (int)added["Beta"].item;
-		*(uint*)(item + 8) = 0x100;
-		*(uint*)(item + 12) = 0xF00;
-		User32.SendMessageW((HWND__*)view.WindowHandle, 0x113F, 0, (int)item);
-		Crt.free(item);
+		added["Beta"].SetOverlayIcon(1);
 		TreeNode beta = Node(view, "Desktop", "Beta");
 		var shown = new Bitmap(Inner(view).Width, Inner(view).Height);
 		Inner(view).DrawToBitmap(shown, new Rectangle(Point.Empty, shown.Size));
