@@ -224,14 +224,17 @@ public unsafe partial class FolderViewTests
 	public void T8_CancelInBeforeShellCommandExecuteOrNodeRightClickKeepsTheDisk()
 	{
 		FolderView view = Show(v => v.ShowUIDialogs = false);
-		view.BeforeShellCommandExecute += (s, e) => e.Cancel = true;
-		Choose("&Delete");
-		ClickAt(Node(view, "Desktop", "Beta"), TreeViewHitTestLocations.Label, 2);
-		Assert.True(Directory.Exists(Path.Combine(desktop, "Beta")));
-		view.NodeRightClick += (s, e) => e.Cancel = true;
+		bool cancel = true;
+		view.NodeRightClick += (s, e) => e.Cancel = cancel;
 		List<string> texts = Choose(null);
 		ClickAt(Node(view, "Desktop", "Beta"), TreeViewHitTestLocations.Label, 2);
 		Assert.Empty(texts);
+		cancel = false;
+		view.BeforeShellCommandExecute += (s, e) => e.Cancel = true;
+		Choose("&Delete");
+		ClickAt(Node(view, "Desktop", "Beta"), TreeViewHitTestLocations.Label, 2);
+		Assert.NotEmpty(texts);
+		Assert.True(Directory.Exists(Path.Combine(desktop, "Beta")));
 	}
 
 	[Fact]
