@@ -20,7 +20,7 @@ public unsafe partial class FolderViewTests
 		Send(node.TreeView, button == 1 ? 0x202 : 0x205, 0, x, y);
 	}
 
-	static void Key(TreeView tree, Keys key, bool ctrl = false)
+	internal static void Key(Control tree, Keys key, bool ctrl = false)
 	{
 		if (ctrl)
 			Send(tree, 0x100, 0x11);
@@ -31,7 +31,7 @@ public unsafe partial class FolderViewTests
 	}
 
 	// Answers the next context menu: highlights and clicks the item with that text; the menu's texts
-	static List<string> Choose(string text)
+	internal static List<string> Choose(string text)
 	{
 		var texts = new List<string>();
 		Action<ContextMenu> answer = null;

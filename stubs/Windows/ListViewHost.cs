@@ -919,6 +919,12 @@ sealed unsafe class ListViewHost : WindowHost
 			clickPending = msg == 0x0201;
 			rclickPending = msg == 0x0204;
 			menuHandled = false;
+			ListViewItem under = list.GetItemAt(p.X, p.Y);
+			if (rclickPending && under != null && !under.Selected)
+			{
+				list.SelectedItems.Clear();
+				under.Selected = under.Focused = true;
+			}
 			break;
 		case 0x0203:
 			doubleClicking = true;

@@ -1,12 +1,13 @@
 // Stand-in for user32's menus: an HMENU is a small integer naming a WinForms ContextMenu; TrackPopupMenu shows it and returns the chosen command.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
 public static unsafe partial class User32
 {
-	const uint MF_GRAYED = 1, MF_DISABLED = 2, MF_CHECKED = 8, MF_BYPOSITION = 0x400, MF_SEPARATOR = 0x800, TPM_RETURNCMD = 0x100;
+	const uint MF_GRAYED = 1, MF_DISABLED = 2, MF_CHECKED = 8, MF_POPUP = 0x10, MF_BYPOSITION = 0x400, MF_SEPARATOR = 0x800, TPM_RETURNCMD = 0x100;
 
 	// Raised by TrackPopupMenu in place of showing the menu, when handled (tests): the handler chooses by clicking an item (MenuItem.PerformClick); PerformSelect highlights one.
 	public static event Action<ContextMenu> MenuTracking;
@@ -42,8 +43,17 @@ public static unsafe partial class User32
 		if (menu == null)
 			return 0;
 		menus.Remove((int)p0);
+		ForgetSubmenus(menu);
 		menu.Dispose();
 		return 1;
+	}
+
+	// A menu's submenus (MF_POPUP) go with it.
+	static void ForgetSubmenus(Menu menu)
+	{
+		foreach (MenuItem item in menu.MenuItems)
+			if (item.IsParent && menus.Remove((int)item.Tag))
+				ForgetSubmenus(item);
 	}
 
 	public static int GetMenuItemCount(HMENU__* p0)
@@ -52,7 +62,8 @@ public static unsafe partial class User32
 		return menu == null ? -1 : menu.MenuItems.Count;
 	}
 
-	// uFlags: MF_BYPOSITION (else uPosition is a command id), MF_SEPARATOR, MF_GRAYED, MF_DISABLED, MF_CHECKED; a position past the end appends
+	// uFlags: MF_BYPOSITION (else uPosition is a command id), MF_SEPARATOR, MF_GRAYED, MF_DISABLED, MF_CHECKED; a position past the end appends;
+	// MF_POPUP: uIDNewItem is a menu, whose items the new item takes (its handle then names the item)
 	public static int InsertMenuW(HMENU__* p0, uint p1, uint p2, uint p3, ushort* p4)
 	{
 		Menu menu = MenuOf(p0);
@@ -64,6 +75,12 @@ public static unsafe partial class User32
 		item.Click += (s, e) => chosenCommand = id;
 		item.Select += (s, e) => SendMessageW((HWND__*)menuOwner, 0x011F, (uint)id & 0xFFFF | (item.Enabled ? 0u : MF_GRAYED << 16), hMenu);
 		menu.MenuItems.Add(before == null ? menu.MenuItems.Count : before.Index, item);
+		if ((p2 & MF_POPUP) != 0 && MenuOf((HMENU__*)id) != null)
+		{
+			foreach (MenuItem sub in new ArrayList(MenuOf((HMENU__*)id).MenuItems))
+				item.MenuItems.Add(sub);
+			menus[id] = item;
+		}
 		return 1;
 	}
 

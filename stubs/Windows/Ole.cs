@@ -19,6 +19,15 @@ public static unsafe partial class Kernel32
 	}
 }
 
+public static unsafe partial class User32
+{
+	// CF_HDROP (15): the clipboard holds files
+	public static int IsClipboardFormatAvailable(uint p0)
+	{
+		return p0 == 15 && Ole32.Clipboard?.GetDataPresent(DataFormats.FileDrop) == true ? 1 : 0;
+	}
+}
+
 public static unsafe partial class Ole32
 {
 	// The clipboard, in process: what the shell's Cut and Copy put there.

@@ -243,7 +243,7 @@ public static unsafe partial class Shell32
 			file = Path.Combine(new string((char*)p4), file);
 		if (!file.Contains("://") && !File.Exists(file) && !Directory.Exists(file))
 			return (HINSTANCE__*)2;
-		if (verb != "" && verb != "open" && verb != "explore" && verb != "edit")
+		if (verb != "" && verb != "open" && verb != "explore" && verb != "edit" && verb != "openas")
 			return (HINSTANCE__*)31;
 		string opener = null;
 		foreach (string dir in (Environment.GetEnvironmentVariable("PATH") ?? "").Split(':'))
@@ -252,6 +252,9 @@ public static unsafe partial class Shell32
 				opener = Path.Combine(dir, "xdg-open");
 				break;
 			}
+		if (verb == "openas")
+			using (var dialog = new OpenFileDialog { Title = "Open With" })
+				opener = dialog.ShowDialog() == DialogResult.OK ? dialog.FileName : null;
 		if (opener == null)
 			return (HINSTANCE__*)31;
 		try

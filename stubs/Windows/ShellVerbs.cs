@@ -1,4 +1,4 @@
-// Stand-in for the shell's context menus (IContextMenu), its folders' drop targets (IDropTarget) and its file operations over System.IO: the verbs Open, Cut, Copy, Paste, Delete, Rename, New Folder.
+// Stand-in for the shell's context menus (IContextMenu), its folders' drop targets (IDropTarget) and its file operations over System.IO: the verbs Open, Cut, Copy, Paste, Delete, Rename, New Folder, Open With.
 // An IContextMenu* or IDropTarget* (GetUIObjectOf) is a block in Crt memory: reference count at +0, the number of the items it stands for at +4.
 using System;
 using System.Collections.Generic;
@@ -12,14 +12,15 @@ public static unsafe partial class Shell32
 {
 	public static readonly _GUID* IID_IContextMenu = NewGuid("000214E4-0000-0000-C000-000000000046"), IID_IDropTarget = NewGuid("00000122-0000-0000-C000-000000000046");
 	// the verbs at their command offsets (GCS_VERBW), their menu texts, help texts (GCS_HELPTEXTW) and the attributes they need of the items
-	static readonly string[] verbs = { "open", "cut", "copy", "paste", "delete", "rename", "newfolder" };
-	static readonly string[] verbTexts = { "&Open", "Cu&t", "&Copy", "&Paste", "&Delete", "Rena&me", "New &Folder" };
+	static readonly string[] verbs = { "open", "cut", "copy", "paste", "delete", "rename", "newfolder", "openas" };
+	static readonly string[] verbTexts = { "&Open", "Cu&t", "&Copy", "&Paste", "&Delete", "Rena&me", "New &Folder", "Open Wit&h..." };
 	static readonly string[] verbHelp =
 	{
 		"Opens the selected item.", "Removes the selected items and copies them onto the Clipboard.", "Copies the selected items to the Clipboard.",
-		"Inserts the items you have copied or cut into the selected folder.", "Deletes the selected items.", "Renames the selected item.", "Creates a new, empty folder in the selected folder."
+		"Inserts the items you have copied or cut into the selected folder.", "Deletes the selected items.", "Renames the selected item.", "Creates a new, empty folder in the selected folder.",
+		"Chooses the program that opens the selected file."
 	};
-	static readonly uint[] verbNeeds = { 0, CANMOVE, CANCOPY, FOLDER | FILESYSTEM, CANDELETE, CANRENAME, FOLDER | FILESYSTEM };
+	static readonly uint[] verbNeeds = { 0, CANMOVE, CANCOPY, FOLDER | FILESYSTEM, CANDELETE, CANRENAME, FOLDER | FILESYSTEM, STREAM };
 	static readonly Dictionary<int, List<List<string>>> uiObjects = new Dictionary<int, List<List<string>>>();
 	static int lastUIObject;
 
@@ -54,6 +55,14 @@ public static unsafe partial class Shell32
 		return 0;
 	}
 
+	// IShellFolder::CreateViewObject: the IContextMenu or IDropTarget of the folder itself (its background)
+	public static int ShellFolder_CreateViewObject(IShellFolder* sf, HWND__* hwndOwner, _GUID* riid, void** ppv)
+	{
+		ushort empty = 0;
+		var self = (_ITEMIDLIST*)&empty;
+		return ShellFolder_GetUIObjectOf(sf, hwndOwner, 1, &self, riid, null, ppv);
+	}
+
 	// IContextMenu::Release, IDropTarget::Release
 	public static uint UIObject_Release(void* obj)
 	{
@@ -66,7 +75,7 @@ public static unsafe partial class Shell32
 		return (uint)count;
 	}
 
-	// IContextMenu::QueryContextMenu: the verbs at idCmdFirst + their offsets from indexMenu on, grayed where the items lack what one needs; Rename only with CMF_CANRENAME
+	// IContextMenu::QueryContextMenu: the verbs at idCmdFirst + their offsets from indexMenu on, grayed where the items lack what one needs; Rename only with CMF_CANRENAME, Open With only for files
 	public static int ContextMenu_QueryContextMenu(IContextMenu* cm, HMENU__* hmenu, uint indexMenu, uint idCmdFirst, uint idCmdLast, uint uFlags)
 	{
 		List<List<string>> items = ItemsOf(cm);
@@ -75,9 +84,9 @@ public static unsafe partial class Shell32
 			attributes &= Describe(item, 0).Attr;
 		for (uint i = 0; i < verbs.Length && idCmdFirst + i <= idCmdLast; i++)
 		{
-			if (i == 5 && (uFlags & 0x10) == 0)
+			if (i == 5 && (uFlags & 0x10) == 0 || i == 7 && (attributes & STREAM) == 0)
 				continue;
-			if (i == 1 || i == 4 || i == 6)
+			if (i == 1 || i == 4 || i >= 6)
 				User32.InsertMenuW(hmenu, indexMenu++, 0xC00, 0, null);
 			bool enabled = (attributes & verbNeeds[i]) == verbNeeds[i] && (i < 3 || i == 4 || items.Count == 1) && (i != 3 || Ole32.Clipboard?.GetDataPresent(DataFormats.FileDrop) == true);
 			fixed (char* text = verbTexts[i])
@@ -156,6 +165,9 @@ public static unsafe partial class Shell32
 				Directory.CreateDirectory(Path.Combine(paths[0], name));
 				Notify(0x8, SegmentsOf(Path.Combine(paths[0], name)), null);
 				return 0;
+			case 7:
+				fixed (char* file = paths[0], openAs = "openas")
+					return (long)ShellExecuteW(hwnd, (ushort*)openAs, (ushort*)file, null, null, 1) > 32 ? 0 : E_FAIL;
 		}
 		return E_FAIL;
 	}

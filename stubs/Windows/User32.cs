@@ -492,6 +492,15 @@ abstract unsafe class WindowHost : IDisposable
 		outer.HandleDestroyed += OuterDestroyed;
 		outer.GotFocus += OuterGotFocus;
 		inner.LostFocus += InnerLostFocus;
+		inner.KeyDown += (s, e) => RaiseOuter("OnKeyDown", e);
+		inner.KeyUp += (s, e) => RaiseOuter("OnKeyUp", e);
+		inner.KeyPress += (s, e) => RaiseOuter("OnKeyPress", e);
+	}
+
+	// The keys of the window reach the events of the control that owns it, as they do in Windows, where both are one window.
+	void RaiseOuter(string method, EventArgs e)
+	{
+		typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Outer, new object[] { e });
 	}
 
 	void OuterGotFocus(object sender, EventArgs e)

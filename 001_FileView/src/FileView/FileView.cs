@@ -62,10 +62,11 @@ namespace GalleNia.FileViewControl
 		{
 			raise_BeforeFill(this, new EventArgs());
 		}
-		internal void FireBeforeItemDeleteInt(int	item)
+		internal bool FireBeforeItemDeleteInt(int	item)
 		{
-			FileViewEventArgs e = new FileViewEventArgs(new ListItem(this,item));
+			FileViewCancelEventArgs e = new FileViewCancelEventArgs(new ListItem(this,item));
 			raise_BeforeItemDelete(this, e);
+			return e.Cancel;
 		}
 		internal bool FireBeforeSelectionChangeInt(int	item)
 		{
@@ -206,6 +207,16 @@ namespace GalleNia.FileViewControl
 		{
 			HeaderRightClickEventArgs e = new HeaderRightClickEventArgs((HeaderAreas)headerArea,columnIndex,x,y);
 			raise_HeaderRightClick(this,e);
+		}
+		internal bool FireBeforeShellCommandExecuteInt()
+		{
+			BeforeShellCommandExecuteEventArgs e = new BeforeShellCommandExecuteEventArgs();
+			raise_BeforeShellCommandExecute(this, e);
+			return e.Cancel;
+		}
+		internal void FireCustomContextMenuItemSelectInt(int index)
+		{
+			raise_CustomContextMenuItemSelect(this, new CustomContextMenuItemSelectEventArgs(index));
 		}
 		protected override Size DefaultSize 
 		{
@@ -1848,7 +1859,7 @@ namespace GalleNia.FileViewControl
 		[Description("Occurs before an item is about to be deleted")]
 		public event BeforeItemDeleteEventHandler BeforeItemDelete;
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-		protected void raise_BeforeItemDelete(object sender, FileViewEventArgs  e) 
+		protected void raise_BeforeItemDelete(object sender, FileViewCancelEventArgs  e) 
 		{
 			if (BeforeItemDelete != null) 
 				BeforeItemDelete(sender,e);

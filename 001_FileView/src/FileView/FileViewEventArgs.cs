@@ -497,8 +497,20 @@ namespace GalleNia.FileViewControl
 			this.columnIndex = columnIndex;
 		}
 	}
-	// The user-defined context menu item that was selected.
+	// The user-defined context menu item that was selected: the index AddCustomContextMenuItem returned.
 	public class CustomContextMenuItemSelectEventArgs : EventArgs
 	{
+		private int index;
+		public int Index
+		{
+			get
+			{
+				return index;
+			}
+		}
+		public CustomContextMenuItemSelectEventArgs(int index)
+		{
+			this.index = index;
+		}
 	}
 }

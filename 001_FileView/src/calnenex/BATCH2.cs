@@ -1128,12 +1128,10 @@ partial class Module {
                 void** p2)
             { return Mfc.MapLookup(p0, p1, p2); }
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern int IsClipboardFormatAvailable(
-                uint p0);
+            public static int IsClipboardFormatAvailable(
+                uint p0)
+            { return User32.IsClipboardFormatAvailable(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |

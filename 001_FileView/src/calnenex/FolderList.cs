@@ -31,6 +31,8 @@ partial class Module {
             {
             pz(b, false);
             Mfc.SetWindowProcedure((CWnd*) b, null);
+            Mfc.DropTargetDestruct(&b->m_dropTarget);
+            User32.DestroyMenu((HMENU__*) b->m_customMenu);
             free((void*) b->m_currentLFolderID);
             uc(&b->m_columns, 0, -1);
             adl(&b->m_thumbnailImageList);
@@ -122,6 +124,7 @@ partial class Module {
             view = mp(&b->m_thisPointerHolder);
             view.FireBeforeFillInt();
             wl((CListCtrl*) b);
+            b->m_labelEditing = b->m_refreshPending = 0;
             if (bUpdateCurrent != 0)
             {	free((void*) b->m_currentLFolderID);
             b->m_currentLFolderID = (int) lpi;
@@ -189,16 +192,25 @@ partial class Module {
             return b;
             }
 
-            // ShellNewItem::ShellNewItem
+            // ShellNewItem::ShellNewItem: its six CStrings empty (the int at 12 stays as the array zeroed it)
             public static unsafe ShellNewItem* nw(ShellNewItem* b)
-            {
-            throw new NotImplementedException();
+            {	int n;
+            for (n = 0; n < 28; n += 4)
+            {	if (n != 12)
+            {	lo((ATL.g*) ((int) b + n));
+            }
+            }
+            return b;
             }
 
             // ShellNewItem::~ShellNewItem
             public static unsafe void nx(ShellNewItem* b)
-            {
-            throw new NotImplementedException();
+            {	int n;
+            for (n = 0; n < 28; n += 4)
+            {	if (n != 12)
+            {	lz((ATL.g*) ((int) b + n));
+            }
+            }
             }
 
             // CFolderList::GoUp: lists the parent of the current folder; the Desktop has none
@@ -287,7 +299,7 @@ partial class Module {
             }
             nView = (b->m_viewStyle == 4) ? 0 : b->m_viewStyle;
             acb((CWnd*) b, 0x10F, (uint) (nView | 0x40 /*LVS_SHAREIMAGELISTS*/ | (b->m_allowMultipleSelection ? 0 : 0x4 /*LVS_SINGLESEL*/) |
-            ((b->m_hideSelection != 0) ? 0 : 0x8 /*LVS_SHOWSELALWAYS*/) | ((nView == 2) ? 0 : 0x100 /*LVS_AUTOARRANGE*/)), 0);
+            ((b->m_hideSelection != 0) ? 0 : 0x8 /*LVS_SHOWSELALWAYS*/) | ((nView == 2) ? 0 : 0x100 /*LVS_AUTOARRANGE*/) | 0x200 /*LVS_EDITLABELS*/), 0);
             SendMessageW(hWnd, 0x1036 /*LVM_SETEXTENDEDLISTVIEWSTYLE*/, 0x579, (b->m_showGGridlines ? 0x1 : 0) |
             (b->m_allowTrackItemSelection ? 0x8 : 0) | ((b->m_allowHeaderDragDrop != 0) ? 0x10 : 0) | (b->m_showItemFullRowSelect ? 0x20 : 0) |
             (b->m_showHotTrackUnderline ? 0x40 : 0) | (b->m_useFlatScrollbar ? 0x100 : 0) | (b->m_showInfoTips ? 0x400 : 0));
@@ -307,19 +319,8 @@ partial class Module {
             sb(b, b->m_thumbnailCX, b->m_thumbnailCY);
             rb(b);
             InitColumns(b);
+            RegisterDropTarget(b);
             np(b);
-            }
-
-            // CFolderList::ExecuteCmdForAllSelected
-            public static unsafe void ps(CFolderList* b, int cmd)
-            {
-            throw new NotImplementedException();
-            }
-
-            // CFolderList::ExecuteCmdForFolder
-            public static unsafe void pu(CFolderList* b, int cmd)
-            {
-            throw new NotImplementedException();
             }
 
             // CFolderList::SetCurrentFolder: lists the folder of a path
@@ -434,12 +435,6 @@ partial class Module {
             return 1;
             }
 
-            // CFolderList::AddCustomContextMenuItem
-            public static unsafe int qk(CFolderList* b, ushort* text, int state)
-            {
-            throw new NotImplementedException();
-            }
-
             // CFolderList::AddCustomItem: adds an item of the program's own (no PIDL) with a display name and an icon index at the end of the list
             public static unsafe int ql(CFolderList* b, ushort* displayName, int iconIndex)
             {	LVITEMDATA* data;
@@ -462,16 +457,53 @@ partial class Module {
             return nItem;
             }
 
-            // CFolderList::CreateNewFolder
+            // CFolderList::CreateNewFolder: makes "New Folder" (else "New Folder (n)") in the current folder; with editNow its name is edited at once
             public static unsafe bool qo(CFolderList* b, int editNow)
-            {
-            throw new NotImplementedException();
+            {	int* lvfi;
+            int nItem;
+            int n;
+
+            for (n = 1; n < 1000; n++)
+            {	fixed (char* name = (n == 1) ? "New Folder" : "New Folder (" + n + ")")
+            {	if (qp(b, (ushort*) name))
+            {	if (editNow != 0)
+            {	lvfi = (int*) memset(malloc(24), 0, 24);
+            lvfi[0] = 2 /*LVFI_STRING*/;
+            lvfi[1] = (int) wcscpy((ushort*) malloc(40), (ushort*) name);
+            nItem = SendMessageW(b->m_hWnd, 0x1053 /*LVM_FINDITEMW*/, 0xFFFFFFFF, (int) lvfi);
+            xp((CListCtrl*) b, nItem, 0);
+            SendMessageW(b->m_hWnd, 0x1076 /*LVM_EDITLABELW*/, (uint) nItem, 0);
+            free((void*) lvfi[1]);
+            free(lvfi);
+            }
+            return true;
+            }
+            }
+            }
+            return false;
             }
 
-            // CFolderList::CreateNewFolderFromName
+            // CFolderList::CreateNewFolderFromName: makes the folder in the current folder; false when it cannot (a name that exists)
             public static unsafe bool qp(CFolderList* b, ushort* name)
-            {
-            throw new NotImplementedException();
+            {	ushort* path;
+            bool made;
+
+            path = (ushort*) malloc(1040);
+            made = (SHGetPathFromIDListW((_ITEMIDLIST*) b->m_currentLFolderID, path) != 0) && (wcslen(path) + wcslen(name) < 518);
+            if (made)
+            {	fixed (char* slash = "/")
+            {	wcscat(wcscat(path, (ushort*) slash), name);
+            }
+            made = Kernel32.CreateDirectoryW(path, null) != 0;
+            }
+            if (made)
+            {	Shell32.SHChangeNotify(8 /*SHCNE_MKDIR*/, 5 /*SHCNF_PATHW*/, path, null);
+            if (b->m_shellNotifyID == 0)
+            {	nz(b);
+            }
+            }
+            free(path);
+            return made;
             }
 
             // CFolderList::GetColumnName: null when there is no such column

@@ -55,13 +55,45 @@ partial class Module {
             {	oq(b, (tagNMHDR*) lParam, &result);
             }
             return result;
+            case -175 /*LVN_BEGINLABELEDITW: AllowItemRenaming, BeforeLabelEdit may cancel*/:
+            b->m_labelEditing = (!b->m_allowRenaming || mp(&b->m_thisPointerHolder).FireBeforeLabelEditInt(*(int*)(lParam + 16))) ? 0 : 1;
+            return 1 - b->m_labelEditing;
+            case -176 /*LVN_ENDLABELEDITW*/:
+            return OnEndLabelEdit(b, *(int*)(lParam + 16), (ushort*) *(int*)(lParam + 32));
+            case -109 /*LVN_BEGINDRAG*/:
+            OnBeginDrag(b);
+            return 0;
             }
             break;
             case 0x0002 /*WM_DESTROY*/:
             pz(b, false);
             break;
-            case 0x0465 /*WM_USER + 101: a shell change in the current folder*/:
-            nz(b);
+            case 0x0465 /*WM_USER + 101: a shell change in the current folder; while a name is edited, after the edit*/:
+            b->m_refreshPending = b->m_labelEditing;
+            if (b->m_refreshPending == 0)
+            {	nz(b);
+            }
+            return 0;
+            case 0x0201 /*WM_LBUTTONDOWN*/:
+            case 0x0203 /*WM_LBUTTONDBLCLK*/:
+            case 0x0204 /*WM_RBUTTONDOWN*/:
+            case 0x0206 /*WM_RBUTTONDBLCLK*/:
+            case 0x0207 /*WM_MBUTTONDOWN*/:
+            case 0x0209 /*WM_MBUTTONDBLCLK*/:
+            mp(&b->m_thisPointerHolder).FireMouseDownInt(0x100000 /*MouseButtons.Left*/ << (int) ((message - 0x201) / 3), (short) lParam, lParam >> 16);
+            break;
+            case 0x0202 /*WM_LBUTTONUP*/:
+            case 0x0205 /*WM_RBUTTONUP*/:
+            case 0x0208 /*WM_MBUTTONUP*/:
+            result = Mfc.WndDefault(wnd);
+            mp(&b->m_thisPointerHolder).FireMouseUpInt(0x100000 << (int) ((message - 0x202) / 3), (short) lParam, lParam >> 16);
+            mp(&b->m_thisPointerHolder).FireClickInt();
+            return result;
+            case 0x007B /*WM_CONTEXTMENU*/:
+            OnContextMenu(b, (short) lParam, lParam >> 16);
+            return 0;
+            case 0x011F /*WM_MENUSELECT*/:
+            OnMenuSelect(b, (int) (wParam & 0xFFFF));
             return 0;
             }
             return Mfc.WndDefault(wnd);
@@ -124,15 +156,18 @@ partial class Module {
             mp(&b->m_thisPointerHolder).FireItemClickInt(nItem);
             }
 
-            // CFolderList::OnRClick: ItemRightClick, whose handler may keep the menu back
+            // CFolderList::OnRClick: ItemRightClick, whose handler may keep the menu back, or BackgroundRightClick
             public static unsafe void OnRClick(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
             {	int nItem;
 
             nItem = *(int*)((int) pNMHDR + 12);
             *pResult = ((nItem >= 0) && mp(&b->m_thisPointerHolder).FireItemRightClickInt(nItem)) ? 1 : 0;
+            if (nItem < 0)
+            {	mp(&b->m_thisPointerHolder).FireBackgroundRightClickInt(*(int*)((int) pNMHDR + 32), *(int*)((int) pNMHDR + 36));
+            }
             }
 
-            // CFolderList::OnKeyDown: Space checks or unchecks the focused item (os)
+            // CFolderList::OnKeyDown: Space checks or unchecks the focused item (os); the default keys (DefaultKeyHandling)
             public static unsafe void OnKeyDown(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
             {	int nItem;
 
@@ -142,6 +177,9 @@ partial class Module {
             if (nItem >= 0)
             {	os(b, nItem);
             }
+            }
+            if (b->m_doDefaultKeyHandling)
+            {	OnDefaultKey(b, *(ushort*)((int) pNMHDR + 12));
             }
             }
 
@@ -189,5 +227,42 @@ partial class Module {
             SendMessageW(hHeader, 0x1206 /*HDM_HITTEST*/, 0, (int) hti);
             mp(&b->m_thisPointerHolder).FireHeaderRightClick((hti[3] < 0) ? 1 /*Background*/ : 0 /*Column*/, hti[3], hti[0], hti[1]);
             free(hti);
+            }
+
+            // CFolderList::OnEndLabelEdit: AfterLabelEdit may refuse the new name; else the item is renamed in its folder (SetNameOf) and keeps it (nonzero);
+            // with AutoUpdate the shell's notification lists the folder again, else the item takes its new PIDLs
+            public static unsafe int OnEndLabelEdit(CFolderList* b, int nItem, ushort* pszText)
+            {	IShellFolder* psf;
+            LVITEMDATA* data;
+            _ITEMIDLIST* lpiNew;
+            int result;
+
+            if (mp(&b->m_thisPointerHolder).FireAfterLabelEditInt(pszText, nItem) || (pszText == null) || ((data = ItemDataOf(b, nItem)) == null))
+            {	return EndEdit(b, 0);
+            }
+            psf = CurrentShellFolder(b);
+            result = (Shell32.ShellFolder_SetNameOf(psf, (HWND__*) (b->m_showUIDialogs ? b->m_hWnd : 0), (_ITEMIDLIST*) *(int*) data, pszText, 1 /*SHGDN_INFOLDER*/, &lpiNew) == 0) ? 1 : 0;
+            if ((result != 0) && (b->m_shellNotifyID == 0))
+            {	free((void*) *(int*) data);
+            free((void*) *(int*)((int) data + 4));
+            *(int*) data = (int) lpiNew;
+            *(int*)((int) data + 4) = (int) ConcatPidls((_ITEMIDLIST*) b->m_currentLFolderID, lpiNew);
+            }
+            else
+            {	free(lpiNew);
+            }
+            Shell32.ShellFolder_Release(psf);
+            return EndEdit(b, result);
+            }
+
+            // the end of a name's edit: a shell change that came during it lists the folder again once the list has ended the edit; result passed on
+            public static unsafe int EndEdit(CFolderList* b, int result)
+            {
+            b->m_labelEditing = 0;
+            if (b->m_refreshPending != 0)
+            {	b->m_refreshPending = 0;
+            User32.PostMessageW((HWND__*) b->m_hWnd, 0x0465, 0, 0);
+            }
+            return result;
             }
 }

@@ -26,6 +26,11 @@ public struct CFolderList
 	[FieldOffset(176)] public int m_thumbNailCurrentOverlayIconIndex;
 	[FieldOffset(188)] public bool m_startingFolderShown;
 	[FieldOffset(192)] public uint m_shellIDListFormat;
+	[FieldOffset(196)] public COleDropTarget m_dropTarget;
+	[FieldOffset(248)] public int m_customMenu;
+	[FieldOffset(252)] public int m_contextMenu;
+	[FieldOffset(256)] public int m_refreshPending;
+	[FieldOffset(260)] public int m_labelEditing;
 	[FieldOffset(307)] public bool m_showGGridlines;
 	[FieldOffset(308)] public bool m_showItemCheckBoxes;
 	[FieldOffset(309)] public bool m_showItemFullRowSelect;

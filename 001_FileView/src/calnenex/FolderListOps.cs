@@ -1,0 +1,383 @@
+// CFolderList's file operations, context menus and drag and drop, over the shell's folders, context menus and drop targets.
+using System;
+
+partial class Module {
+            // the IShellFolder of the current folder (the Desktop's when it is the current one); the caller releases it
+            public static unsafe IShellFolder* CurrentShellFolder(CFolderList* b)
+            {	IShellFolder* psf;
+            IShellFolder* psfFolder;
+
+            SHGetDesktopFolder(&psf);
+            if ((b->m_currentLFolderID == 0) || (*(ushort*) b->m_currentLFolderID == 0) ||
+            (Shell32.ShellFolder_BindToObject(psf, (_ITEMIDLIST*) b->m_currentLFolderID, null, null, (void**) &psfFolder) != 0))
+            {	return psf;
+            }
+            Shell32.ShellFolder_Release(psf);
+            return psfFolder;
+            }
+
+            // CFolderList's default keys: Ctrl+X cuts, Ctrl+C copies, Ctrl+V pastes, Delete deletes, F2 renames, Backspace goes up, Enter opens as a double click does
+            public static unsafe void OnDefaultKey(CFolderList* b, int vk)
+            {	int* nm;
+
+            if (User32.GetKeyState(0x11 /*VK_CONTROL*/) < 0)
+            {	if ((vk == 'X') || (vk == 'C'))
+            {	ps(b, (vk == 'X') ? 0 /*Cut*/ : 1 /*Copy*/);
+            }
+            else if (vk == 'V')
+            {	pu(b, 6 /*Paste*/);
+            }
+            }
+            else if ((vk == 0x2E /*VK_DELETE*/) || (vk == 0x71 /*VK_F2*/))
+            {	ps(b, (vk == 0x2E) ? 8 /*delete*/ : 7 /*Rename*/);
+            }
+            else if (vk == 8 /*VK_BACK*/)
+            {	ny(b);
+            }
+            else if (vk == 13 /*VK_RETURN*/)
+            {	nm = (int*) malloc(16);
+            nm[3] = we((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/);
+            OnDblClk(b, (tagNMHDR*) nm, nm);
+            free(nm);
+            }
+            }
+
+            // the shell's verbs of the ShellCommands (by value) and of deleting (8)
+            static readonly string[] shellVerbs = { "cut", "copy", "open", "newfolder", "", "openas", "paste", "rename", "delete" };
+            static readonly unsafe DropProcedure folderListDrop = OnDrop;
+
+            // the relative PIDLs of the selected items in a block from malloc, their number in *pcidl; for deleting (bDelete) those BeforeItemDelete cancels are left out
+            public static unsafe _ITEMIDLIST** SelectedPidls(CFolderList* b, uint* pcidl, bool bDelete)
+            {	_ITEMIDLIST** apidl;
+            LVITEMDATA* data;
+            int nItem;
+
+            apidl = (_ITEMIDLIST**) malloc((vx((CListCtrl*) b) + 1) * (uint) sizeof(_ITEMIDLIST*));
+            *pcidl = 0;
+            for (nItem = we((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/); nItem >= 0; nItem = we((CListCtrl*) b, nItem, 2))
+            {	data = ItemDataOf(b, nItem);
+            if ((data != null) && (*(int*) data != 0) && !(bDelete && mp(&b->m_thisPointerHolder).FireBeforeItemDeleteInt(nItem)))
+            {	apidl[(*pcidl)++] = (_ITEMIDLIST*) *(int*) data;
+            }
+            }
+            return apidl;
+            }
+
+            // the shell's context menu (riid IID_IContextMenu) or drop target (IID_IDropTarget) of cidl items of the folder, or of the folder itself (cidl 0)
+            public static unsafe void* UIObjectOf(CFolderList* b, IShellFolder* psf, uint cidl, _ITEMIDLIST** apidl, _GUID* riid)
+            {	void* pv;
+
+            if (((cidl != 0) ? Shell32.ShellFolder_GetUIObjectOf(psf, (HWND__*) b->m_hWnd, cidl, apidl, riid, null, &pv) :
+            Shell32.ShellFolder_CreateViewObject(psf, (HWND__*) b->m_hWnd, riid, &pv)) != 0)
+            {	return null;
+            }
+            return pv;
+            }
+
+            // invokes the verb of cmd in the shell's context menu of cidl items of the current folder (cidl 0: of the current folder);
+            // without ShowUIDialogs the shell asks and tells nothing (CMIC_MASK_FLAG_NO_UI); a change on disk is then listed
+            public static unsafe void InvokeVerb(CFolderList* b, uint cidl, _ITEMIDLIST** apidl, int cmd)
+            {	IShellFolder* psf;
+            IContextMenu* pcm;
+            int* ici;
+            int n;
+
+            psf = CurrentShellFolder(b);
+            pcm = (IContextMenu*) UIObjectOf(b, psf, cidl, apidl, Shell32.IID_IContextMenu);
+            if (pcm != null)
+            {	ici = (int*) memset(malloc(52), 0, 52);
+            ici[0] = 36;
+            ici[1] = b->m_showUIDialogs ? 0 : 0x400 /*CMIC_MASK_FLAG_NO_UI*/;
+            ici[2] = b->m_hWnd;
+            ici[3] = (int) (ici + 9);
+            for (n = 0; n < shellVerbs[cmd].Length; n++)
+            {	((byte*) (ici + 9))[n] = (byte) shellVerbs[cmd][n];
+            }
+            ici[6] = 1 /*SW_SHOWNORMAL*/;
+            Shell32.ContextMenu_InvokeCommand(pcm, ici);
+            free(ici);
+            Shell32.UIObject_Release(pcm);
+            }
+            Shell32.ShellFolder_Release(psf);
+            if ((b->m_shellNotifyID == 0) && ((cmd == 3) || (cmd >= 6)))
+            {	nz(b);
+            }
+            }
+
+            // CFolderList::ExecuteCmdForAllSelected: after BeforeShellCommandExecute the command on the selected items (Rename edits the first one's name);
+            // 8 deletes those BeforeItemDelete leaves
+            public static unsafe void ps(CFolderList* b, int cmd)
+            {	_ITEMIDLIST** apidl;
+            uint cidl;
+
+            if ((cmd == 4 /*None*/) || mp(&b->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
+            {	return;
+            }
+            if (cmd == 7 /*Rename*/)
+            {	SendMessageW(b->m_hWnd, 0x1076 /*LVM_EDITLABELW*/, (uint) we((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/), 0);
+            return;
+            }
+            apidl = SelectedPidls(b, &cidl, cmd == 8);
+            if (cidl != 0)
+            {	InvokeVerb(b, cidl, apidl, cmd);
+            }
+            free(apidl);
+            }
+
+            // CFolderList::ExecuteCmdForFolder: after BeforeShellCommandExecute the command on the current folder (NewFolder makes one there and edits its name)
+            public static unsafe void pu(CFolderList* b, int cmd)
+            {
+            if ((cmd == 4 /*None*/) || mp(&b->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
+            {	return;
+            }
+            if (cmd == 3 /*NewFolder*/)
+            {	qo(b, 1);
+            }
+            else
+            {	InvokeVerb(b, 0, null, cmd);
+            }
+            }
+
+            // appends an entry to a menu: a command (flags MF_GRAYED, MF_CHECKED), a submenu (MF_POPUP, id its HMENU), a separator (MF_SEPARATOR)
+            public static unsafe void AppendMenuEntry(HMENU__* hMenu, uint flags, int id, string text)
+            {
+            fixed (char* psz = text)
+            {	User32.InsertMenuW(hMenu, 0xFFFFFFFF, 0x400 /*MF_BYPOSITION*/ | flags, (uint) id, (ushort*) psz);
+            }
+            }
+
+            // CFolderList::AddCustomContextMenuItem: an entry (MenuItemStates) at the end of the context menus; its index, which CustomContextMenuItemSelect tells
+            public static unsafe int qk(CFolderList* b, ushort* text, int state)
+            {	int n;
+
+            if (b->m_customMenu == 0)
+            {	b->m_customMenu = (int) User32.CreatePopupMenu();
+            }
+            n = User32.GetMenuItemCount((HMENU__*) b->m_customMenu);
+            User32.InsertMenuW((HMENU__*) b->m_customMenu, 0xFFFFFFFF, 0x400 /*MF_BYPOSITION*/ | (uint) state, (uint) (0x8000 + n), text);
+            return n;
+            }
+
+            // CFolderList::BuildBackgroundMenu: View (the view styles, the current one checked), Sort By (the columns), Refresh, Paste (when there is something to paste), New Folder
+            public static unsafe void BackgroundMenu(CFolderList* b, HMENU__* hMenu)
+            {	HMENU__* hSub;
+            int n;
+
+            hSub = User32.CreatePopupMenu();
+            for (n = 0; n < 5; n++)
+            {	AppendMenuEntry(hSub, (n == b->m_viewStyle) ? 8u /*MF_CHECKED*/ : 0, 0x7000 + n, new[] { "Lar&ge Icons", "&Details", "S&mall Icons", "&List", "&Thumbnails" }[n]);
+            }
+            AppendMenuEntry(hMenu, 0x10 /*MF_POPUP*/, (int) hSub, "&View");
+            hSub = User32.CreatePopupMenu();
+            for (n = 0; n < *(int*)((int) b + 364); n++)
+            {	AppendMenuEntry(hSub, (n == b->m_sortColumnIndex) ? 8u : 0, 0x7010 + n, new string((char*) *(int*) &tf(&b->m_columns, n)->m_name));
+            }
+            AppendMenuEntry(hMenu, 0x10, (int) hSub, "Sort &By");
+            AppendMenuEntry(hMenu, 0, 0x7100, "R&efresh");
+            AppendMenuEntry(hMenu, 0x800 /*MF_SEPARATOR*/, 0, null);
+            AppendMenuEntry(hMenu, (rw(b) != 0) ? 0 : 1u /*MF_GRAYED*/, 0x7101, "&Paste");
+            AppendMenuEntry(hMenu, 0x800, 0, null);
+            AppendMenuEntry(hMenu, 0, 0x7102, "New &Folder");
+            }
+
+            // CFolderList::OnContextMenu: on an item the shell's menu of the selected items (ShowContextMenus), on the background the folder's (ShowBackgroundMenu),
+            // with the custom entries; PopupContextMenu may keep it back; the chosen entry is carried out
+            public static unsafe void OnContextMenu(CFolderList* b, int x, int y)
+            {	HMENU__* hMenu;
+            IShellFolder* psf;
+            _ITEMIDLIST** apidl;
+            int* hit;
+            uint cidl;
+            int bBackground;
+            int nCmd;
+            int n;
+
+            hit = (int*) malloc(24);
+            hit[0] = x;
+            hit[1] = y;
+            ScreenToClient((HWND__*) b->m_hWnd, (tagPOINT*) hit);
+            bBackground = (SendMessageW(b->m_hWnd, 0x1012 /*LVM_HITTEST*/, 0, (int) hit) < 0) ? 1 : 0;
+            free(hit);
+            if ((bBackground != 0) ? !b->m_allowBackgroundMenu : !b->m_itemContextMenus)
+            {	return;
+            }
+            hMenu = User32.CreatePopupMenu();
+            if (bBackground != 0)
+            {	BackgroundMenu(b, hMenu);
+            }
+            else
+            {	psf = CurrentShellFolder(b);
+            apidl = SelectedPidls(b, &cidl, false);
+            b->m_contextMenu = (cidl == 0) ? 0 : (int) UIObjectOf(b, psf, cidl, apidl, Shell32.IID_IContextMenu);
+            if (b->m_contextMenu != 0)
+            {	Shell32.ContextMenu_QueryContextMenu((IContextMenu*) b->m_contextMenu, hMenu, 0, 1, 0x7FFF, b->m_allowRenaming ? 0x10u /*CMF_CANRENAME*/ : 0);
+            }
+            free(apidl);
+            Shell32.ShellFolder_Release(psf);
+            }
+            n = User32.GetMenuItemCount((HMENU__*) b->m_customMenu);
+            for (nCmd = 0; nCmd < n; nCmd++)
+            {	hit = (int*) memset(malloc(48 + 520), 0, 48);
+            hit[0] = 48;
+            hit[1] = 0x43 /*MIIM_STATE | MIIM_ID | MIIM_STRING*/;
+            hit[9] = (int) (hit + 12);
+            hit[10] = 260;
+            User32.GetMenuItemInfoW((HMENU__*) b->m_customMenu, (uint) nCmd, 1, (tagMENUITEMINFOW*) hit);
+            if ((nCmd == 0) && (User32.GetMenuItemCount(hMenu) > 0))
+            {	AppendMenuEntry(hMenu, 0x800, 0, null);
+            }
+            User32.InsertMenuW(hMenu, 0xFFFFFFFF, 0x400 | (uint) hit[3], (uint) hit[4], (ushort*) (hit + 12));
+            free(hit);
+            }
+            if ((User32.GetMenuItemCount(hMenu) > 0) && !mp(&b->m_thisPointerHolder).FirePopupContextMenuInt((HMENU*) hMenu, bBackground != 0))
+            {	OnMenuCommand(b, User32.TrackPopupMenu(hMenu, 0x102 /*TPM_RETURNCMD | TPM_RIGHTBUTTON*/, x, y, 0, (HWND__*) b->m_hWnd, null));
+            }
+            if (b->m_contextMenu != 0)
+            {	Shell32.UIObject_Release((void*) b->m_contextMenu);
+            b->m_contextMenu = 0;
+            }
+            User32.DestroyMenu(hMenu);
+            }
+
+            // carries out the context menu's command: a custom entry raises CustomContextMenuItemSelect, the background's set the view style, sort,
+            // refresh, paste or make a folder, a shell verb is executed for the selected items
+            public static unsafe void OnMenuCommand(CFolderList* b, int nCmd)
+            {	ushort* verb;
+
+            if (nCmd >= 0x8000)
+            {	mp(&b->m_thisPointerHolder).FireCustomContextMenuItemSelectInt(nCmd - 0x8000);
+            }
+            else if (nCmd >= 0x7100)
+            {	if (nCmd == 0x7100)
+            {	nz(b);
+            }
+            else
+            {	pu(b, (nCmd == 0x7101) ? 6 /*Paste*/ : 3 /*NewFolder*/);
+            }
+            }
+            else if (nCmd >= 0x7010)
+            {	qc(b, null, nCmd - 0x7010, ((nCmd - 0x7010 == b->m_sortColumnIndex) && (b->m_sortDescending == 0)) ? 1 : 0);
+            }
+            else if (nCmd >= 0x7000)
+            {	pr(b, nCmd - 0x7000);
+            }
+            else if ((nCmd > 0) && (b->m_contextMenu != 0))
+            {	verb = (ushort*) malloc(64);
+            Shell32.ContextMenu_GetCommandString((IContextMenu*) b->m_contextMenu, (uint) (nCmd - 1), 4 /*GCS_VERBW*/, null, (sbyte*) verb, 32);
+            nCmd = Array.IndexOf(shellVerbs, new string((char*) verb));
+            free(verb);
+            if (nCmd >= 0)
+            {	ps(b, nCmd);
+            }
+            }
+            }
+
+            // WM_MENUSELECT: ContextMenuHint with the help text of the shell verb the user is on
+            public static unsafe void OnMenuSelect(CFolderList* b, int nCmd)
+            {	ushort* hint;
+
+            if ((nCmd > 0) && (nCmd < 0x7000) && (b->m_contextMenu != 0))
+            {	hint = (ushort*) memset(malloc(520), 0, 520);
+            Shell32.ContextMenu_GetCommandString((IContextMenu*) b->m_contextMenu, (uint) (nCmd - 1), 5 /*GCS_HELPTEXTW*/, null, (sbyte*) hint, 260);
+            mp(&b->m_thisPointerHolder).FireContextMenuHintInt(hint);
+            free(hint);
+            }
+            }
+
+            // CFolderList::OnBeginDrag: with AllowDragDrop the selected items' files go in a COleDataSource (CF_HDROP); FileViewDragStart may change the
+            // effects (DragDropSetting) or cancel; after a move away the list is shown again
+            public static unsafe void OnBeginDrag(CFolderList* b)
+            {	COleDataSource* src;
+            LVITEMDATA* data;
+            ushort* files;
+            ushort* p;
+            uint effects;
+            int nItem;
+
+            if (!b->m_allowDragDrop)
+            {	return;
+            }
+            files = (ushort*) memset(malloc(vx((CListCtrl*) b) * 520 + 22), 0, vx((CListCtrl*) b) * 520 + 22);
+            *(int*) files = 20 /*DROPFILES: pFiles*/;
+            *(int*)((int) files + 16) = 1 /*fWide*/;
+            p = files + 10;
+            for (nItem = we((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/); nItem >= 0; nItem = we((CListCtrl*) b, nItem, 2))
+            {	data = ItemDataOf(b, nItem);
+            if ((data != null) && (SHGetPathFromIDListW((_ITEMIDLIST*) *(int*)((int) data + 4), p) != 0))
+            {	p = p + wcslen(p) + 1;
+            }
+            }
+            if (p == files + 10)
+            {	free(files);
+            return;
+            }
+            src = Mfc.DataSourceConstruct((COleDataSource*) malloc(48));
+            Mfc.CacheGlobalData(src, 15 /*CF_HDROP*/, files, null);
+            effects = (uint) b->m_dragDropSetting;
+            if (!mp(&b->m_thisPointerHolder).FireFileViewDragStart(src, &effects, 1 /*MK_LBUTTON*/ | ((User32.GetKeyState(0x11) < 0) ? 8 : 0)) &&
+            (Mfc.DataSourceDoDragDrop(src, effects, null, null) == 2 /*DROPEFFECT_MOVE*/) && (b->m_shellNotifyID == 0))
+            {	nz(b);
+            }
+            Mfc.DataSourceDestruct(src);
+            free(src);
+            }
+
+            // CFolderList's drop target (COleDropTarget::Register)
+            public static unsafe void RegisterDropTarget(CFolderList* b)
+            {
+            Mfc.SetDropProcedure(&b->m_dropTarget, folderListDrop);
+            Ole32.RegisterDragDrop((HWND__*) b->m_hWnd, (IDropTarget*) &b->m_dropTarget);
+            }
+
+            // CFolderList's COleDropTarget (OnDragEnter 0, OnDragOver 1, OnDragLeave 2, OnDrop 3): the folder item at the point, else the current folder,
+            // takes the files as its drop target says, within DragDropSetting; FileViewDragOver may change the effect, FileViewDragDrop may keep the drop back
+            public static unsafe uint OnDrop(COleDropTarget* target, int call, COleDataObject* data, uint keyState, uint effect, int x, int y)
+            {	CFolderList* b;
+            IShellFolder* psf;
+            IDropTarget* pdt;
+            LVITEMDATA* item;
+            _ITEMIDLIST* lpi;
+            int* hit;
+            uint attribs;
+            int nItem;
+
+            b = (CFolderList*) ((int) target - 196);
+            if ((call == 2) || !b->m_allowDragDrop)
+            {	return 0;
+            }
+            hit = (int*) malloc(24);
+            hit[0] = x;
+            hit[1] = y;
+            nItem = SendMessageW(b->m_hWnd, 0x1012 /*LVM_HITTEST*/, 0, (int) hit);
+            item = (nItem < 0) ? null : ItemDataOf(b, nItem);
+            lpi = (item == null) ? null : (_ITEMIDLIST*) *(int*) item;
+            psf = CurrentShellFolder(b);
+            attribs = 0x100 /*SFGAO_DROPTARGET*/;
+            if ((lpi == null) || (Shell32.ShellFolder_GetAttributesOf(psf, 1, &lpi, &attribs) != 0) || ((attribs & 0x100) == 0))
+            {	nItem = -1;
+            }
+            pdt = (IDropTarget*) UIObjectOf(b, psf, (nItem < 0) ? 0u : 1u, &lpi, Shell32.IID_IDropTarget);
+            effect &= (uint) b->m_dragDropSetting;
+            if (pdt == null)
+            {	effect = 0;
+            }
+            else
+            {	Shell32.DropTarget_DragEnter(pdt, (IDataObject*) *(int*)((int) data + 4), keyState, default(tagPOINT), &effect);
+            }
+            if (call != 3)
+            {	mp(&b->m_thisPointerHolder).FireFileViewDragOver(data, &effect, (int) keyState, x, y, nItem);
+            }
+            else if (mp(&b->m_thisPointerHolder).FireFileViewDragDrop(data, &effect, (int) keyState, x, y, nItem) && (pdt != null))
+            {	Shell32.DropTarget_Drop(pdt, (IDataObject*) *(int*)((int) data + 4), keyState, default(tagPOINT), &effect);
+            if (b->m_shellNotifyID == 0)
+            {	nz(b);
+            }
+            }
+            if (pdt != null)
+            {	Shell32.UIObject_Release(pdt);
+            }
+            Shell32.ShellFolder_Release(psf);
+            free(hit);
+            return effect;
+            }
+}
