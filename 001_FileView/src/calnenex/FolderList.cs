@@ -459,22 +459,16 @@ partial class Module {
 
             // CFolderList::CreateNewFolder: makes "New Folder" (else "New Folder (n)") in the current folder; with editNow its name is edited at once
             public static unsafe bool qo(CFolderList* b, int editNow)
-            {	int* lvfi;
-            int nItem;
+            {	int nItem;
             int n;
 
             for (n = 1; n < 1000; n++)
             {	fixed (char* name = (n == 1) ? "New Folder" : "New Folder (" + n + ")")
             {	if (qp(b, (ushort*) name))
             {	if (editNow != 0)
-            {	lvfi = (int*) memset(malloc(24), 0, 24);
-            lvfi[0] = 2 /*LVFI_STRING*/;
-            lvfi[1] = (int) wcscpy((ushort*) malloc(40), (ushort*) name);
-            nItem = SendMessageW(b->m_hWnd, 0x1053 /*LVM_FINDITEMW*/, 0xFFFFFFFF, (int) lvfi);
+            {	nItem = qb(b, (ushort*) name);
             xp((CListCtrl*) b, nItem, 0);
             SendMessageW(b->m_hWnd, 0x1076 /*LVM_EDITLABELW*/, (uint) nItem, 0);
-            free((void*) lvfi[1]);
-            free(lvfi);
             }
             return true;
             }

@@ -42,13 +42,19 @@ namespace GalleNia.FolderViewControl
             return obj;
         }
 
-        // the PIDL with its last item ID replaced by id; the old PIDL is freed
-        static _ITEMIDLIST* ReplaceLastID(_ITEMIDLIST* pidl, _ITEMIDLIST* id)
+        // ILFindLastID: the last item ID of a PIDL (the PIDL itself when it is empty)
+        public static _ITEMIDLIST* LastID(_ITEMIDLIST* pidl)
         {
             _ITEMIDLIST* last = pidl;
             for (_ITEMIDLIST* next = pidl; *(ushort*)next != 0; next = Next(next))
                 last = next;
-            *(ushort*)last = 0;
+            return last;
+        }
+
+        // the PIDL with its last item ID replaced by id; the old PIDL is freed
+        static _ITEMIDLIST* ReplaceLastID(_ITEMIDLIST* pidl, _ITEMIDLIST* id)
+        {
+            *(ushort*)LastID(pidl) = 0;
             _ITEMIDLIST* result = ConcatPidls(pidl, id, null);
             free(pidl);
             return result;

@@ -180,12 +180,7 @@ namespace GalleNia.FolderViewControl
                 pidl = (_ITEMIDLIST*)(*(int*)((byte*)wParam + 4));
             }
             _ITEMIDLIST* parent = ConcatPidls(null, pidl, null);
-            _ITEMIDLIST* last = parent;
-            for (_ITEMIDLIST* id = parent; *(ushort*)id != 0; id = Next(id))
-            {
-                last = id;
-            }
-            *(ushort*)last = 0;
+            *(ushort*)LastID(parent) = 0;
             _TREEITEM* hParent = FindPidl(tree, parent, false, false);
             if (hParent != null && FindPidl(tree, pidl, false, false) == null)
             {

@@ -382,9 +382,7 @@ namespace GalleNia.FolderViewControl
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int ExtractFolder(IShellFolder** p0, _ITEMIDLIST** p1, _ITEMIDLIST* p2)
         {
-            *p1 = p2;
-            for (_ITEMIDLIST* next = p2; *(ushort*)next != 0; next = Next(next))
-                *p1 = next;
+            *p1 = LastID(p2);
             _ITEMIDLIST* parent = ConcatPidls(null, p2, null);
             *(ushort*)((byte*)parent + ((byte*)*p1 - (byte*)p2)) = 0;
             IShellFolder* desktop;
