@@ -228,7 +228,7 @@ public unsafe partial class FileViewTests
 	{
 		ShowSorting();
 		view.AddCustomColumn("Length", ColumnTextJustificationStyles.Left, 40);
-		view.CompareItems += (s, e) => e.Comparison = Inner.Items[*((int*)e.Item1.item + 1)].Text.Length - Inner.Items[*((int*)e.Item2.item + 1)].Text.Length;
+		view.CompareItems += (s, e) => e.Comparison = e.Item1.DisplayName.Length - e.Item2.DisplayName.Length;
 		ClickHeader(4);
 		Assert.Equal(new[] { "y", "Z" }, Order.Take(2).OrderBy(n => n));
 		Assert.Equal(4, view.GetSortColumnIndex());

@@ -205,8 +205,9 @@ public unsafe partial class FileViewTests
 	{
 		Show();
 		view.ShowCheckBoxes = true;
-		view.ItemChecking += (s, e) => e.Cancel = true;
+		view.ItemChecking += (s, e) => { seen.Add(e.Item.DisplayName); e.Cancel = true; };
 		ClickBox("a.txt");
+		Assert.Equal(new[] { "a.txt" }, seen);
 		Assert.Empty(Inner.CheckedItems);
 		Assert.False(view.GetItemFromName("a.txt").Checked);
 	}

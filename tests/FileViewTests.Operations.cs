@@ -155,7 +155,7 @@ public unsafe partial class FileViewTests
 	}
 
 	[Fact]
-	public void CancelInBeforeShellCommandExecuteBeforeItemDeleteBeforeLabelEditAfterLabelEditOrTheConfirmationKeepsTheFile()
+	public void CancelInBeforeShellCommandExecuteBeforeLabelEditAfterLabelEditOrTheConfirmationKeepsTheFile()
 	{
 		Show();
 		Select("a.txt");
@@ -168,10 +168,8 @@ public unsafe partial class FileViewTests
 		Assert.Equal("Confirm Delete", dialog.Text);
 		view.ShowUIDialogs = false;
 		view.BeforeShellCommandExecute += (s, e) => e.Cancel = events.Remove("cancel command");
-		view.BeforeItemDelete += (s, e) => e.Cancel = events.Remove("cancel delete");
 		view.BeforeLabelEdit += (s, e) => e.CancelEdit = events.Remove("cancel edit");
-		events.AddRange(new[] { "cancel command", "cancel delete", "cancel edit" });
-		Key(Keys.Delete);
+		events.AddRange(new[] { "cancel command", "cancel edit" });
 		Key(Keys.Delete);
 		Key(Keys.F2);
 		Assert.True(File.Exists(Desk("a.txt")) && !Editing && events.Count == 0);
@@ -179,8 +177,10 @@ public unsafe partial class FileViewTests
 		Key(Keys.F2);
 		EndEdit("refused.txt");
 		Assert.True(File.Exists(Desk("a.txt")) && !File.Exists(Desk("refused.txt")));
+		view.BeforeItemDelete += (s, e) => events.Add("BeforeItemDelete " + e.Item.DisplayName);
 		Key(Keys.Delete);
 		Assert.False(File.Exists(Desk("a.txt")));
+		Assert.Equal(new[] { "BeforeItemDelete a.txt" }, events.Where(e => e.StartsWith("BeforeItemDelete")));
 	}
 
 	[Fact]

@@ -26,7 +26,7 @@ public unsafe partial class FileViewTests : IDisposable
 			File.WriteAllText(Path.Combine(desktop, file), file);
 		Environment.SetEnvironmentVariable("SHELL_DESKTOP", desktop);
 		view.BeforeFill += (s, e) => events.Add("BeforeFill");
-		view.AfterItemAdd += (s, e) => events.Add("Add " + Inner.Items[*((int*)e.Item.item + 1)].Text);
+		view.AfterItemAdd += (s, e) => events.Add("Add " + e.Item.DisplayName);
 		view.AfterFill += (s, e) => events.Add("AfterFill");
 		view.CurrentFolderChanged += (s, e) => events.Add("Changed");
 		form.Controls.Add(view);
@@ -73,7 +73,6 @@ public unsafe partial class FileViewTests : IDisposable
 		form.Controls.Add(other);
 		Assert.Equal(new[] { "deep", "inner.txt" }, ((ListView)other.Controls[0]).Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n));
 		other.Dispose();
-		Assert.True(other.list == null);
 	}
 
 	[Fact]

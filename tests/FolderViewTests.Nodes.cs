@@ -79,9 +79,8 @@ public unsafe partial class FolderViewTests
 		string alpha = Path.Combine(desktop, "Alpha");
 		FolderView view = Show(v => v.StartingPIDL = PidlOf(Path.Combine(alpha, "Inner1")));
 		Assert.Equal(Path.Combine(alpha, "Inner1"), PathOf(view, view.SelectedNode));
-		Assert.Equal(desktop, view.RootFolder);
+		Assert.Equal(0, view.RootPIDL.lpi);
 		view.RootFolder = alpha;
-		Assert.Equal(alpha, view.RootFolder);
 		Assert.Equal(alpha, Shell32.PathFromPidl((_ITEMIDLIST*)view.RootPIDL.lpi));
 		Assert.Equal(new[] { "Inner1", "Inner2" }, Children(Node(view, "Alpha")));
 		Assert.Equal(alpha, PathOf(view, view.SelectedNode));
@@ -98,7 +97,7 @@ public unsafe partial class FolderViewTests
 		timer.Start();
 		view.SelectRootFolder();
 		timer.Dispose();
-		Assert.Equal(desktop, view.RootFolder);
+		Assert.Equal(0, view.RootPIDL.lpi);
 	}
 
 	[Fact]
@@ -168,8 +167,7 @@ public unsafe partial class FolderViewTests
 	public void CustomNodesGoWhereTheRelationSaysAndFireEventsLikeOthers()
 	{
 		FolderView view = Show();
-		var sink = new PidlSink();
-		view.FileView = sink;
+		Linked(view);
 		FOVTreeNode beta = added["Beta"];
 		events.Clear();
 		foreach (NodeAddRelationTypes relation in Enum.GetValues(typeof(NodeAddRelationTypes)))
@@ -180,7 +178,6 @@ public unsafe partial class FolderViewTests
 		events.Clear();
 		view.SelectedNode = view.GetNodeFromID(view.AddCustomNode(added["Alpha"].ID, null, NodeAddRelationTypes.Next, "Custom", 0, 0));
 		Assert.Equal(new[] { "NodeAdd Custom", "BeforeSelect Custom", "AfterSelect Custom" }, events);
-		Assert.Empty(sink.Paths);
 		Assert.Equal(Path.Combine(desktop, "Alpha", "Inner1"), PathOf(view, view.GetNode(Path.Combine(desktop, "Alpha", "Inner1"), null, false)));
 	}
 }

@@ -66,8 +66,10 @@ public unsafe partial class FolderViewTests
 	public void T6_CancelInBeforeCheckKeepsTheBox()
 	{
 		FolderView view = Show(v => v.ShowCheckBoxes = true);
-		view.BeforeCheck += (s, e) => e.Cancel = true;
+		view.BeforeCheck += (s, e) => { events.Add("BeforeCheck " + Text(view, e.Node)); e.Cancel = true; };
+		view.AfterCheck += (s, e) => events.Add("AfterCheck " + Text(view, e.Node));
 		ClickAt(Node(view, "Desktop", "Beta"), TreeViewHitTestLocations.StateImage);
+		Assert.Equal(new[] { "BeforeCheck Beta" }, events.Where(e => e.Contains("Check")));
 		Assert.False(added["Beta"].IsChecked);
 	}
 

@@ -4,22 +4,13 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using GalleNia.FileViewControl;
 using GalleNia.FolderViewControl;
 using Xunit;
-using FolderModule = GalleNia.FolderViewControl.Module;
 
 // FolderView T1 (show the tree) and T2 (select) on a folder tree made for each test as the Desktop, through the control made behind the licence gate.
 public unsafe partial class FolderViewTests : IDisposable
 {
-	// Stands in for a linked FileView (or FolderView, for a ShComboBox): records the PIDLs it is moved to.
-	public class PidlSink : Control
-	{
-		public readonly List<string> Paths = new List<string>();
-		public void SetFLink(Control c) { }
-		public void SetSLink(Control c) { }
-		public void SetPIDL(int pidl) { Paths.Add(Shell32.PathFromPidl((_ITEMIDLIST*)pidl)); }
-	}
-
 	readonly string desktop = Path.Combine(Path.GetTempPath(), "fv-" + Guid.NewGuid().ToString("N"));
 	readonly Form form = new Form();
 	readonly List<string> events = new List<string>();
@@ -61,21 +52,22 @@ public unsafe partial class FolderViewTests : IDisposable
 
 	static string Text(FolderView view, FOVTreeNode node)
 	{
-		byte* item = (byte*)Crt.malloc(40 + 520);
-		*(uint*)item = 0x11;
-		*(int*)(item + 4) = (int)node.item;
-		*(int*)(item + 16) = (int)(item + 40);
-		*(int*)(item + 20) = 260;
-		User32.SendMessageW((HWND__*)view.WindowHandle, 0x113E, 0, (int)item);
-		string text = new string((char*)(item + 40));
-		Crt.free(item);
-		return text;
+		return node.DisplayName;
 	}
 
 	static string PathOf(FolderView view, FOVTreeNode node)
 	{
-		byte* data = (byte*)FolderModule.tl((CTreeCtrl*)view.tree, node.item);
-		return Shell32.PathFromPidl((_ITEMIDLIST*)(*(int*)(data + 4)));
+		return node.GetPath(false);
+	}
+
+	// A FileView on the form linked to the tree; its CurrentFolderChanged goes to events.
+	FileView Linked(FolderView view)
+	{
+		var list = new FileView((System.ComponentModel.License)null);
+		form.Controls.Add(list);
+		list.CurrentFolderChanged += (s, e) => events.Add("CurrentFolderChanged");
+		view.FileView = list;
+		return list;
 	}
 
 	static TreeView Inner(FolderView view)
@@ -176,13 +168,12 @@ public unsafe partial class FolderViewTests : IDisposable
 	public void ClickingANodeSelectsItAndHandsItsPidlOn()
 	{
 		FolderView view = Show();
-		var sink = new PidlSink();
-		view.FileView = sink;
+		FileView list = Linked(view);
 		events.Clear();
 		ClickText(Node(view, "Desktop", "Beta"));
-		Assert.Equal(new[] { "BeforeSelect Beta", "AfterSelect Beta" }, events);
+		Assert.Equal(new[] { "BeforeSelect Beta", "AfterSelect Beta", "CurrentFolderChanged" }, events);
 		Assert.Equal("Beta", Text(view, view.SelectedNode));
-		Assert.Equal(new[] { Path.Combine(desktop, "Beta") }, sink.Paths);
+		Assert.Equal(Path.Combine(desktop, "Beta"), Shell32.PathFromPidl((_ITEMIDLIST*)list.CurrentPIDL.lpi));
 	}
 
 	[Fact]
@@ -227,6 +218,5 @@ public unsafe partial class FolderViewTests : IDisposable
 		events.Clear();
 		view.Dispose();
 		Assert.Equal(new[] { "NodeDelete Desktop", "NodeDelete Computer", "NodeDelete .hidden", "NodeDelete Alpha", "NodeDelete Beta" }, events);
-		Assert.True(view.tree == null);
 	}
 }

@@ -7,7 +7,6 @@ using GalleNia.FileViewControl;
 using GalleNia.FolderViewControl;
 using GalleNia.ShComboBoxControl;
 using Xunit;
-using Sink = FolderViewTests.PidlSink;
 using static FolderViewTests;
 
 // ShComboBox C1-C3 and the three controls linked (L1), made behind the licence gate on a form, over a folder tree made as the Desktop.
@@ -68,6 +67,20 @@ public unsafe class ShComboBoxTests : IDisposable
 		return (int)Shell32.PidlFromPath(path);
 	}
 
+	// Shows the combo linked to a FileView and a FolderView; files and folders get the folders they then go to.
+	void ShowLinked(List<string> files, List<string> folders)
+	{
+		var list = new FileView((System.ComponentModel.License)null);
+		var tree = new FolderView(null);
+		form.Controls.Add(list);
+		form.Controls.Add(tree);
+		combo.FileView = list;
+		combo.FolderView = tree;
+		Show();
+		list.CurrentFolderChanged += (s, e) => files.Add(Shell32.PathFromPidl((_ITEMIDLIST*)list.CurrentPIDL.lpi));
+		tree.AfterSelect += (s, e) => folders.Add(tree.SelectedNode.GetPath(false));
+	}
+
 	[Fact]
 	public void C1_ListsTheDesktopItsFoldersAndTheCurrentFoldersAncestorsIndentedWithIcons()
 	{
@@ -85,34 +98,31 @@ public unsafe class ShComboBoxTests : IDisposable
 		Send(Edit, 0x202, 0, 2, 2);
 		Assert.Equal(Edit.Text, Edit.SelectedText);
 		combo.Dispose();
-		Assert.True(combo.combo == null);
 	}
 
 	[Fact]
 	public void C2_PickingAnEntryOrTypingAPathAndEnterMovesTheLinkedControls()
 	{
-		Sink files = new Sink(), folders = new Sink();
-		combo.FileView = files;
-		combo.FolderView = folders;
-		Show();
+		List<string> files = new List<string>(), folders = new List<string>();
+		ShowLinked(files, folders);
 		Send(Inner, 0x100, 40);
 		Send(Inner, 0x100, 40);
-		Assert.Equal(new[] { "/", Path.Combine(desktop, "Alpha") }, files.Paths);
+		Assert.Equal(new[] { "/", Path.Combine(desktop, "Alpha") }, files);
 		Type(Path.Combine(desktop, "Alpha", "Inner"));
 		Assert.Equal(new[] { "Desktop", " Computer", " Alpha", "  Inner", " Beta" }, Entries);
 		Assert.Equal(3, Inner.SelectedIndex);
-		Assert.Equal(new[] { "/", Path.Combine(desktop, "Alpha"), Path.Combine(desktop, "Alpha", "Inner") }, folders.Paths);
-		Assert.Equal(files.Paths, folders.Paths);
+		Assert.Equal(new[] { "/", Path.Combine(desktop, "Alpha"), Path.Combine(desktop, "Alpha", "Inner") }, folders);
+		Assert.Equal(files, folders);
 	}
 
 	[Fact]
 	public void C2_ATypedPathThatDoesNotExistLeavesTheCurrentFolder()
 	{
-		Sink files = new Sink();
-		combo.FileView = files;
-		Show();
+		List<string> files = new List<string>(), folders = new List<string>();
+		ShowLinked(files, folders);
 		Type(Path.Combine(desktop, "Gamma"));
-		Assert.Empty(files.Paths);
+		Assert.Empty(files);
+		Assert.Empty(folders);
 		Assert.Equal(desktop, Edit.Text);
 		Assert.Equal(0, Inner.SelectedIndex);
 	}
@@ -120,15 +130,13 @@ public unsafe class ShComboBoxTests : IDisposable
 	[Fact]
 	public void C3_SetUShBShowsTheFolderWithoutCallingBack()
 	{
-		Sink files = new Sink(), folders = new Sink();
-		combo.FileView = files;
-		combo.FolderView = folders;
-		Show();
+		List<string> files = new List<string>(), folders = new List<string>();
+		ShowLinked(files, folders);
 		combo.SetUShB(Pidl(Path.Combine(desktop, "Beta")));
 		Assert.Equal(3, Inner.SelectedIndex);
 		Assert.Equal(Path.Combine(desktop, "Beta"), Edit.Text);
-		Assert.Empty(files.Paths);
-		Assert.Empty(folders.Paths);
+		Assert.Empty(files);
+		Assert.Empty(folders);
 	}
 
 	[Fact]

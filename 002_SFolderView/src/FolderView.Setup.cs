@@ -15,7 +15,8 @@ public partial class FolderView
 		tree = (CFolderTree *)Module.@new((uint)sizeof(CFolderTree));
 		Module.InitViewRoot(&tree->_peventTNV);
 		Module.SHGetDesktopFolder((IShellFolder **)((byte *)tree + 276));
-		*(int *)((byte *)tree + 88) = 393216;	//shell32 6.0, the stand-in's version: zip files are folders (AllowZipFolders)
+		fixed (char * dll = "shell32.dll")
+			*(int *)((byte *)tree + 88) = (int)Module.GetDllVersion((ushort *)dll);	//shell32's version: from 6.0 zip files are folders (AllowZipFolders)
 		Module.SetShowInfoTips(tree, true);
 		tree->bShowContextMenus = true;
 		tree->bAllowDragDrop = true;

@@ -787,15 +787,6 @@ public partial class FolderView : Control
 			hP=new System.IntPtr(pwsz);
 			System.Runtime.InteropServices.Marshal.FreeCoTaskMem(hP);
 		}
-		get
-		{
-			ushort * pwsz;
-			pwsz=(ushort *)Module.malloc(520);
-			Module.SHGetPathFromIDListW((_ITEMIDLIST *)Module.GetRootPIDL(tree),pwsz);
-			string ret=new string((char *)pwsz);
-			Module.free(pwsz);
-			return(ret);
-		}
 	}
 
 	[

@@ -1,4 +1,4 @@
-// Stand-in for shell32 and shlwapi over this machine's file system: PIDLs, special folders, SHGetFileInfo, ShellExecute, folder dialog, Path* helpers.
+// Stand-in for shell32 and shlwapi over this machine's file system: PIDLs, special folders, SHGetFileInfo, ShellExecute, folder dialog, Path* helpers, DllGetVersion (comctl32's too).
 // A PIDL is an ITEMIDLIST in Crt memory: one SHITEMID per segment (ushort cb + UTF-16 name, NUL-ended), then a 0 ushort.
 // The empty PIDL is the Desktop (SHELL_DESKTOP, else $HOME/Desktop, else $HOME); segment "Computer" is / ; a segment "::Name" is an empty virtual folder.
 using System;
@@ -181,6 +181,25 @@ public static unsafe partial class Shell32
 		string path = PathFromPidl(p0);
 		Put(path ?? "", p1, 260);
 		return path == null ? 0 : 1;
+	}
+
+	// GetDllVersion, which both parts declare: DllGetVersion of shell32.dll or comctl32.dll as major << 16 | minor
+	public static uint GetDllVersion(ushort* p0)
+	{
+		int* dvi = stackalloc int[5];
+		dvi[0] = 20;
+		DllGetVersion(dvi);
+		return (uint)(dvi[1] << 16 | dvi[2]);
+	}
+
+	// shell32's and comctl32's DllGetVersion: the DLLVERSIONINFO (cbSize, major, minor, build, platform) of 6.0, the version this stand-in stands in for
+	public static int DllGetVersion(int* p0)
+	{
+		p0[1] = 6;
+		p0[2] = 0;
+		p0[3] = 0;
+		p0[4] = 2;	// DLLVER_PLATFORM_NT
+		return 0;
 	}
 
 	public static uint SHGetFileInfoW(ushort* p0, uint p1, _SHFILEINFOW* p2, uint p3, uint p4)

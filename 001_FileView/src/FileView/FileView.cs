@@ -62,11 +62,10 @@ namespace GalleNia.FileViewControl
 		{
 			raise_BeforeFill(this, new EventArgs());
 		}
-		internal bool FireBeforeItemDeleteInt(int	item)
+		internal void FireBeforeItemDeleteInt(int	item)
 		{
-			FileViewCancelEventArgs e = new FileViewCancelEventArgs(new ListItem(this,item));
+			FileViewEventArgs e = new FileViewEventArgs(new ListItem(this,item));
 			raise_BeforeItemDelete(this, e);
-			return e.Cancel;
 		}
 		internal bool FireBeforeSelectionChangeInt(int	item)
 		{
@@ -1859,7 +1858,7 @@ namespace GalleNia.FileViewControl
 		[Description("Occurs before an item is about to be deleted")]
 		public event BeforeItemDeleteEventHandler BeforeItemDelete;
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-		protected void raise_BeforeItemDelete(object sender, FileViewCancelEventArgs  e) 
+		protected void raise_BeforeItemDelete(object sender, FileViewEventArgs  e) 
 		{
 			if (BeforeItemDelete != null) 
 				BeforeItemDelete(sender,e);

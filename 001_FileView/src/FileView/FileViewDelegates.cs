@@ -8,7 +8,7 @@ public delegate void BackgroundRightClickEventHandler(object sender, BackgroundC
 public delegate void BeforeColumnAddEventHandler(object sender, ColumnAddEventArgs e);
 public delegate void BeforeColumnSortEventHandler(object sender, ColumnSortEventArgs e);
 public delegate void BeforeFillEventHandler(object sender, EventArgs e);
-public delegate void BeforeItemDeleteEventHandler(object sender, FileViewCancelEventArgs e);
+public delegate void BeforeItemDeleteEventHandler(object sender, FileViewEventArgs e);
 public delegate void BeforeSelectionChangeEventHandler(object sender, FileViewCancelEventArgs e);
 public delegate void BeforeLabelEditEventHandler(object sender, ItemLabelEditEventArgs e);
 public delegate void CustomContextMenuItemSelectEventHandler(object sender, CustomContextMenuItemSelectEventArgs e);

@@ -1818,12 +1818,10 @@ partial class Module {
                 ATL.g* p1, 
                 int p2);
 
-            [System.Runtime.CompilerServices.MethodImpl(
-                System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
-                System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint GetDllVersion(
-                ushort* p0);
+            public static unsafe uint GetDllVersion(
+                ushort* p0)
+            { return Shell32.GetDllVersion(p0); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |

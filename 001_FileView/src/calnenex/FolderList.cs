@@ -2,7 +2,7 @@
 using System;
 
 partial class Module {
-            // CFolderList::CFolderList: the defaults that FileView's properties name, for shell32 and comctl32 6.0 (the stand-ins' versions)
+            // CFolderList::CFolderList: the defaults that FileView's properties name, and the versions of shell32 and comctl32
             public static unsafe CFolderList* ConstructFolderList(CFolderList* b)
             {
             st(&b->m_thisPointerHolder);
@@ -14,8 +14,10 @@ partial class Module {
             b->m_headerArrowImageStyle = 1;
             b->m_backColor = GetSysColor(5);
             b->m_foreColor = GetSysColor(8);
-            b->m_shellVersion = 393216;
-            b->m_comctlVersion = 393216;
+            fixed (char* shell = "shell32.dll", comctl = "comctl32.dll")
+            {	b->m_shellVersion = (int) GetDllVersion((ushort*) shell);
+            b->m_comctlVersion = (int) GetDllVersion((ushort*) comctl);
+            }
             b->m_controlBorderStyle = 2;
             b->m_thumbnailCX = b->m_thumbnailCY = 96;
             b->m_dragDropSetting = 7;

@@ -46,7 +46,7 @@ partial class Module {
             static readonly string[] shellVerbs = { "cut", "copy", "open", "newfolder", "", "openas", "paste", "rename", "delete" };
             static readonly unsafe DropProcedure folderListDrop = OnDrop;
 
-            // the relative PIDLs of the selected items in a block from malloc, their number in *pcidl; for deleting (bDelete) those BeforeItemDelete cancels are left out
+            // the relative PIDLs of the selected items in a block from malloc, their number in *pcidl; for deleting (bDelete) BeforeItemDelete is raised for each
             public static unsafe _ITEMIDLIST** SelectedPidls(CFolderList* b, uint* pcidl, bool bDelete)
             {	_ITEMIDLIST** apidl;
             LVITEMDATA* data;
@@ -56,8 +56,11 @@ partial class Module {
             *pcidl = 0;
             for (nItem = we((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/); nItem >= 0; nItem = we((CListCtrl*) b, nItem, 2))
             {	data = ItemDataOf(b, nItem);
-            if ((data != null) && (*(int*) data != 0) && !(bDelete && mp(&b->m_thisPointerHolder).FireBeforeItemDeleteInt(nItem)))
-            {	apidl[(*pcidl)++] = (_ITEMIDLIST*) *(int*) data;
+            if ((data != null) && (*(int*) data != 0))
+            {	if (bDelete)
+            {	mp(&b->m_thisPointerHolder).FireBeforeItemDeleteInt(nItem);
+            }
+            apidl[(*pcidl)++] = (_ITEMIDLIST*) *(int*) data;
             }
             }
             return apidl;
@@ -105,7 +108,7 @@ partial class Module {
             }
 
             // CFolderList::ExecuteCmdForAllSelected: after BeforeShellCommandExecute the command on the selected items (Rename edits the first one's name);
-            // 8 deletes those BeforeItemDelete leaves
+            // 8 deletes them after BeforeItemDelete
             public static unsafe void ps(CFolderList* b, int cmd)
             {	_ITEMIDLIST** apidl;
             uint cidl;

@@ -887,8 +887,8 @@ namespace GalleNia.FolderViewControl
         { return Comctl32.ImageList_SetBkColor(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
-        public static extern unsafe uint GetDllVersion(ushort* p0);
+        public static unsafe uint GetDllVersion(ushort* p0)
+        { return Shell32.GetDllVersion(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int vq(CWnd* p0, HWND__* p1)
