@@ -133,6 +133,41 @@ public unsafe partial class FolderViewTests
 	}
 
 	[Fact]
+	public void T4_AutoUpdateKeepsTheSelectedFolderRenamedByF2SelectedUnderItsNewName()
+	{
+		FolderView view = Show();
+		ClickText(Node(view, "Desktop", "Alpha"));
+		ClickButton(Node(view, "Desktop", "Alpha"));
+		FOVTreeNode alpha = view.SelectedNode;
+		events.Clear();
+		Key(Inner(view), Keys.F2);
+		TextBox edit = Inner(view).Controls.OfType<TextBox>().Single(t => t.Visible);
+		edit.Text = "Omega";
+		Send(edit, 0x100, 13);
+		Assert.Equal(alpha.ID, view.SelectedNode.ID);
+		Assert.Equal("Omega", view.SelectedNode.DisplayName);
+		Assert.Equal(Path.Combine(desktop, "Omega"), view.SelectedNode.GetPath(false));
+		Assert.Equal("Beta", alpha.GetSibling(true).DisplayName);
+		Assert.True(alpha.IsExpanded);
+		Assert.Equal(Path.Combine(desktop, "Omega", "Inner2"), alpha.GetChild("Inner2").GetPath(false));
+		Assert.DoesNotContain(events, e => e.StartsWith("AfterSelect") || e.StartsWith("NodeDelete") || e.StartsWith("NodeAdd"));
+	}
+
+	[Fact]
+	public void T4_AutoUpdateShowsAFolderMadeUnderAnEmptiedFolder()
+	{
+		FolderView view = Show();
+		ClickButton(Node(view, "Desktop", "Alpha"));
+		FOVTreeNode alpha = view.GetNode(Path.Combine(desktop, "Alpha"), null, false);
+		Directory.Delete(Path.Combine(desktop, "Alpha", "Inner1"));
+		Directory.Move(Path.Combine(desktop, "Alpha", "Inner2"), Path.Combine(desktop, "Beta", "Inner2"));
+		WaitFor(() => alpha.GetChild(null) == null);
+		Directory.CreateDirectory(Path.Combine(desktop, "Alpha", "New"));
+		WaitFor(() => alpha.GetChild("New") != null);
+		Assert.Equal(Path.Combine(desktop, "Alpha", "New"), alpha.GetChild("New").GetPath(false));
+	}
+
+	[Fact]
 	public void T5_NodesTellAboutThemselvesAndAreWalked()
 	{
 		FolderView view = Show();

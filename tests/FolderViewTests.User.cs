@@ -254,7 +254,7 @@ public unsafe partial class FolderViewTests
 			Send(edit, 0x100, 13);
 			Assert.True(Directory.Exists(Path.Combine(desktop, name)) && !Directory.Exists(Path.Combine(desktop, "Beta")));
 			Assert.Equal(new[] { "BeforeLabelEdit " + (name == "Gamma" ? "Beta" : "Gamma"), "AfterLabelEdit " + name }, events.Where(e => e.Contains("LabelEdit")));
-			Assert.Equal(Path.Combine(desktop, name), PathOf(view, view.AutoUpdate ? added[name] : node));
+			Assert.Equal(Path.Combine(desktop, name), node.GetPath(false));
 			view.AutoUpdate = false;
 		}
 	}

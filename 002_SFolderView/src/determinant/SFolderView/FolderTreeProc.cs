@@ -161,13 +161,48 @@ namespace GalleNia.FolderViewControl
             }
         }
 
-        // CFolderTree::OnShellNotify (0x401, wParam -> {pidl1, pidl2}, lParam the SHCNE_ event): a deleted or renamed item's node goes; a made or renamed item gets its node under its parent's node when that is filled, else the parent gets its expand button
+        // a node renamed within its folder takes its new name and absolute PIDL (pidl), and the nodes below it theirs, where it is; false for a move elsewhere
+        static bool RenameNode(CFolderTree* tree, _TREEITEM* item, _ITEMIDLIST* pidl)
+        {
+            _TREEITEM* parent = GetParentItem((CTreeCtrl*)tree, item);
+            if (parent == null || GetItemIDCount(pidl) != GetItemIDCount(ItemPidl(tree, item)) || !IsParentPidl(ItemPidl(tree, parent), pidl))
+            {
+                return false;
+            }
+            TVITEMDATA* data = (TVITEMDATA*)tl((CTreeCtrl*)tree, item);
+            *(int*)data = (int)ReplaceLastID((_ITEMIDLIST*)(*(int*)data), LastID(pidl));
+            RenamePidls(tree, item, GetSize(ItemPidl(tree, item)), pidl);
+            _SHFILEINFOW* info = (_SHFILEINFOW*)malloc(692u);
+            SHGetFileInfoW((ushort*)pidl, 0u, info, 692u, 520u);
+            SetItemText((CTreeCtrl*)tree, item, (ushort*)((byte*)info + 12));
+            free(info);
+            lp(tree, GetSelectedItem((CTreeCtrl*)tree));
+            return true;
+        }
+
+        // gives a node and the nodes below it their absolute PIDLs under pidl (size: the renamed node's old PIDL's)
+        static void RenamePidls(CFolderTree* tree, _TREEITEM* item, uint size, _ITEMIDLIST* pidl)
+        {
+            TVITEMDATA* data = (TVITEMDATA*)tl((CTreeCtrl*)tree, item);
+            _ITEMIDLIST* old = (_ITEMIDLIST*)(*(int*)((byte*)data + 4));
+            if (old != null)
+            {
+                *(int*)((byte*)data + 4) = (int)ConcatPidls(pidl, (_ITEMIDLIST*)((byte*)old + size - 2), null);
+                free(old);
+            }
+            for (_TREEITEM* child = GetChildItem((CTreeCtrl*)tree, item); child != null; child = GetNextSiblingItem((CTreeCtrl*)tree, child))
+            {
+                RenamePidls(tree, child, size, pidl);
+            }
+        }
+
+        // CFolderTree::OnShellNotify (0x401, wParam -> {pidl1, pidl2}, lParam the SHCNE_ event): a deleted or moved item's node goes, a renamed one keeps its node (RenameNode); a made or moved item gets its node under its parent's node when that is filled, else the parent gets its expand button
         // (SHCNE_RENAMEITEM 1, CREATE 2, DELETE 4, MKDIR 8, RMDIR 0x10, RENAMEFOLDER 0x20000)
         public static void OnShellNotify(CFolderTree* tree, uint wParam, int lParam)
         {
             _ITEMIDLIST* pidl = (_ITEMIDLIST*)(*(int*)wParam);
             _TREEITEM* item;
-            if ((lParam & 131093) != 0 && (item = FindPidl(tree, pidl, false, false)) != null)
+            if ((lParam & 131093) != 0 && (item = FindPidl(tree, pidl, false, false)) != null && ((lParam & 131073) == 0 || !RenameNode(tree, item, (_ITEMIDLIST*)(*(int*)((byte*)wParam + 4)))))
             {
                 DeleteItem((CTreeCtrl*)tree, item);
             }
@@ -184,7 +219,7 @@ namespace GalleNia.FolderViewControl
             _TREEITEM* hParent = FindPidl(tree, parent, false, false);
             if (hParent != null && FindPidl(tree, pidl, false, false) == null)
             {
-                if (GetChildItem((CTreeCtrl*)tree, hParent) != null)
+                if (GetChildItem((CTreeCtrl*)tree, hParent) != null || sr((CTreeCtrl*)tree, hParent, 64u) != 0u)
                 {
                     AddChild(tree, hParent, pidl, true);
                 }
