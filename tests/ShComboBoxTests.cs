@@ -55,12 +55,35 @@ public unsafe class ShComboBoxTests : IDisposable
 		Application.DoEvents();
 	}
 
+	// Clicks into the edit, types over what it selects and presses Enter.
 	void Type(string text)
 	{
-		Edit.Text = "";
+		Send(Edit, 0x201, 1, 2, 2);
+		Send(Edit, 0x202, 0, 2, 2);
 		foreach (char ch in text)
 			Send(Edit, 0x102, ch);
 		Send(Edit, 0x100, 13);
+		Send(Edit, 0x102, 13);
+	}
+
+	FileView list;
+	FolderView tree;
+
+	void Link()
+	{
+		list = new FileView((System.ComponentModel.License)null) { Dock = DockStyle.Fill };
+		tree = new FolderView(null) { Dock = DockStyle.Left };
+		form.Controls.Add(list);
+		form.Controls.Add(tree);
+		combo.FileView = list;
+		combo.FolderView = tree;
+		Show();
+	}
+
+	// The folders of the combo, the linked FileView and FolderView, and the selected entry.
+	string[] Places
+	{
+		get { return new[] { Edit.Text, Shell32.PathFromPidl((_ITEMIDLIST*)list.list->m_currentLFolderID), ((TreeView)User32.ControlOf((HWND__*)tree.Handle)).SelectedNode.Text, Inner.SelectedIndex.ToString() }; }
 	}
 
 	static int Pidl(string path)
@@ -91,30 +114,41 @@ public unsafe class ShComboBoxTests : IDisposable
 	[Fact]
 	public void C2_PickingAnEntryOrTypingAPathAndEnterMovesTheLinkedControls()
 	{
-		Sink files = new Sink(), folders = new Sink();
-		combo.FileView = files;
-		combo.FolderView = folders;
-		Show();
+		Link();
 		Send(Inner, 0x100, 40);
 		Send(Inner, 0x100, 40);
-		Assert.Equal(new[] { "/", Path.Combine(desktop, "Alpha") }, files.Paths);
-		Type(Path.Combine(desktop, "Alpha", "Inner"));
+		string alpha = Path.Combine(desktop, "Alpha");
+		Assert.Equal(new[] { alpha, alpha, "Alpha", "2" }, Places);
+		Type(Path.Combine(alpha, "Inner"));
 		Assert.Equal(new[] { "Desktop", " Computer", " Alpha", "  Inner", " Beta" }, Entries);
-		Assert.Equal(3, Inner.SelectedIndex);
-		Assert.Equal(new[] { "/", Path.Combine(desktop, "Alpha"), Path.Combine(desktop, "Alpha", "Inner") }, folders.Paths);
-		Assert.Equal(files.Paths, folders.Paths);
+		Assert.Equal(new[] { Path.Combine(alpha, "Inner"), Path.Combine(alpha, "Inner"), "Inner", "3" }, Places);
 	}
 
 	[Fact]
 	public void C2_ATypedPathThatDoesNotExistLeavesTheCurrentFolder()
 	{
-		Sink files = new Sink();
-		combo.FileView = files;
-		Show();
+		Link();
 		Type(Path.Combine(desktop, "Gamma"));
-		Assert.Empty(files.Paths);
-		Assert.Equal(desktop, Edit.Text);
-		Assert.Equal(0, Inner.SelectedIndex);
+		Assert.Equal(new[] { desktop, desktop, "Desktop", "0" }, Places);
+	}
+
+	[Fact]
+	public void C2_ATypedFilePathLeavesTheCurrentFolder()
+	{
+		Link();
+		Type(Path.Combine(desktop, "file.txt"));
+		Assert.Equal(new[] { desktop, desktop, "Desktop", "0" }, Places);
+		Assert.Equal(new[] { "Desktop", " Computer", " Alpha", " Beta" }, Entries);
+	}
+
+	[Fact]
+	public void C1_TheTipOfTheComboIsTheCurrentFoldersPath()
+	{
+		Show();
+		Type(Path.Combine(desktop, "Beta"));
+		Send(Edit, 0x200, 0, 5, 5);
+		ToolTip tip = User32.ToolTipOf((HWND__*)*(int*)((byte*)&combo.combo->m_ToolTip + 28));
+		Assert.Equal(Path.Combine(desktop, "Beta"), tip.GetToolTip(Edit));
 	}
 
 	[Fact]

@@ -1,7 +1,10 @@
 // Stand-in for comctl32's ComboBoxEx (window class ComboBoxEx32): a WinForms ComboBox inside the window holds the entries with icon and indent,
-// serves the CB_/CBEM_ messages and its edit's, and sends what the user does (a pick, Enter in the edit, the edit's mouse and focus) to the window procedures.
+// serves the CB_/CBEM_ messages and its edit's, and sends what the user does (a pick, Enter in the edit, the edit's mouse and focus) to the window procedures;
+// and for comctl32's tooltip (tooltips_class32) on a WinForms ToolTip: TTM_ADDTOOL, TTM_UPDATETIPTEXT, TTM_DELTOOL and TTM_RELAYEVENT.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -49,6 +52,7 @@ sealed unsafe class ComboBoxHost : WindowHost
 	readonly TextBox edit;
 	readonly int editHwnd;
 	int imageList, quiet;
+	bool pressed;
 
 	public ComboBoxHost(Control outer) : this(outer, new Combo { DrawMode = DrawMode.OwnerDrawFixed, ItemHeight = 18 })
 	{
@@ -68,15 +72,31 @@ sealed unsafe class ComboBoxHost : WindowHost
 			if (quiet == 0 && combo.SelectedIndex >= 0)
 				Send(0x0111, (uint)(CBN_SELCHANGE << 16 | User32.GetWindowLongW((HWND__*)Hwnd, -12) & 0xFFFF), (int)combo.Handle);
 		};
-		edit.KeyDown += (s, e) =>
+		edit.KeyPress += (s, e) =>
 		{
-			if (e.KeyCode == Keys.Enter)
+			if (e.KeyChar == '\r')
 				EndEdit();
 		};
 		edit.GotFocus += (s, e) => SendEdit(0x0007, 0, 0);
 		edit.MouseMove += (s, e) => SendEdit(0x0200, 0, e.Y << 16 | e.X & 0xFFFF);
-		edit.MouseDown += (s, e) => SendEdit(e.Button == MouseButtons.Left ? 0x0201u : 0, 1, e.Y << 16 | e.X & 0xFFFF);
-		edit.MouseUp += (s, e) => SendEdit(e.Button == MouseButtons.Left ? 0x0202u : 0, 0, e.Y << 16 | e.X & 0xFFFF);
+		edit.MouseDown += (s, e) =>
+		{
+			pressed = e.Button == MouseButtons.Left;
+			SendEdit(pressed ? 0x0201u : 0, 1, e.Y << 16 | e.X & 0xFFFF);
+		};
+		edit.MouseUp += EditMouseUp;
+		// Mono gives the combo the focus and the mouse capture that Windows gives its edit
+		combo.GotFocus += (s, e) => SendEdit(0x0007, 0, 0);
+		combo.MouseUp += EditMouseUp;
+	}
+
+	void EditMouseUp(object sender, MouseEventArgs e)
+	{
+		if (pressed && e.Button == MouseButtons.Left)
+		{
+			pressed = false;
+			SendEdit(0x0202, 0, e.Y << 16 | e.X & 0xFFFF);
+		}
 	}
 
 	static int BaseProc(HWND__* hWnd, uint message, uint wParam, int lParam)
@@ -218,6 +238,79 @@ sealed unsafe class ComboBoxHost : WindowHost
 		finally
 		{
 			quiet--;
+		}
+		return true;
+	}
+}
+
+// A tooltip (window class tooltips_class32) on a WinForms ToolTip: its tools are windows (TTF_IDISHWND, uId) with their text;
+// a mouse message relayed from a window in a tool gives that window the tool's tip, which the ToolTip shows when the mouse rests there.
+sealed unsafe class ToolTipHost : WindowHost
+{
+	public readonly ToolTip Tip = new ToolTip();
+	readonly Dictionary<int, string> tools = new Dictionary<int, string>();
+	readonly Dictionary<Control, int> shown = new Dictionary<Control, int>();
+
+	public ToolTipHost(Control outer) : base(outer, new Control())
+	{
+	}
+
+	public override void ApplyStyle(int style)
+	{
+	}
+
+	protected override void SetRedraw(bool on)
+	{
+	}
+
+	protected override void OnDestroy()
+	{
+		Tip.Dispose();
+	}
+
+	// The tool's tip on a window in it; the first time, the mouse is already in the window, so the ToolTip begins to wait as on entering it.
+	void Show(Control c, int id)
+	{
+		string text, before = Tip.GetToolTip(c);
+		tools.TryGetValue(id, out text);
+		if (before == (text ?? ""))
+			return;
+		Tip.SetToolTip(c, text);
+		if (text == null)
+			shown.Remove(c);
+		else
+			shown[c] = id;
+		if (before == "")
+			typeof(ToolTip).GetMethod("control_MouseEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Tip, new object[] { c, EventArgs.Empty });
+	}
+
+	// TOOLINFOW: uId +12, lpszText +36; MSG: hwnd +0.
+	protected override bool ServeClass(uint msg, uint wParam, int lParam, out int result)
+	{
+		result = 1;
+		switch (msg)
+		{
+		case 0x0407:
+			for (Control c = Control.FromHandle((IntPtr)(*(int*)lParam)), p = c; p != null; p = p.Parent)
+				if (tools.ContainsKey((int)p.Handle))
+				{
+					Show(c, (int)p.Handle);
+					break;
+				}
+			break;
+		case 0x0432:
+		case 0x0439:
+		case 0x0433:
+			int id = *(int*)(lParam + 12);
+			if (msg == 0x0433)
+				tools.Remove(id);
+			else
+				tools[id] = new string((char*)*(int*)(lParam + 36));
+			foreach (Control c in shown.Where(s => s.Value == id).Select(s => s.Key).ToList())
+				Show(c, id);
+			break;
+		default:
+			return false;
 		}
 		return true;
 	}

@@ -1,4 +1,4 @@
-// Stand-in for MFC's window machinery: the window map (HWND -> CWnd), subclassing (CWnd::m_hWnd at +28),
+// Stand-in for MFC's window machinery: the window map (HWND -> CWnd), subclassing and creation (CWnd::m_hWnd at +28),
 // and message dispatch (CWnd::WindowProc, CWnd::Default) to the window procedure that the part registers as its message map.
 using System;
 using System.Collections.Generic;
@@ -39,6 +39,17 @@ public static unsafe partial class Mfc
 		*(int*)((byte*)wnd + HwndOffset) = (int)hWnd;
 		windowMap[(int)hWnd] = (int)wnd;
 		User32.Attach(hWnd);
+		return 1;
+	}
+
+	// CWnd::CreateEx: creates the window and attaches wnd to it.
+	public static int CreateEx(CWnd* wnd, uint exStyle, ushort* className, ushort* windowName, uint style, int x, int y, int cx, int cy, HWND__* parent, HMENU__* menu, void* param)
+	{
+		HWND__* hWnd = User32.CreateWindowExW(exStyle, className, windowName, style, x, y, cx, cy, parent, menu, null, param);
+		if (hWnd == null)
+			return 0;
+		*(int*)((byte*)wnd + HwndOffset) = (int)hWnd;
+		windowMap[(int)hWnd] = (int)wnd;
 		return 1;
 	}
 

@@ -23,6 +23,7 @@ public static unsafe partial class User32
 		{ "SysTreeView32", c => new TreeViewHost(c) },
 		{ "SysListView32", c => new ListViewHost(c) },
 		{ "ComboBoxEx32", c => new ComboBoxHost(c) },
+		{ "tooltips_class32", c => new ToolTipHost(c) },
 	};
 	static readonly Dictionary<int, WindowHost> hosts = new Dictionary<int, WindowHost>();
 	static readonly Dictionary<long, int> windowLongs = new Dictionary<long, int>();
@@ -76,6 +77,34 @@ public static unsafe partial class User32
 		WindowHost host = make(c);
 		hosts[(int)hWnd] = host;
 		host.ApplyStyle(GetWindowLongW(hWnd, GWL_STYLE));
+	}
+
+	// CreateWindowExW: a window of a class above on a hidden WinForms control of its own; its owner (p8) destroys it with itself.
+	public static HWND__* CreateWindowExW(uint p0, ushort* p1, ushort* p2, uint p3, int p4, int p5, int p6, int p7, HWND__* p8, HMENU__* p9, HINSTANCE__* p10, void* p11)
+	{
+		Func<Control, WindowHost> make;
+		Control owner = Window(p8);
+		if (!windowClasses.TryGetValue(new string((char*)p1), out make))
+			return null;
+		var c = new Control();
+		hosts[(int)c.Handle] = make(c);
+		SetWindowLongW((HWND__*)c.Handle, GWL_STYLE, (int)p3);
+		if (owner != null)
+			owner.HandleDestroyed += (s, e) => c.Dispose();
+		return (HWND__*)c.Handle;
+	}
+
+	// The WinForms ToolTip of a tooltip window (tooltips_class32).
+	public static ToolTip ToolTipOf(HWND__* hWnd)
+	{
+		return (HostOf(hWnd) as ToolTipHost)?.Tip;
+	}
+
+	public static int DestroyWindow(HWND__* p0)
+	{
+		Control c = Window(p0);
+		c?.Dispose();
+		return c == null ? 0 : 1;
 	}
 
 	internal static void Detach(int hWnd)

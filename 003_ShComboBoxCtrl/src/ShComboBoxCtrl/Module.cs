@@ -95,8 +95,7 @@ internal partial class Module {
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int ComboBoxExSetItem(CComboBoxEx* p0, tagCOMBOBOXEXITEMW* p1);
     public static unsafe void* @new(uint p0) { return Crt.@new(p0); }
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe void UpdateTipText(CToolTipCtrl* p0, ushort* p1, CWnd* p2, uint p3);
+    public static unsafe void UpdateTipText(CToolTipCtrl* p0, ushort* p1, CWnd* p2, uint p3) { SendToolInfo(p0, 1081, p2, p3, p1, null); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe HINSTANCE__* ShellExecuteW(HWND__* p0, ushort* p1, ushort* p2, ushort* p3, ushort* p4, int p5);
     public static unsafe ushort* wcscat(ushort* p0, ushort* p1) { return Crt.wcscat(p0, p1); }
@@ -199,10 +198,8 @@ internal partial class Module {
     public static extern unsafe CMapPtrToPtr* ConstructMap(CMapPtrToPtr* p0, int p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe CImageList* ConstructImageList(CImageList* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe CToolTipCtrl* ConstructToolTip(CToolTipCtrl* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe void DestroyToolTip(CToolTipCtrl* p0);
+    public static unsafe CToolTipCtrl* ConstructToolTip(CToolTipCtrl* p0) { *(int*)((nint)p0 + 28) = 0; return p0; }
+    public static unsafe void DestroyToolTip(CToolTipCtrl* p0) { User32.DestroyWindow((HWND__*)*(int*)((nint)p0 + 28)); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe void DestroyImageList(CImageList* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -233,10 +230,8 @@ internal partial class Module {
     public static extern void CoUninitialize();
     public static unsafe HWND__* UnsubclassWindow(CWnd* p0) { return Mfc.UnsubclassWindow(p0); }
     public static unsafe int SetWindowLongW(HWND__* p0, int p1, int p2) { return User32.SetWindowLongW(p0, p1, p2); }
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe void DelTool(CToolTipCtrl* p0, CWnd* p1, uint p2);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe int AddTool(CToolTipCtrl* p0, CWnd* p1, ushort* p2, tagRECT* p3, uint p4);
+    public static unsafe void DelTool(CToolTipCtrl* p0, CWnd* p1, uint p2) { SendToolInfo(p0, 1075, p1, p2, null, null); }
+    public static unsafe int AddTool(CToolTipCtrl* p0, CWnd* p1, ushort* p2, tagRECT* p3, uint p4) { return SendToolInfo(p0, 1074, p1, p4, p2, p3); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int SHAutoComplete(HWND__* p0, uint p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]

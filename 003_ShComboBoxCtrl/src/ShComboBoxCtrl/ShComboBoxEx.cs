@@ -26,6 +26,28 @@ internal partial class Module {
         SendMessageW((HWND__*)*(int*)((nint)toolTip + 28), 1031, 0, (int)msg);
         free((void*)msg);
     }
+    // CToolTipCtrl::Create: a tooltips_class32 popup owned by the parent window
+    public static unsafe int CreateToolTip(CToolTipCtrl* toolTip, CWnd* pParentWnd, uint dwStyle) {
+        fixed (char* className = "tooltips_class32") {
+            return Mfc.CreateEx((CWnd*)toolTip, 0, (ushort*)className, null, 0x80000000 | dwStyle, -2147483648, -2147483648, -2147483648, -2147483648, GetSafeHwnd(pParentWnd), null, null);
+        }
+    }
+    // CToolTipCtrl::FillInToolInfo and the message with the TOOLINFOW: the tool is pWnd's window (TTF_IDISHWND), else the id nIDTool in it
+    public static unsafe int SendToolInfo(CToolTipCtrl* toolTip, uint message, CWnd* pWnd, uint nIDTool, ushort* lpszText, tagRECT* lpRectTool) {
+        int* ti = (int*)malloc(40);
+        memset((void*)ti, 0, 40);
+        ti[0] = 40;
+        ti[1] = nIDTool == 0 ? 1 : 0;
+        ti[2] = nIDTool == 0 ? (int)User32.GetParent(GetSafeHwnd(pWnd)) : (int)GetSafeHwnd(pWnd);
+        ti[3] = nIDTool == 0 ? (int)GetSafeHwnd(pWnd) : (int)nIDTool;
+        if (lpRectTool != null) {
+            memcpy((void*)(ti + 4), (void*)lpRectTool, 16);
+        }
+        ti[9] = (int)lpszText;
+        int result = SendMessageW((HWND__*)*(int*)((nint)toolTip + 28), message, 0, (int)ti);
+        free((void*)ti);
+        return result;
+    }
     // CArray<_ITEMIDLIST*, _ITEMIDLIST*>::SetAtGrow
     public static unsafe void kh(ai* array, int nIndex, _ITEMIDLIST* newElement) {
         if (nIndex >= *(int*)((nint)array + 8)) {
@@ -36,6 +58,7 @@ internal partial class Module {
     // CShComboBoxEx::CShComboBoxEx: the edit pointing back at the combo, the Desktop as the current folder, the root of the managed control
     public static unsafe CShComboBoxEx* ConstructShComboBoxEx(CShComboBoxEx* combo) {
         memset((void*)combo, 0, 312);
+        ConstructToolTip((CToolTipCtrl*)((nint)combo + 172));
         *(int*)((nint)combo + 164) = (int)combo;
         *(int*)((nint)combo + 168) = (int)Create(2);
         ConstructComboRoot((u*)((nint)combo + 288));
@@ -44,6 +67,7 @@ internal partial class Module {
     // CShComboBoxEx::~CShComboBoxEx
     public static unsafe void DestroyShComboBoxEx(CShComboBoxEx* combo) {
         free((void*)*(int*)((nint)combo + 168));
+        DestroyToolTip((CToolTipCtrl*)((nint)combo + 172));
         DestroyComboRoot((u*)((nint)combo + 288));
     }
     // CShComboBoxEx::Init: attaches to the ComboBoxEx32 window with the system's small icons, subclasses its edit and its combo window, and lists the current folder
@@ -57,6 +81,8 @@ internal partial class Module {
         SendMessageW(hWnd, 1026, 0, (int)SHGetFileInfoW(&desktop, 0, &info, 692, 16393));
         Mfc.SetWindowProcedure((CWnd*)((nint)combo + 80), editProc);
         SubclassWindow((CWnd*)((nint)combo + 80), (HWND__*)SendMessageW(hWnd, 1031, 0, 0));
+        CreateToolTip((CToolTipCtrl*)((nint)combo + 172), (CWnd*)combo, 0);
+        AddTool((CToolTipCtrl*)((nint)combo + 172), (CWnd*)combo, null, null, 0);
         ptr = combo;
         WndProc = (void*)SetWindowLongW((HWND__*)SendMessageW(hWnd, 1030, 0, 0), -4, comboWindowProc);
         FillCombo(combo);
@@ -90,6 +116,7 @@ internal partial class Module {
         ushort* path = (ushort*)malloc(520);
         SHGetPathFromIDListW((_ITEMIDLIST*)*(int*)((nint)combo + 168), path);
         SetEditText(combo, path);
+        UpdateTipText((CToolTipCtrl*)((nint)combo + 172), path, (CWnd*)combo, 0);
         free((void*)path);
     }
     // CShComboBoxEx::InsertAncestors: adds the current folder's ancestors from the given depth down to the folder itself
@@ -172,6 +199,7 @@ internal partial class Module {
     // CShComboBoxEx::OnDestroy: empties the list, gives the combo window its procedure back and lets go of the edit
     public static unsafe void OnDestroy(CShComboBoxEx* combo) {
         ResetCombo(combo);
+        DelTool((CToolTipCtrl*)((nint)combo + 172), (CWnd*)combo, 0);
         SetWindowLongW((HWND__*)SendMessageW((HWND__*)*(int*)((nint)combo + 28), 1030, 0, 0), -4, (int)WndProc);
         UnsubclassWindow((CWnd*)((nint)combo + 80));
         Mfc.SetWindowProcedure((CWnd*)((nint)combo + 80), null);
@@ -183,17 +211,19 @@ internal partial class Module {
             SetCurrentFolder(combo, ConcatPidls(null, (_ITEMIDLIST*)*(int*)(*(int*)((nint)combo + 296) + index * 4)), true);
         }
     }
-    // CShComboBoxEx::OnEndEdit (CBEN_ENDEDITW): Enter makes the typed folder the current one; a path that does not exist lists the current folder again
+    // CShComboBoxEx::OnEndEdit (CBEN_ENDEDITW): Enter makes the typed folder the current one; a path that does not exist or is no folder lists the current folder again
     public static unsafe void OnEndEdit(CShComboBoxEx* combo, int pNMHDR) {
         IShellFolder* desktop;
         _ITEMIDLIST* pidl;
+        uint attributes = 0x20000000;
         if (*(int*)((nint)pNMHDR + 540) != 2) {
             return;
         }
         SHGetDesktopFolder(&desktop);
-        if (Shell32.ShellFolder_ParseDisplayName(desktop, (HWND__*)*(int*)((nint)combo + 28), null, (ushort*)((nint)pNMHDR + 20), null, &pidl, null) == 0) {
+        if (Shell32.ShellFolder_ParseDisplayName(desktop, (HWND__*)*(int*)((nint)combo + 28), null, (ushort*)((nint)pNMHDR + 20), null, &pidl, &attributes) == 0 && attributes != 0) {
             SetCurrentFolder(combo, pidl, true);
         } else {
+            free((void*)pidl);
             FillCombo(combo);
         }
         Shell32.ShellFolder_Release(desktop);
