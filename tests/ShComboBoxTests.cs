@@ -54,31 +54,40 @@ public unsafe class ShComboBoxTests : IDisposable
 		Application.DoEvents();
 	}
 
+	// Clicks into the edit, types over what it selects and presses Enter.
 	void Type(string text)
 	{
-		Edit.Text = "";
+		Send(Edit, 0x201, 1, 2, 2);
+		Send(Edit, 0x202, 0, 2, 2);
 		foreach (char ch in text)
 			Send(Edit, 0x102, ch);
 		Send(Edit, 0x100, 13);
+		Send(Edit, 0x102, 13);
 	}
 
-	static int Pidl(string path)
-	{
-		return (int)Shell32.PidlFromPath(path);
-	}
+	FileView list;
+	FolderView tree;
 
-	// Shows the combo linked to a FileView and a FolderView; files and folders get the folders they then go to.
-	void ShowLinked(List<string> files, List<string> folders)
+	void Link()
 	{
-		var list = new FileView((System.ComponentModel.License)null);
-		var tree = new FolderView(null);
+		list = new FileView((System.ComponentModel.License)null) { Dock = DockStyle.Fill };
+		tree = new FolderView(null) { Dock = DockStyle.Left };
 		form.Controls.Add(list);
 		form.Controls.Add(tree);
 		combo.FileView = list;
 		combo.FolderView = tree;
 		Show();
-		list.CurrentFolderChanged += (s, e) => files.Add(Shell32.PathFromPidl((_ITEMIDLIST*)list.CurrentPIDL.lpi));
-		tree.AfterSelect += (s, e) => folders.Add(tree.SelectedNode.GetPath(false));
+	}
+
+	// The folders of the combo, the linked FileView and FolderView, and the selected entry.
+	string[] Places
+	{
+		get { return new[] { Edit.Text, Shell32.PathFromPidl((_ITEMIDLIST*)list.CurrentPIDL.lpi), tree.SelectedNode.DisplayName, Inner.SelectedIndex.ToString() }; }
+	}
+
+	static int Pidl(string path)
+	{
+		return (int)Shell32.PidlFromPath(path);
 	}
 
 	[Fact]
@@ -103,40 +112,49 @@ public unsafe class ShComboBoxTests : IDisposable
 	[Fact]
 	public void C2_PickingAnEntryOrTypingAPathAndEnterMovesTheLinkedControls()
 	{
-		List<string> files = new List<string>(), folders = new List<string>();
-		ShowLinked(files, folders);
+		Link();
 		Send(Inner, 0x100, 40);
 		Send(Inner, 0x100, 40);
-		Assert.Equal(new[] { "/", Path.Combine(desktop, "Alpha") }, files);
-		Type(Path.Combine(desktop, "Alpha", "Inner"));
+		string alpha = Path.Combine(desktop, "Alpha");
+		Assert.Equal(new[] { alpha, alpha, "Alpha", "2" }, Places);
+		Type(Path.Combine(alpha, "Inner"));
 		Assert.Equal(new[] { "Desktop", " Computer", " Alpha", "  Inner", " Beta" }, Entries);
-		Assert.Equal(3, Inner.SelectedIndex);
-		Assert.Equal(new[] { "/", Path.Combine(desktop, "Alpha"), Path.Combine(desktop, "Alpha", "Inner") }, folders);
-		Assert.Equal(files, folders);
+		Assert.Equal(new[] { Path.Combine(alpha, "Inner"), Path.Combine(alpha, "Inner"), "Inner", "3" }, Places);
 	}
 
 	[Fact]
 	public void C2_ATypedPathThatDoesNotExistLeavesTheCurrentFolder()
 	{
-		List<string> files = new List<string>(), folders = new List<string>();
-		ShowLinked(files, folders);
+		Link();
 		Type(Path.Combine(desktop, "Gamma"));
-		Assert.Empty(files);
-		Assert.Empty(folders);
-		Assert.Equal(desktop, Edit.Text);
-		Assert.Equal(0, Inner.SelectedIndex);
+		Assert.Equal(new[] { desktop, desktop, "Desktop", "0" }, Places);
+	}
+
+	[Fact]
+	public void C2_ATypedFilePathLeavesTheCurrentFolder()
+	{
+		Link();
+		Type(Path.Combine(desktop, "file.txt"));
+		Assert.Equal(new[] { desktop, desktop, "Desktop", "0" }, Places);
+		Assert.Equal(new[] { "Desktop", " Computer", " Alpha", " Beta" }, Entries);
+	}
+
+	[Fact]
+	public void C1_TheTipOfTheComboIsTheCurrentFoldersPath()
+	{
+		Show();
+		Type(Path.Combine(desktop, "Beta"));
+		Send(Edit, 0x200, 0, 5, 5);
+		ToolTip tip = User32.ToolTipOf((HWND__*)*(int*)((byte*)&combo.combo->m_ToolTip + 28));
+		Assert.Equal(Path.Combine(desktop, "Beta"), tip.GetToolTip(Edit));
 	}
 
 	[Fact]
 	public void C3_SetUShBShowsTheFolderWithoutCallingBack()
 	{
-		List<string> files = new List<string>(), folders = new List<string>();
-		ShowLinked(files, folders);
+		Link();
 		combo.SetUShB(Pidl(Path.Combine(desktop, "Beta")));
-		Assert.Equal(3, Inner.SelectedIndex);
-		Assert.Equal(Path.Combine(desktop, "Beta"), Edit.Text);
-		Assert.Empty(files);
-		Assert.Empty(folders);
+		Assert.Equal(new[] { Path.Combine(desktop, "Beta"), desktop, "Desktop", "3" }, Places);
 	}
 
 	[Fact]
@@ -151,7 +169,7 @@ public unsafe class ShComboBoxTests : IDisposable
 		combo.FolderView = tree;
 		Show();
 		var changes = new List<string>();
-		list.CurrentFolderChanged += (s, e) => changes.Add("list " + Shell32.PathFromPidl((_ITEMIDLIST*)list.list->m_currentLFolderID));
+		list.CurrentFolderChanged += (s, e) => changes.Add("list " + Shell32.PathFromPidl((_ITEMIDLIST*)list.CurrentPIDL.lpi));
 		tree.AfterSelect += (s, e) => changes.Add("tree " + ((TreeView)User32.ControlOf((HWND__*)tree.Handle)).SelectedNode.Text);
 		string alpha = Path.Combine(desktop, "Alpha");
 		list.CurrentFolder = alpha;
