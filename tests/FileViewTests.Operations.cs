@@ -269,6 +269,18 @@ public unsafe partial class FileViewTests
 	}
 
 	[Fact]
+	public void F12_DraggingWithCtrlHeldCopies()
+	{
+		Show();
+		view.FileViewDragDrop += (s, e) => events.Add("FileViewDragDrop " + e.Item?.DisplayName + " " + e.Effect);
+		FolderViewTests.Send(Inner, 0x100, 0x11);
+		Drag("a.txt", "sub");
+		FolderViewTests.Send(Inner, 0x101, 0x11);
+		Assert.True(File.Exists(Path.Combine(desktop, "sub", "a.txt")) && File.Exists(Desk("a.txt")));
+		Assert.Equal(new[] { "FileViewDragDrop sub Copy" }, Actions);
+	}
+
+	[Fact]
 	public void ADropOntoTheFolderTheFilesComeFromDoesNothingAndOneFromAFolderViewMovesLikeFiles()
 	{
 		var tree = new GalleNia.FolderViewControl.FolderView(null) { Dock = DockStyle.Left };

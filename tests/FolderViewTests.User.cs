@@ -221,6 +221,25 @@ public unsafe partial class FolderViewTests
 	}
 
 	[Fact]
+	public void T8_ContextMenuHintFollowsTheEntriesTheKeysMoveOver()
+	{
+		FolderView view = Show();
+		Record(view);
+		var keys = new Queue<Keys>(new[] { Keys.Down, Keys.Down, Keys.Down, Keys.Up });
+		// each time the menu waits, the next key reaches it as the message loop hands keys on
+		EventHandler press = (s, e) =>
+		{
+			Message m = Message.Create(Inner(view).Handle, 0x100, (IntPtr)(keys.Count > 0 ? keys.Dequeue() : Keys.Escape), IntPtr.Zero);
+			Inner(view).PreProcessControlMessage(ref m);
+		};
+		view.PopupContextMenu += (s, e) => Application.Idle += press;
+		ClickAt(Node(view, "Desktop", "Beta"), TreeViewHitTestLocations.Label, 2);
+		Application.Idle -= press;
+		Assert.Equal(new[] { "NodeRightClick Beta", "PopupContextMenu Beta", "ContextMenuHint Opens the selected item.", "ContextMenuHint Removes the selected items and copies them onto the Clipboard.",
+			"ContextMenuHint Copies the selected items to the Clipboard.", "ContextMenuHint Removes the selected items and copies them onto the Clipboard." }, events);
+	}
+
+	[Fact]
 	public void T8_CancelInBeforeShellCommandExecuteOrNodeRightClickKeepsTheDisk()
 	{
 		FolderView view = Show(v => v.ShowUIDialogs = false);

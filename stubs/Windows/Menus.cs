@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 public static unsafe partial class User32
@@ -13,6 +14,9 @@ public static unsafe partial class User32
 	public static event Action<ContextMenu> MenuTracking;
 	static readonly Dictionary<int, Menu> menus = new Dictionary<int, Menu>();
 	static int lastMenu = 0x7F00, menuOwner, chosenCommand;
+	// Mono's ContextMenu raises Select only for a mnemonic; its tracker marks the highlighted entry in MenuItem.Selected
+	static readonly PropertyInfo lit = typeof(MenuItem).GetProperty("Selected", BindingFlags.Instance | BindingFlags.NonPublic);
+	static MenuItem highlighted;
 
 	static Menu MenuOf(HMENU__* h)
 	{
@@ -28,6 +32,15 @@ public static unsafe partial class User32
 			foreach (MenuItem i in menu.MenuItems)
 				if (byPosition ? i.Index == item : (int)i.Tag == (int)item)
 					return i;
+		return null;
+	}
+
+	// The entry highlighted, the innermost in open submenus, or null.
+	static MenuItem Highlighted(Menu menu)
+	{
+		foreach (MenuItem i in menu.MenuItems)
+			if ((bool)lit.GetValue(i, null))
+				return Highlighted(i) ?? i;
 		return null;
 	}
 
@@ -73,7 +86,11 @@ public static unsafe partial class User32
 		int id = (int)p3, hMenu = (int)p0;
 		var item = new MenuItem((p2 & MF_SEPARATOR) != 0 ? "-" : new string((char*)p4)) { Tag = id, Enabled = (p2 & (MF_GRAYED | MF_DISABLED)) == 0, Checked = (p2 & MF_CHECKED) != 0 };
 		item.Click += (s, e) => chosenCommand = id;
-		item.Select += (s, e) => SendMessageW((HWND__*)menuOwner, 0x011F, (uint)id & 0xFFFF | (item.Enabled ? 0u : MF_GRAYED << 16), hMenu);
+		item.Select += (s, e) =>
+		{
+			highlighted = item;
+			SendMessageW((HWND__*)menuOwner, 0x011F, (uint)id & 0xFFFF | (item.Enabled ? 0u : MF_GRAYED << 16), hMenu);
+		};
 		menu.MenuItems.Add(before == null ? menu.MenuItems.Count : before.Index, item);
 		if ((p2 & MF_POPUP) != 0 && MenuOf((HMENU__*)id) != null)
 		{
@@ -114,10 +131,28 @@ public static unsafe partial class User32
 			return 0;
 		menuOwner = (int)p5;
 		chosenCommand = 0;
+		highlighted = null;
+		// WM_MENUSELECT as the mouse or keys move the highlight, seen when the menu's loop idles or a timer ticks; keys reach Mono's menu through the ContextMenu of the form
+		var timer = new Timer { Interval = 15, Enabled = true };
+		EventHandler poll = (s, e) =>
+		{
+			if (Highlighted(menu) != highlighted)
+				(highlighted = Highlighted(menu))?.PerformSelect();
+		};
+		timer.Tick += poll;
+		Application.Idle += poll;
+		Control top = owner.TopLevelControl ?? owner;
+		ContextMenu own = top.ContextMenu;
 		if (MenuTracking != null)
 			MenuTracking(menu);
 		else
+		{
+			top.ContextMenu = menu;
 			menu.Show(owner, owner.PointToClient(new Point(p2, p3)));
+			top.ContextMenu = own;
+		}
+		timer.Dispose();
+		Application.Idle -= poll;
 		menuOwner = 0;
 		if ((p1 & TPM_RETURNCMD) != 0)
 			return chosenCommand;

@@ -83,6 +83,17 @@ public static unsafe partial class Ole32
 		return 0;
 	}
 
+	// MK_LBUTTON, MK_RBUTTON, MK_SHIFT, MK_CONTROL, MK_MBUTTON, MK_ALT of the buttons and keys held (Mono's KeyState is 0)
+	static uint KeyState(DragEventArgs e)
+	{
+		uint state = (uint)e.KeyState;
+		int[] keys = { 1, 2, 0x10, 0x11, 4, 0x12 };
+		for (int i = 0; i < keys.Length; i++)
+			if (User32.GetKeyState(keys[i]) < 0)
+				state |= 1u << i;
+		return state;
+	}
+
 	static DragDropEffects Drop(Control c, int target, int call, DragEventArgs e)
 	{
 		DropProcedure proc = Mfc.DropProcedureOf(target);
@@ -91,7 +102,7 @@ public static unsafe partial class Ole32
 		int* data = (int*)Crt.malloc(16);
 		data[1] = e == null ? 0 : (int)NewDataObject(e.Data);
 		Point p = e == null ? Point.Empty : c.PointToClient(new Point(e.X, e.Y));
-		uint effect = proc((COleDropTarget*)target, call, (COleDataObject*)data, e == null ? 0 : (uint)e.KeyState, e == null ? 0 : (uint)(call == 3 ? e.Effect : e.AllowedEffect), p.X, p.Y);
+		uint effect = proc((COleDropTarget*)target, call, (COleDataObject*)data, e == null ? 0 : KeyState(e), e == null ? 0 : (uint)(call == 3 ? e.Effect : e.AllowedEffect), p.X, p.Y);
 		if (data[1] != 0)
 			DataObject_Release((IDataObject*)data[1]);
 		Crt.free(data);

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -483,14 +484,24 @@ sealed unsafe class TreeViewHost : WindowHost
 		*(int*)(nm + 20) = item.Handle;
 		*(int*)(nm + 24) = item.Param;
 		Notify(nm, TVN_GETINFOTIPW);
+		string shown = node.ToolTipText;
 		node.ToolTipText = Text(*(int*)(nm + 12)) ?? "";
 		Crt.free(nm);
+		// Mono's TreeView shows the node's tip before NodeMouseHover: the answer takes its place
+		var tip = (ToolTip)typeof(TreeView).GetProperty("ToolTipWindow", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tree, null);
+		if (node.ToolTipText == "")
+			tip.Hide(tree);
+		else if (node.ToolTipText != shown)
+			typeof(ToolTip).GetMethod("Present", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tip, new object[] { tree, node.ToolTipText });
 	}
 
-	// Once a node has an overlay (TVIS_OVERLAYMASK), nodes are drawn by the tree and then their overlay image over their image.
+	// Once a node has an overlay (TVIS_OVERLAYMASK), nodes are drawn by the tree on their background (Mono's is white) and then their overlay image over their image.
 	void DrawOverlay(DrawTreeNodeEventArgs e)
 	{
 		e.DrawDefault = true;
+		Color back = !e.Node.IsSelected ? (e.Node.BackColor.IsEmpty ? tree.BackColor : e.Node.BackColor) : tree.Focused ? SystemColors.Highlight : tree.HideSelection ? tree.BackColor : SystemColors.Control;
+		using (var brush = new SolidBrush(back))
+			e.Graphics.FillRectangle(brush, e.Node.Bounds);
 		int overlay = (int)((ItemOf(e.Node)?.State ?? 0) >> 8 & 0xF), image = overlay == 0 ? -1 : Comctl32.OverlayImage((_IMAGELIST*)normalList, overlay);
 		Size size = tree.ImageList?.ImageSize ?? Size.Empty;
 		if (image >= 0 && image < tree.ImageList.Images.Count)
