@@ -34,12 +34,8 @@ namespace ATL
 	}
 	[StructLayout(LayoutKind.Explicit, Size = 4)]
 	public struct CSimpleString { }
-	[StructLayout(LayoutKind.Explicit, Size = 16)]
-	public struct _RECT { }
 	[StructLayout(LayoutKind.Explicit, Size = 4)]
 	public struct CStringW { }
 	[StructLayout(LayoutKind.Explicit, Size = 4)]
 	public struct CString { }
-	[StructLayout(LayoutKind.Explicit, Size = 4)]
-	public struct CSimpleStringW { }
 }

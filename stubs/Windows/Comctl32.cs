@@ -206,18 +206,6 @@ public static unsafe partial class Comctl32
 		return p1;
 	}
 
-	public static int ImageList_Remove(_IMAGELIST* p0, int p1)
-	{
-		List list = Find(p0);
-		if (list == null || p1 < -1 || p1 >= list.Images.Images.Count)
-			return 0;
-		if (p1 == -1)
-			list.Images.Images.Clear();
-		else
-			list.Images.Images.RemoveAt(p1);
-		return 1;
-	}
-
 	public static int ImageList_GetImageCount(_IMAGELIST* p0)
 	{
 		List list = Find(p0);
@@ -243,16 +231,6 @@ public static unsafe partial class Comctl32
 		if (list == null || p1 < 0 || p1 >= list.Images.Images.Count)
 			return null;
 		return (HICON__*)Gdi32.NewHandle(Icon.FromHandle(((Bitmap)list.Images.Images[p1]).GetHicon()));
-	}
-
-	public static int ImageList_GetIconSize(_IMAGELIST* p0, int* p1, int* p2)
-	{
-		List list = Find(p0);
-		if (list == null || p1 == null || p2 == null)
-			return 0;
-		*p1 = list.Images.ImageSize.Width;
-		*p2 = list.Images.ImageSize.Height;
-		return 1;
 	}
 
 	public static int ImageList_SetOverlayImage(_IMAGELIST* p0, int p1, int p2)
@@ -281,9 +259,4 @@ public static unsafe partial class Comctl32
 		return previous;
 	}
 
-	public static uint ImageList_GetBkColor(_IMAGELIST* p0)
-	{
-		List list = Find(p0);
-		return list == null ? CLR_NONE : list.BkColor;
-	}
 }

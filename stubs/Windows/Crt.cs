@@ -1,4 +1,4 @@
-// Stand-in for the C runtime's heap (operator new/delete, malloc/free, _msize) and the shell's IMalloc, and its string and memory functions:
+// Stand-in for the C runtime's heap (operator new/delete, malloc/free, _msize) and its string and memory functions:
 // every block comes from one region mapped below 2 GB, so that the decompiled 32-bit code can keep its pointers in an int.
 using System;
 using System.Runtime.InteropServices;

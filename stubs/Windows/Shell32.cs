@@ -17,7 +17,6 @@ public static unsafe partial class Shell32
 	public const int SystemIconHandle = 0x7E10;
 	const string ComputerName = "Computer";
 	const int E_FAIL = unchecked((int)0x80004005), E_INVALIDARG = unchecked((int)0x80070057), E_FILENOTFOUND = unchecked((int)0x80070002);
-	static IMalloc* shellMalloc;
 
 	static string Home
 	{
@@ -123,21 +122,6 @@ public static unsafe partial class Shell32
 		Put(text, s, text.Length + 1);
 		return s;
 	}
-
-	public static int SHGetMalloc(IMalloc** p0)
-	{
-		if (shellMalloc == null)
-			shellMalloc = (IMalloc*)Crt.malloc(4);
-		*p0 = shellMalloc;
-		return 0;
-	}
-
-	// IMalloc::Alloc, Free, Realloc, GetSize, Release of the shell's allocator: the Crt heap
-	public static void* MallocAlloc(IMalloc* m, uint cb) { return Crt.malloc(cb); }
-	public static void MallocFree(IMalloc* m, void* pv) { Crt.free(pv); }
-	public static void* MallocRealloc(IMalloc* m, void* pv, uint cb) { return Crt.realloc(pv, cb); }
-	public static uint MallocGetSize(IMalloc* m, void* pv) { return pv == null ? uint.MaxValue : Crt._msize(pv); }
-	public static uint MallocRelease(IMalloc* m) { return 1; }
 
 	public static int SHGetDesktopFolder(IShellFolder** p0)
 	{
@@ -287,25 +271,6 @@ public static unsafe partial class Shell32
 		return (HINSTANCE__*)42;
 	}
 
-	public static int SHAutoComplete(HWND__* p0, uint p1)
-	{
-		var source = (p1 & 0x20) != 0 ? AutoCompleteSource.FileSystemDirectories : AutoCompleteSource.FileSystem;
-		Control control = Control.FromHandle((IntPtr)p0);
-		if (control is ComboBox combo)
-		{
-			combo.AutoCompleteSource = source;
-			combo.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
-		}
-		else if (control is TextBox edit)
-		{
-			edit.AutoCompleteSource = source;
-			edit.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
-		}
-		else
-			return E_INVALIDARG;
-		return 0;
-	}
-
 	// HDROP: a pointer to a DROPFILES block (pFiles +0, fWide +16) in Crt memory
 	// the file names of a DROPFILES block
 	internal static List<string> DropFiles(HDROP__* p0)
@@ -315,25 +280,6 @@ public static unsafe partial class Shell32
 		for (byte* f = drop + *(uint*)drop; *(int*)(drop + 16) != 0 ? *(char*)f != 0 : *f != 0; f += (files[files.Count - 1].Length + 1) * (*(int*)(drop + 16) != 0 ? 2 : 1))
 			files.Add(*(int*)(drop + 16) != 0 ? new string((char*)f) : new string((sbyte*)f));
 		return files;
-	}
-
-	public static uint DragQueryFileW(HDROP__* p0, uint p1, ushort* p2, uint p3)
-	{
-		List<string> files = DropFiles(p0);
-		if (p1 == 0xFFFFFFFF)
-			return (uint)files.Count;
-		if (p1 >= files.Count)
-			return 0;
-		if (p2 == null)
-			return (uint)files[(int)p1].Length;
-		Put(files[(int)p1], p2, (int)p3);
-		return (uint)Math.Min(files[(int)p1].Length, (int)p3 - 1);
-	}
-
-	public static int PathIsRootW(ushort* p0)
-	{
-		string path = new string((char*)p0);
-		return path == "/" || path == "\\" || path.Length == 3 && path[1] == ':' && (path[2] == '\\' || path[2] == '/') ? 1 : 0;
 	}
 
 	public static int PathMatchSpecW(ushort* p0, ushort* p1)
@@ -362,23 +308,4 @@ public static unsafe partial class Shell32
 		return i == name.Length;
 	}
 
-	public static int PathRemoveFileSpecW(ushort* p0)
-	{
-		string path = new string((char*)p0);
-		int i = path.LastIndexOfAny(new[] { '/', '\\' });
-		string parent = i < 0 ? "" : i == 0 ? path.Substring(0, 1) : i == 2 && path[1] == ':' ? path.Substring(0, 3) : path.Substring(0, i);
-		if (parent == path)
-			return 0;
-		Put(parent, p0, parent.Length + 1);
-		return 1;
-	}
-
-	public static void PathStripPathW(ushort* p0)
-	{
-		string path = new string((char*)p0);
-		int end = path.Length > 1 && (path[path.Length - 1] == '/' || path[path.Length - 1] == '\\') ? path.Length - 2 : path.Length - 1;
-		int i = end < 0 ? -1 : path.LastIndexOfAny(new[] { '/', '\\' }, end);
-		if (i >= 0 && i + 1 < path.Length)
-			Put(path.Substring(i + 1), p0, path.Length + 1);
-	}
 }

@@ -254,13 +254,6 @@ public static unsafe partial class User32
 		return null;
 	}
 
-	public static HWND__* SetFocus(HWND__* p0)
-	{
-		HWND__* previous = GetFocus();
-		ControlOf(p0)?.Focus();
-		return previous;
-	}
-
 	public static int InvalidateRect(HWND__* p0, tagRECT* p1, int p2)
 	{
 		Control c = Window(p0);
@@ -295,35 +288,6 @@ public static unsafe partial class User32
 		if ((p6 & 0x20) != 0)
 			HostOf(p0)?.ApplyStyle(GetWindowLongW(p0, GWL_STYLE));
 		return Window(p0) != null ? 1 : 0;
-	}
-
-	static int PutRect(tagRECT* rect, Rectangle r)
-	{
-		int* p = (int*)rect;
-		p[0] = r.Left;
-		p[1] = r.Top;
-		p[2] = r.Right;
-		p[3] = r.Bottom;
-		return 1;
-	}
-
-	public static int SetRect(tagRECT* p0, int p1, int p2, int p3, int p4)
-	{
-		return p0 == null ? 0 : PutRect(p0, Rectangle.FromLTRB(p1, p2, p3, p4));
-	}
-
-	public static int GetClientRect(HWND__* p0, tagRECT* p1)
-	{
-		Control c = Window(p0);
-		return c == null ? 0 : PutRect(p1, new Rectangle(Point.Empty, c.ClientSize));
-	}
-
-	public static int GetWindowRect(HWND__* p0, tagRECT* p1)
-	{
-		Control c = Window(p0);
-		if (c == null)
-			return 0;
-		return PutRect(p1, c.Parent != null ? c.Parent.RectangleToScreen(c.Bounds) : c.Bounds);
 	}
 
 	public static int ClientToScreen(HWND__* p0, tagPOINT* p1)
@@ -364,11 +328,6 @@ public static unsafe partial class User32
 			|| p0 == 0x10 && (modifiers & Keys.Shift) != 0 || p0 == 0x11 && (modifiers & Keys.Control) != 0 || p0 == 0x12 && (modifiers & Keys.Alt) != 0
 			|| p0 == 1 && (buttons & MouseButtons.Left) != 0 || p0 == 2 && (buttons & MouseButtons.Right) != 0 || p0 == 4 && (buttons & MouseButtons.Middle) != 0;
 		return down ? unchecked((short)0x8000) : (short)0;
-	}
-
-	public static short GetAsyncKeyState(int p0)
-	{
-		return GetKeyState(p0);
 	}
 
 	public static uint SetTimer(HWND__* p0, uint p1, uint p2, void* p3)
