@@ -421,6 +421,7 @@ sealed unsafe class TreeViewHost : WindowHost
 	{
 		TreeNode old = selected;
 		selected = e.Node;
+		tree.Invalidate();	// Mono repaints only the labels of a selection, not their images (SelectedImageIndex)
 		if (quiet > 0 || ownSelect)
 			return;
 		int action = e.Action != TreeViewAction.Unknown ? Action(e.Action) : selectAction;
