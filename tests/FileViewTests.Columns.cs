@@ -93,6 +93,8 @@ public unsafe partial class FileViewTests
 		Assert.Equal(BorderStyle.FixedSingle, Inner.BorderStyle);
 		view.BorderStyle = BorderStyles.None;
 		Assert.Equal(BorderStyle.None, Inner.BorderStyle);
+		view.ViewStyle = ViewStyles.Report;
+		Assert.Equal(4, view.ColumnCount);
 		Assert.False(view.SetBackgroundImage(Path.Combine(desktop, "missing.png"), false));
 		string png = Path.Combine(desktop, "back.png");
 		new Bitmap(4, 4).Save(png);

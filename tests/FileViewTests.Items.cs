@@ -128,6 +128,7 @@ public unsafe partial class FileViewTests
 		Key(Keys.Right);
 		Assert.Equal(new[] { "a.txt" }, Inner.SelectedItems.Cast<ListViewItem>().Select(i => i.Text));
 		Assert.True(view.GetItemFromName("a.txt").Selected);
+		Assert.Equal("a.txt", view.FocusedItem?.DisplayName);
 	}
 
 	[Fact]

@@ -170,6 +170,7 @@ public unsafe partial class FileViewTests
 		view.BeforeShellCommandExecute += (s, e) => e.Cancel = events.Remove("cancel command");
 		view.BeforeItemDelete += (s, e) => e.Cancel = events.Remove("cancel delete");
 		view.BeforeLabelEdit += (s, e) => e.CancelEdit = events.Remove("cancel edit");
+		view.AfterLabelEdit += (s, e) => events.Add("AfterLabelEdit");
 		events.AddRange(new[] { "cancel command", "cancel delete", "cancel edit" });
 		Key(Keys.Delete);
 		Key(Keys.Delete);
@@ -266,6 +267,38 @@ public unsafe partial class FileViewTests
 		Drag("c.md", "sub");
 		Assert.False(File.Exists(Path.Combine(desktop, "sub", "c.md")));
 		Assert.Empty(Actions);
+	}
+
+	// A user's drag with the mouse: a press on the item with that name and a move with the button held onto the item target, where it drops.
+	void DragByMouse(string name, string target)
+	{
+		Point to = On(target);
+		Func<System.Windows.Forms.IDataObject, DragDropEffects, DragDropEffects> drag = (data, allowed) => Drop(to, data, allowed);
+		Ole32.Dragging += drag;
+		Mouse(On(name), MouseButtons.Left, true);
+		typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Items, new object[] { new MouseEventArgs(MouseButtons.Left, 0, to.X - Items.Left, to.Y - Items.Top, 0) });
+		Ole32.Dragging -= drag;
+	}
+
+	[Fact]
+	public void F12_DraggingTwoSelectedItemsOntoAFolderMovesBoth()
+	{
+		Show();
+		view.GetItemFromName("a.txt").Selected = view.GetItemFromName("b.cs").Selected = true;
+		DragByMouse("b.cs", "sub");
+		Assert.True(File.Exists(Path.Combine(desktop, "sub", "a.txt")) && File.Exists(Path.Combine(desktop, "sub", "b.cs")));
+	}
+
+	[Fact]
+	public void AClickAfterADragMovedTheLastItemAwaySelectsTheItemClicked()
+	{
+		Show();
+		view.AutoUpdate = false;
+		view.ViewStyle = ViewStyles.Report;
+		DragByMouse(Inner.Items[Inner.Items.Count - 1].Text, "sub");
+		Rectangle r = Item("a.txt").GetBounds(ItemBoundsPortion.Icon);
+		Mouse(r.X + r.Width / 2, r.Y + r.Height / 2, MouseButtons.Left);
+		Assert.Equal("a.txt", view.FirstSelectedItem.DisplayName);
 	}
 
 	[Fact]

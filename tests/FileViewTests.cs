@@ -143,6 +143,18 @@ public unsafe partial class FileViewTests : IDisposable
 	}
 
 	[Fact]
+	public void F2_ADoubleClickOnASelectedFolderEntersItAndRenamesNothing()
+	{
+		Show();
+		view.BeforeLabelEdit += (s, e) => events.Add("BeforeLabelEdit");
+		Click("sub");
+		Click("sub");
+		DoubleClick("sub");
+		Assert.Equal(new[] { "deep", "inner.txt" }, Names);
+		Assert.DoesNotContain("BeforeLabelEdit", events);
+	}
+
+	[Fact]
 	public void F2_SelectCurrentFolderAsksWithTheFolderDialog()
 	{
 		Show();

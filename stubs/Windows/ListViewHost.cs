@@ -22,7 +22,10 @@ sealed unsafe class ListViewHost : WindowHost
 	static readonly uint[] mouseMessages = { 0x201, 0x204, 0x207, 0x203, 0x206, 0x209, 0x202, 0x205, 0x208 };
 	static readonly FieldInfo sorter = typeof(ListView).GetField("item_sorter", BindingFlags.Instance | BindingFlags.NonPublic);
 	static readonly FieldInfo scrolled = typeof(ListView).GetField("h_marker", BindingFlags.Instance | BindingFlags.NonPublic);
+	static readonly FieldInfo anchor = typeof(ListView).GetField("selection_start", BindingFlags.Instance | BindingFlags.NonPublic);
 	static readonly MethodInfo navigate = typeof(ListView).GetMethod("HandleNavKeys", BindingFlags.Instance | BindingFlags.NonPublic);
+	// Forgets a press whose release Mono's ListView did not see (a menu, a drag).
+	static readonly MethodInfo resetMouse = typeof(ListView).GetNestedType("ItemControl", BindingFlags.NonPublic).GetMethod("ResetMouseState", BindingFlags.Instance | BindingFlags.NonPublic);
 
 	sealed class Listing : ListView
 	{
@@ -64,13 +67,14 @@ sealed unsafe class ListViewHost : WindowHost
 	readonly Listing list;
 	readonly Control items, header;
 	readonly List<ListViewItem> refused = new List<ListViewItem>();
+	readonly Timer renameTimer = new Timer { Interval = SystemInformation.DoubleClickTime };
 	CWnd* headerWnd;
 	int style = -1, exStyle, view, quiet, normalList, smallList, stateList, headerList, iconSpacing = 75 | 75 << 16;
 	uint bkColor = User32.GetSysColor(5), textColor = User32.GetSysColor(8), textBkColor = User32.GetSysColor(5);
-	ListViewItem applying, focused, hot, changing;
+	ListViewItem applying, focused, hot, changing, pressed, renaming, before;
 	uint changingState;
 	Point clickAt, pointer, headerAt;
-	bool clickPending, rclickPending, headerRclick, headerRight, doubleClicking, menuHandled;
+	bool clickPending, rclickPending, headerRclick, headerRight, headerDragged, doubleClicking, menuHandled, ownClick, editRefused;
 
 	public ListViewHost(Control outer) : this(outer, new Listing { BorderStyle = BorderStyle.None })
 	{
@@ -90,7 +94,7 @@ sealed unsafe class ListViewHost : WindowHost
 		list.ItemChecked += (s, e) => Checked(e.Item);
 		list.ColumnClick += (s, e) =>
 		{
-			if (!headerRight)
+			if (!headerRight && !headerDragged)
 				NotifyList(LVN_COLUMNCLICK, -1, e.Column);
 		};
 		list.ItemActivate += (s, e) => NotifyList(LVN_ITEMACTIVATE, list.FocusedItem?.Index ?? -1, 0, 0, 0, 0, pointer);
@@ -101,9 +105,29 @@ sealed unsafe class ListViewHost : WindowHost
 		{
 			headerRclick = headerRight = e.Button == MouseButtons.Right;
 			headerAt = header.PointToScreen(e.Location);
+			headerDragged = false;
 		};
+		// Mono ends a header drag that reorders the columns with a column click; in Windows a drag only reorders.
+		header.MouseMove += (s, e) => headerDragged |= list.AllowColumnReorder && e.Button == MouseButtons.Left && Math.Abs(header.PointToScreen(e.Location).X - headerAt.X) > SystemInformation.DragSize.Width;
 		header.MouseUp += (s, e) => MenuHandled();
 		list.Disposed += (s, e) => ReleaseHeader();
+		list.Disposed += (s, e) => renameTimer.Dispose();
+		list.HandleCreated += (s, e) => list.BeginInvoke((Action)ShowHeader);
+		renameTimer.Tick += (s, e) =>
+		{
+			renameTimer.Stop();
+			if (renaming.ListView == list)
+				EditLabel(renaming);
+		};
+	}
+
+	// Mono recreates the list's window (a new border) with the header's window under the items': shown again, it comes on top.
+	void ShowHeader()
+	{
+		if (!header.Visible)
+			return;
+		header.Visible = false;
+		header.Visible = true;
 	}
 
 	Control Part(string name)
@@ -330,6 +354,8 @@ sealed unsafe class ListViewHost : WindowHost
 					Put(lvi, ItemOf(lvi), ItemOf(lvi).Notified, Tracked);
 			quiet--;
 			refused.Clear();
+			if (list.FocusedItem == null && before?.ListView == list)
+				before.Focused = true;
 			focused = list.FocusedItem;
 		}
 		SyncFocus();
@@ -441,6 +467,7 @@ sealed unsafe class ListViewHost : WindowHost
 		if (ItemOf(lvi) == null)
 			return;
 		clickPending = rclickPending = false;
+		pressed = null;
 		NotifyList(e.Button == MouseButtons.Right ? LVN_BEGINRDRAG : LVN_BEGINDRAG, lvi.Index, 0, 0, 0, 0, pointer);
 	}
 
@@ -448,16 +475,17 @@ sealed unsafe class ListViewHost : WindowHost
 	{
 		ListViewItem lvi = At(e.Item);
 		if (quiet == 0 && ItemOf(lvi) != null && NotifyDisp(LVN_BEGINLABELEDITW, lvi, 0, lvi.Text) != 0)
-			e.CancelEdit = true;
+			e.CancelEdit = editRefused = true;
 	}
 
-	// LVN_ENDLABELEDITW: pszText null when the edit was cancelled; the new text stays only when the window procedure returns nonzero.
+	// LVN_ENDLABELEDITW, for an edit that began: pszText null when the edit was cancelled; the new text stays only when the window procedure returns nonzero.
 	void EndLabelEdit(LabelEditEventArgs e)
 	{
 		ListViewItem lvi = At(e.Item);
-		if (ItemOf(lvi) != null && NotifyDisp(LVN_ENDLABELEDITW, lvi, 0, e.Label) == 0 && e.Label != null)
+		if (!editRefused && ItemOf(lvi) != null && NotifyDisp(LVN_ENDLABELEDITW, lvi, 0, e.Label) == 0 && e.Label != null)
 			e.CancelEdit = true;
-		list.BeginInvoke((Action)(() => list.LabelEdit = (style & LVS_EDITLABELS) != 0));
+		editRefused = false;
+		list.BeginInvoke((Action)(() => list.LabelEdit = false));
 	}
 
 	// Applies an LVITEMW (mask +0, iSubItem +8, pszText +20, iImage +28, lParam +32, iIndent +36, iGroupId +40), state apart; returns the mask of callback fields.
@@ -553,8 +581,11 @@ sealed unsafe class ListViewHost : WindowHost
 		if (lvi == null)
 			return 0;
 		NotifyList(LVN_DELETEITEM, lvi.Index);
+		ListViewItem focus = list.FocusedItem;
 		quiet++;
 		lvi.Remove();
+		if (focus != null && focus != lvi)
+			focus.Focused = true;
 		quiet--;
 		focused = list.FocusedItem;
 		hot = hot == lvi ? null : hot;
@@ -763,8 +794,9 @@ sealed unsafe class ListViewHost : WindowHost
 	int Header()
 	{
 		HWND__* h = (HWND__*)header.Handle;
-		if (headerWnd == null && Mfc.WndFromHandle(h) == null)
+		if (Mfc.WndFromHandle(h) == null)
 		{
+			ReleaseHeader();
 			headerWnd = (CWnd*)Crt.malloc(84);
 			Mfc.SetWindowProcedure(headerWnd, ServeHeader);
 			Mfc.SubclassWindow(headerWnd, h);
@@ -874,7 +906,6 @@ sealed unsafe class ListViewHost : WindowHost
 		list.Sorting = (value & 0x10) != 0 ? SortOrder.Ascending : (value & 0x20) != 0 ? SortOrder.Descending : SortOrder.None;
 		list.LabelWrap = (value & 0x80) == 0;
 		list.AutoArrange = (value & 0x100) != 0;
-		list.LabelEdit = (value & LVS_EDITLABELS) != 0;
 		list.Alignment = (value & 0x800) != 0 ? ListViewAlignment.Left : ListViewAlignment.Top;
 		list.Scrollable = (value & 0x2000) == 0;
 		list.HeaderStyle = (value & 0x4000) != 0 ? ColumnHeaderStyle.None : (value & 0x8000) != 0 ? ColumnHeaderStyle.Nonclickable : ColumnHeaderStyle.Clickable;
@@ -899,6 +930,7 @@ sealed unsafe class ListViewHost : WindowHost
 	{
 		int l = (int)(long)m.LParam;
 		var p = new Point((short)l, l >> 16);
+		before = list.FocusedItem;
 		switch (msg)
 		{
 		case 0x0100:
@@ -912,25 +944,46 @@ sealed unsafe class ListViewHost : WindowHost
 			break;
 		case 0x0200:
 			InfoTip(list.GetItemAt(p.X, p.Y));
+			if (pressed != null && pressed.Selected && ((long)m.WParam & 1) != 0 && (Math.Abs(p.X - clickAt.X) > SystemInformation.DragSize.Width / 2 || Math.Abs(p.Y - clickAt.Y) > SystemInformation.DragSize.Height / 2))
+				Dragged(new ItemDragEventArgs(MouseButtons.Left, pressed));
 			break;
+		// As in Windows, a press on an item's icon or label selects it or keeps the selection to drag, the release selects it alone, a slow second click renames.
 		case 0x0201:
 		case 0x0204:
+			resetMouse.Invoke(items, null);
+			renameTimer.Stop();
 			clickAt = p;
 			clickPending = msg == 0x0201;
 			rclickPending = msg == 0x0204;
 			menuHandled = false;
 			ListViewItem under = list.GetItemAt(p.X, p.Y);
-			if (rclickPending && under != null && !under.Selected)
+			ListViewHitTestLocations part = list.HitTest(p).Location;
+			ownClick = msg != 0x0204 && under != null && (part == ListViewHitTestLocations.Image || part == ListViewHitTestLocations.Label || list.View != View.Details && part != ListViewHitTestLocations.StateImage) && (Control.ModifierKeys & (Keys.Shift | Keys.Control)) == 0;
+			pressed = ownClick && msg == 0x0201 ? under : null;
+			renaming = pressed != null && pressed.Selected && part == ListViewHitTestLocations.Label && (style & LVS_EDITLABELS) != 0 ? pressed : null;
+			if ((rclickPending || pressed != null) && under != null && !under.Selected)
 			{
 				list.SelectedItems.Clear();
 				under.Selected = under.Focused = true;
 			}
+			else if (pressed != null)
+				pressed.Focused = true;
+			if (pressed != null)
+				anchor.SetValue(list, pressed);
+			break;
+		case 0x0202:
+			if (pressed != null && pressed.Selected)
+				list.SelectedItems.Cast<ListViewItem>().Where(i => i != pressed).ToList().ForEach(i => i.Selected = false);
+			if (pressed != null && pressed == renaming)
+				renameTimer.Start();
+			pressed = null;
 			break;
 		case 0x0203:
 			doubleClicking = true;
-			break;
+			goto case 0x0201;
 		}
-		basic(ref m);
+		if (!ownClick || msg < 0x0201 || msg > 0x0203)
+			basic(ref m);
 		doubleClicking = false;
 		Settle();
 		if (msg == 0x0202 && clickPending)
@@ -962,7 +1015,7 @@ sealed unsafe class ListViewHost : WindowHost
 		lvi.BeginEdit();
 		int box = EditBox();
 		if (box == 0)
-			list.LabelEdit = (style & LVS_EDITLABELS) != 0;
+			list.LabelEdit = false;
 		return box;
 	}
 
