@@ -39,11 +39,11 @@ sealed unsafe class ListViewHost : WindowHost
 				Host.Input(ref m, base.WndProc);
 		}
 
-		// Mono moves the selection on navigation keys before WM_KEYDOWN; with a window procedure they wait for its default processing.
+		// Mono moves the selection on navigation keys before WM_KEYDOWN; with a window procedure they wait for its default processing, unless a menu is open.
 		public override bool PreProcessMessage(ref Message msg)
 		{
 			long key = (long)msg.WParam;
-			if (Host != null && msg.Msg == 0x100 && (key == 13 || key >= 32 && key <= 40) && Mfc.WndFromHandle((HWND__*)Host.Hwnd) != null)
+			if (Host != null && msg.Msg == 0x100 && (key == 13 || key >= 32 && key <= 40) && Mfc.WndFromHandle((HWND__*)Host.Hwnd) != null && User32.menuOwner == 0)
 				return false;
 			return base.PreProcessMessage(ref msg);
 		}

@@ -13,7 +13,7 @@ public static unsafe partial class User32
 	// Raised by TrackPopupMenu in place of showing the menu, when handled (tests): the handler chooses by clicking an item (MenuItem.PerformClick); PerformSelect highlights one.
 	public static event Action<ContextMenu> MenuTracking;
 	static readonly Dictionary<int, Menu> menus = new Dictionary<int, Menu>();
-	static int lastMenu = 0x7F00, menuOwner, chosenCommand;
+	internal static int lastMenu = 0x7F00, menuOwner, chosenCommand;
 	// Mono's ContextMenu raises Select only for a mnemonic; its tracker marks the highlighted entry in MenuItem.Selected
 	static readonly PropertyInfo lit = typeof(MenuItem).GetProperty("Selected", BindingFlags.Instance | BindingFlags.NonPublic);
 	static MenuItem highlighted;
