@@ -160,14 +160,8 @@ public unsafe class ShComboBoxTests : IDisposable
 	[Fact]
 	public void L1_AMoveInEachOfTheThreeReachesTheOtherTwoOnce()
 	{
-		var list = new FileView((System.ComponentModel.License)null) { Dock = DockStyle.Fill };
-		var tree = new FolderView(null) { Dock = DockStyle.Left };
-		form.Controls.Add(list);
-		form.Controls.Add(tree);
+		Link();
 		tree.FileView = list;
-		combo.FileView = list;
-		combo.FolderView = tree;
-		Show();
 		var changes = new List<string>();
 		list.CurrentFolderChanged += (s, e) => changes.Add("list " + Shell32.PathFromPidl((_ITEMIDLIST*)list.CurrentPIDL.lpi));
 		tree.AfterSelect += (s, e) => changes.Add("tree " + ((TreeView)User32.ControlOf((HWND__*)tree.Handle)).SelectedNode.Text);

@@ -136,8 +136,9 @@ public static unsafe partial class User32
 		var timer = new Timer { Interval = 15, Enabled = true };
 		EventHandler poll = (s, e) =>
 		{
-			if (Highlighted(menu) != highlighted)
-				(highlighted = Highlighted(menu))?.PerformSelect();
+			MenuItem now = Highlighted(menu);
+			if (now != highlighted)
+				(highlighted = now)?.PerformSelect();
 		};
 		timer.Tick += poll;
 		Application.Idle += poll;
