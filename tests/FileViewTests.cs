@@ -87,6 +87,8 @@ public unsafe partial class FileViewTests : IDisposable
 		Assert.Contains("sub2", Names);
 		view.SetToSpecialFolder(SpecialFolders.Drives);
 		Assert.Contains("tmp", Names);
+		view.SetToSpecialFolder(SpecialFolders.RecycleBin);
+		Assert.Empty(Names);
 		view.ResetToDesktop();
 		Assert.Contains("Computer", Names);
 		view.CurrentPIDL = new PIDL((int)Shell32.PidlFromPath(Path.Combine(desktop, "sub", "deep")));

@@ -87,6 +87,8 @@ public unsafe partial class FolderViewTests
 		view.SetSpecialFolderAsRoot(SpecialFolders.Drives);
 		Assert.Equal("/", PathOf(view, view.SelectedNode));
 		Assert.Equal("Computer", Inner(view).Nodes[0].Text);
+		view.SetSpecialFolderAsRoot(SpecialFolders.RecycleBin);
+		Assert.Empty(Inner(view).Nodes[0].Nodes);
 		view.RootPIDL = PidlOf(Path.Combine(desktop, "Beta"));
 		Assert.Equal("Beta", Inner(view).Nodes[0].Text);
 		view.ResetToDesktop();

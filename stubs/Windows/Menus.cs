@@ -101,13 +101,13 @@ public static unsafe partial class User32
 		return 1;
 	}
 
-	// MENUITEMINFOW: fMask +4, fType +8, fState +12, wID +16, dwTypeData +36, cch +40 (MIIM_STATE 1, MIIM_ID 2, MIIM_TYPE 0x10, MIIM_STRING 0x40)
+	// MENUITEMINFOW: cbSize +0 (48, or 44 without hbmpItem), fMask +4, fType +8, fState +12, wID +16, dwTypeData +36, cch +40 (MIIM_STATE 1, MIIM_ID 2, MIIM_TYPE 0x10, MIIM_STRING 0x40)
 	public static int GetMenuItemInfoW(HMENU__* p0, uint p1, int p2, tagMENUITEMINFOW* p3)
 	{
 		MenuItem item = MenuItemOf(p0, p1, p2 != 0);
 		byte* info = (byte*)p3;
 		uint mask = *(uint*)(info + 4);
-		if (item == null)
+		if (item == null || *(uint*)info != 48 && *(uint*)info != 44)
 			return 0;
 		if ((mask & 1) != 0)
 			*(uint*)(info + 12) = (item.Enabled ? 0 : MF_GRAYED | MF_DISABLED) | (item.Checked ? MF_CHECKED : 0);

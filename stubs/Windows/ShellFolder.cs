@@ -17,6 +17,7 @@ public static unsafe partial class Shell32
 	static readonly string[] columnNames = { "Name", "Size", "Type", "Date Modified" };
 	static readonly int[] columnFormats = { 0, 1, 0, 0 }, columnWidths = { 30, 10, 20, 20 }, columnPids = { 10, 12, 4, 14 };
 	static readonly byte[] fmtidStorage = new Guid("B725F130-47EF-101A-A5F1-02608C9EEBAC").ToByteArray();
+	public static readonly _GUID* IID_IShellFolder = NewGuid("000214E6-0000-0000-C000-000000000046");
 
 	struct Item
 	{
@@ -180,6 +181,7 @@ public static unsafe partial class Shell32
 		return 0;
 	}
 
+	// S_FALSE and no enumerator for a virtual folder, which has no children
 	public static int ShellFolder_EnumObjects(IShellFolder* sf, HWND__* hwnd, uint grfFlags, IEnumIDList** ppenumIDList)
 	{
 		List<string> folder = Segments(FolderPidl(sf));
@@ -213,6 +215,11 @@ public static unsafe partial class Shell32
 		names.Sort(StringComparer.OrdinalIgnoreCase);
 		if (folder.Count == 0 && (grfFlags & SHCONTF_FOLDERS) != 0)
 			names.Insert(0, ComputerName);
+		if (path == null)
+		{
+			*ppenumIDList = null;
+			return 1;
+		}
 		int* enumeration = (int*)Crt.malloc(4);
 		lock (enumerations)
 			enumerations[(long)enumeration] = names;
@@ -242,10 +249,13 @@ public static unsafe partial class Shell32
 		return 0;
 	}
 
+	// the IShellFolder (riid IID_IShellFolder) of a folder below this one
 	public static int ShellFolder_BindToObject(IShellFolder* sf, _ITEMIDLIST* pidl, void* pbc, _GUID* riid, void** ppv)
 	{
 		List<string> segments = Child(sf, pidl);
 		*ppv = null;
+		if (riid == null || *(Guid*)riid != *(Guid*)IID_IShellFolder)
+			return unchecked((int)0x80004002);
 		if ((Describe(segments, 0).Attr & FOLDER) == 0)
 			return E_INVALIDARG;
 		*ppv = NewFolder(Build(segments));

@@ -3262,7 +3262,7 @@ partial class Module {
             *(System.Int32*)((System.Int32) (System.Int32) b + 148) =
             (System.Int32) (*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16));
             lw((ATL.j*) (CFolderList* )((System.Int32) (System.Int32) b + 704),
-            (ushort*) (*(System.Int32*)((System.Int32) (System.Int32) b + 360) +
+            (ATL.j*) (*(System.Int32*)((System.Int32) (System.Int32) b + 360) +
             *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16) * 40 + 24));
             if (*(System.Int32*)((System.Int32) (System.Int32) b + 696) != 0)
             {	nz(b);
@@ -3312,6 +3312,7 @@ partial class Module {
             public static unsafe void po(CFolderList* b)
             {	int nCol;
             HDC__* dcEdit;
+            HDC__* dcWnd;
             int nRow;
             HBITMAP__* hbSaved;
             uint crReplace;
@@ -3321,7 +3322,8 @@ partial class Module {
             crReplace = GetSysColor(15);
             hbPlus = LoadBitmapW((HINSTANCE__*) *(System.Int32*)((System.Int32) (System.Int32)
             AfxGetModuleState() + 8), (ushort*) 213);
-            dcEdit = CreateCompatibleDC(vo(vn((CWnd*) b)));
+            dcWnd = vo(vn((CWnd*) b));
+            dcEdit = CreateCompatibleDC(dcWnd);
             hbSaved = (HBITMAP__*) SelectObject(dcEdit, hbPlus);
             nCol = 0;
             do {	nRow = 0;
@@ -3353,6 +3355,7 @@ partial class Module {
             *(System.Int32*)((System.Int32) (System.Int32) b + 96) =
             (int) SelectObject(dcEdit, hbSaved);
             DeleteDC(dcEdit);
+            ReleaseDC((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), dcWnd);
             return;
             }
 
@@ -5036,9 +5039,11 @@ partial class Module {
             return result;
             }
 
+            // *pnDestLen: the size of pbDest in, the decoded length out; 0 when it does not fit (pbDest then holds what did)
             public static unsafe int Base64Decode(sbyte* szSrc, int nSrcLen, byte* pbDest,
             int* pnDestLen)
             {	uint y;
+            int nCapacity;
             int nBits;
             uint nCharCount;
             int dwCh;
@@ -5054,6 +5059,7 @@ partial class Module {
             {	return 0;
             }
             nDestLen = 0;
+            nCapacity = *pnDestLen;
             Srcs = (sbyte* ) ((System.Int32) (System.Int32) szSrc + nSrcLen);
             if (szSrc < Srcs)
             {	do {	y = 0;
@@ -5080,8 +5086,10 @@ partial class Module {
             if (0 < c)
             {	nCharCount = (uint) c;
             nDestLen = c + nDestLen;
-            do {	*pbDest = (byte) (y >> 16);
+            do {	if (nDestLen - (int) nCharCount < nCapacity)
+            {	*pbDest = (byte) (y >> 16);
             pbDest = (byte* ) ((System.Int32) (System.Int32) pbDest + 1);
+            }
             nCharCount = nCharCount - 1;
             y = y << 8;
             }
@@ -5091,6 +5099,6 @@ partial class Module {
             while (szSrc < Srcs);
             }
             *pnDestLen = nDestLen;
-            return 1;
+            return (nDestLen <= nCapacity) ? 1 : 0;
             }
 }

@@ -104,7 +104,7 @@ partial class Module {
             SHGetDesktopFolder(&psf);
             psfFolder = psf;
             if ((*(ushort*) lpi != 0) &&
-            (Shell32.ShellFolder_BindToObject(psf, lpi, null, null, (void**) &psfFolder) != 0))
+            (Shell32.ShellFolder_BindToObject(psf, lpi, null, Shell32.IID_IShellFolder, (void**) &psfFolder) != 0))
             {	Shell32.ShellFolder_Release(psf);
             free(lpi);
             return;
@@ -138,13 +138,16 @@ partial class Module {
             lvi = (tagLVITEMW*) malloc(60);
             str = (_STRRET*) malloc(264);
             sfi = (_SHFILEINFOW*) malloc(692);
-            Shell32.ShellFolder_EnumObjects(psfFolder, (HWND__*) b->m_hWnd,
-            (uint) (0x20 /*SHCONTF_FOLDERS*/ | 0x40 /*SHCONTF_NONFOLDERS*/ | (b->m_showHiddenItems ? 0x80 /*SHCONTF_INCLUDEHIDDEN*/ : 0)), &penum);
-            while ((Shell32.EnumIDList_Next(penum, 1, &lpiItem, &fetched) == 0) && (fetched == 1))
+            if (Shell32.ShellFolder_EnumObjects(psfFolder, (HWND__*) b->m_hWnd,
+            (uint) (0x20 /*SHCONTF_FOLDERS*/ | 0x40 /*SHCONTF_NONFOLDERS*/ | (b->m_showHiddenItems ? 0x80 /*SHCONTF_INCLUDEHIDDEN*/ : 0)), &penum) == 0)
+            {	while ((Shell32.EnumIDList_Next(penum, 1, &lpiItem, &fetched) == 0) && (fetched == 1))
             {	attribs = 0x20000000 /*SFGAO_FOLDER*/ | 0x40000000 /*SFGAO_FILESYSTEM*/ | 0x400000 /*SFGAO_STREAM*/;
             Shell32.ShellFolder_GetAttributesOf(psfFolder, 1, &lpiItem, &attribs);
             bFolder = ni(b, attribs);
-            Shell32.ShellFolder_GetDisplayNameOf(psfFolder, lpiItem, 0, str);
+            if ((Shell32.ShellFolder_GetDisplayNameOf(psfFolder, lpiItem, 0, str) != 0) || (*(int*) str != 0 /*STRRET_WSTR*/))
+            {	free(lpiItem);
+            continue;
+            }
             if (((bFolder != 0) && !b->m_showFolders) ||
             (((attribs & 0x40000000) == 0) && !b->m_showSpecialFolders) ||
             ((bFolder == 0) && (*pszPattern != 0) && (PathMatchSpecW((ushort*) *(int*)((int) str + 4), pszPattern) == 0)))
@@ -169,6 +172,7 @@ partial class Module {
             free((void*) *(int*)((int) str + 4));
             }
             Shell32.EnumIDList_Release(penum);
+            }
             pn(b);
             pp(b);
             GroupItems(b);
@@ -487,7 +491,7 @@ partial class Module {
             path = (ushort*) malloc(1040);
             made = (SHGetPathFromIDListW((_ITEMIDLIST*) b->m_currentLFolderID, path) != 0) && (wcslen(path) + wcslen(name) < 518);
             if (made)
-            {	fixed (char* slash = "/")
+            {	fixed (char* slash = (path[wcslen(path) - 1] == '/') ? "" : "/")
             {	wcscat(wcscat(path, (ushort*) slash), name);
             }
             made = Kernel32.CreateDirectoryW(path, null) != 0;

@@ -9,7 +9,7 @@ partial class Module {
 
             SHGetDesktopFolder(&psf);
             if ((b->m_currentLFolderID == 0) || (*(ushort*) b->m_currentLFolderID == 0) ||
-            (Shell32.ShellFolder_BindToObject(psf, (_ITEMIDLIST*) b->m_currentLFolderID, null, null, (void**) &psfFolder) != 0))
+            (Shell32.ShellFolder_BindToObject(psf, (_ITEMIDLIST*) b->m_currentLFolderID, null, Shell32.IID_IShellFolder, (void**) &psfFolder) != 0))
             {	return psf;
             }
             Shell32.ShellFolder_Release(psf);
@@ -243,9 +243,11 @@ partial class Module {
             }
 
             // carries out the context menu's command: a custom entry raises CustomContextMenuItemSelect, the background's set the view style, sort,
-            // refresh, paste or make a folder, a shell verb is executed for the selected items
+            // refresh, paste or make a folder, a shell verb of the ShellCommands is executed for the selected items, any other entry of the shell's is invoked by its offset
             public static unsafe void OnMenuCommand(CFolderList* b, int nCmd)
             {	ushort* verb;
+            int* ici;
+            int n;
 
             if (nCmd >= 0x8000)
             {	mp(&b->m_thisPointerHolder).FireCustomContextMenuItemSelectInt(nCmd - 0x8000);
@@ -266,11 +268,21 @@ partial class Module {
             }
             else if ((nCmd > 0) && (b->m_contextMenu != 0))
             {	verb = (ushort*) malloc(64);
-            Shell32.ContextMenu_GetCommandString((IContextMenu*) b->m_contextMenu, (uint) (nCmd - 1), 4 /*GCS_VERBW*/, null, (sbyte*) verb, 32);
-            nCmd = Array.IndexOf(shellVerbs, new string((char*) verb));
+            n = (Shell32.ContextMenu_GetCommandString((IContextMenu*) b->m_contextMenu, (uint) (nCmd - 1), 4 /*GCS_VERBW*/, null, (sbyte*) verb, 32) != 0) ? -1 :
+            Array.IndexOf(shellVerbs, new string((char*) verb));
             free(verb);
-            if (nCmd >= 0)
-            {	ps(b, nCmd);
+            if (n >= 0)
+            {	ps(b, n);
+            }
+            else if (!mp(&b->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
+            {	ici = (int*) memset(malloc(36), 0, 36);
+            ici[0] = 36;
+            ici[1] = b->m_showUIDialogs ? 0 : 0x400 /*CMIC_MASK_FLAG_NO_UI*/;
+            ici[2] = b->m_hWnd;
+            ici[3] = nCmd - 1 /*lpVerb: the command's offset*/;
+            ici[6] = 1 /*SW_SHOWNORMAL*/;
+            Shell32.ContextMenu_InvokeCommand((IContextMenu*) b->m_contextMenu, ici);
+            free(ici);
             }
             }
             }

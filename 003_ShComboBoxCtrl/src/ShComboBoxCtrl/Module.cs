@@ -912,6 +912,7 @@ internal partial class Module {
         }
         return result;
     }
+    // *pnDestLen: the size of pbDest in, the decoded length out; 0 when it does not fit (pbDest then holds what did)
     public static unsafe int Base64Decode(sbyte* szSrc, int nSrcLen, byte* pbDest, int* pnDestLen) {
         if (szSrc != null) {
             if (pbDest != null) {
@@ -922,6 +923,7 @@ internal partial class Module {
                     int bitCount, written;
                     sbyte* end;
                     int result;
+                    int capacity = *pnDestLen;
                     end = (sbyte*)((nint)szSrc + nSrcLen);
                     written = 0;
                     if ((nuint)(nint)szSrc < (nuint)(nint)end) {
@@ -949,16 +951,18 @@ internal partial class Module {
                                 remaining = (uint)result;
                                 written = (int)remaining + written;
                                 do {
-                                    *(sbyte*)pbDest = (sbyte)(bits >> 16);
+                                    if (written - (int)remaining < capacity) {
+                                        *(sbyte*)pbDest = (sbyte)(bits >> 16);
+                                        pbDest = (byte*)((nint)pbDest + 1);
+                                    }
                                     bits = bits << 8;
-                                    pbDest = (byte*)((nint)pbDest + 1);
                                     remaining = remaining - 1;
                                 } while (remaining > 0);
                             }
                         } while ((nuint)(nint)szSrc < (nuint)(nint)end);
                     }
                     *pnDestLen = written;
-                    return 1;
+                    return written <= capacity ? 1 : 0;
                 }
             }
         }

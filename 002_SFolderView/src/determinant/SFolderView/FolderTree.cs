@@ -177,7 +177,7 @@ namespace GalleNia.FolderViewControl
                 return;
             }
             IEnumIDList* items;
-            if (Shell32.ShellFolder_EnumObjects(folder, WindowHandle(tree), 32u | (*((byte*)tree + 232) != 0 ? 64u : 0u) | (*((byte*)tree + 234) != 0 ? 128u : 0u), &items) >= 0)
+            if (Shell32.ShellFolder_EnumObjects(folder, WindowHandle(tree), 32u | (*((byte*)tree + 232) != 0 ? 64u : 0u) | (*((byte*)tree + 234) != 0 ? 128u : 0u), &items) == 0)
             {
                 _ITEMIDLIST* pidl;
                 uint fetched;
@@ -227,7 +227,7 @@ namespace GalleNia.FolderViewControl
                 Shell32.ShellFolder_AddRef(folder);
                 return folder;
             }
-            Shell32.ShellFolder_BindToObject(folder, pidl, null, null, (void**)&folder);
+            Shell32.ShellFolder_BindToObject(folder, pidl, null, Shell32.IID_IShellFolder, (void**)&folder);
             return folder;
         }
 
@@ -494,6 +494,10 @@ namespace GalleNia.FolderViewControl
             if (parent != null && ItemPidl(tree, parent) != null && SHGetPathFromIDListW(ItemPidl(tree, parent), path) != 0)
             {
                 ushort* end = path + wcslen(path);
+                if (end[-1] == '/')
+                {
+                    end--;
+                }
                 int made = 0;
                 for (int i = 1; made == 0 && i < 100; i++)
                 {

@@ -119,6 +119,7 @@ namespace GalleNia.FolderViewControl
             byte* info = (byte*)malloc(568u);
             for (int i = 0; i < count; i++)
             {
+                *(int*)info = 48;
                 *(uint*)(info + 4) = 67u;
                 *(int*)(info + 36) = (int)(info + 48);
                 *(int*)(info + 40) = 260;
@@ -191,6 +192,7 @@ namespace GalleNia.FolderViewControl
             byte* info = (byte*)malloc(112u);
             for (uint i = 0u; i < (uint)count; i++)
             {
+                *(int*)info = 48;
                 *(uint*)(info + 4) = 1u;
                 if (Shell32.ContextMenu_GetCommandString(menu, i, 4u, null, (sbyte*)(info + 48), 32u) >= 0 && wcscmp((ushort*)(info + 48), name) == 0
                     && GetMenuItemInfoW(hMenu, i + 1u, 0, (tagMENUITEMINFOW*)info) != 0 && (*(uint*)(info + 12) & 3u) == 0u)

@@ -275,7 +275,10 @@ namespace GalleNia.FolderViewControl
             {
                 return pidl != null && SHGetPathFromIDListW(pidl, p1) != 0;
             }
-            Shell32.ShellFolder_GetDisplayNameOf(*(IShellFolder**)((byte*)*(int*)p0 + 276), pidl, 32768u, &name);
+            if (Shell32.ShellFolder_GetDisplayNameOf(*(IShellFolder**)((byte*)*(int*)p0 + 276), pidl, 32768u, &name) != 0 || *(int*)&name != 0)
+            {
+                return false;
+            }
             wcscpy(p1, (ushort*)(*(int*)((byte*)&name + 4)));
             free((void*)(*(int*)((byte*)&name + 4)));
             return true;
@@ -392,7 +395,7 @@ namespace GalleNia.FolderViewControl
                 *p0 = desktop;
             else
             {
-                hr = Shell32.ShellFolder_BindToObject(desktop, parent, null, null, (void**)p0);
+                hr = Shell32.ShellFolder_BindToObject(desktop, parent, null, Shell32.IID_IShellFolder, (void**)p0);
                 Shell32.ShellFolder_Release(desktop);
             }
             free(parent);
@@ -2362,6 +2365,7 @@ namespace GalleNia.FolderViewControl
             return -1;
         }
 
+        // *pnDestLen: the size of pbDest in, the decoded length out; 0 when it does not fit (pbDest then holds what did)
         public static int Base64Decode(sbyte* szSrc, int nSrcLen, byte* pbDest, int* pnDestLen)
         {
             if (szSrc == null || pbDest == null || pnDestLen == null)
@@ -2370,6 +2374,7 @@ namespace GalleNia.FolderViewControl
             }
             sbyte* end = szSrc + nSrcLen;
             int written = 0;
+            int capacity = *pnDestLen;
             while (szSrc < end)
             {
                 uint bits = 0u;
@@ -2392,7 +2397,7 @@ namespace GalleNia.FolderViewControl
                 }
                 bits = bits << (24 - bitCount);
                 int byteCount = bitCount / 8;
-                for (int index = 0; index < byteCount; index++)
+                for (int index = 0; index < byteCount && written + index < capacity; index++)
                 {
                     *pbDest = (byte)(bits >> 16);
                     bits = bits << 8;
@@ -2401,7 +2406,7 @@ namespace GalleNia.FolderViewControl
                 written += byteCount;
             }
             *pnDestLen = written;
-            return 1;
+            return written <= capacity ? 1 : 0;
         }
 
         public static ATL.f* AppendSimpleString(ATL.f* str, ushort* pszSrc)
