@@ -47,8 +47,8 @@ public class FOVTreeNode
 	{
 		get
 		{
-			ATL.d * text=Module.tn(node,(ATL.d *)Module.malloc(4));
-			string ret=new string((char *)Module.GetStringPointer((ATL.f *)text));
+			ATL.CString * text=Module.tn(node,(ATL.CString *)Module.malloc(4));
+			string ret=new string((char *)Module.GetStringPointer((ATL.CSimpleString *)text));
 			Module.ReleaseString(text);
 			Module.free(text);
 			return(ret);

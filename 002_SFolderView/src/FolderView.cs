@@ -221,7 +221,7 @@ public partial class FolderView : Control
 	}
 
 	internal unsafe void
-	FireGetInfoTip(_TREEITEM * item,ATL.CStringW * infotip)
+	FireGetInfoTip(_TREEITEM * item,ATL.CString * infotip)
 	{
 		FOVTreeNode node=new FOVTreeNode(this,item);
 		System.IntPtr i;
@@ -232,7 +232,7 @@ public partial class FolderView : Control
 		q=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(e.InfoTip);
 		ushort * e_InfoTip;
 		e_InfoTip=(ushort *)q.ToPointer();
-		Module.AssignString((ATL.d*)infotip,e_InfoTip);
+		Module.AssignString((ATL.CString*)infotip,e_InfoTip);
 		System.IntPtr h;
 		h=new System.IntPtr(e_InfoTip);
 		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(h);

@@ -3,16 +3,6 @@ using System.Runtime.InteropServices;
 
 namespace ATL
 {
-	[StructLayout(LayoutKind.Explicit, Size = 4)]
-	public struct g { }
-	[StructLayout(LayoutKind.Explicit, Size = 4)]
-	public struct d { }
-	[StructLayout(LayoutKind.Explicit, Size = 4)]
-	public struct j { }
-	[StructLayout(LayoutKind.Explicit, Size = 4)]
-	public struct f { }
-	[StructLayout(LayoutKind.Explicit, Size = 4)]
-	public struct c { }
 	[StructLayout(LayoutKind.Explicit, Size = 16)]
 	public struct CStringData
 	{
@@ -34,8 +24,6 @@ namespace ATL
 	}
 	[StructLayout(LayoutKind.Explicit, Size = 4)]
 	public struct CSimpleString { }
-	[StructLayout(LayoutKind.Explicit, Size = 4)]
-	public struct CStringW { }
 	[StructLayout(LayoutKind.Explicit, Size = 4)]
 	public struct CString { }
 }

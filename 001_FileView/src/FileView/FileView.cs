@@ -250,7 +250,7 @@ namespace GalleNia.FileViewControl
 		{
 			Debug.Assert((IntPtr)Module.yo((CWnd*)list) == IntPtr.Zero);
 			HWND* hWnd = (HWND*)this.Handle.ToPointer();
-			Module.sv((m*)&list->m_thisPointerHolder,this);
+			Module.sv((FileViewRoot*)&list->m_thisPointerHolder,this);
 			Module.pq(list,hWnd);
 			if ((!this.DesignMode) && list->m_autoUpdate)
 				Module.pz(list,true);

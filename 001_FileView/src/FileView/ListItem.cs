@@ -24,14 +24,14 @@ namespace GalleNia.FileViewControl
 		// A CString the native item gives (0 display name, 1 path, 2 type name), read and freed.
 		unsafe string NativeString(int which)
 		{
-			ATL.g* str = (ATL.g*)Module.malloc(4);
+			ATL.CString* str = (ATL.CString*)Module.malloc(4);
 			if (which == 0)
 				Module.aay(item, str);
 			else if (which == 1)
 				Module.aaz(item, str);
 			else
 				Module.aba(item, str);
-			string text = Marshal.PtrToStringUni((IntPtr)Module.ly((ATL.j*)str));
+			string text = Marshal.PtrToStringUni((IntPtr)Module.ly((ATL.CSimpleString*)str));
 			Module.FreeString(str);
 			return text;
 		}

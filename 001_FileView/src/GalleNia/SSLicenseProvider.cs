@@ -10,12 +10,12 @@ namespace GalleNia
 		public override unsafe License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions)
 		{
 			string key = null;
-			ATL.g* str = (ATL.g*)Module.@new(4);
+			ATL.CString* str = (ATL.CString*)Module.@new(4);
 			Module.lo(str);
 			if (context.UsageMode == LicenseUsageMode.Designtime)
 			{
 				Module.VerifyDesignTimeLicense(str);
-				key = Marshal.PtrToStringUni((IntPtr)Module.ly((ATL.j*)str));
+				key = Marshal.PtrToStringUni((IntPtr)Module.ly((ATL.CSimpleString*)str));
 				if (key.Length == 0)
 					key = null;
 				else

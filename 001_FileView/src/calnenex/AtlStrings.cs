@@ -2,7 +2,7 @@ using System;
 
 partial class Module {
             // CSimpleStringT::SetString(pszSrc, nLength)
-            public static unsafe void lc(ATL.j* b, ushort* pszSrc, int nLength)
+            public static unsafe void lc(ATL.CSimpleString* b, ushort* pszSrc, int nLength)
             {	ATL.CStringData* pOldData;
             long nOffset;
             int nOldLength;
@@ -39,7 +39,7 @@ partial class Module {
             }
 
             // CSimpleStringT::Fork
-            public static unsafe void lg(ATL.j* b, int nLength)
+            public static unsafe void lg(ATL.CSimpleString* b, int nLength)
             {	ATL.CStringData* pOldData;
             ATL.CStringData* pNewData;
             int nOldLength;
@@ -59,7 +59,7 @@ partial class Module {
             }
 
             // CSimpleStringT::Reallocate
-            public static unsafe void lk(ATL.j* b, int nLength)
+            public static unsafe void lk(ATL.CSimpleString* b, int nLength)
             {	ATL.CStringData* pOldData;
             ATL.CStringData* pNewData;
 
@@ -104,14 +104,14 @@ partial class Module {
             }
 
             // CSimpleStringT::CSimpleStringT(IAtlStringMgr*)
-            public static unsafe ATL.j* lp(ATL.j* b, ATL.IAtlStringMgr* pStringMgr)
+            public static unsafe ATL.CSimpleString* lp(ATL.CSimpleString* b, ATL.IAtlStringMgr* pStringMgr)
             {
             *(System.Int32*) b = (System.Int32) Atl.GetNilString(pStringMgr) + 16;
             return b;
             }
 
             // CSimpleStringT::CSimpleStringT(pchSrc, nLength, pStringMgr)
-            public static unsafe ATL.j* lp(ATL.j* b, ushort* pch, int nLength, ATL.IAtlStringMgr* pStringMgr)
+            public static unsafe ATL.CSimpleString* lp(ATL.CSimpleString* b, ushort* pch, int nLength, ATL.IAtlStringMgr* pStringMgr)
             {	ATL.CStringData* pData;
 
             if ((pch == null) && (nLength != 0))
@@ -129,7 +129,7 @@ partial class Module {
             }
 
             // CSimpleStringT::operator=(const CSimpleStringT&)
-            public static unsafe ATL.j* lw(ATL.j* b, ATL.j* strSrc)
+            public static unsafe ATL.CSimpleString* lw(ATL.CSimpleString* b, ATL.CSimpleString* strSrc)
             {	ATL.CStringData* pSrcData;
             ATL.CStringData* pOldData;
 
@@ -149,7 +149,7 @@ partial class Module {
             }
 
             // CStringT::LoadStringW(hInstance, nID)
-            public static unsafe int ls(ATL.g* b, HINSTANCE__* hInstance, uint nID)
+            public static unsafe int ls(ATL.CString* b, HINSTANCE__* hInstance, uint nID)
             {	ATL.ATLSTRINGRESOURCEIMAGE* pImage;
             ushort* pszBuffer;
             int nLength;
@@ -159,7 +159,7 @@ partial class Module {
             {	return 0;
             }
             nLength = pImage->nLength;
-            pszBuffer = le((ATL.j*) b, nLength);
+            pszBuffer = le((ATL.CSimpleString*) b, nLength);
             memcpy(pszBuffer, pImage + 1, (uint) nLength * 2);
             ((ATL.CStringData*) (*(System.Int32*) b - 16))->nDataLength = nLength;
             pszBuffer[nLength] = 0;
@@ -194,7 +194,7 @@ partial class Module {
             }
 
             // CSimpleStringT::Truncate
-            public static unsafe void sz(ATL.j* b, int nNewLength)
+            public static unsafe void sz(ATL.CSimpleString* b, int nNewLength)
             {	ushort* pszBuffer;
 
             pszBuffer = le(b, nNewLength);
@@ -203,7 +203,7 @@ partial class Module {
             }
 
             // CSimpleStringT::Append(pszSrc, nLength)
-            public static unsafe void tb(ATL.j* b, ushort* pszSrc, int nLength)
+            public static unsafe void tb(ATL.CSimpleString* b, ushort* pszSrc, int nLength)
             {	long nOffset;
             int nOldLength;
             int nNewLength;
@@ -224,6 +224,6 @@ partial class Module {
             // CStrCategorizer::~CStrCategorizer: its CArray<CString> of category names (cf at +4)
             public static unsafe void za(CStrCategorizer* b)
             {
-            zg((cf*) ((byte*) b + 4), 0, -1);
+            zg((StringArray*) ((byte*) b + 4), 0, -1);
             }
 }

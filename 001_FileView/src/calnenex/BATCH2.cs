@@ -326,10 +326,10 @@ partial class Module {
                 int p2, 
                 ushort* p3)
             {	tagLVITEMW* lvi;
-            ATL.g* str;
+            ATL.CString* str;
             str = LowString(p3);
             lvi = ItemStruct(zy(p0), 1, FindColumn((CFolderList*) *(System.Int32*) p0, p1, p2));
-            *(System.Int32*)((System.Int32) lvi + 20) = (System.Int32) ly((ATL.j*) str);
+            *(System.Int32*)((System.Int32) lvi + 20) = (System.Int32) ly((ATL.CSimpleString*) str);
             SendMessageW((HWND__*) *(System.Int32*)(*(System.Int32*) p0 + 28), 4212, (uint) zy(p0), (int) lvi);
             free(lvi);
             FreeString(str);
@@ -469,18 +469,18 @@ partial class Module {
                 int p1);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe ATL.g* aay(
+            public static unsafe ATL.CString* aay(
                 CListItem* p0, 
-                ATL.g* p1)
+                ATL.CString* p1)
             {
             lo(p1);
             return lv(p1, ItemText(p0, 0));
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe ATL.g* aaz(
+            public static unsafe ATL.CString* aaz(
                 CListItem* p0, 
-                ATL.g* p1)
+                ATL.CString* p1)
             {	LVITEMDATA* data;
             ushort* path;
             path = (ushort*) malloc(520);
@@ -496,9 +496,9 @@ partial class Module {
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe ATL.g* aba(
+            public static unsafe ATL.CString* aba(
                 CListItem* p0, 
-                ATL.g* p1)
+                ATL.CString* p1)
             {	_SHFILEINFOW* sfi;
             sfi = ItemFileInfo(p0, 0x400 /*SHGFI_TYPENAME*/, 0);
             lo(p1);
@@ -731,7 +731,7 @@ partial class Module {
             public static extern unsafe void DDX_Text(
                 CDataExchange* p0, 
                 int p1, 
-                ATL.g* p2);
+                ATL.CString* p2);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1748,9 +1748,9 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ATL.g* adp(
+            public static extern unsafe ATL.CString* adp(
                 CListCtrl* p0, 
-                ATL.g* p1, 
+                ATL.CString* p1, 
                 int p2, 
                 int p3);
 
@@ -1765,7 +1765,7 @@ partial class Module {
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
             public static unsafe bool VerifyRunTimeLicense(
-                ATL.g* p0)
+                ATL.CString* p0)
             {	// the vendor's public key is not in the first commit: no key verifies
             return false;
             }
@@ -1815,7 +1815,7 @@ partial class Module {
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static extern unsafe void SerializeElements(
                 CArchive* p0, 
-                ATL.g* p1, 
+                ATL.CString* p1, 
                 int p2);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
@@ -2022,7 +2022,7 @@ partial class Module {
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe void VerifyDesignTimeLicense(
-                ATL.g* p0)
+                ATL.CString* p0)
             {	// this machine holds no vendor key: the string stays empty
             }
 
@@ -2042,8 +2042,8 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ATL.g* CaptionFromMenuCmdID(
-                ATL.g* p0, 
+            public static extern unsafe ATL.CString* CaptionFromMenuCmdID(
+                ATL.CString* p0, 
                 HMENU__* p1, 
                 int p2);
 
@@ -2556,8 +2556,8 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ATL.g* Encode(
-                ATL.g* p0, 
+            public static extern unsafe ATL.CString* Encode(
+                ATL.CString* p0, 
                 _ITEMIDLIST* p1);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -2938,7 +2938,7 @@ partial class Module {
                 int p2);
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe h* la(h* b, object t)
+            public static unsafe ObjectRoot* la(ObjectRoot* b, object t)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp = new IntPtr(
             *(System.Int32*)((System.Int32) b));
@@ -2947,7 +2947,7 @@ partial class Module {
             return b;
             }
 
-            public static unsafe object lb(h* b)
+            public static unsafe object lb(ObjectRoot* b)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp = new IntPtr(
             *(System.Int32*)((System.Int32) b));
@@ -2955,7 +2955,7 @@ partial class Module {
             return th.Target;
             }
 
-            public static unsafe ushort* le(ATL.j* b, int nLength)
+            public static unsafe ushort* le(ATL.CSimpleString* b, int nLength)
             {	ATL.CStringData* psd;
             psd = (ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16);
             if (((1 - *(System.Int32*)((System.Int32) (System.Int32) psd + 12)) |
@@ -2965,7 +2965,7 @@ partial class Module {
             return (ushort*) *(System.Int32*)((System.Int32) b);
             }
 
-            public static unsafe void lf(ATL.j* b, int nLength)
+            public static unsafe void lf(ATL.CSimpleString* b, int nLength)
             {	int nNewLength;
             ATL.CStringData* pOldData;
             int nLen;
@@ -3020,14 +3020,14 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.g* lo(ATL.g* b, ATL.g* strSrc)
+            public static unsafe ATL.CString* lo(ATL.CString* b, ATL.CString* strSrc)
             {
-            lp((ATL.j*) b, (ATL.j*) strSrc);
+            lp((ATL.CSimpleString*) b, (ATL.CSimpleString*) strSrc);
             return b;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.j* lp(ATL.j* b, ATL.j* strSrc)
+            public static unsafe ATL.CSimpleString* lp(ATL.CSimpleString* b, ATL.CSimpleString* strSrc)
             {	ATL.CStringData* pSrcData;
             pSrcData = (ATL.CStringData*) (*(System.Int32*)((System.Int32) strSrc) - 16);
             *(System.Int32*)((System.Int32) b) =
@@ -3035,14 +3035,14 @@ partial class Module {
             return b;
             }
 
-            public static unsafe void lq(ATL.j* b)
+            public static unsafe void lq(ATL.CSimpleString* b)
             {
             ln((ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16));
             }
 
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static unsafe bool lr(ATL.g* b, void* pv)
+            public static unsafe bool lr(ATL.CString* b, void* pv)
             {	bool result;
             result = false;
             if (pv != null)
@@ -3055,7 +3055,7 @@ partial class Module {
             return result;
             }
 
-            public static unsafe int ls(ATL.g* b, uint nID)
+            public static unsafe int ls(ATL.CString* b, uint nID)
             {	HINSTANCE__* hInstResource;
             hInstResource = AfxFindStringResourceHandle(nID);
             if (hInstResource == null)
@@ -3078,14 +3078,14 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.g* lv(ATL.g* b, ushort* pszSrc)
+            public static unsafe ATL.CString* lv(ATL.CString* b, ushort* pszSrc)
             {
-            lw((ATL.j*) b, pszSrc);
+            lw((ATL.CSimpleString*) b, pszSrc);
             return b;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.j* lw(ATL.j* b, ushort* pszSrc)
+            public static unsafe ATL.CSimpleString* lw(ATL.CSimpleString* b, ushort* pszSrc)
             {
             lc(b, pszSrc, lx(pszSrc));
             return b;
@@ -3099,12 +3099,12 @@ partial class Module {
             return (int) wcslen(psz);
             }
 
-            public static unsafe ushort* ly(ATL.j* b)
+            public static unsafe ushort* ly(ATL.CSimpleString* b)
             {
             return (ushort*) *(System.Int32*)((System.Int32) b);
             }
 
-            public static unsafe void lz(ATL.g* b)
+            public static unsafe void lz(ATL.CString* b)
             {
             ln((ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16));
             }
@@ -3118,7 +3118,7 @@ partial class Module {
             {
             }
 
-            public static unsafe GalleNia.FileViewControl.FileView mp(m* b)
+            public static unsafe GalleNia.FileViewControl.FileView mp(FileViewRoot* b)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp = new IntPtr(
             *(System.Int32*)((System.Int32) b));
@@ -3128,9 +3128,9 @@ partial class Module {
 
             public static unsafe void mt(CFileAbout* b, CDataExchange* pDX)
             {
-            DDX_Text(pDX, 242, (ATL.g*) (CFileAbout* )
+            DDX_Text(pDX, 242, (ATL.CString*) (CFileAbout* )
             ((System.Int32) (System.Int32) b + 464));
-            DDX_Text(pDX, 243, (ATL.g*) (CFileAbout* )
+            DDX_Text(pDX, 243, (ATL.CString*) (CFileAbout* )
             ((System.Int32) (System.Int32) b + 468));
             }
 
@@ -3182,20 +3182,20 @@ partial class Module {
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             public static unsafe LVITEMDATA* nl(LVITEMDATA* b)
             {
-            sr((h*) (LVITEMDATA* )((System.Int32) (System.Int32) b + 8));
+            sr((ObjectRoot*) (LVITEMDATA* )((System.Int32) (System.Int32) b + 8));
             return b;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             public static unsafe CustomColInfo* nm(CustomColInfo* b)
             {
-            lo((ATL.g*) (CustomColInfo* )((System.Int32) (System.Int32) b + 24));
+            lo((ATL.CString*) (CustomColInfo* )((System.Int32) (System.Int32) b + 24));
             return b;
             }
 
             public static unsafe void nn(CustomColInfo* b)
             {
-            lz((ATL.g*) (CustomColInfo* )((System.Int32) (System.Int32) b + 24));
+            lz((ATL.CString*) (CustomColInfo* )((System.Int32) (System.Int32) b + 24));
             }
 
             public static unsafe void np(CFolderList* b)
@@ -3218,7 +3218,7 @@ partial class Module {
 
             public static unsafe void ns(LVITEMDATA* b)
             {
-            ss((h*) (LVITEMDATA* )((System.Int32) (System.Int32) b + 8));
+            ss((ObjectRoot*) (LVITEMDATA* )((System.Int32) (System.Int32) b + 8));
             }
 
             public static unsafe void od(CFolderList* b)
@@ -3236,7 +3236,7 @@ partial class Module {
             if (((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 24) ^
             *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 20)) & 2) != 0)
             {	*pResult =
-            ((mp((m* )((System.Int32) (System.Int32) b + 80)).
+            ((mp((FileViewRoot* )((System.Int32) (System.Int32) b + 80)).
             FireBeforeSelectionChangeInt(*(System.Int32*)((System.Int32) (System.Int32)
             pNMHDR + 12))) ? 1 : 0);
             }
@@ -3261,8 +3261,8 @@ partial class Module {
             }
             *(System.Int32*)((System.Int32) (System.Int32) b + 148) =
             (System.Int32) (*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16));
-            lw((ATL.j*) (CFolderList* )((System.Int32) (System.Int32) b + 704),
-            (ATL.j*) (*(System.Int32*)((System.Int32) (System.Int32) b + 360) +
+            lw((ATL.CSimpleString*) (CFolderList* )((System.Int32) (System.Int32) b + 704),
+            (ATL.CSimpleString*) (*(System.Int32*)((System.Int32) (System.Int32) b + 360) +
             *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16) * 40 + 24));
             if (*(System.Int32*)((System.Int32) (System.Int32) b + 696) != 0)
             {	nz(b);
@@ -3280,7 +3280,7 @@ partial class Module {
             28), 4140, (System.UInt32) item,
             61440) >> 12);
             if ((t21 != 0) &&
-            !mp((m* )((System.Int32) (System.Int32) b + 80)).FireItemCheckInt(item))
+            !mp((FileViewRoot* )((System.Int32) (System.Int32) b + 80)).FireItemCheckInt(item))
             {	if (t21 == 2)
             {
             abl((CListCtrl*) b, item, 1u << 12, 61440);
@@ -3300,7 +3300,7 @@ partial class Module {
             {	if (((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 24) ^
             *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 20)) & 2) != 0)
             {
-            mp((m* )((System.Int32) (System.Int32) b + 80)).
+            mp((FileViewRoot* )((System.Int32) (System.Int32) b + 80)).
             FireAfterSelectionChangeInt(*(System.Int32*)((System.Int32) (System.Int32)
             pNMHDR + 12));
             }
@@ -3594,7 +3594,7 @@ partial class Module {
             ExtTextOutW(hdc, 0, 0, 2, lpRect, null, 0, null);
             }
 
-            public static unsafe ATL.g* sj(ATL.g* b, ushort* pszTargets)
+            public static unsafe ATL.CString* sj(ATL.CString* b, ushort* pszTargets)
             {	ushort* psz;
             ushort* pchLast;
 
@@ -3616,7 +3616,7 @@ partial class Module {
             }
             while (*psz != 0);
             if ((int) pchLast != 0)
-            {	sz((ATL.j*) b,
+            {	sz((ATL.CSimpleString*) b,
             (int) (System.Int32) pchLast - *(System.Int32*)((System.Int32) b) >> 1);
             }
             }
@@ -3626,20 +3626,20 @@ partial class Module {
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static unsafe bool sp(ATL.g* str1, ushort* psz2)
+            public static unsafe bool sp(ATL.CString* str1, ushort* psz2)
             {
             return wcscmp((ushort*) *(System.Int32*)((System.Int32) str1), psz2) == 0;
             }
 
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static unsafe bool sq(ATL.g* str1, ushort* psz2)
+            public static unsafe bool sq(ATL.CString* str1, ushort* psz2)
             {
             return wcscmp((ushort*) *(System.Int32*)((System.Int32) str1), psz2) != 0;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe h* sr(h* b)
+            public static unsafe ObjectRoot* sr(ObjectRoot* b)
             {	IntPtr cookie;
             System.Runtime.InteropServices.GCHandle gch;
 
@@ -3649,7 +3649,7 @@ partial class Module {
             return b;
             }
 
-            public static unsafe void ss(h* b)
+            public static unsafe void ss(ObjectRoot* b)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp;
 
@@ -3660,7 +3660,7 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe m* st(m* b)
+            public static unsafe FileViewRoot* st(FileViewRoot* b)
             {	IntPtr cookie;
             System.Runtime.InteropServices.GCHandle gch;
 
@@ -3670,7 +3670,7 @@ partial class Module {
             return b;
             }
 
-            public static unsafe void su(m* b)
+            public static unsafe void su(FileViewRoot* b)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp;
 
@@ -3681,7 +3681,7 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe m* sv(m* b, GalleNia.FileViewControl.FileView t)
+            public static unsafe FileViewRoot* sv(FileViewRoot* b, GalleNia.FileViewControl.FileView t)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp = new IntPtr(
             *(System.Int32*)((System.Int32) b));
@@ -3691,27 +3691,27 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.g* lo(ATL.g* b, ATL.IAtlStringMgr* pStringMgr)
+            public static unsafe ATL.CString* lo(ATL.CString* b, ATL.IAtlStringMgr* pStringMgr)
             {
-            lp((ATL.j*) b, pStringMgr);
+            lp((ATL.CSimpleString*) b, pStringMgr);
             return b;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.g* lo(ATL.g* b, ushort* pch, int nLength,
+            public static unsafe ATL.CString* lo(ATL.CString* b, ushort* pch, int nLength,
             ATL.IAtlStringMgr* pStringMgr)
             {
-            lp((ATL.j*) b, pch, nLength, pStringMgr);
+            lp((ATL.CSimpleString*) b, pch, nLength, pStringMgr);
             return b;
             }
 
-            public static unsafe ATL.j* sx(ATL.j* b, ushort* pszSrc)
+            public static unsafe ATL.CSimpleString* sx(ATL.CSimpleString* b, ushort* pszSrc)
             {
             tb(b, pszSrc, lx(pszSrc));
             return b;
             }
 
-            public static unsafe void td(az* b, int nIndex, CustomColInfo* newElement)
+            public static unsafe void td(CustomColInfoArray* b, int nIndex, CustomColInfo* newElement)
             {
             if (nIndex >= *(System.Int32*)((System.Int32) (System.Int32) b + 8))
             {	uc(b, nIndex + 1, -1);
@@ -3720,19 +3720,19 @@ partial class Module {
             newElement);
             }
 
-            public static unsafe int te(az* b, CustomColInfo* newElement)
+            public static unsafe int te(CustomColInfoArray* b, CustomColInfo* newElement)
             {	int nIndex;
             nIndex = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
             td(b, nIndex, newElement);
             return nIndex;
             }
 
-            public static unsafe CustomColInfo* tf(az* b, int nIndex)
+            public static unsafe CustomColInfo* tf(CustomColInfoArray* b, int nIndex)
             {
             return (CustomColInfo*) (nIndex * 40 + *(System.Int32*)((System.Int32) (System.Int32) b + 4));
             }
 
-            public static unsafe void tg(az* b, int nIndex, int nCount)
+            public static unsafe void tg(CustomColInfoArray* b, int nIndex, int nCount)
             {	int n10;
             uint nMoveCount;
             int n12;
@@ -3758,7 +3758,7 @@ partial class Module {
             *(System.Int32*)((System.Int32) (System.Int32) b + 8) - nCount;
             }
 
-            public static unsafe void ti(az* b, CArchive* __unnamed000)
+            public static unsafe void ti(CustomColInfoArray* b, CArchive* __unnamed000)
             {	uint nOldSize;
 
             if ((~*(System.Int32*)((System.Int32) (System.Int32) __unnamed000 + 24) &
@@ -3775,7 +3775,7 @@ partial class Module {
             *(System.Int32*)((System.Int32) (System.Int32) b + 8));
             }
 
-            public static unsafe void tn(ba* b, CArchive* __unnamed000)
+            public static unsafe void tn(ShellNewItemArray* b, CArchive* __unnamed000)
             {	uint nOldSize;
 
             if ((~*(System.Int32*)((System.Int32) (System.Int32) __unnamed000 + 24) &
@@ -3792,14 +3792,14 @@ partial class Module {
             *(System.Int32*)((System.Int32) (System.Int32) b + 8));
             }
 
-            public static unsafe void tq(bb* b)
-            {	bb.CNode* pNode;
+            public static unsafe void tq(StringList* b)
+            {	StringList.CNode* pNode;
 
-            pNode = (bb.CNode*)
+            pNode = (StringList.CNode*)
             *(System.Int32*)((System.Int32) (System.Int32) b + 4);
             while (pNode != null)
-            {	lz((ATL.g*) (bb.CNode* )((System.Int32) (System.Int32) pNode + 8));
-            pNode = (bb.CNode*) *(System.Int32*)((System.Int32) (System.Int32) pNode);
+            {	lz((ATL.CString*) (StringList.CNode* )((System.Int32) (System.Int32) pNode + 8));
+            pNode = (StringList.CNode*) *(System.Int32*)((System.Int32) (System.Int32) pNode);
             }
             *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
             *(System.Int32*)((System.Int32) (System.Int32) b + 16) = 0;
@@ -3809,13 +3809,13 @@ partial class Module {
             *(System.Int32*)((System.Int32) (System.Int32) b + 20) = 0;
             }
 
-            public static unsafe void tv(bd* b)
-            {	bd.CNode* pNode;
+            public static unsafe void tv(ValueList* b)
+            {	ValueList.CNode* pNode;
 
-            pNode = (bd.CNode*)
+            pNode = (ValueList.CNode*)
             *(System.Int32*)((System.Int32) (System.Int32) b + 4);
             while (pNode != null)
-            {	pNode = (bd.CNode*) *(System.Int32*)((System.Int32) (System.Int32) pNode);
+            {	pNode = (ValueList.CNode*) *(System.Int32*)((System.Int32) (System.Int32) pNode);
             }
             *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
             *(System.Int32*)((System.Int32) (System.Int32) b + 16) = 0;
@@ -3825,7 +3825,7 @@ partial class Module {
             *(System.Int32*)((System.Int32) (System.Int32) b + 20) = 0;
             }
 
-            public static unsafe void uc(az* b, int nNewSize, int nGrowBy)
+            public static unsafe void uc(CustomColInfoArray* b, int nNewSize, int nGrowBy)
             {	CustomColInfo* pNewData;
             int nOldSize;
             int i;
@@ -4046,7 +4046,7 @@ partial class Module {
             return;
             }
 
-            public static unsafe void ud(ba* b, int nNewSize, int nGrowBy)
+            public static unsafe void ud(ShellNewItemArray* b, int nNewSize, int nGrowBy)
             {	ShellNewItem* pNewData;
             int nOldSize;
             int i;
@@ -4312,19 +4312,19 @@ partial class Module {
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             public static unsafe ShellNewItem* uh(ShellNewItem* b, ShellNewItem* c)
             {
-            lw((ATL.j*) b, (ATL.j*) c);
-            lw((ATL.j*) ((System.Int32) (System.Int32) b + 4),
-            (ATL.j*) ((System.Int32) (System.Int32) c + 4));
-            lw((ATL.j*) ((System.Int32) (System.Int32) b + 8),
-            (ATL.j*) ((System.Int32) (System.Int32) c + 8));
+            lw((ATL.CSimpleString*) b, (ATL.CSimpleString*) c);
+            lw((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 4),
+            (ATL.CSimpleString*) ((System.Int32) (System.Int32) c + 4));
+            lw((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 8),
+            (ATL.CSimpleString*) ((System.Int32) (System.Int32) c + 8));
             *(System.Int32*)((System.Int32) (System.Int32) b + 12) =
             *(System.Int32*)((System.Int32) (System.Int32) c + 12);
-            lw((ATL.j*) ((System.Int32) (System.Int32) b + 16),
-            (ATL.j*) ((System.Int32) (System.Int32) c + 16));
-            lw((ATL.j*) ((System.Int32) (System.Int32) b + 20),
-            (ATL.j*) ((System.Int32) (System.Int32) c + 20));
-            lw((ATL.j*) ((System.Int32) (System.Int32) b + 24),
-            (ATL.j*) ((System.Int32) (System.Int32) c + 24));
+            lw((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 16),
+            (ATL.CSimpleString*) ((System.Int32) (System.Int32) c + 16));
+            lw((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 20),
+            (ATL.CSimpleString*) ((System.Int32) (System.Int32) c + 20));
+            lw((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 24),
+            (ATL.CSimpleString*) ((System.Int32) (System.Int32) c + 24));
             return b;
             }
 
@@ -4620,9 +4620,9 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.g* lv(ATL.g* b, ATL.g* strSrc)
+            public static unsafe ATL.CString* lv(ATL.CString* b, ATL.CString* strSrc)
             {
-            lw((ATL.j*) b, (ATL.j*) strSrc);
+            lw((ATL.CSimpleString*) b, (ATL.CSimpleString*) strSrc);
             return b;
             }
 
@@ -4653,9 +4653,9 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.g* lo(ATL.g* b)
+            public static unsafe ATL.CString* lo(ATL.CString* b)
             {
-            lp((ATL.j*) b, AfxGetStringManager());
+            lp((ATL.CSimpleString*) b, AfxGetStringManager());
             return b;
             }
 
@@ -4790,7 +4790,7 @@ partial class Module {
             public static unsafe void yk(CShellLink* b, ushort* path)
             {
             *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
-            lw((ATL.j*) (CShellLink* )((System.Int32) (System.Int32) b + 52), path);
+            lw((ATL.CSimpleString*) (CShellLink* )((System.Int32) (System.Int32) b + 52), path);
             *(System.Int32*)((System.Int32) (System.Int32) b + 16) = 1;
             return;
             }
@@ -4848,8 +4848,8 @@ partial class Module {
             return 0;
             }
 
-            public static unsafe void zg(cf* b, int nNewSize, int nGrowBy)
-            {	ATL.g* pNewData;
+            public static unsafe void zg(StringArray* b, int nNewSize, int nGrowBy)
+            {	ATL.CString* pNewData;
             int nOldSize;
             int i;
             int j;
@@ -4858,7 +4858,7 @@ partial class Module {
             int i2;
             int t7;
             int nNewMax;
-            ATL.g* pElement;
+            ATL.CString* pElement;
 
             if (nGrowBy != -1)
             {
@@ -4870,7 +4870,7 @@ partial class Module {
             {	nIndex = 0;
             if (0 < *(System.Int32*)((System.Int32) (System.Int32) b + 8))
             {	i2 = 0;
-            do {	lz((ATL.g*)
+            do {	lz((ATL.CString*)
             ((System.Int32) (System.Int32) i2 +
             *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
             nIndex = nIndex + 1;
@@ -4893,12 +4893,12 @@ partial class Module {
             else
             {	t43 = (uint) t7;
             }
-            pNewData = (ATL.g*) abh(t43 * 4);
+            pNewData = (ATL.CString*) abh(t43 * 4);
             *(System.Int32*)((System.Int32) (System.Int32) b + 4) = (int) pNewData;
             memset(pNewData, 0, t43 * 4);
             nIndex = 0;
             if (0 < nNewSize)
-            {	do {	pElement = (ATL.g*) (nIndex * 4 +
+            {	do {	pElement = (ATL.CString*) (nIndex * 4 +
             *(System.Int32*)((System.Int32) (System.Int32) b + 4));
             if (pElement != null)
             {	lo(pElement);
@@ -4920,7 +4920,7 @@ partial class Module {
             nIndex = 0;
             if (0 < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b +
             8))
-            {	do {	pElement = (ATL.g*) ((nIndex +
+            {	do {	pElement = (ATL.CString*) ((nIndex +
             *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 4 +
             *(System.Int32*)((System.Int32) (System.Int32) b + 4));
             if (pElement != null)
@@ -4936,7 +4936,7 @@ partial class Module {
             {	nIndex = 0;
             if (0 < i - nNewSize)
             {	j = nNewSize << 2;
-            do {	lz((ATL.g*)
+            do {	lz((ATL.CString*)
             ((System.Int32) (System.Int32) j +
             *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
             nIndex = nIndex + 1;
@@ -4964,7 +4964,7 @@ partial class Module {
             if (nNewMax < nNewSize)
             {	nNewMax = nNewSize;
             }
-            pNewData = (ATL.g* ) abh((uint) (nNewMax << 2));
+            pNewData = (ATL.CString* ) abh((uint) (nNewMax << 2));
             memcpy(pNewData, (void*) *(System.Int32*)((System.Int32) (System.Int32)
             b + 4),
             (uint) (*(System.Int32*)((System.Int32) (System.Int32) b + 8) << 2));
@@ -4972,7 +4972,7 @@ partial class Module {
             memset((void*) (i * 4 + (System.Int32) pNewData), 0, (uint) (nNewSize - i << 2));
             nIndex = 0;
             if (0 < (nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8)))
-            {	do {	pElement = (ATL.g*) ((nIndex +
+            {	do {	pElement = (ATL.CString*) ((nIndex +
             *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 4 +
             (System.Int32) pNewData);
             if (pElement != null)
@@ -4993,16 +4993,16 @@ partial class Module {
             return;
             }
 
-            public static unsafe void zh(cf* b, int nIndex, ATL.g* newElement)
+            public static unsafe void zh(StringArray* b, int nIndex, ATL.CString* newElement)
             {
             if (nIndex >= *(System.Int32*)((System.Int32) (System.Int32) b + 8))
             {	zg(b, nIndex + 1, -1);
             }
-            lw((ATL.j*) (nIndex * 4 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)),
-            (ATL.j*) newElement);
+            lw((ATL.CSimpleString*) (nIndex * 4 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)),
+            (ATL.CSimpleString*) newElement);
             }
 
-            public static unsafe void zj(cf* b, CArchive* __unnamed000)
+            public static unsafe void zj(StringArray* b, CArchive* __unnamed000)
             {	uint nOldSize;
 
             if ((~*(System.Int32*)((System.Int32) (System.Int32) __unnamed000 + 24) &
@@ -5015,7 +5015,7 @@ partial class Module {
             zg(b, (int) nOldSize, -1);
             }
             SerializeElements(__unnamed000,
-            (ATL.g*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
+            (ATL.CString*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
             *(System.Int32*)((System.Int32) (System.Int32) b + 8));
             }
             public static int DecodeBase64Char(uint ch)

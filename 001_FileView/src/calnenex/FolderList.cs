@@ -6,10 +6,10 @@ partial class Module {
             public static unsafe CFolderList* ConstructFolderList(CFolderList* b)
             {
             st(&b->m_thisPointerHolder);
-            lo((ATL.g*) &b->m_filePattern);
-            lo((ATL.g*) &b->m_sortColumnName);
+            lo((ATL.CString*) &b->m_filePattern);
+            lo((ATL.CString*) &b->m_sortColumnName);
             fixed (char* pattern = "*.*")
-            {	lw((ATL.j*) &b->m_filePattern, (ushort*) pattern);
+            {	lw((ATL.CSimpleString*) &b->m_filePattern, (ushort*) pattern);
             }
             b->m_headerArrowImageStyle = 1;
             b->m_backColor = GetSysColor(5);
@@ -39,8 +39,8 @@ partial class Module {
             uc(&b->m_columns, 0, -1);
             adl(&b->m_thumbnailImageList);
             adz(&b->m_thumbnailMap);
-            lz((ATL.g*) &b->m_filePattern);
-            lz((ATL.g*) &b->m_sortColumnName);
+            lz((ATL.CString*) &b->m_filePattern);
+            lz((ATL.CString*) &b->m_sortColumnName);
             su(&b->m_thisPointerHolder);
             }
 
@@ -134,7 +134,7 @@ partial class Module {
             {	pz(b, true);
             }
             }
-            pszPattern = ly((ATL.j*) &b->m_filePattern);
+            pszPattern = ly((ATL.CSimpleString*) &b->m_filePattern);
             lvi = (tagLVITEMW*) malloc(60);
             str = (_STRRET*) malloc(264);
             sfi = (_SHFILEINFOW*) malloc(692);
@@ -193,7 +193,7 @@ partial class Module {
             public static unsafe CustomColInfo* no(CustomColInfo* b, CustomColInfo* c)
             {
             memcpy(b, c, 24);
-            lw((ATL.j*) &b->m_name, (ATL.j*) &c->m_name);
+            lw((ATL.CSimpleString*) &b->m_name, (ATL.CSimpleString*) &c->m_name);
             memcpy((void*) ((int) b + 28), (void*) ((int) c + 28), 12);
             return b;
             }
@@ -203,7 +203,7 @@ partial class Module {
             {	int n;
             for (n = 0; n < 28; n += 4)
             {	if (n != 12)
-            {	lo((ATL.g*) ((int) b + n));
+            {	lo((ATL.CString*) ((int) b + n));
             }
             }
             return b;
@@ -214,7 +214,7 @@ partial class Module {
             {	int n;
             for (n = 0; n < 28; n += 4)
             {	if (n != 12)
-            {	lz((ATL.g*) ((int) b + n));
+            {	lz((ATL.CString*) ((int) b + n));
             }
             }
             }
@@ -376,14 +376,14 @@ partial class Module {
             // CFolderList::GetItemFromName: the index of the item whose display name is name, or -1
             public static unsafe int qb(CFolderList* b, ushort* name)
             {	int* lvfi;
-            ATL.g* str;
+            ATL.CString* str;
             int nItem;
 
             str = LowString(name);
             lvfi = (int*) malloc(24);
             memset(lvfi, 0, 24);
             lvfi[0] = 2 /*LVFI_STRING*/;
-            lvfi[1] = (int) ly((ATL.j*) str);
+            lvfi[1] = (int) ly((ATL.CSimpleString*) str);
             nItem = SendMessageW(b->m_hWnd, 0x1053 /*LVM_FINDITEMW*/, 0xFFFFFFFF, (int) lvfi);
             free(lvfi);
             FreeString(str);
@@ -418,7 +418,7 @@ partial class Module {
             }
             col = nm((CustomColInfo*) memset(malloc(40), 0, 40));
             col->m_shellColumn = -1;
-            lw((ATL.j*) &col->m_name, name);
+            lw((ATL.CSimpleString*) &col->m_name, name);
             nCol = InsertColumn(b, col, justification, width);
             nn(col);
             free(col);
@@ -445,7 +445,7 @@ partial class Module {
             public static unsafe int ql(CFolderList* b, ushort* displayName, int iconIndex)
             {	LVITEMDATA* data;
             tagLVITEMW* lvi;
-            ATL.g* str;
+            ATL.CString* str;
             int nItem;
 
             data = nl((LVITEMDATA*) @new(12));
@@ -454,7 +454,7 @@ partial class Module {
             str = LowString(displayName);
             lvi = ItemStruct(wj((CListCtrl*) b), 7 /*LVIF_TEXT | LVIF_IMAGE | LVIF_PARAM*/, 0);
             CheckBoxState(b, lvi);
-            *(int*)((int) lvi + 20) = (int) ly((ATL.j*) str);
+            *(int*)((int) lvi + 20) = (int) ly((ATL.CSimpleString*) str);
             *(int*)((int) lvi + 28) = iconIndex;
             *(int*)((int) lvi + 32) = (int) data;
             nItem = wh((CListCtrl*) b, lvi);
@@ -522,7 +522,7 @@ partial class Module {
             nCol = FindColumn(b, columnName, columnIndex);
             if (nCol >= 0)
             {	name = &tf(&b->m_columns, nCol)->m_name;
-            lw((ATL.j*) name, newName);
+            lw((ATL.CSimpleString*) name, newName);
             ColumnField(b, null, nCol, 0x1060 /*LVM_SETCOLUMNW*/, 4 /*LVCF_TEXT*/, 3, *(int*) name);
             }
             }
@@ -771,7 +771,7 @@ partial class Module {
             {	if (!mp(&b->m_thisPointerHolder).FireBeforeColumnAddInt((ushort*) *(int*)(sd + 12), false))
             {	Shell32.ShellFolder_MapColumnToSCID(psf, (uint) nCol, (__MIDL___MIDL_itf_shobjidl_0196_0002*) col);
             col->m_shellColumn = nCol;
-            lw((ATL.j*) &col->m_name, (ushort*) *(int*)(sd + 12));
+            lw((ATL.CSimpleString*) &col->m_name, (ushort*) *(int*)(sd + 12));
             InsertColumn(b, col, *(int*) sd, *(int*)(sd + 4) * 6);
             }
             free((void*) *(int*)(sd + 12));
@@ -826,7 +826,7 @@ partial class Module {
             // CFolderList::GroupItems: with EnableGroupView (not in list view) each item is in the group of its text in the sort column
             // (of a name, its first letter); the groups are in alphabetical order
             public static unsafe void GroupItems(CFolderList* b)
-            {	cf* groups;
+            {	StringArray* groups;
             tagLVITEMW* lvi;
             int* group;
             ushort* text;
@@ -841,7 +841,7 @@ partial class Module {
             if (b->m_groupViewShown == 0)
             {	return;
             }
-            groups = (cf*) memset(malloc(20), 0, 20);
+            groups = (StringArray*) memset(malloc(20), 0, 20);
             lvi = (tagLVITEMW*) malloc(60);
             group = (int*) malloc(40);
             text = (ushort*) malloc(520);
@@ -865,7 +865,7 @@ partial class Module {
             }
             if (nGroup == *(int*)((int) groups + 8))
             {	zg(groups, nGroup + 1, -1);
-            lw((ATL.j*) (*(int*)((int) groups + 4) + nGroup * 4), text);
+            lw((ATL.CSimpleString*) (*(int*)((int) groups + 4) + nGroup * 4), text);
             memset(group, 0, 40);
             group[0] = 40;
             group[1] = 0x11 /*LVGF_HEADER | LVGF_GROUPID*/;

@@ -185,7 +185,7 @@ partial class Module {
 
             // CFolderList::OnGetInfoTip: the tip of the item under the mouse is the one GetInfoTip leaves
             public static unsafe void OnGetInfoTip(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
-            {	ATL.g* tip;
+            {	ATL.CString* tip;
             ushort* pszText;
             int cchTextMax;
             int nLength;
@@ -195,11 +195,11 @@ partial class Module {
             cchTextMax = *(int*)((int) pNMHDR + 20);
             tip = LowString(pszText);
             mp(&b->m_thisPointerHolder).FireGetInfoTip(*(int*)((int) pNMHDR + 24), (ATL.CString*) tip);
-            nLength = lx(ly((ATL.j*) tip));
+            nLength = lx(ly((ATL.CSimpleString*) tip));
             if (nLength > cchTextMax - 1)
             {	nLength = cchTextMax - 1;
             }
-            memcpy(pszText, ly((ATL.j*) tip), (uint) nLength * 2);
+            memcpy(pszText, ly((ATL.CSimpleString*) tip), (uint) nLength * 2);
             pszText[nLength] = 0;
             FreeString(tip);
             }

@@ -61,16 +61,16 @@ partial class Module {
             }
 
             // a CString in low memory holding text (which may lie anywhere); FreeString ends it
-            public static unsafe ATL.g* LowString(ushort* text)
-            {	ATL.g* str;
+            public static unsafe ATL.CString* LowString(ushort* text)
+            {	ATL.CString* str;
 
-            str = (ATL.g*) malloc(4);
+            str = (ATL.CString*) malloc(4);
             lo(str);
             lv(str, text);
             return str;
             }
 
-            public static unsafe void FreeString(ATL.g* str)
+            public static unsafe void FreeString(ATL.CString* str)
             {
             lz(str);
             free(str);

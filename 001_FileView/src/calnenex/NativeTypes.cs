@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 public struct CFolderList
 {
 	[FieldOffset(28)] public int m_hWnd;
-	[FieldOffset(80)] public m m_thisPointerHolder;
+	[FieldOffset(80)] public FileViewRoot m_thisPointerHolder;
 	[FieldOffset(88)] public int m_headerArrowImageStyle;
 	[FieldOffset(92)] public int m_hPlusBitmap;
 	[FieldOffset(96)] public int m_hMinusBitmap;
@@ -55,7 +55,7 @@ public struct CFolderList
 	[FieldOffset(336)] public int m_startingLFolderID;
 	[FieldOffset(340)] public int m_currentLFolderID;
 	[FieldOffset(344)] public ATL.CString m_filePattern;
-	[FieldOffset(356)] public az m_columns;
+	[FieldOffset(356)] public CustomColInfoArray m_columns;
 	[FieldOffset(440)] public CImageList m_thumbnailImageList;
 	[FieldOffset(448)] public CMapPtrToPtr m_thumbnailMap;
 	[FieldOffset(476)] public CImageList m_smallImageList;
@@ -76,7 +76,7 @@ public struct CListItem { }
 [StructLayout(LayoutKind.Explicit, Size = 12)]
 public struct LVITEMDATA
 {
-	[FieldOffset(8)] public h m_object;
+	[FieldOffset(8)] public ObjectRoot m_object;
 }
 // a column: SHCOLUMNID (20 bytes) at 0, the shell's column index at 20 (-1 for a column of the program's), its name at 24
 [StructLayout(LayoutKind.Explicit, Size = 40)]
@@ -116,37 +116,37 @@ public struct CHyperLink { }
 public struct CRegDlg { }
 // CArray<CustomColInfo>: m_pData at 4, m_nSize at 8, m_nMaxSize at 12, m_nGrowBy at 16
 [StructLayout(LayoutKind.Explicit, Size = 20)]
-public struct az { }
-// CArray<ShellNewItem>, laid out as az
+public struct CustomColInfoArray { }
+// CArray<ShellNewItem>, laid out as CustomColInfoArray
 [StructLayout(LayoutKind.Explicit, Size = 20)]
-public struct ba { }
+public struct ShellNewItemArray { }
 // CList<CString>: m_pNodeHead at 4, m_pNodeTail 8, m_nCount 12, m_pNodeFree 16, m_pBlocks 20
 [StructLayout(LayoutKind.Explicit, Size = 28)]
-public struct bb
+public struct StringList
 {
 	// pNext at 0, pPrev at 4, the CString at 8
 	[StructLayout(LayoutKind.Explicit, Size = 12)]
 	public struct CNode { }
 }
-// CList of plain values, laid out as bb
+// CList of plain values, laid out as StringList
 [StructLayout(LayoutKind.Explicit, Size = 28)]
-public struct bd
+public struct ValueList
 {
 	[StructLayout(LayoutKind.Explicit, Size = 12)]
 	public struct CNode { }
 }
-// CArray<CString>, laid out as az
+// CArray<CString>, laid out as CustomColInfoArray
 [StructLayout(LayoutKind.Explicit, Size = 20)]
-public struct cf { }
+public struct StringArray { }
 // gcroot<Object>: a GCHandle kept as int
 [StructLayout(LayoutKind.Explicit, Size = 4)]
-public struct h
+public struct ObjectRoot
 {
 	[FieldOffset(0)] public int m_handle;
 }
 // gcroot<FileView>: a GCHandle kept as int
 [StructLayout(LayoutKind.Explicit, Size = 4)]
-public struct m
+public struct FileViewRoot
 {
 	[FieldOffset(0)] public int m_handle;
 }

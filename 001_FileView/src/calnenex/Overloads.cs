@@ -1,4 +1,4 @@
-// Windows and ATL functions in the form FileView.cs calls them: window and image list handles kept in an int, a CString as CSimpleString.
+// Windows functions in the form FileView.cs calls them: window and image list handles kept in an int.
 using System;
 
 partial class Module {
@@ -36,11 +36,5 @@ partial class Module {
             public static unsafe int ImageList_SetOverlayImage(int himl, int iImage, int iOverlay)
             {
             return Comctl32.ImageList_SetOverlayImage((_IMAGELIST*) himl, iImage, iOverlay);
-            }
-
-            // CSimpleStringT::operator= (PCXSTR) on a CString seen as CSimpleString
-            public static unsafe ATL.j* lw(ATL.CSimpleString* b, ushort* pszSrc)
-            {
-            return lw((ATL.j*) b, pszSrc);
             }
 }

@@ -26,7 +26,7 @@ internal partial class Module {
     public static unsafe ATL.IAtlStringMgr* AfxGetStringManager() { return Atl.AfxGetStringManager(); }
     public static unsafe void* memmove(void* p0, void* p1, uint p2) { return Crt.memmove(p0, p1, p2); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe void DDX_Text(CDataExchange* p0, int p1, ATL.c* p2);
+    public static extern unsafe void DDX_Text(CDataExchange* p0, int p1, ATL.CString* p2);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe void DestroyDialog(CDialog* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -51,7 +51,7 @@ internal partial class Module {
     public static unsafe int SendMessageW(HWND__* p0, uint p1, uint p2, int p3) { return User32.SendMessageW(p0, p1, p2, p3); }
     public static unsafe uint SHGetFileInfoW(ushort* p0, uint p1, _SHFILEINFOW* p2, uint p3, uint p4) { return Shell32.SHGetFileInfoW(p0, p1, p2, p3, p4); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe void GetLBText(CComboBox* p0, int p1, ATL.c* p2);
+    public static extern unsafe void GetLBText(CComboBox* p0, int p1, ATL.CString* p2);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int SHGetSpecialFolderLocation(HWND__* p0, int p1, _ITEMIDLIST** p2);
     public static unsafe int SHGetPathFromIDListW(_ITEMIDLIST* p0, ushort* p1) { return Shell32.SHGetPathFromIDListW(p0, p1); }
@@ -164,7 +164,7 @@ internal partial class Module {
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int ImageList_AddMasked(_IMAGELIST* p0, HBITMAP__* p1, uint p2);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public static extern unsafe void GetWindowText(CWnd* p0, ATL.c* p1);
+    public static extern unsafe void GetWindowText(CWnd* p0, ATL.CString* p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe void DestroyEdit(CEdit* p0);
     public static unsafe void* NewArray(uint p0) { return Crt.NewArray(p0); }
@@ -268,7 +268,7 @@ internal partial class Module {
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int FreeResource(void* p0);
     public static unsafe void AboutDlgDoDataExchange(CAboutDlg* dialog, CDataExchange* pDX) {
-        DDX_Text(pDX, 1000, (ATL.c*)((nint)dialog + 464));
+        DDX_Text(pDX, 1000, (ATL.CString*)((nint)dialog + 464));
     }
     public static unsafe void EnableWnd(CWnd* wnd) {
         EnableWindow((HWND__*)*(int*)((nint)wnd + 28), 1);
@@ -277,11 +277,11 @@ internal partial class Module {
         EnableWindow((HWND__*)*(int*)((nint)wnd + 28), 0);
     }
     public static unsafe void ObjectSerialize(CObject* obj, CArchive* ar) {}
-    public static unsafe ATL.d* AssignString(ATL.d* str, ushort* pszSrc) {
+    public static unsafe ATL.CSimpleString* AssignString(ATL.CSimpleString* str, ushort* pszSrc) {
         eu(str, pszSrc, StringLength(pszSrc));
         return str;
     }
-    public static unsafe ushort* PrepareWrite(ATL.d* str, int nLength) {
+    public static unsafe ushort* PrepareWrite(ATL.CSimpleString* str, int nLength) {
         ATL.CStringData* data;
         data = (ATL.CStringData*)(*(int*)str - 16);
         if ((1 - *(int*)((nint)data + 12) | *(int*)((nint)data + 8) - nLength) < 0) {
@@ -289,7 +289,7 @@ internal partial class Module {
         }
         return (ushort*)*(int*)str;
     }
-    public static unsafe void PrepareWrite2(ATL.d* str, int nLength) {
+    public static unsafe void PrepareWrite2(ATL.CSimpleString* str, int nLength) {
         int newLength;
         ATL.CStringData* data;
         int allocLength;
@@ -334,13 +334,13 @@ internal partial class Module {
         return (int)wcslen(psz);
     }
     public static unsafe void WndDoDataExchange(CWnd* wnd, CDataExchange* pDX) {}
-    public static unsafe void DestroyString(ATL.c* str) {
+    public static unsafe void DestroyString(ATL.CString* str) {
         ew((ATL.CStringData*)(*(int*)str - 16));
     }
-    public static unsafe void DestroySimpleString(ATL.d* str) {
+    public static unsafe void DestroySimpleString(ATL.CSimpleString* str) {
         ew((ATL.CStringData*)(*(int*)str - 16));
     }
-    public static unsafe bool CheckImplicitLoad(ATL.c* str, void* pv) {
+    public static unsafe bool CheckImplicitLoad(ATL.CString* str, void* pv) {
         bool loaded = false;
         if (pv != null && ((nint)pv & -65536) == 0) {
             LoadString(str, (uint)(ushort)(nint)pv);
@@ -348,7 +348,7 @@ internal partial class Module {
         }
         return loaded;
     }
-    public static unsafe int LoadString(ATL.c* str, uint nID) {
+    public static unsafe int LoadString(ATL.CString* str, uint nID) {
         HINSTANCE__* instance;
         instance = AfxFindStringResourceHandle(nID);
         if (instance == null) {
@@ -377,16 +377,16 @@ internal partial class Module {
         return *(int*)item == GetCurSel((CComboBox*)*(int*)((nint)item + 4)) ? 1 : 0;
     }
     public static unsafe object GetItemValue(CComboBoxItem* item) {
-        k* root;
-        root = (k*)(GetItemData((CComboBox*)*(int*)((nint)item + 4), *(int*)item) + 4);
+        ObjectRoot* root;
+        root = (ObjectRoot*)(GetItemData((CComboBox*)*(int*)((nint)item + 4), *(int*)item) + 4);
         return GetTarget(root);
     }
     public static unsafe void SetItemValue(CComboBoxItem* item, object newValue) {
-        k* root;
-        root = (k*)(GetItemData((CComboBox*)*(int*)((nint)item + 4), *(int*)item) + 4);
+        ObjectRoot* root;
+        root = (ObjectRoot*)(GetItemData((CComboBox*)*(int*)((nint)item + 4), *(int*)item) + 4);
         SetTarget(root, newValue);
     }
-    public static unsafe k* SetTarget(k* root, object t) {
+    public static unsafe ObjectRoot* SetTarget(ObjectRoot* root, object t) {
         System.Runtime.InteropServices.GCHandle handle;
         System.Runtime.InteropServices.GCHandle copy;
         nint pointer;
@@ -396,7 +396,7 @@ internal partial class Module {
         copy.Target = t;
         return root;
     }
-    public static unsafe object GetTarget(k* root) {
+    public static unsafe object GetTarget(ObjectRoot* root) {
         System.Runtime.InteropServices.GCHandle handle;
         System.Runtime.InteropServices.GCHandle copy;
         nint pointer;
@@ -426,22 +426,22 @@ internal partial class Module {
     public static unsafe uint GetItemData(CComboBox* combo, int nIndex) {
         return (uint)SendMessageW((HWND__*)*(int*)((nint)combo + 28), 336, (uint)nIndex, 0);
     }
-    public static unsafe ATL.c* ConstructString(ATL.c* str, ATL.c* strSrc) {
-        CopyConstructString((ATL.d*)str, (ATL.d*)strSrc);
+    public static unsafe ATL.CString* ConstructString(ATL.CString* str, ATL.CString* strSrc) {
+        CopyConstructString((ATL.CSimpleString*)str, (ATL.CSimpleString*)strSrc);
         return str;
     }
-    public static unsafe ATL.d* CopyConstructString(ATL.d* str, ATL.d* strSrc) {
+    public static unsafe ATL.CSimpleString* CopyConstructString(ATL.CSimpleString* str, ATL.CSimpleString* strSrc) {
         ATL.CStringData* data;
         data = (ATL.CStringData*)(*(int*)strSrc - 16);
         *(int*)str = (int)((nint)gp(data) + 16);
         return str;
     }
-    public static unsafe ATL.c* ConstructString(ATL.c* str) {
-        fi((ATL.d*)str, AfxGetStringManager());
+    public static unsafe ATL.CString* ConstructString(ATL.CString* str) {
+        fi((ATL.CSimpleString*)str, AfxGetStringManager());
         return str;
     }
     public static unsafe ComboBoxItemData* ConstructComboBoxItemData(ComboBoxItemData* itemData) {
-        ConstructRoot((k*)((nint)itemData + 4));
+        ConstructRoot((ObjectRoot*)((nint)itemData + 4));
         return itemData;
     }
     public static unsafe _ITEMIDLIST* ConcatPidls(_ITEMIDLIST* pidl1, _ITEMIDLIST* pidl2) {
@@ -537,7 +537,7 @@ internal partial class Module {
         }
         return (void*)GetProcAddress(module, funcName);
     }
-    public static unsafe k* ConstructRoot(k* root) {
+    public static unsafe ObjectRoot* ConstructRoot(ObjectRoot* root) {
         nint handlePointer;
         System.Runtime.InteropServices.GCHandle handle;
         System.IntPtr pointer;
@@ -547,7 +547,7 @@ internal partial class Module {
         *(int*)root = pointer.ToInt32();
         return root;
     }
-    public static unsafe void DestroyRoot(k* root) {
+    public static unsafe void DestroyRoot(ObjectRoot* root) {
         System.Runtime.InteropServices.GCHandle handle;
         System.Runtime.InteropServices.GCHandle copy;
         nint pointer;
@@ -557,7 +557,7 @@ internal partial class Module {
         copy.Free();
         *(int*)root = 0;
     }
-    public static unsafe GalleNia.ShComboBoxControl.ShComboBox GetComboRoot(u* root) {
+    public static unsafe GalleNia.ShComboBoxControl.ShComboBox GetComboRoot(ShComboBoxRoot* root) {
         System.Runtime.InteropServices.GCHandle handle;
         System.Runtime.InteropServices.GCHandle copy;
         nint pointer;
@@ -566,8 +566,8 @@ internal partial class Module {
         copy = handle;
         return (GalleNia.ShComboBoxControl.ShComboBox)copy.Target;
     }
-    public static unsafe ATL.c* ConstructString(ATL.c* str, ATL.IAtlStringMgr* pStringMgr) {
-        fi((ATL.d*)str, pStringMgr);
+    public static unsafe ATL.CString* ConstructString(ATL.CString* str, ATL.IAtlStringMgr* pStringMgr) {
+        fi((ATL.CSimpleString*)str, pStringMgr);
         return str;
     }
     public static unsafe HWND__* GetSafeHwnd(CWnd* wnd) {
@@ -602,7 +602,7 @@ internal partial class Module {
         return (HFONT__*)handle;
     }
     public static unsafe void RegDlgDoDataExchange(CRegDlg* dialog, CDataExchange* pDX) {
-        DDX_Text(pDX, 224, (ATL.c*)((nint)dialog + 288));
+        DDX_Text(pDX, 224, (ATL.CString*)((nint)dialog + 288));
     }
     public static unsafe int RegDlgOnInitDialog(CRegDlg* dialog) {
         DialogOnInitDialog((CDialog*)dialog);
@@ -610,7 +610,7 @@ internal partial class Module {
         SubclassDlgItem((CWnd*)((nint)dialog + 112), 233, (CWnd*)dialog);
         return 1;
     }
-    public static unsafe u* SetComboRoot(u* root, GalleNia.ShComboBoxControl.ShComboBox t) {
+    public static unsafe ShComboBoxRoot* SetComboRoot(ShComboBoxRoot* root, GalleNia.ShComboBoxControl.ShComboBox t) {
         System.Runtime.InteropServices.GCHandle handle;
         System.Runtime.InteropServices.GCHandle copy;
         nint pointer;
@@ -660,7 +660,7 @@ internal partial class Module {
         return result;
     }
     public static unsafe void DestroyComboBoxItemData(ComboBoxItemData* itemData) {
-        DestroyRoot((k*)((nint)itemData + 4));
+        DestroyRoot((ObjectRoot*)((nint)itemData + 4));
     }
     public static unsafe int SubclassedEditWindowProc(CShComboBoxEx.CSubclassedEdit* edit, uint message, uint wParam, int lParam) {
         if (message == 7) {
@@ -670,7 +670,7 @@ internal partial class Module {
                 *(int*)((nint)edit + 80) = 1;
                 SetEditSel((CEdit*)edit, 0, -1, 0);
             }
-            GetComboRoot((u*)(*(int*)((nint)edit + 84) + 288)).Focus();
+            GetComboRoot((ShComboBoxRoot*)(*(int*)((nint)edit + 84) + 288)).Focus();
         } else if (message == 512) {
             RelayEvent((HWND__*)*(int*)((nint)edit + 28), 512, wParam, lParam, (CToolTipCtrl*)(*(int*)((nint)edit + 84) + 172));
         } else if (message == 513) {
@@ -695,7 +695,7 @@ internal partial class Module {
             }
         }
     }
-    public static unsafe bool StringNotEquals(ATL.c* str1, ushort* psz2) {
+    public static unsafe bool StringNotEquals(ATL.CString* str1, ushort* psz2) {
         int result;
         if (wcscmp((ushort*)*(int*)str1, psz2) == 0) {
             result = 0;
@@ -704,7 +704,7 @@ internal partial class Module {
         }
         return result != 0;
     }
-    public static unsafe u* ConstructComboRoot(u* root) {
+    public static unsafe ShComboBoxRoot* ConstructComboRoot(ShComboBoxRoot* root) {
         nint handlePointer;
         System.Runtime.InteropServices.GCHandle handle;
         System.IntPtr pointer;
@@ -714,7 +714,7 @@ internal partial class Module {
         *(int*)root = pointer.ToInt32();
         return root;
     }
-    public static unsafe void DestroyComboRoot(u* root) {
+    public static unsafe void DestroyComboRoot(ShComboBoxRoot* root) {
         System.Runtime.InteropServices.GCHandle handle;
         System.Runtime.InteropServices.GCHandle copy;
         nint pointer;
@@ -724,13 +724,13 @@ internal partial class Module {
         copy.Free();
         *(int*)root = 0;
     }
-    public static unsafe int ArrayAdd(ai* array, _ITEMIDLIST* newElement) {
+    public static unsafe int ArrayAdd(PidlArray* array, _ITEMIDLIST* newElement) {
         int index;
         index = *(int*)((nint)array + 8);
         kh(array, index, newElement);
         return index;
     }
-    public static unsafe void ArraySerialize(ai* array, CArchive* ar) {
+    public static unsafe void ArraySerialize(PidlArray* array, CArchive* ar) {
         uint count;
         if ((~*(int*)((nint)ar + 24) & 1) != 0) {
             ArchiveWriteCount(ar, (uint)(*(int*)((nint)array + 8)));
@@ -740,7 +740,7 @@ internal partial class Module {
         }
         SerializeElements(ar, (_ITEMIDLIST**)*(int*)((nint)array + 4), *(int*)((nint)array + 8));
     }
-    public static unsafe void ArraySetSize(ai* array, int nNewSize, int nGrowBy) {
+    public static unsafe void ArraySetSize(PidlArray* array, int nNewSize, int nGrowBy) {
         if (nGrowBy != -1) {
             *(int*)((nint)array + 16) = nGrowBy;
         }

@@ -16,8 +16,8 @@ public struct CShComboBoxEx
 	[FieldOffset(80)] public CSubclassedEdit m_Edit;
 	[FieldOffset(168)] public int m_pidlCurrent;
 	[FieldOffset(172)] public CToolTipCtrl m_ToolTip;
-	[FieldOffset(288)] public u m_Control;
-	[FieldOffset(292)] public ai m_Pidls;
+	[FieldOffset(288)] public ShComboBoxRoot m_Control;
+	[FieldOffset(292)] public PidlArray m_Pidls;
 }
 [StructLayout(LayoutKind.Explicit, Size = 8)]
 public struct CComboBoxItem
@@ -28,12 +28,12 @@ public struct CComboBoxItem
 [StructLayout(LayoutKind.Explicit, Size = 8)]
 public struct ComboBoxItemData
 {
-	[FieldOffset(4)] public k m_Value;
+	[FieldOffset(4)] public ObjectRoot m_Value;
 }
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 public struct CShComboBoxApp { }
 [StructLayout(LayoutKind.Explicit, Size = 20)]
-public struct ai
+public struct PidlArray
 {
 	[FieldOffset(4)] public int m_pData;
 	[FieldOffset(8)] public int m_nSize;
@@ -41,12 +41,7 @@ public struct ai
 	[FieldOffset(16)] public int m_nGrowBy;
 }
 [StructLayout(LayoutKind.Explicit, Size = 4)]
-public struct k
-{
-	[FieldOffset(0)] public int _handle;
-}
-[StructLayout(LayoutKind.Explicit, Size = 4)]
-public struct u
+public struct ShComboBoxRoot
 {
 	[FieldOffset(0)] public int _handle;
 }

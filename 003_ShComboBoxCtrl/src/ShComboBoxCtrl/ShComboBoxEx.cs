@@ -49,7 +49,7 @@ internal partial class Module {
         return result;
     }
     // CArray<_ITEMIDLIST*, _ITEMIDLIST*>::SetAtGrow
-    public static unsafe void kh(ai* array, int nIndex, _ITEMIDLIST* newElement) {
+    public static unsafe void kh(PidlArray* array, int nIndex, _ITEMIDLIST* newElement) {
         if (nIndex >= *(int*)((nint)array + 8)) {
             ArraySetSize(array, nIndex + 1, -1);
         }
@@ -61,14 +61,14 @@ internal partial class Module {
         ConstructToolTip((CToolTipCtrl*)((nint)combo + 172));
         *(int*)((nint)combo + 164) = (int)combo;
         *(int*)((nint)combo + 168) = (int)Create(2);
-        ConstructComboRoot((u*)((nint)combo + 288));
+        ConstructComboRoot((ShComboBoxRoot*)((nint)combo + 288));
         return combo;
     }
     // CShComboBoxEx::~CShComboBoxEx
     public static unsafe void DestroyShComboBoxEx(CShComboBoxEx* combo) {
         free((void*)*(int*)((nint)combo + 168));
         DestroyToolTip((CToolTipCtrl*)((nint)combo + 172));
-        DestroyComboRoot((u*)((nint)combo + 288));
+        DestroyComboRoot((ShComboBoxRoot*)((nint)combo + 288));
     }
     // CShComboBoxEx::Init: attaches to the ComboBoxEx32 window with the system's small icons, subclasses its edit and its combo window, and lists the current folder
     public static unsafe void Init(CShComboBoxEx* combo, HWND__* hWnd) {
@@ -139,7 +139,7 @@ internal partial class Module {
         tagCOMBOBOXEXITEMW* item = (tagCOMBOBOXEXITEMW*)malloc(36);
         SHGetFileInfoW((ushort*)pidl, 0, info, 692, 16905);
         *(int*)item = 51;
-        *(int*)((nint)item + 4) = ArrayAdd((ai*)((nint)combo + 292), pidl);
+        *(int*)((nint)item + 4) = ArrayAdd((PidlArray*)((nint)combo + 292), pidl);
         *(int*)((nint)item + 8) = (int)((nint)info + 12);
         *(int*)((nint)item + 16) = *(int*)((nint)info + 4);
         *(int*)((nint)item + 28) = (int)GetItemIDCount(pidl);
@@ -160,7 +160,7 @@ internal partial class Module {
             delete((void*)data);
             free((void*)*(int*)(*(int*)((nint)combo + 296) + i * 4));
         }
-        ArraySetSize((ai*)((nint)combo + 292), 0, -1);
+        ArraySetSize((PidlArray*)((nint)combo + 292), 0, -1);
         SendMessageW((HWND__*)*(int*)((nint)combo + 28), 331, 0, 0);
     }
     // CShComboBoxEx::SetCurrentFolder: makes an absolute PIDL (taken over) the current folder and lists it; bNotify moves the linked controls there
@@ -171,7 +171,7 @@ internal partial class Module {
             FillCombo(combo);
         }
         if (bNotify) {
-            GetComboRoot((u*)((nint)combo + 288)).FireFolderChanged((int)pidl);
+            GetComboRoot((ShComboBoxRoot*)((nint)combo + 288)).FireFolderChanged((int)pidl);
         }
     }
     // CShComboBoxEx::WindowProc: its message map (reflected CBN_SELCHANGE and CBEN_ENDEDITW, WM_DESTROY, WM_NCDESTROY)

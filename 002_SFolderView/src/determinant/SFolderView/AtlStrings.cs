@@ -3,27 +3,27 @@ namespace GalleNia.FolderViewControl
 	internal unsafe partial class Module
 	{
         // CSimpleStringT::SetString(pszSrc, nLength)
-        public static void ib(ATL.f* str, ushort* pszSrc, int nLength)
+        public static void ib(ATL.CSimpleString* str, ushort* pszSrc, int nLength)
         {
-            global::Module.lc((ATL.j*)str, pszSrc, nLength);
+            global::Module.lc((ATL.CSimpleString*)str, pszSrc, nLength);
         }
 
         // CSimpleStringT::Fork
-        public static void ij(ATL.f* str, int nLength)
+        public static void ij(ATL.CSimpleString* str, int nLength)
         {
-            global::Module.lg((ATL.j*)str, nLength);
+            global::Module.lg((ATL.CSimpleString*)str, nLength);
         }
 
         // CSimpleStringT::Reallocate
-        public static void im(ATL.f* str, int nLength)
+        public static void im(ATL.CSimpleString* str, int nLength)
         {
-            global::Module.lk((ATL.j*)str, nLength);
+            global::Module.lk((ATL.CSimpleString*)str, nLength);
         }
 
         // CStringT::LoadStringW(hInstance, nID)
-        public static int iq(ATL.d* str, HINSTANCE__* hInstance, uint nID)
+        public static int iq(ATL.CString* str, HINSTANCE__* hInstance, uint nID)
         {
-            return global::Module.ls((ATL.g*)str, hInstance, nID);
+            return global::Module.ls((ATL.CString*)str, hInstance, nID);
         }
 
         // AtlGetStringResourceImage(hInstance, hResource, id)
@@ -45,33 +45,33 @@ namespace GalleNia.FolderViewControl
         }
 
         // CSimpleStringT::Truncate
-        public static void nm(ATL.f* str, int nNewLength)
+        public static void nm(ATL.CSimpleString* str, int nNewLength)
         {
-            global::Module.sz((ATL.j*)str, nNewLength);
+            global::Module.sz((ATL.CSimpleString*)str, nNewLength);
         }
 
         // CSimpleStringT::CSimpleStringT(pchSrc, nLength, pStringMgr)
-        public static ATL.f* ix(ATL.f* str, ushort* pch, int nLength, ATL.IAtlStringMgr* pStringMgr)
+        public static ATL.CSimpleString* ix(ATL.CSimpleString* str, ushort* pch, int nLength, ATL.IAtlStringMgr* pStringMgr)
         {
-            return (ATL.f*)global::Module.lp((ATL.j*)str, pch, nLength, pStringMgr);
+            return (ATL.CSimpleString*)global::Module.lp((ATL.CSimpleString*)str, pch, nLength, pStringMgr);
         }
 
         // CSimpleStringT::CSimpleStringT(IAtlStringMgr*)
-        public static ATL.f* ix(ATL.f* str, ATL.IAtlStringMgr* pStringMgr)
+        public static ATL.CSimpleString* ix(ATL.CSimpleString* str, ATL.IAtlStringMgr* pStringMgr)
         {
-            return (ATL.f*)global::Module.lp((ATL.j*)str, pStringMgr);
+            return (ATL.CSimpleString*)global::Module.lp((ATL.CSimpleString*)str, pStringMgr);
         }
 
         // CSimpleStringT::operator=(const CSimpleStringT&)
-        public static ATL.f* ia(ATL.f* str, ATL.f* strSrc)
+        public static ATL.CSimpleString* ia(ATL.CSimpleString* str, ATL.CSimpleString* strSrc)
         {
-            return (ATL.f*)global::Module.lw((ATL.j*)str, (ATL.j*)strSrc);
+            return (ATL.CSimpleString*)global::Module.lw((ATL.CSimpleString*)str, (ATL.CSimpleString*)strSrc);
         }
 
         // CSimpleStringT::Append(pszSrc, nLength)
-        public static void rs(ATL.f* str, ushort* pszSrc, int nLength)
+        public static void rs(ATL.CSimpleString* str, ushort* pszSrc, int nLength)
         {
-            global::Module.tb((ATL.j*)str, pszSrc, nLength);
+            global::Module.tb((ATL.CSimpleString*)str, pszSrc, nLength);
         }
 	}
 }

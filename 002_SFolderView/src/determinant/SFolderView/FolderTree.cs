@@ -163,7 +163,7 @@ namespace GalleNia.FolderViewControl
             }
             _TREEITEM* item = InsertItem((CTreeCtrl*)tree, insert);
             free(insert);
-            GetFolderView((q*)((byte*)tree + 80)).FireNodeAdd(item);
+            GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireNodeAdd(item);
             return item;
         }
 

@@ -63,7 +63,7 @@ namespace GalleNia.FolderViewControl
         // CFolderTree::OnCheck: BeforeCheck may cancel; else the node's check box turns, its children's and parents' follow (SetCheck), and AfterCheck
         static void CheckItem(CFolderTree* tree, _TREEITEM* item)
         {
-            FolderView view = GetFolderView((q*)((byte*)tree + 80));
+            FolderView view = GetFolderView((FolderViewRoot*)((byte*)tree + 80));
             if (!view.FireBeforeCheckInt(item))
             {
                 SetCheck(tree, item, 2);
@@ -82,7 +82,7 @@ namespace GalleNia.FolderViewControl
                 CheckItem(tree, item);
                 *pResult = 1;
             }
-            GetFolderView((q*)((byte*)tree + 80)).FireClickInt();
+            GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireClickInt();
         }
 
         // CFolderTree::OnRClick (NM_RCLICK): NodeRightClick may cancel; else with ShowContextMenus the node's context menu at the mouse
@@ -91,7 +91,7 @@ namespace GalleNia.FolderViewControl
             uint flags;
             _TREEITEM* item = ItemAtCursor(tree, &flags);
             *pResult = 1;
-            if (item != null && !GetFolderView((q*)((byte*)tree + 80)).FireNodeRightClick(item) && *((byte*)tree + 85) != 0)
+            if (item != null && !GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireNodeRightClick(item) && *((byte*)tree + 85) != 0)
             {
                 tagPOINT* point = (tagPOINT*)malloc(8u);
                 GetCursorPos(point);
@@ -127,7 +127,7 @@ namespace GalleNia.FolderViewControl
                 InsertMenuW(hMenu, uint.MaxValue, 1024u | *(uint*)(info + 12), *(uint*)(info + 16), (ushort*)(info + 48));
             }
             free(info);
-            FolderView view = GetFolderView((q*)((byte*)tree + 80));
+            FolderView view = GetFolderView((FolderViewRoot*)((byte*)tree + 80));
             if (GetMenuItemCount(hMenu) > 0 && !view.FirePopupContextMenuInt(hMenu, item))
             {
                 *(int*)((byte*)tree + 460) = (int)menu;
@@ -154,7 +154,7 @@ namespace GalleNia.FolderViewControl
         // CFolderTree::RunCommand: BeforeShellCommandExecute may cancel; Rename edits the node's name, the shell carries out the other verbs (asking nothing when ShowUIDialogs is off)
         static void RunCommand(CFolderTree* tree, _TREEITEM* item, IContextMenu* menu, uint offset)
         {
-            if (GetFolderView((q*)((byte*)tree + 80)).FireBeforeShellCommandExecute())
+            if (GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireBeforeShellCommandExecute())
             {
                 return;
             }
@@ -247,7 +247,7 @@ namespace GalleNia.FolderViewControl
         public static void OnBeginLabelEdit(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
         {
             bool allowed = *((byte*)tree + 240) != 0 && (ItemAttributes(tree, (_TREEITEM*)(*(int*)((byte*)pNMHDR + 16))) & 16u) != 0u;
-            *pResult = !allowed || GetFolderView((q*)((byte*)tree + 80)).FireBeforeLabelEdit((_TREEITEM*)(*(int*)((byte*)pNMHDR + 16))) ? 1 : 0;
+            *pResult = !allowed || GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireBeforeLabelEdit((_TREEITEM*)(*(int*)((byte*)pNMHDR + 16))) ? 1 : 0;
         }
 
         // CFolderTree::OnEndLabelEdit (TVN_ENDLABELEDIT): AfterLabelEdit may refuse the name; else the shell renames the item (a window for its message when ShowUIDialogs)
@@ -260,7 +260,7 @@ namespace GalleNia.FolderViewControl
             _ITEMIDLIST* last;
             _ITEMIDLIST* renamed;
             *pResult = 0;
-            if (GetFolderView((q*)((byte*)tree + 80)).FireAfterLabelEdit(item, label) || label == null || ItemPidl(tree, item) == null || ExtractFolder(&folder, &last, ItemPidl(tree, item)) < 0)
+            if (GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireAfterLabelEdit(item, label) || label == null || ItemPidl(tree, item) == null || ExtractFolder(&folder, &last, ItemPidl(tree, item)) < 0)
             {
                 return;
             }
@@ -284,10 +284,10 @@ namespace GalleNia.FolderViewControl
             {
                 SHGetPathFromIDListW(ItemPidl(tree, (_TREEITEM*)(*(int*)(nm + 20))), path);
             }
-            ATL.d* tip = ConstructEmptyString((ATL.d*)malloc(4u));
+            ATL.CString* tip = ConstructEmptyString((ATL.CString*)malloc(4u));
             AssignString(tip, path);
-            GetFolderView((q*)((byte*)tree + 80)).FireGetInfoTip((_TREEITEM*)(*(int*)(nm + 20)), (ATL.CStringW*)tip);
-            ushort* text = GetStringPointer((ATL.f*)tip);
+            GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireGetInfoTip((_TREEITEM*)(*(int*)(nm + 20)), (ATL.CString*)tip);
+            ushort* text = GetStringPointer((ATL.CSimpleString*)tip);
             ushort* buffer = (ushort*)(*(int*)(nm + 12));
             int i = 0;
             for (; i < *(int*)(nm + 16) - 1 && text[i] != 0; i++)
@@ -317,7 +317,7 @@ namespace GalleNia.FolderViewControl
                 wcscpy((ushort*)(drop + 20), path);
                 COleDataSource* source = vl((COleDataSource*)@new(48u));
                 sb(source, 15, drop, null);
-                if (!GetFolderView((q*)((byte*)tree + 80)).FireFolderViewDragStart(source, &effects, *(int*)((byte*)pNMHDR + 8) == -457 ? 2 : 1, item))
+                if (!GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireFolderViewDragStart(source, &effects, *(int*)((byte*)pNMHDR + 8) == -457 ? 2 : 1, item))
                 {
                     vn(source, effects, null, null);
                 }
@@ -349,7 +349,7 @@ namespace GalleNia.FolderViewControl
         public static uint FolderTreeDropProc(COleDropTarget* target, int call, COleDataObject* data, uint keyState, uint effect, int x, int y)
         {
             CFolderTree* tree = (CFolderTree*)(*(int*)((byte*)target + 52));
-            FolderView view = GetFolderView((q*)((byte*)tree + 80));
+            FolderView view = GetFolderView((FolderViewRoot*)((byte*)tree + 80));
             tagTVHITTESTINFO* info = (tagTVHITTESTINFO*)malloc(16u);
             *(int*)info = x;
             *((int*)info + 1) = y;
@@ -383,7 +383,7 @@ namespace GalleNia.FolderViewControl
             ushort* hint = (ushort*)malloc(520u);
             if (menu != null && nItemID >= 1u && nItemID < 32768u && Shell32.ContextMenu_GetCommandString(menu, nItemID - 1u, 5u, null, (sbyte*)hint, 260u) >= 0)
             {
-                GetFolderView((q*)((byte*)tree + 80)).FireContextMenuHint(hint);
+                GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireContextMenuHint(hint);
             }
             free(hint);
         }

@@ -55,7 +55,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void DDX_Text(CDataExchange* p0, int p1, ATL.d* p2);
+        public static extern unsafe void DDX_Text(CDataExchange* p0, int p1, ATL.CString* p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -304,8 +304,8 @@ namespace GalleNia.FolderViewControl
         {
             for (_TREEITEM* child = GetChildItem(NodeTree(p0), NodeItem(p0)); child != null; child = GetNextSiblingItem(NodeTree(p0), child))
             {
-                ATL.d* text = to(NodeTree(p0), (ATL.d*)malloc(4u), child);
-                bool found = p1 == null || wcscmp(GetStringPointer((ATL.f*)text), p1) == 0;
+                ATL.CString* text = to(NodeTree(p0), (ATL.CString*)malloc(4u), child);
+                bool found = p1 == null || wcscmp(GetStringPointer((ATL.CSimpleString*)text), p1) == 0;
                 ReleaseString(text);
                 free(text);
                 if (found)
@@ -351,11 +351,11 @@ namespace GalleNia.FolderViewControl
         { return GetItemData(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe ATL.d* tn(CTreeNode* p0, ATL.d* p1)
+        public static unsafe ATL.CString* tn(CTreeNode* p0, ATL.CString* p1)
         { return to(NodeTree(p0), p1, NodeItem(p0)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe ATL.d* to(CTreeCtrl* p0, ATL.d* p1, _TREEITEM* p2)
+        public static unsafe ATL.CString* to(CTreeCtrl* p0, ATL.CString* p1, _TREEITEM* p2)
         {
             tagTVITEMW* item = (tagTVITEMW*)malloc(560u);
             *(uint*)item = 17u;
@@ -875,7 +875,7 @@ namespace GalleNia.FolderViewControl
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static extern unsafe bool VerifyRunTimeLicense(ATL.d* p0);
+        public static extern unsafe bool VerifyRunTimeLicense(ATL.CString* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -951,7 +951,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void SerializeElements(CArchive* p0, ATL.d* p1, int p2);
+        public static extern unsafe void SerializeElements(CArchive* p0, ATL.CString* p1, int p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -959,7 +959,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void VerifyDesignTimeLicense(ATL.d* p0);
+        public static extern unsafe void VerifyDesignTimeLicense(ATL.CString* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int DestroyMenu(HMENU__* p0)
@@ -1067,7 +1067,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe ATL.d* Encode(ATL.d* p0, _ITEMIDLIST* p1);
+        public static extern unsafe ATL.CString* Encode(ATL.CString* p0, _ITEMIDLIST* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -1280,8 +1280,8 @@ namespace GalleNia.FolderViewControl
 
         public static void AboutDlgDoDataExchange(CAboutDlg* dialog, CDataExchange* pDX)
         {
-            DDX_Text(pDX, 243, (ATL.d*)((byte*)dialog + 468));
-            DDX_Text(pDX, 244, (ATL.d*)((byte*)dialog + 472));
+            DDX_Text(pDX, 243, (ATL.CString*)((byte*)dialog + 468));
+            DDX_Text(pDX, 244, (ATL.CString*)((byte*)dialog + 472));
         }
 
         public static void AboutDlgClose(CAboutDlg* dialog)
@@ -1302,19 +1302,19 @@ namespace GalleNia.FolderViewControl
         {
         }
 
-        public static ATL.d* AssignString(ATL.d* str, ushort* pszSrc)
+        public static ATL.CString* AssignString(ATL.CString* str, ushort* pszSrc)
         {
-            AssignSimpleString((ATL.f*)str, pszSrc);
+            AssignSimpleString((ATL.CSimpleString*)str, pszSrc);
             return str;
         }
 
-        public static ATL.f* AssignSimpleString(ATL.f* str, ushort* pszSrc)
+        public static ATL.CSimpleString* AssignSimpleString(ATL.CSimpleString* str, ushort* pszSrc)
         {
             ib(str, pszSrc, StringLength(pszSrc));
             return str;
         }
 
-        public static ushort* GetStringBuffer(ATL.f* str, int nLength)
+        public static ushort* GetStringBuffer(ATL.CSimpleString* str, int nLength)
         {
             ATL.CStringData* data = (ATL.CStringData*)(*(int*)str - 16);
             if ((1 - *(int*)((byte*)data + 12) | *(int*)((byte*)data + 8) - nLength) < 0)
@@ -1324,7 +1324,7 @@ namespace GalleNia.FolderViewControl
             return (ushort*)(*(int*)str);
         }
 
-        public static void PrepareWrite(ATL.f* str, int nLength)
+        public static void PrepareWrite(ATL.CSimpleString* str, int nLength)
         {
             ATL.CStringData* data = (ATL.CStringData*)(*(int*)str - 16);
             int dataLength = *(int*)((byte*)data + 4);
@@ -1389,7 +1389,7 @@ namespace GalleNia.FolderViewControl
         {
         }
 
-        public static int LoadStringResource(ATL.d* str, uint nID)
+        public static int LoadStringResource(ATL.CString* str, uint nID)
         {
             HINSTANCE__* instance = AfxFindStringResourceHandle(nID);
             if (instance == null)
@@ -1409,18 +1409,18 @@ namespace GalleNia.FolderViewControl
             return it(hInstance, resource, id);
         }
 
-        public static void ReleaseString(ATL.d* str)
+        public static void ReleaseString(ATL.CString* str)
         {
             ie((ATL.CStringData*)(*(int*)str - 16));
         }
 
-        public static void ReleaseSimpleString(ATL.f* str)
+        public static void ReleaseSimpleString(ATL.CSimpleString* str)
         {
             ie((ATL.CStringData*)(*(int*)str - 16));
         }
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static bool CheckImplicitLoad(ATL.d* str, void* pv)
+        public static bool CheckImplicitLoad(ATL.CString* str, void* pv)
         {
             bool loaded = false;
             if (pv != null && ((ulong)pv >> 16) == 0)
@@ -1431,26 +1431,26 @@ namespace GalleNia.FolderViewControl
             return loaded;
         }
 
-        public static n* SetRootTarget(n* root, object target)
+        public static ObjectRoot* SetRootTarget(ObjectRoot* root, object target)
         {
             GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
             handle.Target = target;
             return root;
         }
 
-        public static object GetRootTarget(n* root)
+        public static object GetRootTarget(ObjectRoot* root)
         {
             GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
             return handle.Target;
         }
 
-        public static ATL.d* CopyString(ATL.d* str, ATL.d* strSrc)
+        public static ATL.CString* CopyString(ATL.CString* str, ATL.CString* strSrc)
         {
-            CopySimpleString((ATL.f*)str, (ATL.f*)strSrc);
+            CopySimpleString((ATL.CSimpleString*)str, (ATL.CSimpleString*)strSrc);
             return str;
         }
 
-        public static ATL.f* CopySimpleString(ATL.f* str, ATL.f* strSrc)
+        public static ATL.CSimpleString* CopySimpleString(ATL.CSimpleString* str, ATL.CSimpleString* strSrc)
         {
             ATL.CStringData* srcData = (ATL.CStringData*)(*(int*)strSrc - 16);
             *(int*)str = (int)((byte*)jb(srcData) + 16);
@@ -1497,12 +1497,12 @@ namespace GalleNia.FolderViewControl
             return (_TREEITEM*)SendMessageW(WindowHandle(tree), 4362u, 1u, (int)hItem);
         }
 
-        public static ushort* GetStringPointer(ATL.f* str)
+        public static ushort* GetStringPointer(ATL.CSimpleString* str)
         {
             return (ushort*)(*(int*)str);
         }
 
-        public static FolderView GetFolderView(q* root)
+        public static FolderView GetFolderView(FolderViewRoot* root)
         {
             GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
             return (FolderView)handle.Target;
@@ -1520,7 +1520,7 @@ namespace GalleNia.FolderViewControl
 
         public static void DestroyItemData(TVITEMDATA* data)
         {
-            FreeRoot((n*)((byte*)data + 8));
+            FreeRoot((ObjectRoot*)((byte*)data + 8));
         }
 
         public static int FolderTreeOnCreate(CFolderTree* tree, tagCREATESTRUCTW* lpCreateStruct)
@@ -1535,7 +1535,7 @@ namespace GalleNia.FolderViewControl
 
         public static TVITEMDATA* InitItemData(TVITEMDATA* data)
         {
-            InitRoot((n*)((byte*)data + 8));
+            InitRoot((ObjectRoot*)((byte*)data + 8));
             return data;
         }
 
@@ -1657,7 +1657,7 @@ namespace GalleNia.FolderViewControl
 
         public static void OnSelChanging(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
         {
-            if (GetFolderView((q*)((byte*)tree + 80)).FireBeforeSelect((_TREEITEM*)(*(int*)((byte*)pNMHDR + 60))))
+            if (GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireBeforeSelect((_TREEITEM*)(*(int*)((byte*)pNMHDR + 60))))
             {
                 *pResult = 1;
             }
@@ -1688,7 +1688,7 @@ namespace GalleNia.FolderViewControl
                 int newItem = *(int*)((byte*)pNMHDR + 60);
                 TVITEMDATA* data = (TVITEMDATA*)tl((CTreeCtrl*)tree, (_TREEITEM*)newItem);
                 bool regular = (*(int*)((byte*)data + 4) != 0 || *(int*)data == 0) && *((byte*)tree + 116) == 0;
-                GetFolderView((q*)((byte*)tree + 80)).FireAfterSelect((_TREEITEM*)newItem, *(int*)((byte*)data + 4), lp(tree, (_TREEITEM*)newItem), regular);
+                GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireAfterSelect((_TREEITEM*)newItem, *(int*)((byte*)data + 4), lp(tree, (_TREEITEM*)newItem), regular);
             }
             *pResult = 0;
         }
@@ -1939,7 +1939,7 @@ namespace GalleNia.FolderViewControl
             ExtTextOutW(hdc, 0, 0, 2u, lpRect, null, 0u, null);
         }
 
-        public static ATL.d* TrimRight(ATL.d* str, ushort* pszTargets)
+        public static ATL.CString* TrimRight(ATL.CString* str, ushort* pszTargets)
         {
             if (pszTargets == null || *pszTargets == 0)
             {
@@ -1964,50 +1964,50 @@ namespace GalleNia.FolderViewControl
             }
             if (lastMatch != null)
             {
-                nm((ATL.f*)str, (int)(lastMatch - (ushort*)(*(int*)str)));
+                nm((ATL.CSimpleString*)str, (int)(lastMatch - (ushort*)(*(int*)str)));
             }
             return str;
         }
 
-        public static n* InitRoot(n* root)
+        public static ObjectRoot* InitRoot(ObjectRoot* root)
         {
             *(int*)root = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToInt32();
             return root;
         }
 
-        public static void FreeRoot(n* root)
+        public static void FreeRoot(ObjectRoot* root)
         {
             GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
             handle.Free();
             *(int*)root = 0;
         }
 
-        public static q* InitViewRoot(q* root)
+        public static FolderViewRoot* InitViewRoot(FolderViewRoot* root)
         {
             *(int*)root = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToInt32();
             return root;
         }
 
-        public static void FreeViewRoot(q* root)
+        public static void FreeViewRoot(FolderViewRoot* root)
         {
             GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
             handle.Free();
             *(int*)root = 0;
         }
 
-        public static ATL.d* ConstructString(ATL.d* str, ushort* pch, int nLength, ATL.IAtlStringMgr* pStringMgr)
+        public static ATL.CString* ConstructString(ATL.CString* str, ushort* pch, int nLength, ATL.IAtlStringMgr* pStringMgr)
         {
-            ix((ATL.f*)str, pch, nLength, pStringMgr);
+            ix((ATL.CSimpleString*)str, pch, nLength, pStringMgr);
             return str;
         }
 
-        public static void ClearStringMap(aq* map)
+        public static void ClearStringMap(StringList* map)
         {
-            aq.CNode* node = (aq.CNode*)(*(int*)((byte*)map + 4));
+            StringList.CNode* node = (StringList.CNode*)(*(int*)((byte*)map + 4));
             while (node != null)
             {
-                ReleaseString((ATL.d*)((byte*)node + 8));
-                node = (aq.CNode*)(*(int*)node);
+                ReleaseString((ATL.CString*)((byte*)node + 8));
+                node = (StringList.CNode*)(*(int*)node);
             }
             *(int*)((byte*)map + 12) = 0;
             *(int*)((byte*)map + 16) = 0;
@@ -2017,7 +2017,7 @@ namespace GalleNia.FolderViewControl
             *(int*)((byte*)map + 20) = 0;
         }
 
-        public static void ClearMap(au* map)
+        public static void ClearMap(ValueList* map)
         {
             *(int*)((byte*)map + 12) = 0;
             *(int*)((byte*)map + 16) = 0;
@@ -2143,9 +2143,9 @@ namespace GalleNia.FolderViewControl
             ue(window);
         }
 
-        public static ATL.d* ConstructEmptyString(ATL.d* str)
+        public static ATL.CString* ConstructEmptyString(ATL.CString* str)
         {
-            ix((ATL.f*)str, AfxGetStringManager());
+            ix((ATL.CSimpleString*)str, AfxGetStringManager());
             return str;
         }
 
@@ -2213,9 +2213,9 @@ namespace GalleNia.FolderViewControl
             return (CEdit*)uh((HWND__*)SendMessageW(WindowHandle(tree), 4417u, 0u, (int)hItem));
         }
 
-        public static ATL.d* AssignString(ATL.d* str, ATL.d* strSrc)
+        public static ATL.CString* AssignString(ATL.CString* str, ATL.CString* strSrc)
         {
-            ia((ATL.f*)str, (ATL.f*)strSrc);
+            ia((ATL.CSimpleString*)str, (ATL.CSimpleString*)strSrc);
             return str;
         }
 
@@ -2333,7 +2333,7 @@ namespace GalleNia.FolderViewControl
             ClientToScreen(WindowHandle(window), lpPoint);
         }
 
-        public static q* SetFolderView(q* root, FolderView view)
+        public static FolderViewRoot* SetFolderView(FolderViewRoot* root, FolderView view)
         {
             GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
             handle.Target = view;
@@ -2409,7 +2409,7 @@ namespace GalleNia.FolderViewControl
             return written <= capacity ? 1 : 0;
         }
 
-        public static ATL.f* AppendSimpleString(ATL.f* str, ushort* pszSrc)
+        public static ATL.CSimpleString* AppendSimpleString(ATL.CSimpleString* str, ushort* pszSrc)
         {
             rs(str, pszSrc, StringLength(pszSrc));
             return str;

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 public unsafe struct CFolderTree
 {
 	[FieldOffset(28)] public int _hWnd;
-	[FieldOffset(80)] public q _peventTNV;
+	[FieldOffset(80)] public FolderViewRoot _peventTNV;
 	[FieldOffset(84)] public bool bAutoCheckChildren;
 	[FieldOffset(85)] public bool bShowContextMenus;
 	[FieldOffset(86)] public bool bAllowDragDrop;
@@ -56,14 +56,6 @@ public struct CNodeInfo { }
 public struct CfolderviewApp { }
 [StructLayout(LayoutKind.Explicit, Size = 476)]
 public struct CAboutDlg { }
-// CList<CString>: +4 head, +8 tail, +12 count, +16 free list, +20 blocks, +24 block size
-[StructLayout(LayoutKind.Explicit, Size = 28)]
-public struct aq { [StructLayout(LayoutKind.Explicit, Size = 12)] public struct CNode { } }
-[StructLayout(LayoutKind.Explicit, Size = 28)]
-public struct au { }
-// gcroot<Object>: a GCHandle at +0
-[StructLayout(LayoutKind.Explicit, Size = 4)]
-public struct n { }
 // gcroot<FolderView>: a GCHandle at +0
 [StructLayout(LayoutKind.Explicit, Size = 4)]
-public struct q { }
+public struct FolderViewRoot { }
