@@ -21,7 +21,7 @@ public class FOVTreeNode
 	{
 		this.view=view;
 		this.item=item;
-		node=Module.sp((CTreeNode *)Module.@new((uint)sizeof(CTreeNode)),view.tree,item);
+		node=Module.ConstructTreeNode((CTreeNode *)Module.@new((uint)sizeof(CTreeNode)),view.tree,item);
 	}
 
 	internal unsafe FOVTreeNode(FolderView view,int ID) : this(view,(_TREEITEM *)ID)
@@ -39,7 +39,7 @@ public class FOVTreeNode
 	{
 		get
 		{
-			return Module.tb(node);
+			return Module.NodeGetID(node);
 		}
 	}
 
@@ -47,7 +47,7 @@ public class FOVTreeNode
 	{
 		get
 		{
-			ATL.CString * text=Module.tn(node,(ATL.CString *)Module.malloc(4));
+			ATL.CString * text=Module.NodeGetText(node,(ATL.CString *)Module.malloc(4));
 			string ret=new string((char *)Module.GetStringPointer((ATL.CSimpleString *)text));
 			Module.ReleaseString(text);
 			Module.free(text);
@@ -59,7 +59,7 @@ public class FOVTreeNode
 	public unsafe string GetPath(bool parsingName)
 	{
 		ushort * path=(ushort *)Module.malloc(1040);
-		string ret=Module.tf(node,path,parsingName)?new string((char *)path):null;
+		string ret=Module.NodeGetPath(node,path,parsingName)?new string((char *)path):null;
 		Module.free(path);
 		return(ret);
 	}
@@ -69,7 +69,7 @@ public class FOVTreeNode
 	{
 		get
 		{
-			return new PIDL(Module.st(node));
+			return new PIDL(Module.NodeGetPidl(node));
 		}
 	}
 
@@ -77,21 +77,21 @@ public class FOVTreeNode
 	{
 		get
 		{
-			return Wrap(Module.so(node));
+			return Wrap(Module.NodeGetParent(node));
 		}
 	}
 
 	//The next (or previous) node among the siblings
 	public unsafe FOVTreeNode GetSibling(bool next)
 	{
-		return Wrap(Module.sq(node,next));
+		return Wrap(Module.NodeGetSibling(node,next));
 	}
 
 	//The child with the display name, the first child for null
 	public unsafe FOVTreeNode GetChild(string displayName)
 	{
 		System.IntPtr a=displayName==null?System.IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(displayName);
-		FOVTreeNode ret=Wrap(Module.tj(node,(ushort *)a.ToPointer()));
+		FOVTreeNode ret=Wrap(Module.NodeGetChild(node,(ushort *)a.ToPointer()));
 		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(a);
 		return(ret);
 	}
@@ -100,64 +100,64 @@ public class FOVTreeNode
 	{
 		get
 		{
-			return Module.te(node);
+			return Module.NodeIsExpanded(node);
 		}
 	}
 
 	//Expands (or collapses) the node
 	public unsafe void Expand(bool expand)
 	{
-		Module.td(node,expand);
+		Module.NodeExpand(node,expand);
 	}
 
 	public unsafe bool IsSelected
 	{
 		get
 		{
-			return Module.tg(node);
+			return Module.NodeIsSelected(node);
 		}
 	}
 
 	public unsafe bool Select()
 	{
-		return Module.ti(node,(int)CTreeView.TVGN_CARET);
+		return Module.NodeSelect(node,(int)CTreeView.TVGN_CARET);
 	}
 
 	public unsafe bool IsChecked
 	{
 		get
 		{
-			return Module.sv(node);
+			return Module.NodeIsChecked(node);
 		}
 	}
 
 	public unsafe bool SetCheck(bool check)
 	{
-		return Module.su(node,check?0:1);
+		return Module.NodeSetCheck(node,check?0:1);
 	}
 
 	public unsafe bool IsBold
 	{
 		get
 		{
-			return Module.th(node);
+			return Module.NodeIsBold(node);
 		}
 	}
 
 	public unsafe void SetBold(bool bold)
 	{
-		Module.sw(node,bold);
+		Module.NodeSetBold(node,bold);
 	}
 
 	//Starts editing the node's name, or ends the editing and keeps the name typed
 	public unsafe bool EditLabel(bool edit)
 	{
-		return Module.ss(node,edit)!=0;
+		return Module.NodeEditLabel(node,edit)!=0;
 	}
 
 	public unsafe void EnsureVisible()
 	{
-		Module.sx(node);
+		Module.NodeEnsureVisible(node);
 	}
 
 	//Index of the node's icon in the FolderView imagelist
@@ -165,7 +165,7 @@ public class FOVTreeNode
 	{
 		get
 		{
-			return Module.sy(node);
+			return Module.NodeGetImage(node);
 		}
 	}
 
@@ -173,32 +173,32 @@ public class FOVTreeNode
 	{
 		get
 		{
-			return Module.ta(node);
+			return Module.NodeGetSelectedImage(node);
 		}
 	}
 
 	public unsafe void SetImages(int imageIndex,int selectedImageIndex)
 	{
-		Module.tk(node,imageIndex,selectedImageIndex);
+		Module.NodeSetImages(node,imageIndex,selectedImageIndex);
 	}
 
 	//Shows an overlay icon (the index FolderView.SetOverlayIcon returns, 0 for none) on the node's icon
 	public unsafe void SetOverlayIcon(int overlayIndex)
 	{
-		Module.tc(node,overlayIndex);
+		Module.NodeSetOverlayIcon(node,overlayIndex);
 	}
 
 	//The node's state bits (TVIS_ flags) within mask
 	public unsafe int GetState(int mask)
 	{
-		return Module.sz(node,mask);
+		return Module.NodeGetState(node,mask);
 	}
 
 	unsafe ~FOVTreeNode()
 	{
 		if(node!=null)
 		{
-			Module.sn(node);
+			Module.DestroyTreeNode(node);
 			Module.delete(node);
 		}
 	}

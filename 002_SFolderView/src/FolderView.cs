@@ -455,7 +455,7 @@ public partial class FolderView : Control
 				uint dwAdd;
 				dwRemove=(uint)((!value)?CTreeView.TVS_HASLINES:0);
 				dwAdd=(uint)((!value)?0:CTreeView.TVS_HASLINES);
-				Module.tu((CWnd*)tree,dwRemove,dwAdd,0);
+				Module.WndModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 
 		}
@@ -481,7 +481,7 @@ public partial class FolderView : Control
 				uint dwAdd;
 				dwRemove=(uint)((!value)?CTreeView.TVS_LINESATROOT:0);
 				dwAdd=(uint)((!value)?0:CTreeView.TVS_LINESATROOT);
-				Module.tu((CWnd*)tree,dwRemove,dwAdd,0);
+				Module.WndModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 		}
 		get
@@ -506,7 +506,7 @@ public partial class FolderView : Control
 				uint dwAdd;
 				dwRemove=(uint)((!value)?CTreeView.TVS_HASBUTTONS:0);
 				dwAdd=(uint)((!value)?0:CTreeView.TVS_HASBUTTONS);
-				Module.tu((CWnd*)tree,dwRemove,dwAdd,0);
+				Module.WndModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 		}
 		get
@@ -531,7 +531,7 @@ public partial class FolderView : Control
 				uint dwAdd;
 				dwRemove=(uint)((!value)?CTreeView.TVS_SINGLEEXPAND:0);
 				dwAdd=(uint)((!value)?0:CTreeView.TVS_SINGLEEXPAND);
-				Module.tu((CWnd*)tree,dwRemove,dwAdd,0);
+				Module.WndModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 		}
 		get
@@ -718,7 +718,7 @@ public partial class FolderView : Control
 				uint dwAdd;
 				dwRemove=(uint)((!value)?CTreeView.TVS_TRACKSELECT:0);
 				dwAdd=(uint)((!value)?0:CTreeView.TVS_TRACKSELECT);
-				Module.tu((CWnd*)tree,dwRemove,dwAdd,0);
+				Module.WndModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 		}
 		get
@@ -1159,7 +1159,7 @@ public partial class FolderView : Control
 				uint dwAdd;
 				dwRemove=(uint)((!value)?0:CTreeView.TVS_SHOWSELALWAYS);
 				dwAdd=(uint)((!value)?CTreeView.TVS_SHOWSELALWAYS:0);
-				Module.tu((CWnd*)tree,dwRemove,dwAdd,0);
+				Module.WndModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 		}
 		get

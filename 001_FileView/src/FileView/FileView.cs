@@ -170,7 +170,7 @@ namespace GalleNia.FileViewControl
 			raise_GetInfoTip(this, e);
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(e.InfoTip);
 			ushort *ptr = (ushort *)strPtr.ToPointer();
-			Module.lw((ATL.CSimpleString*)infotip,ptr);
+			Module.AssignSimpleString((ATL.CSimpleString*)infotip,ptr);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 		}
 		internal unsafe bool FireFileViewDragStart(COleDataSource* src, uint* effects,int ks)
@@ -248,12 +248,12 @@ namespace GalleNia.FileViewControl
 		/// <param name="e">Parameter _e_ is a standard EventArgs parameter used in all .NET class method</param>
 		protected unsafe override void OnHandleCreated(EventArgs e)
 		{
-			Debug.Assert((IntPtr)Module.yo((CWnd*)list) == IntPtr.Zero);
+			Debug.Assert((IntPtr)Module.WndGetSafeHwnd((CWnd*)list) == IntPtr.Zero);
 			HWND* hWnd = (HWND*)this.Handle.ToPointer();
-			Module.sv((FileViewRoot*)&list->m_thisPointerHolder,this);
-			Module.pq(list,hWnd);
+			Module.SetFileView((FileViewRoot*)&list->m_thisPointerHolder,this);
+			Module.Init(list,hWnd);
 			if ((!this.DesignMode) && list->m_autoUpdate)
-				Module.pz(list,true);
+				Module.SetAutoUpdate(list,true);
 			base.OnHandleCreated(e);
 
 		}
@@ -297,7 +297,7 @@ namespace GalleNia.FileViewControl
 				if (list->m_hWnd != 0)
 				{
 					Module.InvalidateRect(list->m_hWnd,0,1);
-					Module.vm((CListCtrl*)list,_clr);
+					Module.ListCtrlSetBkColor((CListCtrl*)list,_clr);
 				}
 
 			}
@@ -346,7 +346,7 @@ namespace GalleNia.FileViewControl
 				if (list->m_hWnd != 0)
 				{
 					Module.InvalidateRect(list->m_hWnd,0,1);
-					Module.vl((CListCtrl*)list,_clr);
+					Module.SetTextColor((CListCtrl*)list,_clr);
 				}
 
 			}
@@ -417,7 +417,7 @@ namespace GalleNia.FileViewControl
 			{
 				list->m_showItemCheckBoxes = value;
 				if (list->m_hWnd != 0)
-					Module.rj(list,null,0,0);
+					Module.SetCheckBoxBitmaps(list,null,0,0);
 			}
 		}
 		/// <summary>
@@ -501,7 +501,7 @@ namespace GalleNia.FileViewControl
 			}
 			set 
 			{
-				Module.pr(list,(int)value);
+				Module.SetViewStyle(list,(int)value);
 			}
 		}
 		/// <summary>
@@ -560,7 +560,7 @@ namespace GalleNia.FileViewControl
 			{
 				list->m_allowMultipleSelection = value;
 				if (list->m_hWnd != 0)
-					Module.acb((CWnd*)list,(uint)(value?0x04:0x00)/*remove*/,(uint)(value?0x00:0x04)/*add*/,0);
+					Module.WndModifyStyle((CWnd*)list,(uint)(value?0x04:0x00)/*remove*/,(uint)(value?0x00:0x04)/*add*/,0);
 			}
 		}
 		/// <summary>
@@ -600,7 +600,7 @@ namespace GalleNia.FileViewControl
 			{
 				list->m_showSpecialFolders = value;
 				if (list->m_hWnd != 0)
-					Module.nz(list);
+					Module.RefreshView(list);
 			}
 		}
 		/// <summary>
@@ -621,7 +621,7 @@ namespace GalleNia.FileViewControl
 			{
 				list->m_showHiddenItems = value;
 				if (list->m_hWnd != 0)
-					Module.nz(list);
+					Module.RefreshView(list);
 			}
 		}
 		/// <summary>
@@ -642,7 +642,7 @@ namespace GalleNia.FileViewControl
 			{
 				list->m_showFolders = value;
 				if (list->m_hWnd != 0)
-					Module.nz(list);
+					Module.RefreshView(list);
 			}
 		}
 		/// <summary>
@@ -657,7 +657,7 @@ namespace GalleNia.FileViewControl
 		{
 			get
 			{
-				return Module.wj((CListCtrl*)list);
+				return Module.GetItemCount((CListCtrl*)list);
 			}
 		}
 		/// <summary>
@@ -672,7 +672,7 @@ namespace GalleNia.FileViewControl
 		{
 			get
 			{
-				return (int)Module.vx((CListCtrl*)list);
+				return (int)Module.GetSelectedCount((CListCtrl*)list);
 			}
 		}
 		/// <summary>
@@ -689,7 +689,7 @@ namespace GalleNia.FileViewControl
 			{
 				IntPtr strPtr = Marshal.StringToCoTaskMemUni(value);
 				ushort* ptr = (ushort*)strPtr.ToPointer();
-				Module.px(list,ptr);
+				Module.SetCurrentFolder(list,ptr);
 				Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			}
 		}
@@ -727,7 +727,7 @@ namespace GalleNia.FileViewControl
 			ushort* ptr = (ushort*)strPtr.ToPointer();
 			IntPtr strPtr2 = Marshal.StringToCoTaskMemUni(NewName);
 			ushort* ptr2 = (ushort*)strPtr2.ToPointer();
-			Module.qr(list,ptr,ColumnIndex,ptr2);
+			Module.SetColumnName(list,ptr,ColumnIndex,ptr2);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr2);
 		}
@@ -763,7 +763,7 @@ namespace GalleNia.FileViewControl
 		{
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(ColumnName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
-			int ret = Module.qs(list,ptr,ColumnIndex);
+			int ret = Module.GetColumnTextJustification(list,ptr,ColumnIndex);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			return (ColumnTextJustificationStyles)ret;
 		}
@@ -777,7 +777,7 @@ namespace GalleNia.FileViewControl
 		{
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(ColumnName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
-			Module.qt(list,ptr,ColumnIndex,(int)nNewValue);
+			Module.SetColumnTextJustification(list,ptr,ColumnIndex,(int)nNewValue);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 		}
 		/// <summary>
@@ -795,7 +795,7 @@ namespace GalleNia.FileViewControl
 			{
 				IntPtr strPtr = Marshal.StringToCoTaskMemUni(ColumnName);
 				ushort* ptr = (ushort*)strPtr.ToPointer();
-				int ret =  Module.qu(list,ptr,ColumnIndex);
+				int ret =  Module.GetColumnWidth(list,ptr,ColumnIndex);
 				Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 				return ret;
 			}
@@ -803,7 +803,7 @@ namespace GalleNia.FileViewControl
 			{
 				IntPtr strPtr = Marshal.StringToCoTaskMemUni(ColumnName);
 				ushort *ptr = (ushort*)strPtr.ToPointer();
-				Module.qv(list,ptr,ColumnIndex,value);
+				Module.SetColumnWidth(list,ptr,ColumnIndex,value);
 				Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			}
 		}
@@ -825,7 +825,7 @@ namespace GalleNia.FileViewControl
 			{
 				list->m_autoUpdate = value;
 				if (!this.DesignMode)
-					Module.pz(list,value);
+					Module.SetAutoUpdate(list,value);
 			}
 		}
 		/// <summary>
@@ -867,7 +867,7 @@ namespace GalleNia.FileViewControl
 			}
 			set 
 			{
-				Module.qa(list,value.lpi);
+				Module.SetCurrentPIDL(list,value.lpi);
 			}
 		}
 		/// <summary>
@@ -948,8 +948,8 @@ namespace GalleNia.FileViewControl
 				value = value.Replace(" ",null);
 				IntPtr strPtr = Marshal.StringToCoTaskMemUni(value);
 				ushort* ptr = (ushort*)strPtr.ToPointer();
-				Module.lw((ATL.CSimpleString*)&list->m_filePattern,ptr);
-				Module.nz(list);
+				Module.AssignSimpleString((ATL.CSimpleString*)&list->m_filePattern,ptr);
+				Module.RefreshView(list);
 				Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			}
 		}
@@ -1000,7 +1000,7 @@ namespace GalleNia.FileViewControl
 		{
 			get 
 			{
-				return Module.qd(list);
+				return Module.GetColumnCount(list);
 			}
 		}
 		/// <summary>
@@ -1020,7 +1020,7 @@ namespace GalleNia.FileViewControl
 			}
 			set 
 			{
-				Module.qf(list,(short)value);
+				Module.SetBorderStyle(list,(short)value);
 			}
 		}
 		/// <summary>
@@ -1080,7 +1080,7 @@ namespace GalleNia.FileViewControl
 			}
 			set 
 			{
-				Module.qh(list,(int)value);
+				Module.SetHeaderSortArrowImageStyle(list,(int)value);
 			}
 		}
 		/// <summary>
@@ -1158,7 +1158,7 @@ namespace GalleNia.FileViewControl
 		[Description("Browses the contents of the parent folder of the current folder")]
 		public unsafe void GoUp()
 		{
-			Module.ny(list);
+			Module.GoUp(list);
 		}
 		/// <summary>
 		/// <para>
@@ -1169,7 +1169,7 @@ namespace GalleNia.FileViewControl
 		[Description("Allows the user to select a folder which FileView will browse")]
 		public unsafe void SelectCurrentFolder()
 		{
-			Module.oc(list,false);
+			Module.SelectCurrentFolder(list,false);
 		}
 		/// <summary>
 		/// <para>
@@ -1180,7 +1180,7 @@ namespace GalleNia.FileViewControl
 		[Description("Causes FileView to display the contents of the Desktop")]
 		public unsafe void ResetToDesktop()
 		{
-			Module.od(list);
+			Module.ResetToDesktop(list);
 		}
 		/// <summary>
 		/// <para>
@@ -1191,7 +1191,7 @@ namespace GalleNia.FileViewControl
 		[Description("Returns the item at the specified index")]
 		public unsafe ListItem GetListItem(int Index)
 		{
-			if (Index>0 && Index<=Module.wj((CListCtrl*)list))
+			if (Index>0 && Index<=Module.GetItemCount((CListCtrl*)list))
 				return new ListItem(this,Index-1);
 			return null;
 		}
@@ -1208,7 +1208,7 @@ namespace GalleNia.FileViewControl
 		{
 			get 
 			{
-				int _i = Module.qn(list);
+				int _i = Module.GetFirstSelected(list);
 				if (_i==-1)
 					return null;
 				return new ListItem(this,_i);
@@ -1227,7 +1227,7 @@ namespace GalleNia.FileViewControl
 		{
 			get 
 			{
-				int _i = Module.qm(list);
+				int _i = Module.GetNextSelected(list);
 				if (_i==-1)
 					return null;
 				return new ListItem(this,_i);
@@ -1246,7 +1246,7 @@ namespace GalleNia.FileViewControl
 		{
 			get 
 			{
-				int _i = Module.we((CListCtrl*)list,-1,1);
+				int _i = Module.GetNextItem((CListCtrl*)list,-1,1);
 				if (_i==-1)
 					return null;
 				return new ListItem(this,_i);
@@ -1287,7 +1287,7 @@ namespace GalleNia.FileViewControl
 		[Description("Executes a shell command on all selected items")]
 		public unsafe void ExecuteCmdForAllSelected(ShellCommands Cmd)
 		{
-			Module.ps(list,(int)Cmd);
+			Module.ExecuteCmdForAllSelected(list,(int)Cmd);
 		}
 		/// <summary>
 		/// <para>
@@ -1311,7 +1311,7 @@ namespace GalleNia.FileViewControl
 		[Description("Executes a shell command on the current folder")]
 		public unsafe void ExecuteCmdForFolder(ShellCommands Cmd)
 		{
-			Module.pu(list,(int)Cmd);
+			Module.ExecuteCmdForFolder(list,(int)Cmd);
 		}
 		/// <summary>
 		/// <para>
@@ -1322,12 +1322,12 @@ namespace GalleNia.FileViewControl
 		[Description("Causes FileView to display the contents of one of the many special folders defined by Windows")]
 		public unsafe void SetToSpecialFolder(SpecialFolders Folder)
 		{
-			Module.py(list,(int)Folder);
+			Module.SetToSpecialFolder(list,(int)Folder);
 		}
 		[Description("Causes FileView to reload items in the current folder")]
 		public unsafe void RefreshView()
 		{
-			Module.nz(list);
+			Module.RefreshView(list);
 		}
 		/// <summary>
 		/// <para>
@@ -1340,7 +1340,7 @@ namespace GalleNia.FileViewControl
 		{
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(ItemName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
-			int _i = Module.qb(list,ptr);
+			int _i = Module.GetItemFromName(list,ptr);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			if (_i==-1)
 				return null;
@@ -1355,7 +1355,7 @@ namespace GalleNia.FileViewControl
 		[Description("Creates a new folder in the current folder")]
 		public unsafe bool CreateNewFolder(bool EditNow)
 		{
-			return Module.qo(list,EditNow ? 1 : 0);
+			return Module.CreateNewFolder(list,EditNow ? 1 : 0);
 		}
 		/// <summary>
 		/// <para>
@@ -1368,7 +1368,7 @@ namespace GalleNia.FileViewControl
 		{
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(FolderName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
-			bool ret = Module.qp(list,ptr);
+			bool ret = Module.CreateNewFolderFromName(list,ptr);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			return ret;
 		}
@@ -1383,7 +1383,7 @@ namespace GalleNia.FileViewControl
 		{
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(ColumnName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
-			Module.qc(list,ptr,ColumnIndex,(int)SortOrder);
+			Module.SortByColumn(list,ptr,ColumnIndex,(int)SortOrder);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			return true;
 		}
@@ -1396,7 +1396,7 @@ namespace GalleNia.FileViewControl
 		[Description("Checks or unchecks all items in FileView")]
 		public unsafe void CheckItems(CheckTypes CheckType)
 		{
-			Module.qe(list,(int)CheckType);
+			Module.CheckItems(list,(int)CheckType);
 		}
 		/// <summary>
 		/// <para>
@@ -1409,7 +1409,7 @@ namespace GalleNia.FileViewControl
 		{
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(Name);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
-			int ret = Module.qi(list,ptr,(int)Justification,Width);
+			int ret = Module.AddCustomColumn(list,ptr,(int)Justification,Width);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			return ret;
 		}
@@ -1424,7 +1424,7 @@ namespace GalleNia.FileViewControl
 		{
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(Name);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
-			int ret = Module.qj(list,ptr);
+			int ret = Module.DeleteCustomColumn(list,ptr);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			return ret;
 		}
@@ -1440,7 +1440,7 @@ namespace GalleNia.FileViewControl
 		{
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(Text);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
-			int ret = Module.qk(list,ptr,(int)State);
+			int ret = Module.AddCustomContextMenuItem(list,ptr,(int)State);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			return ret;
 		}
@@ -1455,7 +1455,7 @@ namespace GalleNia.FileViewControl
 		{
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(DisplayName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
-			int _i = Module.ql(list,ptr,(int)IconIndex);
+			int _i = Module.AddCustomItem(list,ptr,(int)IconIndex);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			return new ListItem(this,_i);
 		}
@@ -1467,7 +1467,7 @@ namespace GalleNia.FileViewControl
 		[Description("Resets FileView to display the starting folder set at design-time")]
 		public unsafe void ResetToStartingFolder()
 		{
-			Module.qa(list,list->m_startingLFolderID);
+			Module.SetCurrentPIDL(list,list->m_startingLFolderID);
 		}
 		/// <summary>
 		/// <para>
@@ -1482,7 +1482,7 @@ namespace GalleNia.FileViewControl
 			{
 				IntPtr strPtr = Marshal.StringToCoTaskMemUni(BitmapPath);
 				ushort* ptr = (ushort*)strPtr.ToPointer();
-				bool ret = (Module.aex((CListCtrl*)list,ptr,(int)(Tile==true?1:0),0,0)==0)?false:true;
+				bool ret = (Module.SetBkImage((CListCtrl*)list,ptr,(int)(Tile==true?1:0),0,0)==0)?false:true;
 				Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 				return ret;
 			}
@@ -1512,7 +1512,7 @@ namespace GalleNia.FileViewControl
 				retItemIndex = Module.ImageList_Add((int)list->m_thumbnailImageList.ImageList,hBitmap,0);
 			else if (imageList == FileViewImageLists.ThumbnailFramed)
 			{
-				HBITMAP* framedThumb = Module.re((CFolderList*)list,hBitmap);
+				HBITMAP* framedThumb = Module.CreateFramedThumbnail((CFolderList*)list,hBitmap);
 				retItemIndex = Module.ImageList_Add((int)list->m_thumbnailImageList.ImageList,framedThumb,0);
 				Module.DeleteObject((void*)framedThumb);
 			}
@@ -1543,14 +1543,14 @@ namespace GalleNia.FileViewControl
 			}
 			else if (imageList == FileViewImageLists.ThumbnailFramed)
 			{
-				HBITMAP* hBitmap = Module.rd((CFolderList*)list,(HICON*)((IntPtr)icon.Handle).ToPointer());
+				HBITMAP* hBitmap = Module.CreateFramedThumbnail((CFolderList*)list,(HICON*)((IntPtr)icon.Handle).ToPointer());
 				retItemIndex = Module.ImageList_Add((int)list->m_thumbnailImageList.ImageList,hBitmap,0);
 				Module.DeleteObject((void*)hBitmap);
 			}
 			else 
 			{
-				HBITMAP* hBitmap = Module.sa((CFolderList*)list,(HICON*)((IntPtr)icon.Handle).ToPointer());
-				retItemIndex = Module.ImageList_AddMasked((int)list->m_thumbnailImageList.ImageList,hBitmap,Module.vd((CListCtrl*)list));
+				HBITMAP* hBitmap = Module.CreateThumbnailFromIcon((CFolderList*)list,(HICON*)((IntPtr)icon.Handle).ToPointer());
+				retItemIndex = Module.ImageList_AddMasked((int)list->m_thumbnailImageList.ImageList,hBitmap,Module.GetBkColor((CListCtrl*)list));
 				Module.DeleteObject((void*)hBitmap);
 			}
 			return (retItemIndex);
@@ -1639,7 +1639,7 @@ namespace GalleNia.FileViewControl
 				hBitmap = (HBITMAP*)checkBoxStrip.GetHbitmap().ToPointer();
 
 			uint _clr = (uint)ColorTranslator.ToWin32(transparentColor);
-			Module.rj(list,hBitmap,checkBoxWidth,_clr);
+			Module.SetCheckBoxBitmaps(list,hBitmap,checkBoxWidth,_clr);
 		}
 		/// <summary>
 		/// <para>
@@ -1663,7 +1663,7 @@ namespace GalleNia.FileViewControl
 				{
 					list->m_allowZippedFolders = (value==true?1:0);
 					if (list->m_hWnd != 0)
-						Module.nz(list);
+						Module.RefreshView(list);
 				}
 			}
 		}
@@ -1689,7 +1689,7 @@ namespace GalleNia.FileViewControl
 				{
 					list->m_hideSelection = (value==true?1:0);
 					if (list->m_hWnd != 0)
-						Module.acb((CWnd*)list,(value==false?(uint)0x00:(uint)0x08) /*remove*/,(value==false?(uint)0x08:(uint)0x00) /*add*/,0);
+						Module.WndModifyStyle((CWnd*)list,(value==false?(uint)0x00:(uint)0x08) /*remove*/,(value==false?(uint)0x08:(uint)0x00) /*add*/,0);
 				}
 			}
 		}
@@ -1709,7 +1709,7 @@ namespace GalleNia.FileViewControl
 			}
 			set
 			{
-				Module.rv(list,value==false?0:1);
+				Module.SetEnableGroupView(list,value==false?0:1);
 			}
 		}
 		/// <summary>
@@ -1729,10 +1729,10 @@ namespace GalleNia.FileViewControl
 			}
 			set
 			{
-				Module.sb(list,value.Width,value.Height);
+				Module.SetThumbnailSize(list,value.Width,value.Height);
 				if (list->m_viewStyle == 4)
 				{
-					Module.rb(list);
+					Module.SetImageLists(list);
 					this.RefreshView();
 				}
 			}
@@ -1741,7 +1741,7 @@ namespace GalleNia.FileViewControl
 		{
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(columnName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
-			int ret = Module.sd(list,ptr,columnIndex);
+			int ret = Module.GetColumnDisplayIndex(list,ptr,columnIndex);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			return ret;
 		}
@@ -1749,7 +1749,7 @@ namespace GalleNia.FileViewControl
 		{
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(columnName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
-			int ret = (Module.se(list,ptr,columnIndex,displayIndex)==0)?0:1;
+			int ret = (Module.SetColumnDisplayIndex(list,ptr,columnIndex,displayIndex)==0)?0:1;
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			return ret==0?false:true;
 		}

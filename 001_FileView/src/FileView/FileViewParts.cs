@@ -11,7 +11,7 @@ namespace GalleNia.FileViewControl
 		{
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(ColumnName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
-			string ret = Marshal.PtrToStringUni((IntPtr)Module.qq(list,ptr,ColumnIndex));
+			string ret = Marshal.PtrToStringUni((IntPtr)Module.GetColumnName(list,ptr,ColumnIndex));
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			return ret;
 		}
@@ -20,7 +20,7 @@ namespace GalleNia.FileViewControl
 		public unsafe void SetPIDL(int pidl)
 		{
 			synchF = true;
-			Module.qa(list, pidl);
+			Module.SetCurrentPIDL(list, pidl);
 			synchF = false;
 		}
 		// BeforeColumnSort, before the items are sorted by a column (a click on its header, SortByColumn); true when the handler cancelled.

@@ -11,11 +11,11 @@ namespace GalleNia
 		{
 			string key = null;
 			ATL.CString* str = (ATL.CString*)Module.@new(4);
-			Module.lo(str);
+			Module.ConstructString(str);
 			if (context.UsageMode == LicenseUsageMode.Designtime)
 			{
 				Module.VerifyDesignTimeLicense(str);
-				key = Marshal.PtrToStringUni((IntPtr)Module.ly((ATL.CSimpleString*)str));
+				key = Marshal.PtrToStringUni((IntPtr)Module.GetStringPointer((ATL.CSimpleString*)str));
 				if (key.Length == 0)
 					key = null;
 				else
@@ -27,13 +27,13 @@ namespace GalleNia
 				if (key != null)
 				{
 					IntPtr strPtr = Marshal.StringToCoTaskMemUni(key);
-					Module.lv(str, (ushort*)strPtr.ToPointer());
+					Module.AssignString(str, (ushort*)strPtr.ToPointer());
 					Marshal.FreeCoTaskMem(strPtr);
 					if (!Module.VerifyRunTimeLicense(str))
 						key = null;
 				}
 			}
-			Module.lz(str);
+			Module.ReleaseString(str);
 			Module.delete(str);
 			if (key != null)
 				return new SSLicense(key);

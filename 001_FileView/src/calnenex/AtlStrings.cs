@@ -2,7 +2,7 @@ using System;
 
 partial class Module {
             // CSimpleStringT::SetString(pszSrc, nLength)
-            public static unsafe void lc(ATL.CSimpleString* b, ushort* pszSrc, int nLength)
+            public static unsafe void SetString(ATL.CSimpleString* b, ushort* pszSrc, int nLength)
             {	ATL.CStringData* pOldData;
             long nOffset;
             int nOldLength;
@@ -18,16 +18,16 @@ partial class Module {
             *(ushort*) *(System.Int32*) b = 0;
             return;
             }
-            ln(pOldData);
+            ReleaseData(pOldData);
             *(System.Int32*) b = (System.Int32) Atl.GetNilString((ATL.IAtlStringMgr*) pOldData->pStringMgr) + 16;
             return;
             }
             if (pszSrc == null)
-            {	lj(-2147024809);
+            {	ThrowHResult(-2147024809);
             }
             nOldLength = pOldData->nDataLength;
             nOffset = pszSrc - (ushort*) *(System.Int32*) b;
-            pszBuffer = le(b, nLength);
+            pszBuffer = PrepareWrite(b, nLength);
             if ((ulong) nOffset <= (ulong) nOldLength)
             {	memmove(pszBuffer, pszBuffer + nOffset, (uint) nLength * 2);
             }
@@ -39,7 +39,7 @@ partial class Module {
             }
 
             // CSimpleStringT::Fork
-            public static unsafe void lg(ATL.CSimpleString* b, int nLength)
+            public static unsafe void Fork(ATL.CSimpleString* b, int nLength)
             {	ATL.CStringData* pOldData;
             ATL.CStringData* pNewData;
             int nOldLength;
@@ -49,34 +49,34 @@ partial class Module {
             nOldLength = pOldData->nDataLength;
             pNewData = Atl.Allocate(Atl.Clone((ATL.IAtlStringMgr*) pOldData->pStringMgr), nLength, 2);
             if (pNewData == null)
-            {	lh();
+            {	ThrowOutOfMemory();
             }
             nCharsToCopy = (nOldLength < nLength ? nOldLength : nLength) + 1;
             memcpy(pNewData + 1, pOldData + 1, (uint) nCharsToCopy * 2);
             pNewData->nDataLength = nOldLength;
-            ln(pOldData);
+            ReleaseData(pOldData);
             *(System.Int32*) b = (System.Int32) pNewData + 16;
             }
 
             // CSimpleStringT::Reallocate
-            public static unsafe void lk(ATL.CSimpleString* b, int nLength)
+            public static unsafe void Reallocate(ATL.CSimpleString* b, int nLength)
             {	ATL.CStringData* pOldData;
             ATL.CStringData* pNewData;
 
             pOldData = (ATL.CStringData*) (*(System.Int32*) b - 16);
             if ((pOldData->nAllocLength >= nLength) || (nLength <= 0))
-            {	lh();
+            {	ThrowOutOfMemory();
             return;
             }
             pNewData = Atl.Reallocate((ATL.IAtlStringMgr*) pOldData->pStringMgr, pOldData, nLength, 2);
             if (pNewData == null)
-            {	lh();
+            {	ThrowOutOfMemory();
             }
             *(System.Int32*) b = (System.Int32) pNewData + 16;
             }
 
             // CSimpleStringT::CloneData
-            public static unsafe ATL.CStringData* lm(ATL.CStringData* pData)
+            public static unsafe ATL.CStringData* CloneData(ATL.CStringData* pData)
             {	ATL.CStringData* pNewData;
             ATL.IAtlStringMgr* pNewStringMgr;
 
@@ -88,7 +88,7 @@ partial class Module {
             }
             pNewData = Atl.Allocate(pNewStringMgr, pData->nDataLength, 2);
             if (pNewData == null)
-            {	lh();
+            {	ThrowOutOfMemory();
             }
             pNewData->nDataLength = pData->nDataLength;
             memcpy(pNewData + 1, pData + 1, (uint) (pData->nDataLength + 1) * 2);
@@ -96,7 +96,7 @@ partial class Module {
             }
 
             // CStringData::Release
-            public static unsafe void ln(ATL.CStringData* b)
+            public static unsafe void ReleaseData(ATL.CStringData* b)
             {
             if (InterlockedDecrement(&b->nRefs) <= 0)
             {	Atl.Free((ATL.IAtlStringMgr*) b->pStringMgr, b);
@@ -104,22 +104,22 @@ partial class Module {
             }
 
             // CSimpleStringT::CSimpleStringT(IAtlStringMgr*)
-            public static unsafe ATL.CSimpleString* lp(ATL.CSimpleString* b, ATL.IAtlStringMgr* pStringMgr)
+            public static unsafe ATL.CSimpleString* ConstructSimpleString(ATL.CSimpleString* b, ATL.IAtlStringMgr* pStringMgr)
             {
             *(System.Int32*) b = (System.Int32) Atl.GetNilString(pStringMgr) + 16;
             return b;
             }
 
             // CSimpleStringT::CSimpleStringT(pchSrc, nLength, pStringMgr)
-            public static unsafe ATL.CSimpleString* lp(ATL.CSimpleString* b, ushort* pch, int nLength, ATL.IAtlStringMgr* pStringMgr)
+            public static unsafe ATL.CSimpleString* ConstructSimpleString(ATL.CSimpleString* b, ushort* pch, int nLength, ATL.IAtlStringMgr* pStringMgr)
             {	ATL.CStringData* pData;
 
             if ((pch == null) && (nLength != 0))
-            {	lj(-2147024809);
+            {	ThrowHResult(-2147024809);
             }
             pData = Atl.Allocate(pStringMgr, nLength, 2);
             if (pData == null)
-            {	lh();
+            {	ThrowOutOfMemory();
             }
             *(System.Int32*) b = (System.Int32) pData + 16;
             pData->nDataLength = nLength;
@@ -129,7 +129,7 @@ partial class Module {
             }
 
             // CSimpleStringT::operator=(const CSimpleStringT&)
-            public static unsafe ATL.CSimpleString* lw(ATL.CSimpleString* b, ATL.CSimpleString* strSrc)
+            public static unsafe ATL.CSimpleString* AssignSimpleString(ATL.CSimpleString* b, ATL.CSimpleString* strSrc)
             {	ATL.CStringData* pSrcData;
             ATL.CStringData* pOldData;
 
@@ -137,11 +137,11 @@ partial class Module {
             pOldData = (ATL.CStringData*) (*(System.Int32*) b - 16);
             if (pSrcData != pOldData)
             {	if ((pOldData->nRefs < 0) || (pSrcData->pStringMgr != pOldData->pStringMgr))
-            {	lc(b, (ushort*) *(System.Int32*) strSrc, pSrcData->nDataLength);
+            {	SetString(b, (ushort*) *(System.Int32*) strSrc, pSrcData->nDataLength);
             }
             else
-            {	pSrcData = lm(pSrcData);
-            ln(pOldData);
+            {	pSrcData = CloneData(pSrcData);
+            ReleaseData(pOldData);
             *(System.Int32*) b = (System.Int32) pSrcData + 16;
             }
             }
@@ -149,17 +149,17 @@ partial class Module {
             }
 
             // CStringT::LoadStringW(hInstance, nID)
-            public static unsafe int ls(ATL.CString* b, HINSTANCE__* hInstance, uint nID)
+            public static unsafe int LoadString(ATL.CString* b, HINSTANCE__* hInstance, uint nID)
             {	ATL.ATLSTRINGRESOURCEIMAGE* pImage;
             ushort* pszBuffer;
             int nLength;
 
-            pImage = lt(hInstance, nID);
+            pImage = GetStringResourceImage(hInstance, nID);
             if (pImage == null)
             {	return 0;
             }
             nLength = pImage->nLength;
-            pszBuffer = le((ATL.CSimpleString*) b, nLength);
+            pszBuffer = PrepareWrite((ATL.CSimpleString*) b, nLength);
             memcpy(pszBuffer, pImage + 1, (uint) nLength * 2);
             ((ATL.CStringData*) (*(System.Int32*) b - 16))->nDataLength = nLength;
             pszBuffer[nLength] = 0;
@@ -167,7 +167,7 @@ partial class Module {
             }
 
             // AtlGetStringResourceImage(hInstance, hResource, id)
-            public static unsafe ATL.ATLSTRINGRESOURCEIMAGE* lu(HINSTANCE__* hInstance, HRSRC__* hResource, uint id)
+            public static unsafe ATL.ATLSTRINGRESOURCEIMAGE* GetStringResourceImage(HINSTANCE__* hInstance, HRSRC__* hResource, uint id)
             {	void* hGlobal;
             ATL.ATLSTRINGRESOURCEIMAGE* pImage;
             ATL.ATLSTRINGRESOURCEIMAGE* pImageEnd;
@@ -194,16 +194,16 @@ partial class Module {
             }
 
             // CSimpleStringT::Truncate
-            public static unsafe void sz(ATL.CSimpleString* b, int nNewLength)
+            public static unsafe void Truncate(ATL.CSimpleString* b, int nNewLength)
             {	ushort* pszBuffer;
 
-            pszBuffer = le(b, nNewLength);
+            pszBuffer = PrepareWrite(b, nNewLength);
             ((ATL.CStringData*) (*(System.Int32*) b - 16))->nDataLength = nNewLength;
             pszBuffer[nNewLength] = 0;
             }
 
             // CSimpleStringT::Append(pszSrc, nLength)
-            public static unsafe void tb(ATL.CSimpleString* b, ushort* pszSrc, int nLength)
+            public static unsafe void Append(ATL.CSimpleString* b, ushort* pszSrc, int nLength)
             {	long nOffset;
             int nOldLength;
             int nNewLength;
@@ -212,7 +212,7 @@ partial class Module {
             nOffset = pszSrc - (ushort*) *(System.Int32*) b;
             nOldLength = ((ATL.CStringData*) (*(System.Int32*) b - 16))->nDataLength;
             nNewLength = nOldLength + nLength;
-            pszBuffer = le(b, nNewLength);
+            pszBuffer = PrepareWrite(b, nNewLength);
             if ((ulong) nOffset <= (ulong) nOldLength)
             {	pszSrc = pszBuffer + nOffset;
             }
@@ -222,8 +222,8 @@ partial class Module {
             }
 
             // CStrCategorizer::~CStrCategorizer: its CArray<CString> of category names (cf at +4)
-            public static unsafe void za(CStrCategorizer* b)
+            public static unsafe void DestroyStrCategorizer(CStrCategorizer* b)
             {
-            zg((StringArray*) ((byte*) b + 4), 0, -1);
+            ArraySetSize((StringArray*) ((byte*) b + 4), 0, -1);
             }
 }

@@ -6,7 +6,7 @@ partial class Module {
             System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
             System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
         [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-        public static extern unsafe void zl(
+        public static extern unsafe void DataSourceCacheGlobalData(
             COleDataSource* p0, 
             ushort p1, 
             void* p2, 
@@ -74,7 +74,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int zm(
+            public static extern unsafe int DataObjectGetData(
                 COleDataObject* p0, 
                 ushort p1, 
                 tagSTGMEDIUM* p2, 
@@ -91,7 +91,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int zn(
+            public static extern unsafe int DataObjectIsDataAvailable(
                 COleDataObject* p0, 
                 ushort p1, 
                 tagFORMATETC* p2);
@@ -110,28 +110,28 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void zo(
+            public static extern unsafe void DestroySharedFile(
                 CSharedFile* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void zp(
+            public static extern unsafe void DestroyArchive(
                 CArchive* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void* zq(
+            public static extern unsafe void* SharedFileDetach(
                 CSharedFile* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void zr(
+            public static extern unsafe void ArchiveClose(
                 CArchive* p0);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
@@ -143,7 +143,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void zs(
+            public static extern unsafe void ArchiveWrite(
                 CArchive* p0, 
                 void* p1, 
                 uint p2);
@@ -153,7 +153,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CArchive* zt(
+            public static extern unsafe CArchive* ConstructArchive(
                 CArchive* p0, 
                 CFile* p1, 
                 uint p2, 
@@ -165,7 +165,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CSharedFile* zu(
+            public static extern unsafe CSharedFile* ConstructSharedFile(
                 CSharedFile* p0, 
                 uint p1, 
                 uint p2);
@@ -174,7 +174,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void zv(
+            public static extern unsafe void DataSourceSetClipboard(
                 COleDataSource* p0);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
@@ -186,7 +186,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void zw(
+            public static extern unsafe void DataSourceCacheData(
                 COleDataSource* p0, 
                 ushort p1, 
                 tagSTGMEDIUM* p2, 
@@ -234,18 +234,18 @@ partial class Module {
                 HRSRC__* p1);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void zx(
+            public static unsafe void DestroyListItem(
                 CListItem* p0)
             { }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int zy(
+            public static unsafe int ListItemGetIndex(
                 CListItem* p0)
             { return *(System.Int32*)((System.Int32) p0 + 4); }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe CListItem* zz(
+            public static unsafe CListItem* ConstructListItem(
                 CListItem* p0, 
                 CFolderList* p1, 
                 int p2)
@@ -261,30 +261,30 @@ partial class Module {
                 ushort* p2);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int aaa(
+            public static unsafe int ListItemGetIconIndex(
                 CListItem* p0)
             {	tagLVITEMW* lvi;
             int nImage;
-            lvi = ItemStruct(zy(p0), 2, 0);
-            xo((CListCtrl*) *(System.Int32*) p0, lvi);
+            lvi = ItemStruct(ListItemGetIndex(p0), 2, 0);
+            GetItem((CListCtrl*) *(System.Int32*) p0, lvi);
             nImage = *(System.Int32*)((System.Int32) lvi + 28);
             free(lvi);
             return nImage;
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void aab(
+            public static unsafe void ListItemSetIconIndex(
                 CListItem* p0, 
                 int p1)
             {	tagLVITEMW* lvi;
-            lvi = ItemStruct(zy(p0), 2, 0);
+            lvi = ItemStruct(ListItemGetIndex(p0), 2, 0);
             *(System.Int32*)((System.Int32) lvi + 28) = p1;
-            xn((CListCtrl*) *(System.Int32*) p0, lvi);
+            SetItem((CListCtrl*) *(System.Int32*) p0, lvi);
             free(lvi);
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int aac(
+            public static unsafe int ListItemGetAttributes(
                 CListItem* p0, 
                 int p1)
             {	_SHFILEINFOW* sfi;
@@ -298,29 +298,29 @@ partial class Module {
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static unsafe bool aad(
+            public static unsafe bool ListItemGetSelected(
                 CListItem* p0)
-            { return vw((CListCtrl*) *(System.Int32*) p0, zy(p0), 2) != 0; }
+            { return GetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), 2) != 0; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void aae(
+            public static unsafe void ListItemSetSelected(
                 CListItem* p0, 
                 bool p1)
-            { abl((CListCtrl*) *(System.Int32*) p0, zy(p0), p1 ? 2u : 0u, 2); }
+            { SetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), p1 ? 2u : 0u, 2); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int aaf(
+            public static unsafe int ListItemGetOverlayIndex(
                 CListItem* p0)
-            { return (int) (vw((CListCtrl*) *(System.Int32*) p0, zy(p0), 0xF00) >> 8); }
+            { return (int) (GetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), 0xF00) >> 8); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void aag(
+            public static unsafe void ListItemSetOverlayIndex(
                 CListItem* p0, 
                 int p1)
-            { abl((CListCtrl*) *(System.Int32*) p0, zy(p0), (uint) p1 << 8, 0xF00); }
+            { SetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), (uint) p1 << 8, 0xF00); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void aah(
+            public static unsafe void ListItemSetColumnText(
                 CListItem* p0, 
                 ushort* p1, 
                 int p2, 
@@ -328,75 +328,75 @@ partial class Module {
             {	tagLVITEMW* lvi;
             ATL.CString* str;
             str = LowString(p3);
-            lvi = ItemStruct(zy(p0), 1, FindColumn((CFolderList*) *(System.Int32*) p0, p1, p2));
-            *(System.Int32*)((System.Int32) lvi + 20) = (System.Int32) ly((ATL.CSimpleString*) str);
-            SendMessageW((HWND__*) *(System.Int32*)(*(System.Int32*) p0 + 28), 4212, (uint) zy(p0), (int) lvi);
+            lvi = ItemStruct(ListItemGetIndex(p0), 1, FindColumn((CFolderList*) *(System.Int32*) p0, p1, p2));
+            *(System.Int32*)((System.Int32) lvi + 20) = (System.Int32) GetStringPointer((ATL.CSimpleString*) str);
+            SendMessageW((HWND__*) *(System.Int32*)(*(System.Int32*) p0 + 28), 4212, (uint) ListItemGetIndex(p0), (int) lvi);
             free(lvi);
             FreeString(str);
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int aai(
+            public static unsafe int ListItemGetPIDL(
                 CListItem* p0)
             {	LVITEMDATA* data;
-            data = ItemDataOf((CFolderList*) *(System.Int32*) p0, zy(p0));
+            data = ItemDataOf((CFolderList*) *(System.Int32*) p0, ListItemGetIndex(p0));
             return (data == null) ? 0 : *(System.Int32*)((System.Int32) data + 4);
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void aaj(
+            public static unsafe void ListItemSetDisplayName(
                 CListItem* p0, 
                 ushort* p1)
-            { aah(p0, null, 0, p1); }
+            { ListItemSetColumnText(p0, null, 0, p1); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void aak(
+            public static unsafe void ListItemSetFocused(
                 CListItem* p0, 
                 bool p1)
-            { abl((CListCtrl*) *(System.Int32*) p0, zy(p0), p1 ? 1u : 0u, 1); }
+            { SetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), p1 ? 1u : 0u, 1); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static unsafe bool aal(
+            public static unsafe bool ListItemGetFocused(
                 CListItem* p0)
-            { return vw((CListCtrl*) *(System.Int32*) p0, zy(p0), 1) != 0; }
+            { return GetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), 1) != 0; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void aam(
+            public static unsafe void ListItemEditLabel(
                 CListItem* p0)
-            { SendMessageW((HWND__*) *(System.Int32*)(*(System.Int32*) p0 + 28), 4214, (uint) zy(p0), 0); }
+            { SendMessageW((HWND__*) *(System.Int32*)(*(System.Int32*) p0 + 28), 4214, (uint) ListItemGetIndex(p0), 0); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void aan(
+            public static unsafe void ListItemSetCut(
                 CListItem* p0, 
                 int p1)
-            { abl((CListCtrl*) *(System.Int32*) p0, zy(p0), (p1 != 0) ? 4u : 0u, 4); }
+            { SetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), (p1 != 0) ? 4u : 0u, 4); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int aao(
+            public static unsafe int ListItemGetCut(
                 CListItem* p0)
-            { return (vw((CListCtrl*) *(System.Int32*) p0, zy(p0), 4) != 0) ? 1 : 0; }
+            { return (GetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), 4) != 0) ? 1 : 0; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void aap(
+            public static unsafe void ListItemSetChecked(
                 CListItem* p0, 
                 bool p1)
-            { acr((CListCtrl*) *(System.Int32*) p0, zy(p0), p1 ? 1 : 0); }
+            { SetCheck((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), p1 ? 1 : 0); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static unsafe bool aaq(
+            public static unsafe bool ListItemGetChecked(
                 CListItem* p0)
-            { return (vw((CListCtrl*) *(System.Int32*) p0, zy(p0), 0xF000) >> 12) == 2; }
+            { return (GetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), 0xF000) >> 12) == 2; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static unsafe bool aar(
+            public static unsafe bool ListItemIsFolder(
                 CListItem* p0)
-            { return ni((CFolderList*) *(System.Int32*) p0, (uint) aac(p0, 0x20000000 /*SFGAO_FOLDER*/ | 0x40000000 /*SFGAO_FILESYSTEM*/ | 0x400000 /*SFGAO_STREAM*/)) != 0; }
+            { return IsBrowsableFolder((CFolderList*) *(System.Int32*) p0, (uint) ListItemGetAttributes(p0, 0x20000000 /*SFGAO_FOLDER*/ | 0x40000000 /*SFGAO_FILESYSTEM*/ | 0x400000 /*SFGAO_STREAM*/)) != 0; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int InterlockedIncrement(
@@ -404,15 +404,15 @@ partial class Module {
             { return Kernel32.InterlockedIncrement(p0); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void aas(
+            public static unsafe void ListItemSetDropHighlighted(
                 CListItem* p0, 
                 int p1)
-            { abl((CListCtrl*) *(System.Int32*) p0, zy(p0), (p1 != 0) ? 8u : 0u, 8); }
+            { SetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), (p1 != 0) ? 8u : 0u, 8); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void aat(
+            public static unsafe void ListItemUpdate(
                 CListItem* p0)
-            { xl((CListCtrl*) *(System.Int32*) p0, zy(p0)); }
+            { Update((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0)); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int InterlockedDecrement(
@@ -420,26 +420,26 @@ partial class Module {
             { return Kernel32.InterlockedDecrement(p0); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void aau(
+            public static unsafe void ListItemRemove(
                 CListItem* p0)
-            { vr((CListCtrl*) *(System.Int32*) p0, zy(p0)); }
+            { DeleteItem((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0)); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static unsafe bool aav(
+            public static unsafe bool ListItemEnsureVisible(
                 CListItem* p0, 
                 int p1)
-            { return xp((CListCtrl*) *(System.Int32*) p0, zy(p0), p1) != 0; }
+            { return EnsureVisible((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), p1) != 0; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe HICON__* aaw(
+            public static unsafe HICON__* ListItemGetIcon(
                 CListItem* p0, 
                 int p1)
             {	CFolderList* b;
             b = (CFolderList*) *(System.Int32*) p0;
             return ImageList_GetIcon((_IMAGELIST*) ((p1 == 0) ? b->m_normalImageList.ImageList : (p1 == 1) ? b->m_smallImageList.ImageList :
-            b->m_thumbnailImageList.ImageList), aaa(p0), 0);
+            b->m_thumbnailImageList.ImageList), ListItemGetIconIndex(p0), 0);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -464,51 +464,51 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint aax(
+            public static extern unsafe uint GetItemData(
                 CListCtrl* p0, 
                 int p1);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe ATL.CString* aay(
+            public static unsafe ATL.CString* ListItemGetDisplayName(
                 CListItem* p0, 
                 ATL.CString* p1)
             {
-            lo(p1);
-            return lv(p1, ItemText(p0, 0));
+            ConstructString(p1);
+            return AssignString(p1, ItemText(p0, 0));
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe ATL.CString* aaz(
+            public static unsafe ATL.CString* ListItemGetPath(
                 CListItem* p0, 
                 ATL.CString* p1)
             {	LVITEMDATA* data;
             ushort* path;
             path = (ushort*) malloc(520);
             *path = 0;
-            data = ItemDataOf((CFolderList*) *(System.Int32*) p0, zy(p0));
+            data = ItemDataOf((CFolderList*) *(System.Int32*) p0, ListItemGetIndex(p0));
             if ((data != null) && (*(System.Int32*)((System.Int32) data + 4) != 0))
             {	SHGetPathFromIDListW((_ITEMIDLIST*) *(System.Int32*)((System.Int32) data + 4), path);
             }
-            lo(p1);
-            lv(p1, path);
+            ConstructString(p1);
+            AssignString(p1, path);
             free(path);
             return p1;
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe ATL.CString* aba(
+            public static unsafe ATL.CString* ListItemGetTypeName(
                 CListItem* p0, 
                 ATL.CString* p1)
             {	_SHFILEINFOW* sfi;
             sfi = ItemFileInfo(p0, 0x400 /*SHGFI_TYPENAME*/, 0);
-            lo(p1);
-            lv(p1, (ushort*) ((System.Int32) sfi + 532));
+            ConstructString(p1);
+            AssignString(p1, (ushort*) ((System.Int32) sfi + 532));
             free(sfi);
             return p1;
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe ushort* abb(
+            public static unsafe ushort* ListItemGetColumnText(
                 CListItem* p0, 
                 ushort* p1, 
                 int p2)
@@ -518,21 +518,21 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void abc(
+            public static extern unsafe void DestroyCmdTarget(
                 CCmdTarget* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void abd(
+            public static extern unsafe void DestroyFVDropSource(
                 CFVDropSource* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int abe(
+            public static extern unsafe int FVDropSourceQueryContinueDrag(
                 CFVDropSource* p0, 
                 int p1, 
                 uint p2);
@@ -542,7 +542,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CFVDropSource* abf(
+            public static extern unsafe CFVDropSource* ConstructFVDropSource(
                 CFVDropSource* p0);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
@@ -551,7 +551,7 @@ partial class Module {
             { Crt.delete(p0); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void abg(
+            public static unsafe void DeleteArray(
                 void* p0)
             { Crt.DeleteArray(p0); }
 
@@ -567,7 +567,7 @@ partial class Module {
                 void** p4);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void* abh(
+            public static unsafe void* NewArray(
                 uint p0)
             { return Crt.NewArray(p0); }
 
@@ -625,7 +625,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe IUnknown* abi(
+            public static extern unsafe IUnknown* CmdTargetGetInterface(
                 CCmdTarget* p0, 
                 void* p1);
 
@@ -642,18 +642,18 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe COleDropTarget* abj(
+            public static extern unsafe COleDropTarget* ConstructDropTarget(
                 COleDropTarget* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void abk(
+            public static extern unsafe void DestroyDropTarget(
                 COleDropTarget* p0);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int abl(
+            public static unsafe int SetItemState(
                 CListCtrl* p0, 
                 int p1, 
                 uint p2, 
@@ -672,7 +672,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int wg(
+            public static extern unsafe int HitTest(
                 CListCtrl* p0, 
                 CPoint p1, 
                 uint* p2);
@@ -737,7 +737,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int abm(
+            public static extern unsafe int WndEnableWindow(
                 CWnd* p0, 
                 int p1);
 
@@ -745,7 +745,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int abn(
+            public static extern unsafe int SubclassDlgItem(
                 CWnd* p0, 
                 uint p1, 
                 CWnd* p2);
@@ -754,7 +754,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int abo(
+            public static extern unsafe int DialogOnInitDialog(
                 CDialog* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -762,7 +762,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CDialog* abp(
+            public static extern unsafe CDialog* ConstructDialog(
                 CDialog* p0, 
                 uint p1, 
                 CWnd* p2);
@@ -779,7 +779,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void abq(
+            public static extern unsafe void DestroyDialog(
                 CDialog* p0);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
@@ -902,12 +902,12 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int abr(
+            public static extern unsafe int WndPreCreateWindow(
                 CWnd* p0, 
                 tagCREATESTRUCTW* p1);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void** abs(
+            public static unsafe void** MapPtrToPtrIndex(
                 CMapPtrToPtr* p0, 
                 void* p1)
             { return Mfc.MapSlot(p0, p1); }
@@ -916,7 +916,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void** abt(
+            public static extern unsafe void** MapStringToPtrIndex(
                 CMapStringToPtr* p0, 
                 ushort* p1);
 
@@ -929,7 +929,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int abu(
+            public static extern unsafe int MapStringToPtrLookup(
                 CMapStringToPtr* p0, 
                 ushort* p1, 
                 void** p2);
@@ -954,14 +954,14 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void abv(
+            public static extern unsafe void DestroyWnd(
                 CWnd* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe HWND__* abw(
+            public static extern unsafe HWND__* UnsubclassWindow(
                 CWnd* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -974,7 +974,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int abx(
+            public static extern unsafe int DeleteGdiObject(
                 CGdiObject* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -988,7 +988,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aby(
+            public static extern unsafe int AttachGdiObject(
                 CGdiObject* p0, 
                 void* p1);
 
@@ -1015,7 +1015,7 @@ partial class Module {
                 int p2);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int abz(
+            public static unsafe int WndSetWindowPos(
                 CWnd* p0, 
                 CWnd* p1, 
                 int p2, 
@@ -1023,10 +1023,10 @@ partial class Module {
                 int p4, 
                 int p5, 
                 uint p6)
-            { return User32.SetWindowPos((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), yo(p1), p2, p3, p4, p5, p6); }
+            { return User32.SetWindowPos((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), WndGetSafeHwnd(p1), p2, p3, p4, p5, p6); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int aca(
+            public static unsafe int WndModifyStyleEx(
                 CWnd* p0, 
                 uint p1, 
                 uint p2, 
@@ -1034,7 +1034,7 @@ partial class Module {
             { return AfxModifyStyle((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), -20, p1, p2); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int acb(
+            public static unsafe int WndModifyStyle(
                 CWnd* p0, 
                 uint p1, 
                 uint p2, 
@@ -1052,7 +1052,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int acc(
+            public static extern unsafe int DCAttach(
                 CDC* p0, 
                 HDC__* p1);
 
@@ -1060,7 +1060,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CGdiObject* acd(
+            public static extern unsafe CGdiObject* DCSelectGdiObject(
                 HDC__* p0, 
                 void* p1);
 
@@ -1122,7 +1122,7 @@ partial class Module {
             { return User32.SendMessageW(p0, p1, p2, p3); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int ace(
+            public static unsafe int MapPtrToPtrLookup(
                 CMapPtrToPtr* p0, 
                 void* p1, 
                 void** p2)
@@ -1166,7 +1166,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CDC* acf(
+            public static extern unsafe CDC* DCFromHandle(
                 HDC__* p0);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
@@ -1207,14 +1207,14 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int acg(
+            public static extern unsafe int WndDefault(
                 CWnd* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void ach(
+            public static extern unsafe void PlexFreeDataChain(
                 CPlex* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -1229,14 +1229,14 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aci(
+            public static extern unsafe void CmdTargetBeginWaitCursor(
                 CCmdTarget* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void acj(
+            public static extern unsafe void CmdTargetEndWaitCursor(
                 CCmdTarget* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -1244,21 +1244,21 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CWnd* ack(
+            public static extern unsafe CWnd* ConstructWnd(
                 CWnd* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void acl(
+            public static extern unsafe void DestroyListCtrl(
                 CListCtrl* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int xn(
+            public static extern unsafe int SetItem(
                 CListCtrl* p0, 
                 int p1, 
                 int p2, 
@@ -1273,7 +1273,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CWnd* acm(
+            public static extern unsafe CWnd* WndFromHandle(
                 HWND__* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -1319,7 +1319,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void acn(
+            public static extern unsafe void DataObjectRelease(
                 COleDataObject* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -1350,12 +1350,12 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aco(
+            public static extern unsafe void WndSetWindowText(
                 CWnd* p0, 
                 ushort* p1);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe CHeaderCtrl* acp(
+            public static unsafe CHeaderCtrl* GetHeaderCtrl(
                 CListCtrl* p0)
             { return (CHeaderCtrl*) Mfc.WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), 4127, 0, 0)); }
 
@@ -1418,35 +1418,35 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CWnd* acq(
+            public static extern unsafe CWnd* WndGetParent(
                 CWnd* p0);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int acr(
+            public static unsafe int SetCheck(
                 CListCtrl* p0, 
                 int p1, 
                 int p2)
-            { return abl(p0, p1, (uint) ((p2 != 0) ? 2 : 1) << 12, 0xF000); }
+            { return SetItemState(p0, p1, (uint) ((p2 != 0) ? 2 : 1) << 12, 0xF000); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void acs(
+            public static extern unsafe void DestroyWindowDC(
                 CWindowDC* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void act(
+            public static extern unsafe void DestroyDC(
                 CDC* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void* acu(
+            public static extern unsafe void* GdiObjectDetach(
                 CGdiObject* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -1478,7 +1478,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CBrush* acv(
+            public static extern unsafe CBrush* ConstructBrush(
                 CBrush* p0, 
                 uint p1);
 
@@ -1486,7 +1486,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void acw(
+            public static extern unsafe void DCFillSolidRect(
                 CDC* p0, 
                 int p1, 
                 int p2, 
@@ -1498,7 +1498,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int acx(
+            public static extern unsafe int DCSetStretchBltMode(
                 CDC* p0, 
                 int p1);
 
@@ -1507,7 +1507,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CDC* acy(
+            public static extern unsafe CDC* ConstructDC(
                 CDC* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -1515,7 +1515,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CWindowDC* acz(
+            public static extern unsafe CWindowDC* ConstructWindowDC(
                 CWindowDC* p0, 
                 CWnd* p1);
 
@@ -1535,7 +1535,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ada(
+            public static extern unsafe int GetColumnOrderArray(
                 CListCtrl* p0, 
                 int* p1, 
                 int p2);
@@ -1544,7 +1544,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int adb(
+            public static extern unsafe int SetColumnOrderArray(
                 CListCtrl* p0, 
                 int p1, 
                 int* p2);
@@ -1576,13 +1576,13 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CPlex* adc(
+            public static extern unsafe CPlex* PlexCreate(
                 CPlex** p0, 
                 uint p1, 
                 uint p2);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe CImageList* ade(
+            public static unsafe CImageList* ImageListFromHandle(
                 _IMAGELIST* p0)
             { return Mfc.ImageListFromHandle(p0); }
 
@@ -1590,7 +1590,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void adf(
+            public static extern unsafe void CmdTargetOnFinalRelease(
                 CCmdTarget* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -1598,21 +1598,21 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe COleDataSource* adg(
+            public static extern unsafe COleDataSource* ConstructOleDataSource(
                 COleDataSource* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void adh(
+            public static extern unsafe void DestroyOleDataSource(
                 COleDataSource* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint adi(
+            public static extern unsafe uint DataSourceDoDragDrop(
                 COleDataSource* p0, 
                 uint p1, 
                 tagRECT* p2, 
@@ -1622,7 +1622,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint adj(
+            public static extern unsafe uint CmdTargetInternalRelease(
                 CCmdTarget* p0);
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
@@ -1670,7 +1670,7 @@ partial class Module {
             { return Crt.memset(p0, p1, p2); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int adk(
+            public static unsafe int ImageListCreate(
                 CImageList* p0, 
                 int p1, 
                 int p2, 
@@ -1680,7 +1680,7 @@ partial class Module {
             { return ((*(System.Int32*)((System.Int32) p0 + 4) = (System.Int32) Comctl32.ImageList_Create(p1, p2, p3, p4, p5)) != 0) ? 1 : 0; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int adl(
+            public static unsafe int ImageListDeleteImageList(
                 CImageList* p0)
             { _IMAGELIST* h = (_IMAGELIST*) *(System.Int32*)((System.Int32) p0 + 4); *(System.Int32*)((System.Int32) p0 + 4) = 0; return (h == null) ? 0 : Comctl32.ImageList_Destroy(h); }
 
@@ -1699,10 +1699,10 @@ partial class Module {
             b = (CFolderList*) p2;
             nShellCol = 0;
             if (b->m_sortColumnIndex < *(System.Int32*)((System.Int32) b + 364))
-            {	nShellCol = tf(&b->m_columns, b->m_sortColumnIndex)->m_shellColumn;
+            {	nShellCol = ArrayElementAt(&b->m_columns, b->m_sortColumnIndex)->m_shellColumn;
             }
             if (nShellCol < 0)
-            {	result = mp(&b->m_thisPointerHolder).FireCompareItemsInt(p0, p1);
+            {	result = GetFileView(&b->m_thisPointerHolder).FireCompareItemsInt(p0, p1);
             }
             else
             {	SHGetDesktopFolder(&psf);
@@ -1717,14 +1717,14 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint adm(
+            public static extern unsafe uint ArchiveReadCount(
                 CArchive* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void adn(
+            public static extern unsafe void ArchiveWriteCount(
                 CArchive* p0, 
                 uint p1);
 
@@ -1732,7 +1732,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint ado(
+            public static extern unsafe uint ArchiveRead(
                 CArchive* p0, 
                 void* p1, 
                 uint p2);
@@ -1748,7 +1748,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe ATL.CString* adp(
+            public static extern unsafe ATL.CString* GetItemText(
                 CListCtrl* p0, 
                 ATL.CString* p1, 
                 int p2, 
@@ -1792,21 +1792,21 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void adq(
+            public static extern unsafe void DestroyMapStringToPtr(
                 CMapStringToPtr* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void adr(
+            public static extern unsafe void DestroyImageList(
                 CImageList* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void ads(
+            public static extern unsafe void DestroyMapPtrToPtr(
                 CMapPtrToPtr* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -1827,7 +1827,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int adu(
+            public static extern unsafe int ImageListAttach(
                 CImageList* p0, 
                 _IMAGELIST* p1);
 
@@ -1861,7 +1861,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CMapPtrToPtr* adv(
+            public static extern unsafe CMapPtrToPtr* ConstructMapPtrToPtr(
                 CMapPtrToPtr* p0, 
                 int p1);
 
@@ -1870,7 +1870,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CImageList* adw(
+            public static extern unsafe CImageList* ConstructImageList(
                 CImageList* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -1878,7 +1878,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CMapStringToPtr* adx(
+            public static extern unsafe CMapStringToPtr* ConstructMapStringToPtr(
                 CMapStringToPtr* p0, 
                 int p1);
 
@@ -2012,7 +2012,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int ady(
+            public static extern unsafe int ListCtrlInsertColumn(
                 CListCtrl* p0, 
                 int p1, 
                 ushort* p2, 
@@ -2027,7 +2027,7 @@ partial class Module {
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe void adz(
+            public static unsafe void MapPtrToPtrRemoveAll(
                 CMapPtrToPtr* p0)
             { Mfc.MapRemoveAll(p0); }
 
@@ -2123,7 +2123,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aea(
+            public static extern unsafe int SetItemText(
                 CListCtrl* p0, 
                 int p1, 
                 int p2, 
@@ -2149,7 +2149,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aeb(
+            public static extern unsafe int GetItemRect(
                 CListCtrl* p0, 
                 int p1, 
                 tagRECT* p2, 
@@ -2207,7 +2207,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aec(
+            public static extern unsafe void DataObjectAttach(
                 COleDataObject* p0, 
                 IDataObject* p1, 
                 int p2);
@@ -2217,7 +2217,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe COleDataObject* aed(
+            public static extern unsafe COleDataObject* ConstructOleDataObject(
                 COleDataObject* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -2270,7 +2270,7 @@ partial class Module {
             { return User32.GetWindowLongW(p0, p1); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int aee(
+            public static unsafe int WndSubclassWindow(
                 CWnd* p0, 
                 HWND__* p1)
             { return Mfc.SubclassWindow(p0, p1); }
@@ -2403,7 +2403,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CFont* ux(
+            public static extern unsafe CFont* DCSelectObject(
                 CDC* p0, 
                 CFont* p1);
 
@@ -2421,7 +2421,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aef(
+            public static extern unsafe int WndWindowProc(
                 CWnd* p0, 
                 uint p1, 
                 uint p2, 
@@ -2564,7 +2564,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aeg(
+            public static extern unsafe int WndGetWindowText(
                 CWnd* p0, 
                 ushort* p1, 
                 int p2);
@@ -2573,14 +2573,14 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CGdiObject* aeh(
+            public static extern unsafe CGdiObject* GdiObjectFromHandle(
                 void* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aei(
+            public static extern unsafe void DestroyStatic(
                 CStatic* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -2594,7 +2594,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aej(
+            public static extern unsafe int DCSetBkMode(
                 CDC* p0, 
                 int p1);
 
@@ -2624,21 +2624,21 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint aek(
+            public static extern unsafe uint CmdTargetExternalAddRef(
                 CCmdTarget* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint ael(
+            public static extern unsafe uint CmdTargetExternalRelease(
                 CCmdTarget* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe uint aem(
+            public static extern unsafe uint CmdTargetExternalQueryInterface(
                 CCmdTarget* p0, 
                 void* p1, 
                 void** p2);
@@ -2647,21 +2647,21 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe AFX_MSGMAP* aen(
+            public static extern unsafe AFX_MSGMAP* RegDlgGetMessageMap(
                 CRegDlg* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aeo(
+            public static extern unsafe int RegDlgOnInitDialog(
                 CRegDlg* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aep(
+            public static extern unsafe void RegDlgDoDataExchange(
                 CRegDlg* p0, 
                 CDataExchange* p1);
 
@@ -2669,7 +2669,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aeq(
+            public static extern unsafe void DestroyRegDlg(
                 CRegDlg* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -2677,7 +2677,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CRegDlg* aer(
+            public static extern unsafe CRegDlg* ConstructRegDlg(
                 CRegDlg* p0, 
                 CWnd* p1);
 
@@ -2750,7 +2750,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe AFX_MSGMAP* aes(
+            public static extern unsafe AFX_MSGMAP* AppGetMessageMap(
                 CfileviewApp* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -2758,33 +2758,33 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CfileviewApp* aet(
+            public static extern unsafe CfileviewApp* ConstructApp(
                 CfileviewApp* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void aeu(
+            public static extern unsafe void DestroyApp(
                 CfileviewApp* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aev(
+            public static extern unsafe int AppInitInstance(
                 CfileviewApp* p0);
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe int aew(
+            public static extern unsafe int AppExitInstance(
                 CfileviewApp* p0);
 
             // CListCtrl::SetBkImage(pszUrl, fTile, xOffsetPercent, yOffsetPercent): LVBKIMAGEW and a copy of the URL in low memory
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int aex(
+            public static unsafe int SetBkImage(
                 CListCtrl* p0, 
                 ushort* p1, 
                 int p2, 
@@ -2808,7 +2808,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe CSize* aey(
+            public static extern unsafe CSize* SetIconSpacing(
                 CListCtrl* p0, 
                 CSize* p1, 
                 int p2, 
@@ -2818,7 +2818,7 @@ partial class Module {
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
                 System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static extern unsafe void* aez(
+            public static extern unsafe void* AppGetResource(
                 CfileviewApp* p0, 
                 uint p1);
 
@@ -2938,7 +2938,7 @@ partial class Module {
                 int p2);
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ObjectRoot* la(ObjectRoot* b, object t)
+            public static unsafe ObjectRoot* SetRootTarget(ObjectRoot* b, object t)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp = new IntPtr(
             *(System.Int32*)((System.Int32) b));
@@ -2947,7 +2947,7 @@ partial class Module {
             return b;
             }
 
-            public static unsafe object lb(ObjectRoot* b)
+            public static unsafe object GetRootTarget(ObjectRoot* b)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp = new IntPtr(
             *(System.Int32*)((System.Int32) b));
@@ -2955,17 +2955,17 @@ partial class Module {
             return th.Target;
             }
 
-            public static unsafe ushort* le(ATL.CSimpleString* b, int nLength)
+            public static unsafe ushort* PrepareWrite(ATL.CSimpleString* b, int nLength)
             {	ATL.CStringData* psd;
             psd = (ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16);
             if (((1 - *(System.Int32*)((System.Int32) (System.Int32) psd + 12)) |
             (*(System.Int32*)((System.Int32) (System.Int32) psd + 8) - nLength)) < 0)
-            {	lf(b, nLength);
+            {	PrepareWrite2(b, nLength);
             }
             return (ushort*) *(System.Int32*)((System.Int32) b);
             }
 
-            public static unsafe void lf(ATL.CSimpleString* b, int nLength)
+            public static unsafe void PrepareWrite2(ATL.CSimpleString* b, int nLength)
             {	int nNewLength;
             ATL.CStringData* pOldData;
             int nLen;
@@ -2994,19 +2994,19 @@ partial class Module {
             {
             nNewLength = nLength;
             }
-            lk(b, nNewLength);
+            Reallocate(b, nNewLength);
             }
             return;
             }
-            lg(b, nLength);
+            Fork(b, nLength);
             }
 
-            public static void lh()
+            public static void ThrowOutOfMemory()
             {
-            lj(-(2147024882));
+            ThrowHResult(-(2147024882));
             }
 
-            public static void lj(int hr)
+            public static void ThrowHResult(int hr)
             {	if (hr == -2147024882)
             {
             AfxThrowMemoryException();
@@ -3020,52 +3020,52 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CString* lo(ATL.CString* b, ATL.CString* strSrc)
+            public static unsafe ATL.CString* ConstructString(ATL.CString* b, ATL.CString* strSrc)
             {
-            lp((ATL.CSimpleString*) b, (ATL.CSimpleString*) strSrc);
+            ConstructSimpleString((ATL.CSimpleString*) b, (ATL.CSimpleString*) strSrc);
             return b;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CSimpleString* lp(ATL.CSimpleString* b, ATL.CSimpleString* strSrc)
+            public static unsafe ATL.CSimpleString* ConstructSimpleString(ATL.CSimpleString* b, ATL.CSimpleString* strSrc)
             {	ATL.CStringData* pSrcData;
             pSrcData = (ATL.CStringData*) (*(System.Int32*)((System.Int32) strSrc) - 16);
             *(System.Int32*)((System.Int32) b) =
-            (System.Int32) ((System.Int32) (System.Int32) lm(pSrcData) + 16);
+            (System.Int32) ((System.Int32) (System.Int32) CloneData(pSrcData) + 16);
             return b;
             }
 
-            public static unsafe void lq(ATL.CSimpleString* b)
+            public static unsafe void DestroySimpleString(ATL.CSimpleString* b)
             {
-            ln((ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16));
+            ReleaseData((ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16));
             }
 
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static unsafe bool lr(ATL.CString* b, void* pv)
+            public static unsafe bool CheckImplicitLoad(ATL.CString* b, void* pv)
             {	bool result;
             result = false;
             if (pv != null)
             {	if (((System.Int32) (System.Int32) pv & -65536) == 0)
             {
-            ls(b, (uint) (System.UInt16) (System.Int32) pv);
+            LoadString(b, (uint) (System.UInt16) (System.Int32) pv);
             result = true;
             }
             }
             return result;
             }
 
-            public static unsafe int ls(ATL.CString* b, uint nID)
+            public static unsafe int LoadString(ATL.CString* b, uint nID)
             {	HINSTANCE__* hInstResource;
             hInstResource = AfxFindStringResourceHandle(nID);
             if (hInstResource == null)
             {
             return 0;
             }
-            return ls(b, hInstResource, nID);
+            return LoadString(b, hInstResource, nID);
             }
 
-            public static unsafe ATL.ATLSTRINGRESOURCEIMAGE* lt(HINSTANCE__* hInstance,
+            public static unsafe ATL.ATLSTRINGRESOURCEIMAGE* GetStringResourceImage(HINSTANCE__* hInstance,
             uint id)
             {	HRSRC__* hrsrc;
             hrsrc = FindResourceW(hInstance, (ushort*) (System.UInt16) (((uint) id >> 4) + 1),
@@ -3074,24 +3074,24 @@ partial class Module {
             {
             return null;
             }
-            return lu(hInstance, hrsrc, id);
+            return GetStringResourceImage(hInstance, hrsrc, id);
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CString* lv(ATL.CString* b, ushort* pszSrc)
+            public static unsafe ATL.CString* AssignString(ATL.CString* b, ushort* pszSrc)
             {
-            lw((ATL.CSimpleString*) b, pszSrc);
+            AssignSimpleString((ATL.CSimpleString*) b, pszSrc);
             return b;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CSimpleString* lw(ATL.CSimpleString* b, ushort* pszSrc)
+            public static unsafe ATL.CSimpleString* AssignSimpleString(ATL.CSimpleString* b, ushort* pszSrc)
             {
-            lc(b, pszSrc, lx(pszSrc));
+            SetString(b, pszSrc, StringLength(pszSrc));
             return b;
             }
 
-            public static unsafe int lx(ushort* psz)
+            public static unsafe int StringLength(ushort* psz)
             {	if (psz == null)
             {
             return 0;
@@ -3099,26 +3099,26 @@ partial class Module {
             return (int) wcslen(psz);
             }
 
-            public static unsafe ushort* ly(ATL.CSimpleString* b)
+            public static unsafe ushort* GetStringPointer(ATL.CSimpleString* b)
             {
             return (ushort*) *(System.Int32*)((System.Int32) b);
             }
 
-            public static unsafe void lz(ATL.CString* b)
+            public static unsafe void ReleaseString(ATL.CString* b)
             {
-            ln((ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16));
+            ReleaseData((ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16));
             }
 
-            public static unsafe void mb(COleDropSource* b)
+            public static unsafe void DestroyOleDropSource(COleDropSource* b)
             {
-            abc((CCmdTarget*) b);
+            DestroyCmdTarget((CCmdTarget*) b);
             }
 
-            public static unsafe void mc(CObject* b, CArchive* ar)
+            public static unsafe void ObjectSerialize(CObject* b, CArchive* ar)
             {
             }
 
-            public static unsafe GalleNia.FileViewControl.FileView mp(FileViewRoot* b)
+            public static unsafe GalleNia.FileViewControl.FileView GetFileView(FileViewRoot* b)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp = new IntPtr(
             *(System.Int32*)((System.Int32) b));
@@ -3126,7 +3126,7 @@ partial class Module {
             return (GalleNia.FileViewControl.FileView) th.Target;
             }
 
-            public static unsafe void mt(CFileAbout* b, CDataExchange* pDX)
+            public static unsafe void FileAboutDoDataExchange(CFileAbout* b, CDataExchange* pDX)
             {
             DDX_Text(pDX, 242, (ATL.CString*) (CFileAbout* )
             ((System.Int32) (System.Int32) b + 464));
@@ -3134,26 +3134,26 @@ partial class Module {
             ((System.Int32) (System.Int32) b + 468));
             }
 
-            public static unsafe void mx(CWnd* b)
+            public static unsafe void EnableWnd(CWnd* b)
             {
             EnableWindow((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 1);
             }
 
-            public static unsafe void my(CWnd* b)
+            public static unsafe void DisableWnd(CWnd* b)
             {
             EnableWindow((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 0);
             }
 
-            public static unsafe void mz(CWnd* b, CDataExchange* pDX)
+            public static unsafe void WndDoDataExchange(CWnd* b, CDataExchange* pDX)
             {
             }
 
-            public static unsafe void nc(COleDataSourceEx* b)
+            public static unsafe void DestroyDataSource(COleDataSourceEx* b)
             {
-            adh((COleDataSource*) b);
+            DestroyOleDataSource((COleDataSource*) b);
             }
 
-            public static unsafe int ni(CFolderList* b, uint attribs)
+            public static unsafe int IsBrowsableFolder(CFolderList* b, uint attribs)
             {	int result;
             if ((attribs & 536870912) == 0)
             {
@@ -3180,25 +3180,25 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe LVITEMDATA* nl(LVITEMDATA* b)
+            public static unsafe LVITEMDATA* ConstructItemData(LVITEMDATA* b)
             {
-            sr((ObjectRoot*) (LVITEMDATA* )((System.Int32) (System.Int32) b + 8));
+            InitRoot((ObjectRoot*) (LVITEMDATA* )((System.Int32) (System.Int32) b + 8));
             return b;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe CustomColInfo* nm(CustomColInfo* b)
+            public static unsafe CustomColInfo* ConstructCustomColInfo(CustomColInfo* b)
             {
-            lo((ATL.CString*) (CustomColInfo* )((System.Int32) (System.Int32) b + 24));
+            ConstructString((ATL.CString*) (CustomColInfo* )((System.Int32) (System.Int32) b + 24));
             return b;
             }
 
-            public static unsafe void nn(CustomColInfo* b)
+            public static unsafe void DestroyCustomColInfo(CustomColInfo* b)
             {
-            lz((ATL.CString*) (CustomColInfo* )((System.Int32) (System.Int32) b + 24));
+            ReleaseString((ATL.CString*) (CustomColInfo* )((System.Int32) (System.Int32) b + 24));
             }
 
-            public static unsafe void np(CFolderList* b)
+            public static unsafe void ShowStartingFolder(CFolderList* b)
             {	_ITEMIDLIST* lpiViewItem;
             int t15;
             t15 = *(System.Int32*)((System.Int32) (System.Int32) b + 336);
@@ -3212,22 +3212,22 @@ partial class Module {
             lpiViewItem = ConcatPidls(null, (_ITEMIDLIST*) *(System.Int32*)((System.Int32) (System.Int32) b
             + 340));
             }
-            nj(b, lpiViewItem, 1);
+            FillList(b, lpiViewItem, 1);
             *(System.SByte*)((System.Int32) (System.Int32) b + 188) = 1;
             }
 
-            public static unsafe void ns(LVITEMDATA* b)
+            public static unsafe void DestroyItemData(LVITEMDATA* b)
             {
-            ss((ObjectRoot*) (LVITEMDATA* )((System.Int32) (System.Int32) b + 8));
+            FreeRoot((ObjectRoot*) (LVITEMDATA* )((System.Int32) (System.Int32) b + 8));
             }
 
-            public static unsafe void od(CFolderList* b)
+            public static unsafe void ResetToDesktop(CFolderList* b)
             {
-            qa(b, 0);
+            SetCurrentPIDL(b, 0);
             return;
             }
 
-            public static unsafe void om(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            public static unsafe void OnItemChanging(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
             {
             if ((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 28) & 8) == 0)
             {
@@ -3236,19 +3236,19 @@ partial class Module {
             if (((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 24) ^
             *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 20)) & 2) != 0)
             {	*pResult =
-            ((mp((FileViewRoot* )((System.Int32) (System.Int32) b + 80)).
+            ((GetFileView((FileViewRoot* )((System.Int32) (System.Int32) b + 80)).
             FireBeforeSelectionChangeInt(*(System.Int32*)((System.Int32) (System.Int32)
             pNMHDR + 12))) ? 1 : 0);
             }
             return;
             }
 
-            public static unsafe int op(CFolderList* b, tagCREATESTRUCTW* cs)
+            public static unsafe int PreCreateWindow(CFolderList* b, tagCREATESTRUCTW* cs)
             {
-            return abr((CWnd*) b, cs);
+            return WndPreCreateWindow((CWnd*) b, cs);
             }
 
-            public static unsafe void oq(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            public static unsafe void OnColumnClick(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
             {
             if (*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16) ==
             *(System.Int32*)((System.Int32) (System.Int32) b + 148))
@@ -3261,46 +3261,46 @@ partial class Module {
             }
             *(System.Int32*)((System.Int32) (System.Int32) b + 148) =
             (System.Int32) (*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16));
-            lw((ATL.CSimpleString*) (CFolderList* )((System.Int32) (System.Int32) b + 704),
+            AssignSimpleString((ATL.CSimpleString*) (CFolderList* )((System.Int32) (System.Int32) b + 704),
             (ATL.CSimpleString*) (*(System.Int32*)((System.Int32) (System.Int32) b + 360) +
             *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16) * 40 + 24));
             if (*(System.Int32*)((System.Int32) (System.Int32) b + 696) != 0)
-            {	nz(b);
+            {	RefreshView(b);
             }
             else
-            {	pn(b);
-            pp(b);
+            {	SetHeaderSortArrow(b);
+            SortItems(b);
             }
             *pResult = 0;
             }
 
-            public static unsafe void os(CFolderList* b, int item)
+            public static unsafe void ToggleItemCheck(CFolderList* b, int item)
             {	int t21;
             t21 = (int) ((uint) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b +
             28), 4140, (System.UInt32) item,
             61440) >> 12);
             if ((t21 != 0) &&
-            !mp((FileViewRoot* )((System.Int32) (System.Int32) b + 80)).FireItemCheckInt(item))
+            !GetFileView((FileViewRoot* )((System.Int32) (System.Int32) b + 80)).FireItemCheckInt(item))
             {	if (t21 == 2)
             {
-            abl((CListCtrl*) b, item, 1u << 12, 61440);
+            SetItemState((CListCtrl*) b, item, 1u << 12, 61440);
             }
             else
             {
-            abl((CListCtrl*) b, item, 2u << 12, 61440);
+            SetItemState((CListCtrl*) b, item, 2u << 12, 61440);
             }
             }
             return;
             }
 
-            public static unsafe void pl(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            public static unsafe void OnItemChanged(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
             {
             if ((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 28) & 8) !=
             0)
             {	if (((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 24) ^
             *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 20)) & 2) != 0)
             {
-            mp((FileViewRoot* )((System.Int32) (System.Int32) b + 80)).
+            GetFileView((FileViewRoot* )((System.Int32) (System.Int32) b + 80)).
             FireAfterSelectionChangeInt(*(System.Int32*)((System.Int32) (System.Int32)
             pNMHDR + 12));
             }
@@ -3309,7 +3309,7 @@ partial class Module {
             return;
             }
 
-            public static unsafe void po(CFolderList* b)
+            public static unsafe void LoadPlusMinusBitmaps(CFolderList* b)
             {	int nCol;
             HDC__* dcEdit;
             HDC__* dcWnd;
@@ -3322,7 +3322,7 @@ partial class Module {
             crReplace = GetSysColor(15);
             hbPlus = LoadBitmapW((HINSTANCE__*) *(System.Int32*)((System.Int32) (System.Int32)
             AfxGetModuleState() + 8), (ushort*) 213);
-            dcWnd = vo(vn((CWnd*) b));
+            dcWnd = DCGetSafeHdc(WndGetDC((CWnd*) b));
             dcEdit = CreateCompatibleDC(dcWnd);
             hbSaved = (HBITMAP__*) SelectObject(dcEdit, hbPlus);
             nCol = 0;
@@ -3359,7 +3359,7 @@ partial class Module {
             return;
             }
 
-            public static unsafe void pr(CFolderList* b, int style)
+            public static unsafe void SetViewStyle(CFolderList* b, int style)
             {	int nAdd;
             int nRemove;
             int nOldStyle;
@@ -3374,7 +3374,7 @@ partial class Module {
             else
             {	nViewStyle = 0;
             }
-            acb((CWnd*) b, 3, (uint) (nViewStyle & 3), 0);
+            WndModifyStyle((CWnd*) b, 3, (uint) (nViewStyle & 3), 0);
             if ((uint) *(System.Int32*)((System.Int32) (System.Int32) b + 700) >=
             393216)
             {	if (style == 2)
@@ -3389,52 +3389,52 @@ partial class Module {
             else
             {	nAdd = 0;
             }
-            acb((CWnd*) b, (uint) nRemove, (uint) nAdd, 0);
+            WndModifyStyle((CWnd*) b, (uint) nRemove, (uint) nAdd, 0);
             }
             *(System.Int32*)((System.Int32) (System.Int32) b + 148) = 0;
             *(System.Int32*)((System.Int32) (System.Int32) b + 144) = 0;
             *(System.Int32*)((System.Int32) (System.Int32) b + 328) = style;
             if ((nOldStyle == 4) || (style == 4))
-            {	rb(b);
+            {	SetImageLists(b);
             ImageList_SetImageCount(
             (_IMAGELIST*) *(System.Int32*)((System.Int32) (System.Int32) b + 444), 3);
             *(System.Int32*)((System.Int32) (System.Int32) b + 708) = 2;
-            adz((CMapPtrToPtr* )((System.Int32) (System.Int32) b + 448));
+            MapPtrToPtrRemoveAll((CMapPtrToPtr* )((System.Int32) (System.Int32) b + 448));
             }
-            nz(b);
+            RefreshView(b);
             }
             *(System.Int32*)((System.Int32) (System.Int32) b + 328) = style;
             }
             return;
             }
 
-            public static unsafe int qd(CFolderList* b)
+            public static unsafe int GetColumnCount(CFolderList* b)
             {	CHeaderCtrl* pHeader;
             int result;
             if (*(System.Int32*)((System.Int32) (System.Int32) b + 328) != 1)
             {	result = 0;
             return result;
             }
-            pHeader = acp((CListCtrl*) b);
+            pHeader = GetHeaderCtrl((CListCtrl*) b);
             if (pHeader == null)
             {	result = 0;
             return result;
             }
-            return vp(pHeader);
+            return HeaderCtrlGetItemCount(pHeader);
             }
 
-            public static unsafe void qe(CFolderList* b, int CheckType)
+            public static unsafe void CheckItems(CFolderList* b, int CheckType)
             {	int nItemCount;
             int nIndex;
 
             if (*(System.SByte*)((System.Int32) (System.Int32) b + 308) == 0)
             {	return;
             }
-            nItemCount = wj((CListCtrl*) b);
+            nItemCount = GetItemCount((CListCtrl*) b);
             if (CheckType == 1)
             {	nIndex = 0;
             if (0 < nItemCount)
-            {	do {	acr((CListCtrl*) b, nIndex, 1);
+            {	do {	SetCheck((CListCtrl*) b, nIndex, 1);
             nIndex = nIndex + 1;
             }
             while (nIndex < nItemCount);
@@ -3443,7 +3443,7 @@ partial class Module {
             else
             {	nIndex = 0;
             if (0 < nItemCount)
-            {	do {	acr((CListCtrl*) b, nIndex, 0);
+            {	do {	SetCheck((CListCtrl*) b, nIndex, 0);
             nIndex = nIndex + 1;
             }
             while (nIndex < nItemCount);
@@ -3452,19 +3452,19 @@ partial class Module {
             return;
             }
 
-            public static unsafe void qf(CFolderList* b, short nNewValue)
+            public static unsafe void SetBorderStyle(CFolderList* b, short nNewValue)
             {
             *(System.Int16*)((System.Int32) (System.Int32) b + 152) = nNewValue;
             if (*(System.Int32*)((System.Int32) (System.Int32) b + 28) != 0)
-            {	acb((CWnd*) b, (uint) (nNewValue == 1 ? 0 : 8388608),
+            {	WndModifyStyle((CWnd*) b, (uint) (nNewValue == 1 ? 0 : 8388608),
             (uint) (nNewValue != 1 ? 0 : 8388608), 0);
-            aca((CWnd*) b, (uint) (nNewValue == 2 ? 0 : 512), (uint) (nNewValue != 2 ? 0 : 512), 0);
-            abz((CWnd*) b, null, 0, 0, 0, 0, 567);
+            WndModifyStyleEx((CWnd*) b, (uint) (nNewValue == 2 ? 0 : 512), (uint) (nNewValue != 2 ? 0 : 512), 0);
+            WndSetWindowPos((CWnd*) b, null, 0, 0, 0, 0, 567);
             }
             return;
             }
 
-            public static unsafe void qh(CFolderList* b, int nNewValue)
+            public static unsafe void SetHeaderSortArrowImageStyle(CFolderList* b, int nNewValue)
             {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 88) !=
             (System.Int32) nNewValue)
             {	*(System.Int32*)((System.Int32) (System.Int32) b + 88) =
@@ -3472,13 +3472,13 @@ partial class Module {
             if ((*(System.Int32*)((System.Int32) (System.Int32) b + 328) == 1) &&
             (*(System.Int32*)((System.Int32) (System.Int32) b + 28) != 0))
             {
-            pn(b);
+            SetHeaderSortArrow(b);
             }
             }
             return;
             }
 
-            public static unsafe int qm(CFolderList* b)
+            public static unsafe int GetNextSelected(CFolderList* b)
             {	__POSITION** pos;
             int result;
             pos = (__POSITION* *)
@@ -3487,39 +3487,39 @@ partial class Module {
             {	result = -1;
             return result;
             }
-            return wd((CListCtrl*) b, pos);
+            return GetNextSelectedItem((CListCtrl*) b, pos);
             }
 
-            public static unsafe int qn(CFolderList* b)
+            public static unsafe int GetFirstSelected(CFolderList* b)
             {	__POSITION* tmpPos;
             __POSITION** newPos;
 
-            tmpPos = wf((CListCtrl*) b);
+            tmpPos = GetFirstSelectedItemPosition((CListCtrl*) b);
             newPos = (__POSITION* *)
             ((System.Int32) (System.Int32) b + 112);
             *(System.Int32*)((System.Int32) (System.Int32) newPos) = (System.Int32) tmpPos;
             if (tmpPos == null)
             {	return -1;
             }
-            return wd((CListCtrl*) b, newPos);
+            return GetNextSelectedItem((CListCtrl*) b, newPos);
             }
 
-            public static unsafe void rb(CFolderList* b)
+            public static unsafe void SetImageLists(CFolderList* b)
             {
             if (*(System.Int32*)((System.Int32) (System.Int32) b + 328) == 4)
-            {	vi((CListCtrl*) b, (CImageList* )
+            {	SetImageList((CListCtrl*) b, (CImageList* )
             ((System.Int32) (System.Int32) b + 440), 0);
             }
             else
-            {	vi((CListCtrl*) b, (CImageList* )
+            {	SetImageList((CListCtrl*) b, (CImageList* )
             ((System.Int32) (System.Int32) b + 476), 1);
-            vi((CListCtrl*) b, (CImageList* ) ((System.Int32) (System.Int32) b + 484),
+            SetImageList((CListCtrl*) b, (CImageList* ) ((System.Int32) (System.Int32) b + 484),
             0);
             }
             return;
             }
 
-            public static unsafe uint rs(CFolderList* b,
+            public static unsafe uint FindColumnBySCID(CFolderList* b,
             __MIDL___MIDL_itf_shobjidl_0196_0002* scid)
             {	int n2;
             int nIndex1;
@@ -3542,18 +3542,18 @@ partial class Module {
             return 0;
             }
 
-            public static unsafe void rv(CFolderList* b, int enable)
+            public static unsafe void SetEnableGroupView(CFolderList* b, int enable)
             {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 692) !=
             (System.Int32) enable)
             {	*(System.Int32*)((System.Int32) (System.Int32) b + 692) = enable;
             if (*(System.Int32*)((System.Int32) (System.Int32) b + 28) != 0)
-            {	nz(b);
+            {	RefreshView(b);
             }
             }
             return;
             }
 
-            public static unsafe int rw(CFolderList* b)
+            public static unsafe int CanPaste(CFolderList* b)
             {	int result;
             if (IsClipboardFormatAvailable(
             (uint) *(System.Int32*)((System.Int32) (System.Int32) b + 192)) == 0)
@@ -3570,19 +3570,19 @@ partial class Module {
             return result;
             }
 
-            public static unsafe void sb(CFolderList* b, int cx, int cy)
+            public static unsafe void SetThumbnailSize(CFolderList* b, int cx, int cy)
             {
             *(System.Int32*)((System.Int32) (System.Int32) b + 712) = (System.Int32) cx;
             *(System.Int32*)((System.Int32) (System.Int32) b + 716) = (System.Int32) cy;
             if (*(System.Int32*)((System.Int32) (System.Int32) b + 28) != 0)
             {	CImageList* il;
             il = (CImageList* ) ((System.Int32) (System.Int32) b + 440);
-            adl(il);
-            adk(il, *(System.Int32*)((System.Int32) (System.Int32) b + 712),
+            ImageListDeleteImageList(il);
+            ImageListCreate(il, *(System.Int32*)((System.Int32) (System.Int32) b + 712),
             *(System.Int32*)((System.Int32) (System.Int32) b + 716), 25, 0, 5);
             ImageList_SetBkColor((_IMAGELIST*) *(System.Int32*)((System.Int32) (System.Int32) b +
             444), (uint) *(System.Int32*)((System.Int32) (System.Int32) b + 100));
-            rz(b);
+            InitThumbnailImageList(b);
             }
             return;
             }
@@ -3594,7 +3594,7 @@ partial class Module {
             ExtTextOutW(hdc, 0, 0, 2, lpRect, null, 0, null);
             }
 
-            public static unsafe ATL.CString* sj(ATL.CString* b, ushort* pszTargets)
+            public static unsafe ATL.CString* TrimRight(ATL.CString* b, ushort* pszTargets)
             {	ushort* psz;
             ushort* pchLast;
 
@@ -3616,7 +3616,7 @@ partial class Module {
             }
             while (*psz != 0);
             if ((int) pchLast != 0)
-            {	sz((ATL.CSimpleString*) b,
+            {	Truncate((ATL.CSimpleString*) b,
             (int) (System.Int32) pchLast - *(System.Int32*)((System.Int32) b) >> 1);
             }
             }
@@ -3626,20 +3626,20 @@ partial class Module {
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static unsafe bool sp(ATL.CString* str1, ushort* psz2)
+            public static unsafe bool StringEquals(ATL.CString* str1, ushort* psz2)
             {
             return wcscmp((ushort*) *(System.Int32*)((System.Int32) str1), psz2) == 0;
             }
 
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static unsafe bool sq(ATL.CString* str1, ushort* psz2)
+            public static unsafe bool StringNotEquals(ATL.CString* str1, ushort* psz2)
             {
             return wcscmp((ushort*) *(System.Int32*)((System.Int32) str1), psz2) != 0;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ObjectRoot* sr(ObjectRoot* b)
+            public static unsafe ObjectRoot* InitRoot(ObjectRoot* b)
             {	IntPtr cookie;
             System.Runtime.InteropServices.GCHandle gch;
 
@@ -3649,7 +3649,7 @@ partial class Module {
             return b;
             }
 
-            public static unsafe void ss(ObjectRoot* b)
+            public static unsafe void FreeRoot(ObjectRoot* b)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp;
 
@@ -3660,7 +3660,7 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe FileViewRoot* st(FileViewRoot* b)
+            public static unsafe FileViewRoot* InitViewRoot(FileViewRoot* b)
             {	IntPtr cookie;
             System.Runtime.InteropServices.GCHandle gch;
 
@@ -3670,7 +3670,7 @@ partial class Module {
             return b;
             }
 
-            public static unsafe void su(FileViewRoot* b)
+            public static unsafe void FreeViewRoot(FileViewRoot* b)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp;
 
@@ -3681,7 +3681,7 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe FileViewRoot* sv(FileViewRoot* b, GalleNia.FileViewControl.FileView t)
+            public static unsafe FileViewRoot* SetFileView(FileViewRoot* b, GalleNia.FileViewControl.FileView t)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp = new IntPtr(
             *(System.Int32*)((System.Int32) b));
@@ -3691,48 +3691,48 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CString* lo(ATL.CString* b, ATL.IAtlStringMgr* pStringMgr)
+            public static unsafe ATL.CString* ConstructString(ATL.CString* b, ATL.IAtlStringMgr* pStringMgr)
             {
-            lp((ATL.CSimpleString*) b, pStringMgr);
+            ConstructSimpleString((ATL.CSimpleString*) b, pStringMgr);
             return b;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CString* lo(ATL.CString* b, ushort* pch, int nLength,
+            public static unsafe ATL.CString* ConstructString(ATL.CString* b, ushort* pch, int nLength,
             ATL.IAtlStringMgr* pStringMgr)
             {
-            lp((ATL.CSimpleString*) b, pch, nLength, pStringMgr);
+            ConstructSimpleString((ATL.CSimpleString*) b, pch, nLength, pStringMgr);
             return b;
             }
 
-            public static unsafe ATL.CSimpleString* sx(ATL.CSimpleString* b, ushort* pszSrc)
+            public static unsafe ATL.CSimpleString* AppendSimpleString(ATL.CSimpleString* b, ushort* pszSrc)
             {
-            tb(b, pszSrc, lx(pszSrc));
+            Append(b, pszSrc, StringLength(pszSrc));
             return b;
             }
 
-            public static unsafe void td(CustomColInfoArray* b, int nIndex, CustomColInfo* newElement)
+            public static unsafe void ArraySetAtGrow(CustomColInfoArray* b, int nIndex, CustomColInfo* newElement)
             {
             if (nIndex >= *(System.Int32*)((System.Int32) (System.Int32) b + 8))
-            {	uc(b, nIndex + 1, -1);
+            {	ArraySetSize(b, nIndex + 1, -1);
             }
-            no((CustomColInfo*) (nIndex * 40 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)),
+            AssignCustomColInfo((CustomColInfo*) (nIndex * 40 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)),
             newElement);
             }
 
-            public static unsafe int te(CustomColInfoArray* b, CustomColInfo* newElement)
+            public static unsafe int ArrayAdd(CustomColInfoArray* b, CustomColInfo* newElement)
             {	int nIndex;
             nIndex = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
-            td(b, nIndex, newElement);
+            ArraySetAtGrow(b, nIndex, newElement);
             return nIndex;
             }
 
-            public static unsafe CustomColInfo* tf(CustomColInfoArray* b, int nIndex)
+            public static unsafe CustomColInfo* ArrayElementAt(CustomColInfoArray* b, int nIndex)
             {
             return (CustomColInfo*) (nIndex * 40 + *(System.Int32*)((System.Int32) (System.Int32) b + 4));
             }
 
-            public static unsafe void tg(CustomColInfoArray* b, int nIndex, int nCount)
+            public static unsafe void ArrayRemoveAt(CustomColInfoArray* b, int nIndex, int nCount)
             {	int n10;
             uint nMoveCount;
             int n12;
@@ -3743,7 +3743,7 @@ partial class Module {
             if (0 < nCount)
             {	n12 = nIndex * 40;
             nMoveCount = (uint) nCount;
-            do {	nn((CustomColInfo*) (n12 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
+            do {	DestroyCustomColInfo((CustomColInfo*) (n12 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
             n12 = n12 + 40;
             nMoveCount = nMoveCount - 1;
             }
@@ -3758,58 +3758,58 @@ partial class Module {
             *(System.Int32*)((System.Int32) (System.Int32) b + 8) - nCount;
             }
 
-            public static unsafe void ti(CustomColInfoArray* b, CArchive* __unnamed000)
+            public static unsafe void ArraySerialize(CustomColInfoArray* b, CArchive* __unnamed000)
             {	uint nOldSize;
 
             if ((~*(System.Int32*)((System.Int32) (System.Int32) __unnamed000 + 24) &
             1) != 0)
-            {	adn(__unnamed000,
+            {	ArchiveWriteCount(__unnamed000,
             (uint) *(System.Int32*)((System.Int32) (System.Int32) b + 8));
             }
             else
-            {	nOldSize = adm(__unnamed000);
-            uc(b, (int) nOldSize, -1);
+            {	nOldSize = ArchiveReadCount(__unnamed000);
+            ArraySetSize(b, (int) nOldSize, -1);
             }
             SerializeElements(__unnamed000,
             (CustomColInfo*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
             *(System.Int32*)((System.Int32) (System.Int32) b + 8));
             }
 
-            public static unsafe void tn(ShellNewItemArray* b, CArchive* __unnamed000)
+            public static unsafe void ArraySerialize(ShellNewItemArray* b, CArchive* __unnamed000)
             {	uint nOldSize;
 
             if ((~*(System.Int32*)((System.Int32) (System.Int32) __unnamed000 + 24) &
             1) != 0)
-            {	adn(__unnamed000,
+            {	ArchiveWriteCount(__unnamed000,
             (uint) *(System.Int32*)((System.Int32) (System.Int32) b + 8));
             }
             else
-            {	nOldSize = adm(__unnamed000);
-            ud(b, (int) nOldSize, -1);
+            {	nOldSize = ArchiveReadCount(__unnamed000);
+            ArraySetSize(b, (int) nOldSize, -1);
             }
             SerializeElements(__unnamed000,
             (ShellNewItem*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
             *(System.Int32*)((System.Int32) (System.Int32) b + 8));
             }
 
-            public static unsafe void tq(StringList* b)
+            public static unsafe void ListRemoveAll(StringList* b)
             {	StringList.CNode* pNode;
 
             pNode = (StringList.CNode*)
             *(System.Int32*)((System.Int32) (System.Int32) b + 4);
             while (pNode != null)
-            {	lz((ATL.CString*) (StringList.CNode* )((System.Int32) (System.Int32) pNode + 8));
+            {	ReleaseString((ATL.CString*) (StringList.CNode* )((System.Int32) (System.Int32) pNode + 8));
             pNode = (StringList.CNode*) *(System.Int32*)((System.Int32) (System.Int32) pNode);
             }
             *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
             *(System.Int32*)((System.Int32) (System.Int32) b + 16) = 0;
             *(System.Int32*)((System.Int32) (System.Int32) b + 8) = 0;
             *(System.Int32*)((System.Int32) (System.Int32) b + 4) = 0;
-            ach((CPlex*) *(System.Int32*)((System.Int32) (System.Int32) b + 20));
+            PlexFreeDataChain((CPlex*) *(System.Int32*)((System.Int32) (System.Int32) b + 20));
             *(System.Int32*)((System.Int32) (System.Int32) b + 20) = 0;
             }
 
-            public static unsafe void tv(ValueList* b)
+            public static unsafe void ListRemoveAll(ValueList* b)
             {	ValueList.CNode* pNode;
 
             pNode = (ValueList.CNode*)
@@ -3821,11 +3821,11 @@ partial class Module {
             *(System.Int32*)((System.Int32) (System.Int32) b + 16) = 0;
             *(System.Int32*)((System.Int32) (System.Int32) b + 8) = 0;
             *(System.Int32*)((System.Int32) (System.Int32) b + 4) = 0;
-            ach((CPlex*) *(System.Int32*)((System.Int32) (System.Int32) b + 20));
+            PlexFreeDataChain((CPlex*) *(System.Int32*)((System.Int32) (System.Int32) b + 20));
             *(System.Int32*)((System.Int32) (System.Int32) b + 20) = 0;
             }
 
-            public static unsafe void uc(CustomColInfoArray* b, int nNewSize, int nGrowBy)
+            public static unsafe void ArraySetSize(CustomColInfoArray* b, int nNewSize, int nGrowBy)
             {	CustomColInfo* pNewData;
             int nOldSize;
             int i;
@@ -3848,7 +3848,7 @@ partial class Module {
             {	nIndex = 0;
             if (0 < *(System.Int32*)((System.Int32) (System.Int32) b + 8))
             {	i2 = 0;
-            do {	nn((CustomColInfo*)
+            do {	DestroyCustomColInfo((CustomColInfo*)
             ((System.Int32) (System.Int32) i2 +
             *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
             nIndex = nIndex + 1;
@@ -3856,7 +3856,7 @@ partial class Module {
             }
             while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) b + 8));
             }
-            abg((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
             *(System.Int32*)((System.Int32) (System.Int32) b + 4) = 0;
             }
             *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
@@ -3871,7 +3871,7 @@ partial class Module {
             else
             {	t31 = (uint) t33;
             }
-            pNewData = (CustomColInfo*) abh(t31 * 40);
+            pNewData = (CustomColInfo*) NewArray(t31 * 40);
             *(System.Int32*)((System.Int32) (System.Int32) b + 4) = (int) pNewData;
             memset(pNewData, 0, t31 * 40);
             nIndex = 0;
@@ -3881,7 +3881,7 @@ partial class Module {
             bConstructed = false;
             try
             {	if (pElement != null)
-            {	nm(pElement);
+            {	ConstructCustomColInfo(pElement);
             }
             bConstructed = true;
             }
@@ -3914,7 +3914,7 @@ partial class Module {
             bConstructed = false;
             try
             {	if (pElement != null)
-            {	nm(pElement);
+            {	ConstructCustomColInfo(pElement);
             }
             bConstructed = true;
             }
@@ -3934,7 +3934,7 @@ partial class Module {
             {	nIndex = 0;
             if (0 < i - nNewSize)
             {	j = nNewSize * 40;
-            do {	nn((CustomColInfo*)
+            do {	DestroyCustomColInfo((CustomColInfo*)
             ((System.Int32) (System.Int32) j +
             *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
             nIndex = nIndex + 1;
@@ -3962,7 +3962,7 @@ partial class Module {
             if (nNewMax < nNewSize)
             {	nNewMax = nNewSize;
             }
-            pNewData = (CustomColInfo* ) abh((uint) (nNewMax * 40));
+            pNewData = (CustomColInfo* ) NewArray((uint) (nNewMax * 40));
             memcpy(pNewData, (void*) *(System.Int32*)((System.Int32) (System.Int32)
             b + 4),
             (uint) (*(System.Int32*)((System.Int32) (System.Int32) b + 8) * 40));
@@ -3977,7 +3977,7 @@ partial class Module {
             bConstructed = false;
             try
             {	if (pElement != null)
-            {	nm(pElement);
+            {	ConstructCustomColInfo(pElement);
             }
             bConstructed = true;
             }
@@ -3991,7 +3991,7 @@ partial class Module {
             }
             while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8));
             }
-            abg((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
             *(System.Int32*)((System.Int32) (System.Int32) b + 4) =
             (System.Int32) pNewData;
             *(System.Int32*)((System.Int32) b + 8) = nNewSize;
@@ -4020,7 +4020,7 @@ partial class Module {
             {	nChunk = 53687091;
             }
             nBytes = nChunk * 40;
-            zs(ar, pCurrent, nBytes);
+            ArchiveWrite(ar, pCurrent, nBytes);
             nRemaining = nRemaining - nChunk;
             pCurrent = (CustomColInfo*) ((System.Int32) nBytes + (System.Int32) pCurrent);
             }
@@ -4036,7 +4036,7 @@ partial class Module {
             {	nChunk = 53687091;
             }
             nBytes = nChunk * 40;
-            ado(ar, pCurrent, nBytes);
+            ArchiveRead(ar, pCurrent, nBytes);
             nRemaining = nRemaining - nChunk;
             pCurrent = (CustomColInfo*) ((System.Int32) nBytes + (System.Int32) pCurrent);
             }
@@ -4046,7 +4046,7 @@ partial class Module {
             return;
             }
 
-            public static unsafe void ud(ShellNewItemArray* b, int nNewSize, int nGrowBy)
+            public static unsafe void ArraySetSize(ShellNewItemArray* b, int nNewSize, int nGrowBy)
             {	ShellNewItem* pNewData;
             int nOldSize;
             int i;
@@ -4069,7 +4069,7 @@ partial class Module {
             {	nIndex = 0;
             if (0 < *(System.Int32*)((System.Int32) (System.Int32) b + 8))
             {	i2 = 0;
-            do {	nx((ShellNewItem*)
+            do {	DestroyShellNewItem((ShellNewItem*)
             ((System.Int32) (System.Int32) i2 +
             *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
             nIndex = nIndex + 1;
@@ -4077,7 +4077,7 @@ partial class Module {
             }
             while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) b + 8));
             }
-            abg((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
             *(System.Int32*)((System.Int32) (System.Int32) b + 4) = 0;
             }
             *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
@@ -4092,7 +4092,7 @@ partial class Module {
             else
             {	t33 = (uint) t7;
             }
-            pNewData = (ShellNewItem*) abh(t33 * 28);
+            pNewData = (ShellNewItem*) NewArray(t33 * 28);
             *(System.Int32*)((System.Int32) (System.Int32) b + 4) = (int) pNewData;
             memset(pNewData, 0, t33 * 28);
             nIndex = 0;
@@ -4102,7 +4102,7 @@ partial class Module {
             bConstructed = false;
             try
             {	if (pElement != null)
-            {	nw(pElement);
+            {	ConstructShellNewItem(pElement);
             }
             bConstructed = true;
             }
@@ -4135,7 +4135,7 @@ partial class Module {
             bConstructed = false;
             try
             {	if (pElement != null)
-            {	nw(pElement);
+            {	ConstructShellNewItem(pElement);
             }
             bConstructed = true;
             }
@@ -4155,7 +4155,7 @@ partial class Module {
             {	nIndex = 0;
             if (0 < i - nNewSize)
             {	j = nNewSize * 28;
-            do {	nx((ShellNewItem*)
+            do {	DestroyShellNewItem((ShellNewItem*)
             ((System.Int32) (System.Int32) j +
             *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
             nIndex = nIndex + 1;
@@ -4183,7 +4183,7 @@ partial class Module {
             if (nNewMax < nNewSize)
             {	nNewMax = nNewSize;
             }
-            pNewData = (ShellNewItem* ) abh((uint) (nNewMax * 28));
+            pNewData = (ShellNewItem* ) NewArray((uint) (nNewMax * 28));
             memcpy(pNewData, (void*) *(System.Int32*)((System.Int32) (System.Int32)
             b + 4),
             (uint) (*(System.Int32*)((System.Int32) (System.Int32) b + 8) * 28));
@@ -4198,7 +4198,7 @@ partial class Module {
             bConstructed = false;
             try
             {	if (pElement != null)
-            {	nw(pElement);
+            {	ConstructShellNewItem(pElement);
             }
             bConstructed = true;
             }
@@ -4212,7 +4212,7 @@ partial class Module {
             }
             while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8));
             }
-            abg((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
             *(System.Int32*)((System.Int32) (System.Int32) b + 4) =
             (System.Int32) pNewData;
             *(System.Int32*)((System.Int32) b + 8) = nNewSize;
@@ -4241,7 +4241,7 @@ partial class Module {
             {	nChunk = 76695844;
             }
             nBytes = nChunk * 28;
-            zs(ar, pCurrent, nBytes);
+            ArchiveWrite(ar, pCurrent, nBytes);
             nRemaining = nRemaining - nChunk;
             pCurrent = (ShellNewItem*) ((System.Int32) nBytes + (System.Int32) pCurrent);
             }
@@ -4257,7 +4257,7 @@ partial class Module {
             {	nChunk = 76695844;
             }
             nBytes = nChunk * 28;
-            ado(ar, pCurrent, nBytes);
+            ArchiveRead(ar, pCurrent, nBytes);
             nRemaining = nRemaining - nChunk;
             pCurrent = (ShellNewItem*) ((System.Int32) nBytes + (System.Int32) pCurrent);
             }
@@ -4283,7 +4283,7 @@ partial class Module {
             else
             {	nChunk = 536870911;
             }
-            zs(ar, pCurrent, nChunk * 4);
+            ArchiveWrite(ar, pCurrent, nChunk * 4);
             nRemaining = nRemaining - nChunk;
             pCurrent = (uint* ) ((System.Int32) (nChunk * 4) + (System.Int32) pCurrent);
             }
@@ -4299,7 +4299,7 @@ partial class Module {
             {	nChunk = 536870911;
             }
             nBytes = nChunk * 4;
-            ado(ar, pCurrent, nBytes);
+            ArchiveRead(ar, pCurrent, nBytes);
             nRemaining = nRemaining - nChunk;
             pCurrent = (uint* ) ((System.Int32) nBytes + (System.Int32) pCurrent);
             }
@@ -4310,20 +4310,20 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ShellNewItem* uh(ShellNewItem* b, ShellNewItem* c)
+            public static unsafe ShellNewItem* AssignShellNewItem(ShellNewItem* b, ShellNewItem* c)
             {
-            lw((ATL.CSimpleString*) b, (ATL.CSimpleString*) c);
-            lw((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 4),
+            AssignSimpleString((ATL.CSimpleString*) b, (ATL.CSimpleString*) c);
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 4),
             (ATL.CSimpleString*) ((System.Int32) (System.Int32) c + 4));
-            lw((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 8),
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 8),
             (ATL.CSimpleString*) ((System.Int32) (System.Int32) c + 8));
             *(System.Int32*)((System.Int32) (System.Int32) b + 12) =
             *(System.Int32*)((System.Int32) (System.Int32) c + 12);
-            lw((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 16),
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 16),
             (ATL.CSimpleString*) ((System.Int32) (System.Int32) c + 16));
-            lw((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 20),
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 20),
             (ATL.CSimpleString*) ((System.Int32) (System.Int32) c + 20));
-            lw((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 24),
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 24),
             (ATL.CSimpleString*) ((System.Int32) (System.Int32) c + 24));
             return b;
             }
@@ -4332,33 +4332,33 @@ partial class Module {
             {	return;
             }
 
-            public static unsafe int ui(ushort* psz)
+            public static unsafe int SafeStringLength(ushort* psz)
             {	int result;
             result = (int) (psz == null ? 0 : wcslen(psz));
             return result;
             }
 
-            public static unsafe long uj(ATL.CTimeSpan* b)
+            public static unsafe long GetTotalDays(ATL.CTimeSpan* b)
             {
             return (System.Int64) (*(System.Int64*)((System.Int32) (System.Int32) b) /
             86400);
             }
 
-            public static unsafe int um(ATL.CTime* b)
+            public static unsafe int GetDay(ATL.CTime* b)
             {	tm* ptmTemp;
 
             ptmTemp = _localtime64((long*) b);
             return *(System.Int32*)((System.Int32) ptmTemp + 12);
             }
 
-            public static unsafe int un(ATL.CTime* b)
+            public static unsafe int GetMonth(ATL.CTime* b)
             {	tm* ptmTemp;
 
             ptmTemp = _localtime64((long*) b);
             return *(System.Int32*)((System.Int32) ptmTemp + 16) + 1;
             }
 
-            public static unsafe int uo(ATL.CTime* b)
+            public static unsafe int GetYear(ATL.CTime* b)
             {	tm* ptmTemp;
 
             ptmTemp = _localtime64((long*) b);
@@ -4366,7 +4366,7 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CTimeSpan* up(ATL.CTimeSpan* b, int lDays, int nHours,
+            public static unsafe ATL.CTimeSpan* InitTimeSpan(ATL.CTimeSpan* b, int lDays, int nHours,
             int nMins, int nSecs)
             {
             *(System.Int64*)((System.Int32) (System.Int32) b) =
@@ -4375,31 +4375,31 @@ partial class Module {
             return b;
             }
 
-            public static unsafe ATL.CTime* uq(ATL.CTime* b)
+            public static unsafe ATL.CTime* GetCurrentTime(ATL.CTime* b)
             {
             *(System.Int64*)((System.Int32) (System.Int32) b) = _time64(null);
             return b;
             }
 
-            public static unsafe void ur(COleDataObject* b)
+            public static unsafe void DestroyOleDataObject(COleDataObject* b)
             {
-            acn(b);
+            DataObjectRelease(b);
             }
 
-            public static unsafe int us(CListCtrl* b, int nCol)
+            public static unsafe int DeleteColumn(CListCtrl* b, int nCol)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4124, (System.UInt32) nCol, 0);
             }
 
-            public static unsafe int ut(CImageList* b, CBitmap* pbmImage, uint crMask)
+            public static unsafe int ImageListAdd(CImageList* b, CBitmap* pbmImage, uint crMask)
             {
             return ImageList_AddMasked(
             (_IMAGELIST*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
-            (HBITMAP__* ) uu((CGdiObject* ) pbmImage), crMask);
+            (HBITMAP__* ) GdiObjectGetSafeHandle((CGdiObject* ) pbmImage), crMask);
             }
 
-            public static unsafe void* uu(CGdiObject* b)
+            public static unsafe void* GdiObjectGetSafeHandle(CGdiObject* b)
             {	int t72;
 
             if (b == null)
@@ -4411,20 +4411,20 @@ partial class Module {
             return (void*) t72;
             }
 
-            public static unsafe void uv(CWnd* b, CWnd* pWnd, CPoint pos)
+            public static unsafe void WndOnContextMenu(CWnd* b, CWnd* pWnd, CPoint pos)
             {
-            acg(b);
+            WndDefault(b);
             }
 
-            public static unsafe int uw(CDC* b, int x, int y, int nWidth, int nHeight, CDC* pSrcDC,
+            public static unsafe int DCBitBlt(CDC* b, int x, int y, int nWidth, int nHeight, CDC* pSrcDC,
             int xSrc, int ySrc, uint dwRop)
             {
             return BitBlt((HDC__*) *(System.Int32*)((System.Int32) (System.Int32) b + 4), x, y,
             nWidth, nHeight,
-            vo(pSrcDC), xSrc, ySrc, dwRop);
+            DCGetSafeHdc(pSrcDC), xSrc, ySrc, dwRop);
             }
 
-            public static unsafe HDC__* uy(CDC* b)
+            public static unsafe HDC__* DCOperatorHdc(CDC* b)
             {	int t77;
 
             if (b == null)
@@ -4436,39 +4436,39 @@ partial class Module {
             return (HDC__*) t77;
             }
 
-            public static unsafe uint vd(CListCtrl* b)
+            public static unsafe uint GetBkColor(CListCtrl* b)
             {
             return (System.UInt32) SendMessageW(
             (HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4096, 0, 0);
             }
 
-            public static unsafe CBitmap* ux(CDC* b, CBitmap* pBitmap)
+            public static unsafe CBitmap* DCSelectObject(CDC* b, CBitmap* pBitmap)
             {
-            return (CBitmap* ) acd((HDC__*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
-            uu((CGdiObject* ) pBitmap));
+            return (CBitmap* ) DCSelectGdiObject((HDC__*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
+            GdiObjectGetSafeHandle((CGdiObject* ) pBitmap));
             }
 
-            public static unsafe int ve(CDC* b, CDC* pDC)
+            public static unsafe int DCCreateCompatibleDC(CDC* b, CDC* pDC)
             {
-            return acc(b, CreateCompatibleDC(vo(pDC)));
+            return DCAttach(b, CreateCompatibleDC(DCGetSafeHdc(pDC)));
             }
 
-            public static unsafe int vf(CBitmap* b, CDC* pDC, int nWidth, int nHeight)
+            public static unsafe int BitmapCreateCompatibleBitmap(CBitmap* b, CDC* pDC, int nWidth, int nHeight)
             {
-            return aby((CGdiObject*) b,
+            return AttachGdiObject((CGdiObject*) b,
             CreateCompatibleBitmap((HDC__*) *(System.Int32*)((System.Int32)
             (System.Int32) pDC + 4), nWidth, nHeight));
             }
 
-            public static unsafe CImageList* vi(CListCtrl* b, CImageList* pImageList,
+            public static unsafe CImageList* SetImageList(CListCtrl* b, CImageList* pImageList,
             int nImageListType)
             {
-            return ade((_IMAGELIST*)
+            return ImageListFromHandle((_IMAGELIST*)
             SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
-            4099, (System.UInt32) nImageListType, (int) vj(pImageList)));
+            4099, (System.UInt32) nImageListType, (int) ImageListGetSafeHandle(pImageList)));
             }
 
-            public static unsafe _IMAGELIST* vj(CImageList* b)
+            public static unsafe _IMAGELIST* ImageListGetSafeHandle(CImageList* b)
             {	int t79;
 
             if (b == null)
@@ -4481,30 +4481,30 @@ partial class Module {
             return (_IMAGELIST*) t79;
             }
 
-            public static unsafe int vk(CListCtrl* b, uint cr)
+            public static unsafe int SetTextBkColor(CListCtrl* b, uint cr)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4134, 0, (int) cr);
             }
 
-            public static unsafe int vl(CListCtrl* b, uint cr)
+            public static unsafe int SetTextColor(CListCtrl* b, uint cr)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4132, 0, (int) cr);
             }
 
-            public static unsafe int vm(CListCtrl* b, uint cr)
+            public static unsafe int ListCtrlSetBkColor(CListCtrl* b, uint cr)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4097, 0, (int) cr);
             }
 
-            public static unsafe CDC* vn(CWnd* b)
+            public static unsafe CDC* WndGetDC(CWnd* b)
             {
-            return acf(GetDC((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28)));
+            return DCFromHandle(GetDC((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28)));
             }
 
-            public static unsafe HDC__* vo(CDC* b)
+            public static unsafe HDC__* DCGetSafeHdc(CDC* b)
             {	int t81;
 
             if (b == null)
@@ -4516,136 +4516,136 @@ partial class Module {
             return (HDC__*) t81;
             }
 
-            public static unsafe int vp(CHeaderCtrl* b)
+            public static unsafe int HeaderCtrlGetItemCount(CHeaderCtrl* b)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4608, 0, 0);
             }
 
-            public static unsafe void vq(CWnd* b, uint nFlags, CPoint point)
+            public static unsafe void WndOnMouseMessage(CWnd* b, uint nFlags, CPoint point)
             {
-            acg(b);
+            WndDefault(b);
             }
 
-            public static unsafe int vr(CListCtrl* b, int nItem)
+            public static unsafe int DeleteItem(CListCtrl* b, int nItem)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4104, (System.UInt32) nItem, 0);
             }
 
-            public static unsafe int vs(CRect* b, tagPOINT point)
+            public static unsafe int RectPtInRect(CRect* b, tagPOINT point)
             {
             return PtInRect((tagRECT*) b, point);
             }
 
-            public static unsafe int vt(CHeaderCtrl* b, int nPos, _HD_ITEMW* pHeaderItem)
+            public static unsafe int HeaderCtrlGetItem(CHeaderCtrl* b, int nPos, _HD_ITEMW* pHeaderItem)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4619, (System.UInt32) nPos, (int) pHeaderItem);
             }
 
-            public static unsafe CEdit* vu(CListCtrl* b)
+            public static unsafe CEdit* GetEditControl(CListCtrl* b)
             {
             return (CEdit* )
-            acm((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4120,
+            WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4120,
             0, 0));
             }
 
-            public static unsafe int vv(CListCtrl* b, int nItem, uint dwData)
+            public static unsafe int SetItemData(CListCtrl* b, int nItem, uint dwData)
             {
-            return xn(b, nItem, 0, 4u, null, 0, 0u, 0u, (int) dwData);
+            return SetItem(b, nItem, 0, 4u, null, 0, 0u, 0u, (int) dwData);
             }
 
-            public static unsafe uint vw(CListCtrl* b, int nItem, uint nMask)
+            public static unsafe uint GetItemState(CListCtrl* b, int nItem, uint nMask)
             {
             return (System.UInt32) SendMessageW(
             (HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4140,
             (System.UInt32) nItem, (int) nMask);
             }
 
-            public static unsafe uint vx(CListCtrl* b)
+            public static unsafe uint GetSelectedCount(CListCtrl* b)
             {
             return (System.UInt32) SendMessageW(
             (HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4146, 0, 0);
             }
 
-            public static unsafe CEdit* wc(CListCtrl* b, int nItem)
+            public static unsafe CEdit* EditLabel(CListCtrl* b, int nItem)
             {
             return (CEdit* )
-            acm((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4214,
+            WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4214,
             (System.UInt32) nItem, 0));
             }
 
-            public static unsafe int wd(CListCtrl* b, __POSITION** pos)
+            public static unsafe int GetNextSelectedItem(CListCtrl* b, __POSITION** pos)
             {	uint nOldNum;
             nOldNum = (System.UInt32) (*(System.Int32*)((System.Int32) pos) - 1);
             *(System.Int32*)((System.Int32) (System.Int32) pos) =
-            we(b, (int) nOldNum, 2) + 1;
+            GetNextItem(b, (int) nOldNum, 2) + 1;
             return (int) nOldNum;
             }
 
-            public static unsafe int we(CListCtrl* b, int nItem, int nFlags)
+            public static unsafe int GetNextItem(CListCtrl* b, int nItem, int nFlags)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4108, (System.UInt32) nItem, (System.UInt16) nFlags);
             }
 
-            public static unsafe __POSITION* wf(CListCtrl* b)
+            public static unsafe __POSITION* GetFirstSelectedItemPosition(CListCtrl* b)
             {
-            return (__POSITION*) (we(b, -1, 2) + 1);
+            return (__POSITION*) (GetNextItem(b, -1, 2) + 1);
             }
 
-            public static unsafe int wg(CListCtrl* b, tagLVHITTESTINFO* pHitTestInfo)
+            public static unsafe int HitTest(CListCtrl* b, tagLVHITTESTINFO* pHitTestInfo)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4114, 0, (int) pHitTestInfo);
             }
 
-            public static unsafe int wh(CListCtrl* b, tagLVITEMW* pItem)
+            public static unsafe int InsertItem(CListCtrl* b, tagLVITEMW* pItem)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4173, 0, (int) pItem);
             }
 
-            public static unsafe void wi(CWnd* b, int bErase)
+            public static unsafe void WndInvalidate(CWnd* b, int bErase)
             {
             InvalidateRect((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), null,
             bErase);
             }
 
-            public static unsafe int wj(CListCtrl* b)
+            public static unsafe int GetItemCount(CListCtrl* b)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4100, 0, 0);
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CString* lv(ATL.CString* b, ATL.CString* strSrc)
+            public static unsafe ATL.CString* AssignString(ATL.CString* b, ATL.CString* strSrc)
             {
-            lw((ATL.CSimpleString*) b, (ATL.CSimpleString*) strSrc);
+            AssignSimpleString((ATL.CSimpleString*) b, (ATL.CSimpleString*) strSrc);
             return b;
             }
 
-            public static unsafe int wl(CListCtrl* b)
+            public static unsafe int DeleteAllItems(CListCtrl* b)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4105, 0, 0);
             }
 
-            public static unsafe void wm(CWaitCursor* b)
+            public static unsafe void DestroyWaitCursor(CWaitCursor* b)
             {
-            acj((CCmdTarget*) *(System.Int32*)((System.Int32) (System.Int32) AfxGetModuleState() + 4));
+            CmdTargetEndWaitCursor((CCmdTarget*) *(System.Int32*)((System.Int32) (System.Int32) AfxGetModuleState() + 4));
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe CWaitCursor* wn(CWaitCursor* b)
+            public static unsafe CWaitCursor* ConstructWaitCursor(CWaitCursor* b)
             {
-            aci((CCmdTarget*) *(System.Int32*)((System.Int32) (System.Int32) AfxGetModuleState() + 4)
+            CmdTargetBeginWaitCursor((CCmdTarget*) *(System.Int32*)((System.Int32) (System.Int32) AfxGetModuleState() + 4)
             );
             return b;
             }
 
-            public static unsafe HICON__* wo(CWinApp* b, uint nIDResource)
+            public static unsafe HICON__* LoadAppIcon(CWinApp* b, uint nIDResource)
             {
             return LoadIconW((HINSTANCE__*) *(System.Int32*)((System.Int32)
             (System.Int32) AfxGetModuleState() + 12),
@@ -4653,13 +4653,13 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CString* lo(ATL.CString* b)
+            public static unsafe ATL.CString* ConstructString(ATL.CString* b)
             {
-            lp((ATL.CSimpleString*) b, AfxGetStringManager());
+            ConstructSimpleString((ATL.CSimpleString*) b, AfxGetStringManager());
             return b;
             }
 
-            public static unsafe void wr(void* p)
+            public static unsafe void FreeMemory(void* p)
             {
             delete(p);
             }
@@ -4678,56 +4678,56 @@ partial class Module {
             return rtnVal;
             }
 
-            public static unsafe int ws(ATL.CTime* b)
+            public static unsafe int GetHour(ATL.CTime* b)
             {	tm* ptmTemp;
 
             ptmTemp = _localtime64((long*) b);
             return *(System.Int32*)((System.Int32) ptmTemp + 8);
             }
 
-            public static unsafe int wt(ATL.CTime* b)
+            public static unsafe int GetMinute(ATL.CTime* b)
             {	tm* ptmTemp;
 
             ptmTemp = _localtime64((long*) b);
             return *(System.Int32*)((System.Int32) ptmTemp + 4);
             }
 
-            public static uint ww()
+            public static uint AtlGetConversionACP()
             {
             return 3;
             }
 
-            public static unsafe void xe(CHyperLink* b, uint nFlags, CPoint point)
+            public static unsafe void HyperLinkOnMouseMove(CHyperLink* b, uint nFlags, CPoint point)
             {
             SetCursor(
             LoadCursorW((HINSTANCE__*) *(System.Int32*)((System.Int32) (System.Int32) AfxGetModuleState() +
             8),
             (ushort*) 209));
-            xg((CWnd*) b, nFlags, point);
+            WndOnMouseMove((CWnd*) b, nFlags, point);
             }
 
-            public static unsafe int xf(CHyperLink* b, tagCREATESTRUCTW* lpCreateStruct)
+            public static unsafe int HyperLinkOnCreate(CHyperLink* b, tagCREATESTRUCTW* lpCreateStruct)
             {	int result;
             result = -1;
-            if (acg((CWnd*) b) != -1)
+            if (WndDefault((CWnd*) b) != -1)
             {	result = ~result;
             }
             return result;
             }
 
-            public static unsafe void xg(CWnd* b, uint nFlags, CPoint point)
+            public static unsafe void WndOnMouseMove(CWnd* b, uint nFlags, CPoint point)
             {
-            acg(b);
+            WndDefault(b);
             }
 
-            public static unsafe CFont* xh(CWnd* b)
+            public static unsafe CFont* WndGetFont(CWnd* b)
             {
             return (CFont* )
-            aeh((void*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 49,
+            GdiObjectFromHandle((void*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 49,
             0, 0));
             }
 
-            public static unsafe HFONT__* xi(CFont* b)
+            public static unsafe HFONT__* GetFontHandle(CFont* b)
             {	int t85;
 
             if (b == null)
@@ -4739,63 +4739,63 @@ partial class Module {
             return (HFONT__*) t85;
             }
 
-            public static unsafe int xl(CListCtrl* b, int nItem)
+            public static unsafe int Update(CListCtrl* b, int nItem)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4138, (System.UInt32) nItem, 0);
             }
 
-            public static unsafe void xm(CWnd* b)
+            public static unsafe void WndUpdateWindow(CWnd* b)
             {
             UpdateWindow((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28));
             }
 
-            public static unsafe int xn(CListCtrl* b, tagLVITEMW* pItem)
+            public static unsafe int SetItem(CListCtrl* b, tagLVITEMW* pItem)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4172, 0, (int) pItem);
             }
 
-            public static unsafe int xo(CListCtrl* b, tagLVITEMW* pItem)
+            public static unsafe int GetItem(CListCtrl* b, tagLVITEMW* pItem)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4171, 0, (int) pItem);
             }
 
-            public static unsafe int xp(CListCtrl* b, int nItem, int bPartialOK)
+            public static unsafe int EnsureVisible(CListCtrl* b, int nItem, int bPartialOK)
             {
             return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
             4115, (System.UInt32) nItem, (System.UInt16) bPartialOK);
             }
 
-            public static unsafe uint xr(COleDataSourceEx.XDataObj* b)
+            public static unsafe uint DataObjAddRef(COleDataSourceEx.XDataObj* b)
             {
-            return aek((CCmdTarget* )
+            return CmdTargetExternalAddRef((CCmdTarget* )
             ((System.Int32) (System.Int32) b - 48));
             }
 
-            public static unsafe uint xs(COleDataSourceEx.XDataObj* b)
+            public static unsafe uint DataObjRelease(COleDataSourceEx.XDataObj* b)
             {
-            return ael((CCmdTarget* )
+            return CmdTargetExternalRelease((CCmdTarget* )
             ((System.Int32) (System.Int32) b - 48));
             }
 
-            public static unsafe int xt(COleDataSourceEx.XDataObj* b, _GUID* iid,
+            public static unsafe int DataObjQueryInterface(COleDataSourceEx.XDataObj* b, _GUID* iid,
             void** ppvObj)
             {
-            return (System.Int32) aem((CCmdTarget* )
+            return (System.Int32) CmdTargetExternalQueryInterface((CCmdTarget* )
             ((System.Int32) (System.Int32) b - 48), iid, ppvObj);
             }
 
-            public static unsafe void yk(CShellLink* b, ushort* path)
+            public static unsafe void ShellLinkSetPath(CShellLink* b, ushort* path)
             {
             *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
-            lw((ATL.CSimpleString*) (CShellLink* )((System.Int32) (System.Int32) b + 52), path);
+            AssignSimpleString((ATL.CSimpleString*) (CShellLink* )((System.Int32) (System.Int32) b + 52), path);
             *(System.Int32*)((System.Int32) (System.Int32) b + 16) = 1;
             return;
             }
 
-            public static unsafe HWND__* yo(CWnd* b)
+            public static unsafe HWND__* WndGetSafeHwnd(CWnd* b)
             {	int t87;
 
             if (b == null)
@@ -4807,48 +4807,48 @@ partial class Module {
             return (HWND__*) t87;
             }
 
-            public static unsafe int yp(CAlphabeticalCategorizer* b, _GUID* riid, void** ppv)
+            public static unsafe int AlphabeticalCategorizerQueryInterface(CAlphabeticalCategorizer* b, _GUID* riid, void** ppv)
             {
             return 0;
             }
 
-            public static unsafe uint yq(CAlphabeticalCategorizer* b)
+            public static unsafe uint AlphabeticalCategorizerAddRef(CAlphabeticalCategorizer* b)
             {
             return 0;
             }
 
-            public static unsafe uint yr(CAlphabeticalCategorizer* b)
+            public static unsafe uint AlphabeticalCategorizerRelease(CAlphabeticalCategorizer* b)
             {
             delete((void*) b);
             return 0;
             }
 
-            public static unsafe int yv(CAlphabeticalCategorizer* b, int csfFlags, uint dwCategoryId1,
+            public static unsafe int AlphabeticalCategorizerCompareCategory(CAlphabeticalCategorizer* b, int csfFlags, uint dwCategoryId1,
             uint dwCategoryId2)
             {
             return (System.UInt16) (dwCategoryId1 - dwCategoryId2);
             }
 
-            public static unsafe int yx(CStrCategorizer* b, _GUID* riid, void** ppv)
+            public static unsafe int StrCategorizerQueryInterface(CStrCategorizer* b, _GUID* riid, void** ppv)
             {
             return 0;
             }
 
-            public static unsafe uint yy(CStrCategorizer* b)
+            public static unsafe uint StrCategorizerAddRef(CStrCategorizer* b)
             {
             return 0;
             }
 
-            public static unsafe uint yz(CStrCategorizer* b)
+            public static unsafe uint StrCategorizerRelease(CStrCategorizer* b)
             {
             if (b != null)
-            {	za(b);
+            {	DestroyStrCategorizer(b);
             delete((void*) b);
             }
             return 0;
             }
 
-            public static unsafe void zg(StringArray* b, int nNewSize, int nGrowBy)
+            public static unsafe void ArraySetSize(StringArray* b, int nNewSize, int nGrowBy)
             {	ATL.CString* pNewData;
             int nOldSize;
             int i;
@@ -4870,7 +4870,7 @@ partial class Module {
             {	nIndex = 0;
             if (0 < *(System.Int32*)((System.Int32) (System.Int32) b + 8))
             {	i2 = 0;
-            do {	lz((ATL.CString*)
+            do {	ReleaseString((ATL.CString*)
             ((System.Int32) (System.Int32) i2 +
             *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
             nIndex = nIndex + 1;
@@ -4878,7 +4878,7 @@ partial class Module {
             }
             while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) b + 8));
             }
-            abg((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
             *(System.Int32*)((System.Int32) (System.Int32) b + 4) = 0;
             }
             *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
@@ -4893,7 +4893,7 @@ partial class Module {
             else
             {	t43 = (uint) t7;
             }
-            pNewData = (ATL.CString*) abh(t43 * 4);
+            pNewData = (ATL.CString*) NewArray(t43 * 4);
             *(System.Int32*)((System.Int32) (System.Int32) b + 4) = (int) pNewData;
             memset(pNewData, 0, t43 * 4);
             nIndex = 0;
@@ -4901,7 +4901,7 @@ partial class Module {
             {	do {	pElement = (ATL.CString*) (nIndex * 4 +
             *(System.Int32*)((System.Int32) (System.Int32) b + 4));
             if (pElement != null)
-            {	lo(pElement);
+            {	ConstructString(pElement);
             }
             nIndex = nIndex + 1;
             }
@@ -4924,7 +4924,7 @@ partial class Module {
             *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 4 +
             *(System.Int32*)((System.Int32) (System.Int32) b + 4));
             if (pElement != null)
-            {	lo(pElement);
+            {	ConstructString(pElement);
             }
             nIndex = nIndex + 1;
             }
@@ -4936,7 +4936,7 @@ partial class Module {
             {	nIndex = 0;
             if (0 < i - nNewSize)
             {	j = nNewSize << 2;
-            do {	lz((ATL.CString*)
+            do {	ReleaseString((ATL.CString*)
             ((System.Int32) (System.Int32) j +
             *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
             nIndex = nIndex + 1;
@@ -4964,7 +4964,7 @@ partial class Module {
             if (nNewMax < nNewSize)
             {	nNewMax = nNewSize;
             }
-            pNewData = (ATL.CString* ) abh((uint) (nNewMax << 2));
+            pNewData = (ATL.CString* ) NewArray((uint) (nNewMax << 2));
             memcpy(pNewData, (void*) *(System.Int32*)((System.Int32) (System.Int32)
             b + 4),
             (uint) (*(System.Int32*)((System.Int32) (System.Int32) b + 8) << 2));
@@ -4976,13 +4976,13 @@ partial class Module {
             *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 4 +
             (System.Int32) pNewData);
             if (pElement != null)
-            {	lo(pElement);
+            {	ConstructString(pElement);
             }
             nIndex = nIndex + 1;
             }
             while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8));
             }
-            abg((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
             *(System.Int32*)((System.Int32) (System.Int32) b + 4) =
             (System.Int32) pNewData;
             *(System.Int32*)((System.Int32) b + 8) = nNewSize;
@@ -4993,26 +4993,26 @@ partial class Module {
             return;
             }
 
-            public static unsafe void zh(StringArray* b, int nIndex, ATL.CString* newElement)
+            public static unsafe void ArraySetAtGrow(StringArray* b, int nIndex, ATL.CString* newElement)
             {
             if (nIndex >= *(System.Int32*)((System.Int32) (System.Int32) b + 8))
-            {	zg(b, nIndex + 1, -1);
+            {	ArraySetSize(b, nIndex + 1, -1);
             }
-            lw((ATL.CSimpleString*) (nIndex * 4 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)),
+            AssignSimpleString((ATL.CSimpleString*) (nIndex * 4 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)),
             (ATL.CSimpleString*) newElement);
             }
 
-            public static unsafe void zj(StringArray* b, CArchive* __unnamed000)
+            public static unsafe void ArraySerialize(StringArray* b, CArchive* __unnamed000)
             {	uint nOldSize;
 
             if ((~*(System.Int32*)((System.Int32) (System.Int32) __unnamed000 + 24) &
             1) != 0)
-            {	adn(__unnamed000,
+            {	ArchiveWriteCount(__unnamed000,
             (uint) *(System.Int32*)((System.Int32) (System.Int32) b + 8));
             }
             else
-            {	nOldSize = adm(__unnamed000);
-            zg(b, (int) nOldSize, -1);
+            {	nOldSize = ArchiveReadCount(__unnamed000);
+            ArraySetSize(b, (int) nOldSize, -1);
             }
             SerializeElements(__unnamed000,
             (ATL.CString*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),

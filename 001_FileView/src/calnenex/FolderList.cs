@@ -5,11 +5,11 @@ partial class Module {
             // CFolderList::CFolderList: the defaults that FileView's properties name, and the versions of shell32 and comctl32
             public static unsafe CFolderList* ConstructFolderList(CFolderList* b)
             {
-            st(&b->m_thisPointerHolder);
-            lo((ATL.CString*) &b->m_filePattern);
-            lo((ATL.CString*) &b->m_sortColumnName);
+            InitViewRoot(&b->m_thisPointerHolder);
+            ConstructString((ATL.CString*) &b->m_filePattern);
+            ConstructString((ATL.CString*) &b->m_sortColumnName);
             fixed (char* pattern = "*.*")
-            {	lw((ATL.CSimpleString*) &b->m_filePattern, (ushort*) pattern);
+            {	AssignSimpleString((ATL.CSimpleString*) &b->m_filePattern, (ushort*) pattern);
             }
             b->m_headerArrowImageStyle = 1;
             b->m_backColor = GetSysColor(5);
@@ -31,17 +31,17 @@ partial class Module {
             // CFolderList::~CFolderList
             public static unsafe void DestructFolderList(CFolderList* b)
             {
-            pz(b, false);
+            SetAutoUpdate(b, false);
             Mfc.SetWindowProcedure((CWnd*) b, null);
             Mfc.DropTargetDestruct(&b->m_dropTarget);
             User32.DestroyMenu((HMENU__*) b->m_customMenu);
             free((void*) b->m_currentLFolderID);
-            uc(&b->m_columns, 0, -1);
-            adl(&b->m_thumbnailImageList);
-            adz(&b->m_thumbnailMap);
-            lz((ATL.CString*) &b->m_filePattern);
-            lz((ATL.CString*) &b->m_sortColumnName);
-            su(&b->m_thisPointerHolder);
+            ArraySetSize(&b->m_columns, 0, -1);
+            ImageListDeleteImageList(&b->m_thumbnailImageList);
+            MapPtrToPtrRemoveAll(&b->m_thumbnailMap);
+            ReleaseString((ATL.CString*) &b->m_filePattern);
+            ReleaseString((ATL.CString*) &b->m_sortColumnName);
+            FreeViewRoot(&b->m_thisPointerHolder);
             }
 
             // CFolderList::GetItemData: the item's LVITEMDATA
@@ -53,7 +53,7 @@ partial class Module {
             memset(lvi, 0, 60);
             *(int*) lvi = 4 /*LVIF_PARAM*/;
             *(int*)((int) lvi + 4) = nItem;
-            xo((CListCtrl*) b, lvi);
+            GetItem((CListCtrl*) b, lvi);
             data = (LVITEMDATA*) *(int*)((int) lvi + 32);
             free(lvi);
             return data;
@@ -82,7 +82,7 @@ partial class Module {
             { return Shell32.SHChangeNotifyDeregister(p0); }
 
             // CFolderList::FillList: lists the folder of the absolute PIDL lpi (null: the Desktop), which it takes over; bUpdateCurrent makes it the current folder
-            public static unsafe void nj(CFolderList* b, _ITEMIDLIST* lpi, int bUpdateCurrent)
+            public static unsafe void FillList(CFolderList* b, _ITEMIDLIST* lpi, int bUpdateCurrent)
             {	IShellFolder* psf;
             IShellFolder* psfFolder;
             IEnumIDList* penum;
@@ -123,18 +123,18 @@ partial class Module {
             b->m_startingFolderShown = true;
             return;
             }
-            view = mp(&b->m_thisPointerHolder);
+            view = GetFileView(&b->m_thisPointerHolder);
             view.FireBeforeFillInt();
-            wl((CListCtrl*) b);
+            DeleteAllItems((CListCtrl*) b);
             b->m_labelEditing = b->m_refreshPending = 0;
             if (bUpdateCurrent != 0)
             {	free((void*) b->m_currentLFolderID);
             b->m_currentLFolderID = (int) lpi;
             if (b->m_shellNotifyID != 0)
-            {	pz(b, true);
+            {	SetAutoUpdate(b, true);
             }
             }
-            pszPattern = ly((ATL.CSimpleString*) &b->m_filePattern);
+            pszPattern = GetStringPointer((ATL.CSimpleString*) &b->m_filePattern);
             lvi = (tagLVITEMW*) malloc(60);
             str = (_STRRET*) malloc(264);
             sfi = (_SHFILEINFOW*) malloc(692);
@@ -143,7 +143,7 @@ partial class Module {
             {	while ((Shell32.EnumIDList_Next(penum, 1, &lpiItem, &fetched) == 0) && (fetched == 1))
             {	attribs = 0x20000000 /*SFGAO_FOLDER*/ | 0x40000000 /*SFGAO_FILESYSTEM*/ | 0x400000 /*SFGAO_STREAM*/;
             Shell32.ShellFolder_GetAttributesOf(psfFolder, 1, &lpiItem, &attribs);
-            bFolder = ni(b, attribs);
+            bFolder = IsBrowsableFolder(b, attribs);
             if ((Shell32.ShellFolder_GetDisplayNameOf(psfFolder, lpiItem, 0, str) != 0) || (*(int*) str != 0 /*STRRET_WSTR*/))
             {	free(lpiItem);
             continue;
@@ -155,26 +155,26 @@ partial class Module {
             free(lpiItem);
             continue;
             }
-            data = nl((LVITEMDATA*) @new(12));
+            data = ConstructItemData((LVITEMDATA*) @new(12));
             *(int*) data = (int) lpiItem;
             *(int*)((int) data + 4) = (int) ConcatPidls(lpi, lpiItem);
             SHGetFileInfoW((ushort*) *(int*)((int) data + 4), 0, sfi, 692, 0x4000 /*SHGFI_SYSICONINDEX*/ | 0x8 /*SHGFI_PIDL*/ | 0x1 /*SHGFI_SMALLICON*/);
             memset(lvi, 0, 60);
             *(int*) lvi = 7 /*LVIF_TEXT | LVIF_IMAGE | LVIF_PARAM*/;
             CheckBoxState(b, lvi);
-            *(int*)((int) lvi + 4) = wj((CListCtrl*) b);
+            *(int*)((int) lvi + 4) = GetItemCount((CListCtrl*) b);
             *(int*)((int) lvi + 20) = *(int*)((int) str + 4);
             *(int*)((int) lvi + 28) = (b->m_viewStyle == 4) ? ThumbnailIndex(b, *(int*)((int) sfi + 4)) : *(int*)((int) sfi + 4);
             *(int*)((int) lvi + 32) = (int) data;
-            nItem = wh((CListCtrl*) b, lvi);
+            nItem = InsertItem((CListCtrl*) b, lvi);
             SetItemDetails(b, psfFolder, lpiItem, nItem);
             view.FireAfterItemAddInt(nItem);
             free((void*) *(int*)((int) str + 4));
             }
             Shell32.EnumIDList_Release(penum);
             }
-            pn(b);
-            pp(b);
+            SetHeaderSortArrow(b);
+            SortItems(b);
             GroupItems(b);
             Shell32.ShellFolder_Release(psfFolder);
             free(sfi);
@@ -190,37 +190,37 @@ partial class Module {
             }
 
             // CustomColInfo::operator=
-            public static unsafe CustomColInfo* no(CustomColInfo* b, CustomColInfo* c)
+            public static unsafe CustomColInfo* AssignCustomColInfo(CustomColInfo* b, CustomColInfo* c)
             {
             memcpy(b, c, 24);
-            lw((ATL.CSimpleString*) &b->m_name, (ATL.CSimpleString*) &c->m_name);
+            AssignSimpleString((ATL.CSimpleString*) &b->m_name, (ATL.CSimpleString*) &c->m_name);
             memcpy((void*) ((int) b + 28), (void*) ((int) c + 28), 12);
             return b;
             }
 
             // ShellNewItem::ShellNewItem: its six CStrings empty (the int at 12 stays as the array zeroed it)
-            public static unsafe ShellNewItem* nw(ShellNewItem* b)
+            public static unsafe ShellNewItem* ConstructShellNewItem(ShellNewItem* b)
             {	int n;
             for (n = 0; n < 28; n += 4)
             {	if (n != 12)
-            {	lo((ATL.CString*) ((int) b + n));
+            {	ConstructString((ATL.CString*) ((int) b + n));
             }
             }
             return b;
             }
 
             // ShellNewItem::~ShellNewItem
-            public static unsafe void nx(ShellNewItem* b)
+            public static unsafe void DestroyShellNewItem(ShellNewItem* b)
             {	int n;
             for (n = 0; n < 28; n += 4)
             {	if (n != 12)
-            {	lz((ATL.CString*) ((int) b + n));
+            {	ReleaseString((ATL.CString*) ((int) b + n));
             }
             }
             }
 
             // CFolderList::GoUp: lists the parent of the current folder; the Desktop has none
-            public static unsafe void ny(CFolderList* b)
+            public static unsafe void GoUp(CFolderList* b)
             {	_ITEMIDLIST* lpiParent;
             _ITEMIDLIST* lpiLast;
 
@@ -233,19 +233,19 @@ partial class Module {
             {	lpiLast = Next(lpiLast);
             }
             *(ushort*) lpiLast = 0;
-            nj(b, lpiParent, 1);
+            FillList(b, lpiParent, 1);
             }
 
             // CFolderList::RefreshView: lists the current folder again
-            public static unsafe void nz(CFolderList* b)
+            public static unsafe void RefreshView(CFolderList* b)
             {
             if (b->m_hWnd != 0)
-            {	nj(b, ConcatPidls(null, (_ITEMIDLIST*) b->m_currentLFolderID), 0);
+            {	FillList(b, ConcatPidls(null, (_ITEMIDLIST*) b->m_currentLFolderID), 0);
             }
             }
 
             // CFolderList::SelectCurrentFolder: the folder dialog (the new style when flag is set) chooses the folder to list
-            public static unsafe void oc(CFolderList* b, bool flag)
+            public static unsafe void SelectCurrentFolder(CFolderList* b, bool flag)
             {	_browseinfoW* bi;
             _ITEMIDLIST* lpi;
 
@@ -256,12 +256,12 @@ partial class Module {
             lpi = SHBrowseForFolderW(bi);
             free(bi);
             if (lpi != null)
-            {	nj(b, lpi, 1);
+            {	FillList(b, lpi, 1);
             }
             }
 
             // CFolderList::SetHeaderSortArrow: the sort column's header shows the sort order's arrow (HeaderSortArrowImageStyle), the others none
-            public static unsafe void pn(CFolderList* b)
+            public static unsafe void SetHeaderSortArrow(CFolderList* b)
             {	CHeaderCtrl* pHeader;
             int* hdi;
             int nCol;
@@ -270,12 +270,12 @@ partial class Module {
             if (b->m_hWnd == 0)
             {	return;
             }
-            pHeader = acp((CListCtrl*) b);
-            nCount = vp(pHeader);
+            pHeader = GetHeaderCtrl((CListCtrl*) b);
+            nCount = HeaderCtrlGetItemCount(pHeader);
             hdi = (int*) malloc(48);
             for (nCol = 0; nCol < nCount; nCol++)
             {	hdi[0] = 4 /*HDI_FORMAT*/;
-            vt(pHeader, nCol, (_HD_ITEMW*) hdi);
+            HeaderCtrlGetItem(pHeader, nCol, (_HD_ITEMW*) hdi);
             hdi[5] &= ~0x600 /*HDF_SORTDOWN | HDF_SORTUP*/;
             if ((b->m_headerArrowImageStyle != 0) && (nCol == b->m_sortColumnIndex))
             {	hdi[5] |= (b->m_sortDescending != 0) ? 0x200 : 0x400;
@@ -286,7 +286,7 @@ partial class Module {
             }
 
             // CFolderList::SortItems: orders the items by the sort column and order (ListViewCompareProc)
-            public static unsafe void pp(CFolderList* b)
+            public static unsafe void SortItems(CFolderList* b)
             {
             if (b->m_hWnd != 0)
             {	SendMessageW((HWND__*) b->m_hWnd, 0x1051 /*LVM_SORTITEMSEX*/, (uint) b, listViewCompareProc);
@@ -294,63 +294,63 @@ partial class Module {
             }
 
             // CFolderList::Init: subclasses the control's window, sets its styles, border, colours and image lists, adds the shell's columns and lists the starting folder
-            public static unsafe void pq(CFolderList* b, HWND__* hWnd)
+            public static unsafe void Init(CFolderList* b, HWND__* hWnd)
             {	_ITEMIDLIST* lpiDesktop;
             _SHFILEINFOW* sfi;
             int nView;
 
             Mfc.SetWindowProcedure((CWnd*) b, folderListProc);
-            if (aee((CWnd*) b, hWnd) == 0)
+            if (WndSubclassWindow((CWnd*) b, hWnd) == 0)
             {	return;
             }
             nView = (b->m_viewStyle == 4) ? 0 : b->m_viewStyle;
-            acb((CWnd*) b, 0x10F, (uint) (nView | 0x40 /*LVS_SHAREIMAGELISTS*/ | (b->m_allowMultipleSelection ? 0 : 0x4 /*LVS_SINGLESEL*/) |
+            WndModifyStyle((CWnd*) b, 0x10F, (uint) (nView | 0x40 /*LVS_SHAREIMAGELISTS*/ | (b->m_allowMultipleSelection ? 0 : 0x4 /*LVS_SINGLESEL*/) |
             ((b->m_hideSelection != 0) ? 0 : 0x8 /*LVS_SHOWSELALWAYS*/) | ((nView == 2) ? 0 : 0x100 /*LVS_AUTOARRANGE*/) | 0x200 /*LVS_EDITLABELS*/), 0);
             SendMessageW(hWnd, 0x1036 /*LVM_SETEXTENDEDLISTVIEWSTYLE*/, 0x579, (b->m_showGGridlines ? 0x1 : 0) |
             (b->m_allowTrackItemSelection ? 0x8 : 0) | ((b->m_allowHeaderDragDrop != 0) ? 0x10 : 0) | (b->m_showItemFullRowSelect ? 0x20 : 0) |
             (b->m_showHotTrackUnderline ? 0x40 : 0) | (b->m_useFlatScrollbar ? 0x100 : 0) | (b->m_showInfoTips ? 0x400 : 0));
             if (b->m_showItemCheckBoxes)
-            {	rj(b, null, 0, 0);
+            {	SetCheckBoxBitmaps(b, null, 0, 0);
             }
-            vm((CListCtrl*) b, b->m_backColor);
-            vk((CListCtrl*) b, b->m_backColor);
-            vl((CListCtrl*) b, b->m_foreColor);
-            qf(b, b->m_controlBorderStyle);
+            ListCtrlSetBkColor((CListCtrl*) b, b->m_backColor);
+            SetTextBkColor((CListCtrl*) b, b->m_backColor);
+            SetTextColor((CListCtrl*) b, b->m_foreColor);
+            SetBorderStyle(b, b->m_controlBorderStyle);
             lpiDesktop = Create(2);
             sfi = (_SHFILEINFOW*) malloc(692);
             b->m_smallImageList.ImageList = (int) SHGetFileInfoW((ushort*) lpiDesktop, 0, sfi, 692, 0x4000 | 0x8 | 0x1);
             b->m_normalImageList.ImageList = (int) SHGetFileInfoW((ushort*) lpiDesktop, 0, sfi, 692, 0x4000 | 0x8);
             free(sfi);
             free(lpiDesktop);
-            sb(b, b->m_thumbnailCX, b->m_thumbnailCY);
-            rb(b);
+            SetThumbnailSize(b, b->m_thumbnailCX, b->m_thumbnailCY);
+            SetImageLists(b);
             InitColumns(b);
             RegisterDropTarget(b);
-            np(b);
+            ShowStartingFolder(b);
             }
 
             // CFolderList::SetCurrentFolder: lists the folder of a path
-            public static unsafe void px(CFolderList* b, ushort* path)
+            public static unsafe void SetCurrentFolder(CFolderList* b, ushort* path)
             {	IShellFolder* psf;
             _ITEMIDLIST* lpi;
 
             SHGetDesktopFolder(&psf);
             if (Shell32.ShellFolder_ParseDisplayName(psf, (HWND__*) b->m_hWnd, null, path, null, &lpi, null) == 0)
-            {	nj(b, lpi, 1);
+            {	FillList(b, lpi, 1);
             }
             Shell32.ShellFolder_Release(psf);
             }
 
             // CFolderList::SetToSpecialFolder: lists a special folder (CSIDL)
-            public static unsafe void py(CFolderList* b, int csidl)
+            public static unsafe void SetToSpecialFolder(CFolderList* b, int csidl)
             {	_ITEMIDLIST* lpi;
             if (SHGetSpecialFolderLocation((HWND__*) b->m_hWnd, csidl, &lpi) == 0)
-            {	nj(b, lpi, 1);
+            {	FillList(b, lpi, 1);
             }
             }
 
             // CFolderList::SetAutoUpdate: registers the current folder for the shell's change notifications (WM_USER + 101), or ends that
-            public static unsafe void pz(CFolderList* b, bool enable)
+            public static unsafe void SetAutoUpdate(CFolderList* b, bool enable)
             {	int* entry;
             if (b->m_shellNotifyID != 0)
             {	SHChangeNotifyDeregister((uint) b->m_shellNotifyID);
@@ -368,13 +368,13 @@ partial class Module {
             }
 
             // CFolderList::SetCurrentPIDL: lists the folder of an absolute PIDL (0: the Desktop)
-            public static unsafe void qa(CFolderList* b, int lpi)
+            public static unsafe void SetCurrentPIDL(CFolderList* b, int lpi)
             {
-            nj(b, ConcatPidls(null, (_ITEMIDLIST*) lpi), 1);
+            FillList(b, ConcatPidls(null, (_ITEMIDLIST*) lpi), 1);
             }
 
             // CFolderList::GetItemFromName: the index of the item whose display name is name, or -1
-            public static unsafe int qb(CFolderList* b, ushort* name)
+            public static unsafe int GetItemFromName(CFolderList* b, ushort* name)
             {	int* lvfi;
             ATL.CString* str;
             int nItem;
@@ -383,7 +383,7 @@ partial class Module {
             lvfi = (int*) malloc(24);
             memset(lvfi, 0, 24);
             lvfi[0] = 2 /*LVFI_STRING*/;
-            lvfi[1] = (int) ly((ATL.CSimpleString*) str);
+            lvfi[1] = (int) GetStringPointer((ATL.CSimpleString*) str);
             nItem = SendMessageW(b->m_hWnd, 0x1053 /*LVM_FINDITEMW*/, 0xFFFFFFFF, (int) lvfi);
             free(lvfi);
             FreeString(str);
@@ -391,50 +391,50 @@ partial class Module {
             }
 
             // CFolderList::SortByColumn: sorts as a click on the column's header does (BeforeColumnSort may cancel), in the given order
-            public static unsafe void qc(CFolderList* b, ushort* columnName, int columnIndex, int sortOrder)
+            public static unsafe void SortByColumn(CFolderList* b, ushort* columnName, int columnIndex, int sortOrder)
             {	int* nm;
             int nCol;
             int result;
 
             nCol = FindColumn(b, columnName, columnIndex);
-            if ((nCol < 0) || mp(&b->m_thisPointerHolder).FireBeforeColumnSortInt(nCol))
+            if ((nCol < 0) || GetFileView(&b->m_thisPointerHolder).FireBeforeColumnSortInt(nCol))
             {	return;
             }
             b->m_sortColumnIndex = nCol;
             b->m_sortDescending = (sortOrder == 1) ? 0 : 1 /*the click turns it*/;
             nm = (int*) malloc(48);
             nm[4] = nCol;
-            oq(b, (tagNMHDR*) nm, &result);
+            OnColumnClick(b, (tagNMHDR*) nm, &result);
             free(nm);
             }
 
             // CFolderList::AddCustomColumn: a column of the program's after BeforeColumnAdd (extended); its index, -1 when it was not added
-            public static unsafe int qi(CFolderList* b, ushort* name, int justification, int width)
+            public static unsafe int AddCustomColumn(CFolderList* b, ushort* name, int justification, int width)
             {	CustomColInfo* col;
             int nCol;
 
-            if ((b->m_hWnd == 0) || mp(&b->m_thisPointerHolder).FireBeforeColumnAddInt(name, true))
+            if ((b->m_hWnd == 0) || GetFileView(&b->m_thisPointerHolder).FireBeforeColumnAddInt(name, true))
             {	return -1;
             }
-            col = nm((CustomColInfo*) memset(malloc(40), 0, 40));
+            col = ConstructCustomColInfo((CustomColInfo*) memset(malloc(40), 0, 40));
             col->m_shellColumn = -1;
-            lw((ATL.CSimpleString*) &col->m_name, name);
+            AssignSimpleString((ATL.CSimpleString*) &col->m_name, name);
             nCol = InsertColumn(b, col, justification, width);
-            nn(col);
+            DestroyCustomColInfo(col);
             free(col);
             return nCol;
             }
 
             // CFolderList::DeleteCustomColumn: removes a column of the program's; 0 when there is none of that name
-            public static unsafe int qj(CFolderList* b, ushort* name)
+            public static unsafe int DeleteCustomColumn(CFolderList* b, ushort* name)
             {	int nCol;
 
             nCol = FindColumn(b, name, -1);
-            if ((nCol < 0) || (tf(&b->m_columns, nCol)->m_shellColumn >= 0))
+            if ((nCol < 0) || (ArrayElementAt(&b->m_columns, nCol)->m_shellColumn >= 0))
             {	return 0;
             }
-            us((CListCtrl*) b, nCol);
-            tg(&b->m_columns, nCol, 1);
+            DeleteColumn((CListCtrl*) b, nCol);
+            ArrayRemoveAt(&b->m_columns, nCol, 1);
             if (b->m_sortColumnIndex >= nCol)
             {	b->m_sortColumnIndex = (b->m_sortColumnIndex == nCol) ? 0 : b->m_sortColumnIndex - 1;
             }
@@ -442,38 +442,38 @@ partial class Module {
             }
 
             // CFolderList::AddCustomItem: adds an item of the program's own (no PIDL) with a display name and an icon index at the end of the list
-            public static unsafe int ql(CFolderList* b, ushort* displayName, int iconIndex)
+            public static unsafe int AddCustomItem(CFolderList* b, ushort* displayName, int iconIndex)
             {	LVITEMDATA* data;
             tagLVITEMW* lvi;
             ATL.CString* str;
             int nItem;
 
-            data = nl((LVITEMDATA*) @new(12));
+            data = ConstructItemData((LVITEMDATA*) @new(12));
             *(int*) data = 0;
             *(int*)((int) data + 4) = 0;
             str = LowString(displayName);
-            lvi = ItemStruct(wj((CListCtrl*) b), 7 /*LVIF_TEXT | LVIF_IMAGE | LVIF_PARAM*/, 0);
+            lvi = ItemStruct(GetItemCount((CListCtrl*) b), 7 /*LVIF_TEXT | LVIF_IMAGE | LVIF_PARAM*/, 0);
             CheckBoxState(b, lvi);
-            *(int*)((int) lvi + 20) = (int) ly((ATL.CSimpleString*) str);
+            *(int*)((int) lvi + 20) = (int) GetStringPointer((ATL.CSimpleString*) str);
             *(int*)((int) lvi + 28) = iconIndex;
             *(int*)((int) lvi + 32) = (int) data;
-            nItem = wh((CListCtrl*) b, lvi);
+            nItem = InsertItem((CListCtrl*) b, lvi);
             free(lvi);
             FreeString(str);
             return nItem;
             }
 
             // CFolderList::CreateNewFolder: makes "New Folder" (else "New Folder (n)") in the current folder; with editNow its name is edited at once
-            public static unsafe bool qo(CFolderList* b, int editNow)
+            public static unsafe bool CreateNewFolder(CFolderList* b, int editNow)
             {	int nItem;
             int n;
 
             for (n = 1; n < 1000; n++)
             {	fixed (char* name = (n == 1) ? "New Folder" : "New Folder (" + n + ")")
-            {	if (qp(b, (ushort*) name))
+            {	if (CreateNewFolderFromName(b, (ushort*) name))
             {	if (editNow != 0)
-            {	nItem = qb(b, (ushort*) name);
-            xp((CListCtrl*) b, nItem, 0);
+            {	nItem = GetItemFromName(b, (ushort*) name);
+            EnsureVisible((CListCtrl*) b, nItem, 0);
             SendMessageW(b->m_hWnd, 0x1076 /*LVM_EDITLABELW*/, (uint) nItem, 0);
             }
             return true;
@@ -484,7 +484,7 @@ partial class Module {
             }
 
             // CFolderList::CreateNewFolderFromName: makes the folder in the current folder; false when it cannot (a name that exists)
-            public static unsafe bool qp(CFolderList* b, ushort* name)
+            public static unsafe bool CreateNewFolderFromName(CFolderList* b, ushort* name)
             {	ushort* path;
             bool made;
 
@@ -499,7 +499,7 @@ partial class Module {
             if (made)
             {	Shell32.SHChangeNotify(8 /*SHCNE_MKDIR*/, 5 /*SHCNF_PATHW*/, path, null);
             if (b->m_shellNotifyID == 0)
-            {	nz(b);
+            {	RefreshView(b);
             }
             }
             free(path);
@@ -507,63 +507,63 @@ partial class Module {
             }
 
             // CFolderList::GetColumnName: null when there is no such column
-            public static unsafe ushort* qq(CFolderList* b, ushort* columnName, int columnIndex)
+            public static unsafe ushort* GetColumnName(CFolderList* b, ushort* columnName, int columnIndex)
             {	int nCol;
 
             nCol = FindColumn(b, columnName, columnIndex);
-            return (nCol < 0) ? null : (ushort*) *(int*) &tf(&b->m_columns, nCol)->m_name;
+            return (nCol < 0) ? null : (ushort*) *(int*) &ArrayElementAt(&b->m_columns, nCol)->m_name;
             }
 
             // CFolderList::SetColumnName: the column's name and header text
-            public static unsafe void qr(CFolderList* b, ushort* columnName, int columnIndex, ushort* newName)
+            public static unsafe void SetColumnName(CFolderList* b, ushort* columnName, int columnIndex, ushort* newName)
             {	int nCol;
             ATL.CString* name;
 
             nCol = FindColumn(b, columnName, columnIndex);
             if (nCol >= 0)
-            {	name = &tf(&b->m_columns, nCol)->m_name;
-            lw((ATL.CSimpleString*) name, newName);
+            {	name = &ArrayElementAt(&b->m_columns, nCol)->m_name;
+            AssignSimpleString((ATL.CSimpleString*) name, newName);
             ColumnField(b, null, nCol, 0x1060 /*LVM_SETCOLUMNW*/, 4 /*LVCF_TEXT*/, 3, *(int*) name);
             }
             }
 
             // CFolderList::GetColumnTextJustification
-            public static unsafe int qs(CFolderList* b, ushort* columnName, int columnIndex)
+            public static unsafe int GetColumnTextJustification(CFolderList* b, ushort* columnName, int columnIndex)
             {
             return ColumnField(b, columnName, columnIndex, 0x105F /*LVM_GETCOLUMNW*/, 1 /*LVCF_FMT*/, 1, 0) & 3 /*LVCFMT_JUSTIFYMASK*/;
             }
 
             // CFolderList::SetColumnTextJustification
-            public static unsafe void qt(CFolderList* b, ushort* columnName, int columnIndex, int justification)
+            public static unsafe void SetColumnTextJustification(CFolderList* b, ushort* columnName, int columnIndex, int justification)
             {
             ColumnField(b, columnName, columnIndex, 0x1060 /*LVM_SETCOLUMNW*/, 1 /*LVCF_FMT*/, 1, justification);
             }
 
             // CFolderList::GetColumnWidth: -1 when there is no such column
-            public static unsafe int qu(CFolderList* b, ushort* columnName, int columnIndex)
+            public static unsafe int GetColumnWidth(CFolderList* b, ushort* columnName, int columnIndex)
             {
             return ColumnField(b, columnName, columnIndex, 0x105F /*LVM_GETCOLUMNW*/, 2 /*LVCF_WIDTH*/, 2, -1);
             }
 
             // CFolderList::SetColumnWidth
-            public static unsafe void qv(CFolderList* b, ushort* columnName, int columnIndex, int width)
+            public static unsafe void SetColumnWidth(CFolderList* b, ushort* columnName, int columnIndex, int width)
             {
             ColumnField(b, columnName, columnIndex, 0x1060 /*LVM_SETCOLUMNW*/, 2 /*LVCF_WIDTH*/, 2, width);
             }
 
             // CFolderList::CreateFramedThumbnail (from an icon): the icon's thumbnail in a frame
-            public static unsafe HBITMAP__* rd(CFolderList* b, HICON__* hIcon)
+            public static unsafe HBITMAP__* CreateFramedThumbnail(CFolderList* b, HICON__* hIcon)
             {	HBITMAP__* hbmIcon;
             HBITMAP__* hbmFramed;
 
-            hbmIcon = sa(b, hIcon);
-            hbmFramed = re(b, hbmIcon);
+            hbmIcon = CreateThumbnailFromIcon(b, hIcon);
+            hbmFramed = CreateFramedThumbnail(b, hbmIcon);
             DeleteObject(hbmIcon);
             return hbmFramed;
             }
 
             // CFolderList::CreateFramedThumbnail (from a bitmap): a new thumbnail with the bitmap at its centre (cut to fit) in a frame
-            public static unsafe HBITMAP__* re(CFolderList* b, HBITMAP__* hBitmap)
+            public static unsafe HBITMAP__* CreateFramedThumbnail(CFolderList* b, HBITMAP__* hBitmap)
             {	HDC__* hdc;
             HDC__* hdcSource;
             void* hOld;
@@ -588,7 +588,7 @@ partial class Module {
 
             // CFolderList::SetCheckBoxBitmaps: the check boxes (state image 1 unchecked, 2 checked) from a strip of boxes checkBoxWidth wide on crTransparent
             // (checked, then unchecked, each normal, focused, hover), else those shown or the system's; none while they are hidden
-            public static unsafe void rj(CFolderList* b, HBITMAP__* hBitmap, int checkBoxWidth, uint crTransparent)
+            public static unsafe void SetCheckBoxBitmaps(CFolderList* b, HBITMAP__* hBitmap, int checkBoxWidth, uint crTransparent)
             {	_IMAGELIST* himl;
             HICON__* hChecked;
             HICON__* hUnchecked;
@@ -618,9 +618,9 @@ partial class Module {
             ImageList_Add((int) himl, hBitmap, 0);
             DeleteObject(hBitmap);
             }
-            for (nItem = wj((CListCtrl*) b) - 1; nItem >= 0; nItem--)
-            {	if (vw((CListCtrl*) b, nItem, 0xF000) == 0)
-            {	abl((CListCtrl*) b, nItem, 0x1000, 0xF000);
+            for (nItem = GetItemCount((CListCtrl*) b) - 1; nItem >= 0; nItem--)
+            {	if (GetItemState((CListCtrl*) b, nItem, 0xF000) == 0)
+            {	SetItemState((CListCtrl*) b, nItem, 0x1000, 0xF000);
             }
             }
             }
@@ -629,17 +629,17 @@ partial class Module {
 
             // CFolderList::InitThumbnailImageList: the standard images 0-2 of the new thumbnail image list, the framed thumbnails of the
             // system image list's first three icons; the thumbnails of other icons are made as items need them (ThumbnailIndex)
-            public static unsafe void rz(CFolderList* b)
+            public static unsafe void InitThumbnailImageList(CFolderList* b)
             {	int nIcon;
 
-            adz(&b->m_thumbnailMap);
+            MapPtrToPtrRemoveAll(&b->m_thumbnailMap);
             for (nIcon = 0; nIcon < 3; nIcon++)
             {	AddThumbnail(b, nIcon);
             }
             }
 
             // CFolderList::CreateThumbnailFromIcon: a thumbnail in the list's background colour with the icon (at most 32 x 32) at its centre
-            public static unsafe HBITMAP__* sa(CFolderList* b, HICON__* hIcon)
+            public static unsafe HBITMAP__* CreateThumbnailFromIcon(CFolderList* b, HICON__* hIcon)
             {	HDC__* hdc;
             void* hOld;
             int size;
@@ -691,7 +691,7 @@ partial class Module {
             HBITMAP__* hbm;
 
             hIcon = ImageList_GetIcon((_IMAGELIST*) b->m_normalImageList.ImageList, nIcon, 0);
-            hbm = rd(b, hIcon);
+            hbm = CreateFramedThumbnail(b, hIcon);
             b->m_lastThumbnailIndex = ImageList_Add((_IMAGELIST*) b->m_thumbnailImageList.ImageList, hbm, null);
             DeleteObject(hbm);
             DestroyIcon(hIcon);
@@ -705,21 +705,21 @@ partial class Module {
             if (nIcon < 3)
             {	return nIcon;
             }
-            if (ace(&b->m_thumbnailMap, (void*) nIcon, (void**) &nThumbnail) == 0)
+            if (MapPtrToPtrLookup(&b->m_thumbnailMap, (void*) nIcon, (void**) &nThumbnail) == 0)
             {	nThumbnail = AddThumbnail(b, nIcon);
-            *(int*) abs(&b->m_thumbnailMap, (void*) nIcon) = nThumbnail;
+            *(int*) MapPtrToPtrIndex(&b->m_thumbnailMap, (void*) nIcon) = nThumbnail;
             }
             return nThumbnail;
             }
 
             // CFolderList::GetColumnDisplayIndex: the column's place from the left; -1 when there is no such column
-            public static unsafe int sd(CFolderList* b, ushort* columnName, int columnIndex)
+            public static unsafe int GetColumnDisplayIndex(CFolderList* b, ushort* columnName, int columnIndex)
             {
             return ColumnField(b, columnName, columnIndex, 0x105F /*LVM_GETCOLUMNW*/, 0x20 /*LVCF_ORDER*/, 7, -1);
             }
 
             // CFolderList::SetColumnDisplayIndex: moves the column to that place from the left; 0 when there is no such column
-            public static unsafe int se(CFolderList* b, ushort* columnName, int columnIndex, int displayIndex)
+            public static unsafe int SetColumnDisplayIndex(CFolderList* b, ushort* columnName, int columnIndex, int displayIndex)
             {
             return (ColumnField(b, columnName, columnIndex, 0x1060 /*LVM_SETCOLUMNW*/, 0x20 /*LVCF_ORDER*/, 7, displayIndex) < 0) ? 0 : 1;
             }
@@ -732,7 +732,7 @@ partial class Module {
             nCount = *(int*)((int) b + 364);
             if ((name != null) && (*name != 0))
             {	for (nCol = 0; nCol < nCount; nCol++)
-            {	if (wcscmp(name, (ushort*) *(int*) &tf(&b->m_columns, nCol)->m_name) == 0)
+            {	if (wcscmp(name, (ushort*) *(int*) &ArrayElementAt(&b->m_columns, nCol)->m_name) == 0)
             {	return nCol;
             }
             }
@@ -763,20 +763,20 @@ partial class Module {
             byte* sd;
             int nCol;
 
-            uc(&b->m_columns, 0, -1);
+            ArraySetSize(&b->m_columns, 0, -1);
             SHGetDesktopFolder(&psf);
             sd = (byte*) malloc(272);
-            col = nm((CustomColInfo*) memset(malloc(40), 0, 40));
+            col = ConstructCustomColInfo((CustomColInfo*) memset(malloc(40), 0, 40));
             for (nCol = 0; Shell32.ShellFolder_GetDetailsOf(psf, null, (uint) nCol, sd) == 0; nCol++)
-            {	if (!mp(&b->m_thisPointerHolder).FireBeforeColumnAddInt((ushort*) *(int*)(sd + 12), false))
+            {	if (!GetFileView(&b->m_thisPointerHolder).FireBeforeColumnAddInt((ushort*) *(int*)(sd + 12), false))
             {	Shell32.ShellFolder_MapColumnToSCID(psf, (uint) nCol, (__MIDL___MIDL_itf_shobjidl_0196_0002*) col);
             col->m_shellColumn = nCol;
-            lw((ATL.CSimpleString*) &col->m_name, (ushort*) *(int*)(sd + 12));
+            AssignSimpleString((ATL.CSimpleString*) &col->m_name, (ushort*) *(int*)(sd + 12));
             InsertColumn(b, col, *(int*) sd, *(int*)(sd + 4) * 6);
             }
             free((void*) *(int*)(sd + 12));
             }
-            nn(col);
+            DestroyCustomColInfo(col);
             free(col);
             free(sd);
             Shell32.ShellFolder_Release(psf);
@@ -787,13 +787,13 @@ partial class Module {
             {	int* lvc;
             int nCol;
 
-            nCol = te(&b->m_columns, col);
+            nCol = ArrayAdd(&b->m_columns, col);
             lvc = (int*) malloc(32);
             memset(lvc, 0, 32);
             lvc[0] = 0xF /*LVCF_FMT | LVCF_WIDTH | LVCF_TEXT | LVCF_SUBITEM*/;
             lvc[1] = fmt;
             lvc[2] = cx;
-            lvc[3] = *(int*) &tf(&b->m_columns, nCol)->m_name;
+            lvc[3] = *(int*) &ArrayElementAt(&b->m_columns, nCol)->m_name;
             lvc[5] = nCol;
             SendMessageW((HWND__*) b->m_hWnd, 0x1061 /*LVM_INSERTCOLUMNW*/, (uint) nCol, (int) lvc);
             free(lvc);
@@ -810,7 +810,7 @@ partial class Module {
             lvi = (tagLVITEMW*) malloc(60);
             sd = (byte*) malloc(272);
             for (nCol = 1; nCol < *(int*)((int) b + 364); nCol++)
-            {	nShellCol = tf(&b->m_columns, nCol)->m_shellColumn;
+            {	nShellCol = ArrayElementAt(&b->m_columns, nCol)->m_shellColumn;
             if ((nShellCol >= 0) && (Shell32.ShellFolder_GetDetailsOf(psf, lpiItem, (uint) nShellCol, sd) == 0))
             {	memset(lvi, 0, 60);
             *(int*)((int) lvi + 8) = nCol;
@@ -845,13 +845,13 @@ partial class Module {
             lvi = (tagLVITEMW*) malloc(60);
             group = (int*) malloc(40);
             text = (ushort*) malloc(520);
-            for (nItem = 0; nItem < wj((CListCtrl*) b); nItem++)
+            for (nItem = 0; nItem < GetItemCount((CListCtrl*) b); nItem++)
             {	memset(lvi, 0, 60);
             *(int*)((int) lvi + 8) = b->m_sortColumnIndex;
             *(int*)((int) lvi + 20) = (int) text;
             *(int*)((int) lvi + 24) = 260;
             SendMessageW((HWND__*) b->m_hWnd, 0x1073 /*LVM_GETITEMTEXTW*/, (uint) nItem, (int) lvi);
-            if ((b->m_sortColumnIndex >= *(int*)((int) b + 364)) || (tf(&b->m_columns, b->m_sortColumnIndex)->m_shellColumn == 0))
+            if ((b->m_sortColumnIndex >= *(int*)((int) b + 364)) || (ArrayElementAt(&b->m_columns, b->m_sortColumnIndex)->m_shellColumn == 0))
             {	text[1] = 0;
             CharUpperBuffW(text, 1);
             }
@@ -864,8 +864,8 @@ partial class Module {
             nPos = nPos + ((nOrder < 0) ? 1 : 0);
             }
             if (nGroup == *(int*)((int) groups + 8))
-            {	zg(groups, nGroup + 1, -1);
-            lw((ATL.CSimpleString*) (*(int*)((int) groups + 4) + nGroup * 4), text);
+            {	ArraySetSize(groups, nGroup + 1, -1);
+            AssignSimpleString((ATL.CSimpleString*) (*(int*)((int) groups + 4) + nGroup * 4), text);
             memset(group, 0, 40);
             group[0] = 40;
             group[1] = 0x11 /*LVGF_HEADER | LVGF_GROUPID*/;
@@ -879,7 +879,7 @@ partial class Module {
             *(int*)((int) lvi + 40) = nGroup;
             SendMessageW((HWND__*) b->m_hWnd, 0x104C /*LVM_SETITEMW*/, 0, (int) lvi);
             }
-            zg(groups, 0, -1);
+            ArraySetSize(groups, 0, -1);
             free(text);
             free(group);
             free(lvi);

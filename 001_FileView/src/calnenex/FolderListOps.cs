@@ -22,21 +22,21 @@ partial class Module {
 
             if (User32.GetKeyState(0x11 /*VK_CONTROL*/) < 0)
             {	if ((vk == 'X') || (vk == 'C'))
-            {	ps(b, (vk == 'X') ? 0 /*Cut*/ : 1 /*Copy*/);
+            {	ExecuteCmdForAllSelected(b, (vk == 'X') ? 0 /*Cut*/ : 1 /*Copy*/);
             }
             else if (vk == 'V')
-            {	pu(b, 6 /*Paste*/);
+            {	ExecuteCmdForFolder(b, 6 /*Paste*/);
             }
             }
             else if ((vk == 0x2E /*VK_DELETE*/) || (vk == 0x71 /*VK_F2*/))
-            {	ps(b, (vk == 0x2E) ? 8 /*delete*/ : 7 /*Rename*/);
+            {	ExecuteCmdForAllSelected(b, (vk == 0x2E) ? 8 /*delete*/ : 7 /*Rename*/);
             }
             else if (vk == 8 /*VK_BACK*/)
-            {	ny(b);
+            {	GoUp(b);
             }
             else if (vk == 13 /*VK_RETURN*/)
             {	nm = (int*) malloc(16);
-            nm[3] = we((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/);
+            nm[3] = GetNextItem((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/);
             OnDblClk(b, (tagNMHDR*) nm, nm);
             free(nm);
             }
@@ -52,13 +52,13 @@ partial class Module {
             LVITEMDATA* data;
             int nItem;
 
-            apidl = (_ITEMIDLIST**) malloc((vx((CListCtrl*) b) + 1) * (uint) sizeof(_ITEMIDLIST*));
+            apidl = (_ITEMIDLIST**) malloc((GetSelectedCount((CListCtrl*) b) + 1) * (uint) sizeof(_ITEMIDLIST*));
             *pcidl = 0;
-            for (nItem = we((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/); nItem >= 0; nItem = we((CListCtrl*) b, nItem, 2))
+            for (nItem = GetNextItem((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/); nItem >= 0; nItem = GetNextItem((CListCtrl*) b, nItem, 2))
             {	data = ItemDataOf(b, nItem);
             if ((data != null) && (*(int*) data != 0))
             {	if (bDelete)
-            {	mp(&b->m_thisPointerHolder).FireBeforeItemDeleteInt(nItem);
+            {	GetFileView(&b->m_thisPointerHolder).FireBeforeItemDeleteInt(nItem);
             }
             apidl[(*pcidl)++] = (_ITEMIDLIST*) *(int*) data;
             }
@@ -103,21 +103,21 @@ partial class Module {
             }
             Shell32.ShellFolder_Release(psf);
             if ((b->m_shellNotifyID == 0) && ((cmd == 3) || (cmd >= 6)))
-            {	nz(b);
+            {	RefreshView(b);
             }
             }
 
             // CFolderList::ExecuteCmdForAllSelected: after BeforeShellCommandExecute the command on the selected items (Rename edits the first one's name);
             // 8 deletes them after BeforeItemDelete
-            public static unsafe void ps(CFolderList* b, int cmd)
+            public static unsafe void ExecuteCmdForAllSelected(CFolderList* b, int cmd)
             {	_ITEMIDLIST** apidl;
             uint cidl;
 
-            if ((cmd == 4 /*None*/) || mp(&b->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
+            if ((cmd == 4 /*None*/) || GetFileView(&b->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
             {	return;
             }
             if (cmd == 7 /*Rename*/)
-            {	SendMessageW(b->m_hWnd, 0x1076 /*LVM_EDITLABELW*/, (uint) we((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/), 0);
+            {	SendMessageW(b->m_hWnd, 0x1076 /*LVM_EDITLABELW*/, (uint) GetNextItem((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/), 0);
             return;
             }
             apidl = SelectedPidls(b, &cidl, cmd == 8);
@@ -128,13 +128,13 @@ partial class Module {
             }
 
             // CFolderList::ExecuteCmdForFolder: after BeforeShellCommandExecute the command on the current folder (NewFolder makes one there and edits its name)
-            public static unsafe void pu(CFolderList* b, int cmd)
+            public static unsafe void ExecuteCmdForFolder(CFolderList* b, int cmd)
             {
-            if ((cmd == 4 /*None*/) || mp(&b->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
+            if ((cmd == 4 /*None*/) || GetFileView(&b->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
             {	return;
             }
             if (cmd == 3 /*NewFolder*/)
-            {	qo(b, 1);
+            {	CreateNewFolder(b, 1);
             }
             else
             {	InvokeVerb(b, 0, null, cmd);
@@ -150,7 +150,7 @@ partial class Module {
             }
 
             // CFolderList::AddCustomContextMenuItem: an entry (MenuItemStates) at the end of the context menus; its index, which CustomContextMenuItemSelect tells
-            public static unsafe int qk(CFolderList* b, ushort* text, int state)
+            public static unsafe int AddCustomContextMenuItem(CFolderList* b, ushort* text, int state)
             {	int n;
 
             if (b->m_customMenu == 0)
@@ -173,12 +173,12 @@ partial class Module {
             AppendMenuEntry(hMenu, 0x10 /*MF_POPUP*/, (int) hSub, "&View");
             hSub = User32.CreatePopupMenu();
             for (n = 0; n < *(int*)((int) b + 364); n++)
-            {	AppendMenuEntry(hSub, (n == b->m_sortColumnIndex) ? 8u : 0, 0x7010 + n, new string((char*) *(int*) &tf(&b->m_columns, n)->m_name));
+            {	AppendMenuEntry(hSub, (n == b->m_sortColumnIndex) ? 8u : 0, 0x7010 + n, new string((char*) *(int*) &ArrayElementAt(&b->m_columns, n)->m_name));
             }
             AppendMenuEntry(hMenu, 0x10, (int) hSub, "Sort &By");
             AppendMenuEntry(hMenu, 0, 0x7100, "R&efresh");
             AppendMenuEntry(hMenu, 0x800 /*MF_SEPARATOR*/, 0, null);
-            AppendMenuEntry(hMenu, (rw(b) != 0) ? 0 : 1u /*MF_GRAYED*/, 0x7101, "&Paste");
+            AppendMenuEntry(hMenu, (CanPaste(b) != 0) ? 0 : 1u /*MF_GRAYED*/, 0x7101, "&Paste");
             AppendMenuEntry(hMenu, 0x800, 0, null);
             AppendMenuEntry(hMenu, 0, 0x7102, "New &Folder");
             }
@@ -232,7 +232,7 @@ partial class Module {
             User32.InsertMenuW(hMenu, 0xFFFFFFFF, 0x400 | (uint) hit[3], (uint) hit[4], (ushort*) (hit + 12));
             free(hit);
             }
-            if ((User32.GetMenuItemCount(hMenu) > 0) && !mp(&b->m_thisPointerHolder).FirePopupContextMenuInt((HMENU*) hMenu, bBackground != 0))
+            if ((User32.GetMenuItemCount(hMenu) > 0) && !GetFileView(&b->m_thisPointerHolder).FirePopupContextMenuInt((HMENU*) hMenu, bBackground != 0))
             {	OnMenuCommand(b, User32.TrackPopupMenu(hMenu, 0x102 /*TPM_RETURNCMD | TPM_RIGHTBUTTON*/, x, y, 0, (HWND__*) b->m_hWnd, null));
             }
             if (b->m_contextMenu != 0)
@@ -250,21 +250,21 @@ partial class Module {
             int n;
 
             if (nCmd >= 0x8000)
-            {	mp(&b->m_thisPointerHolder).FireCustomContextMenuItemSelectInt(nCmd - 0x8000);
+            {	GetFileView(&b->m_thisPointerHolder).FireCustomContextMenuItemSelectInt(nCmd - 0x8000);
             }
             else if (nCmd >= 0x7100)
             {	if (nCmd == 0x7100)
-            {	nz(b);
+            {	RefreshView(b);
             }
             else
-            {	pu(b, (nCmd == 0x7101) ? 6 /*Paste*/ : 3 /*NewFolder*/);
+            {	ExecuteCmdForFolder(b, (nCmd == 0x7101) ? 6 /*Paste*/ : 3 /*NewFolder*/);
             }
             }
             else if (nCmd >= 0x7010)
-            {	qc(b, null, nCmd - 0x7010, ((nCmd - 0x7010 == b->m_sortColumnIndex) && (b->m_sortDescending == 0)) ? 1 : 0);
+            {	SortByColumn(b, null, nCmd - 0x7010, ((nCmd - 0x7010 == b->m_sortColumnIndex) && (b->m_sortDescending == 0)) ? 1 : 0);
             }
             else if (nCmd >= 0x7000)
-            {	pr(b, nCmd - 0x7000);
+            {	SetViewStyle(b, nCmd - 0x7000);
             }
             else if ((nCmd > 0) && (b->m_contextMenu != 0))
             {	verb = (ushort*) malloc(64);
@@ -272,9 +272,9 @@ partial class Module {
             Array.IndexOf(shellVerbs, new string((char*) verb));
             free(verb);
             if (n >= 0)
-            {	ps(b, n);
+            {	ExecuteCmdForAllSelected(b, n);
             }
-            else if (!mp(&b->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
+            else if (!GetFileView(&b->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
             {	ici = (int*) memset(malloc(36), 0, 36);
             ici[0] = 36;
             ici[1] = b->m_showUIDialogs ? 0 : 0x400 /*CMIC_MASK_FLAG_NO_UI*/;
@@ -294,7 +294,7 @@ partial class Module {
             if ((nCmd > 0) && (nCmd < 0x7000) && (b->m_contextMenu != 0))
             {	hint = (ushort*) memset(malloc(520), 0, 520);
             Shell32.ContextMenu_GetCommandString((IContextMenu*) b->m_contextMenu, (uint) (nCmd - 1), 5 /*GCS_HELPTEXTW*/, null, (sbyte*) hint, 260);
-            mp(&b->m_thisPointerHolder).FireContextMenuHintInt(hint);
+            GetFileView(&b->m_thisPointerHolder).FireContextMenuHintInt(hint);
             free(hint);
             }
             }
@@ -312,11 +312,11 @@ partial class Module {
             if (!b->m_allowDragDrop)
             {	return;
             }
-            files = (ushort*) memset(malloc(vx((CListCtrl*) b) * 520 + 22), 0, vx((CListCtrl*) b) * 520 + 22);
+            files = (ushort*) memset(malloc(GetSelectedCount((CListCtrl*) b) * 520 + 22), 0, GetSelectedCount((CListCtrl*) b) * 520 + 22);
             *(int*) files = 20 /*DROPFILES: pFiles*/;
             *(int*)((int) files + 16) = 1 /*fWide*/;
             p = files + 10;
-            for (nItem = we((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/); nItem >= 0; nItem = we((CListCtrl*) b, nItem, 2))
+            for (nItem = GetNextItem((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/); nItem >= 0; nItem = GetNextItem((CListCtrl*) b, nItem, 2))
             {	data = ItemDataOf(b, nItem);
             if ((data != null) && (SHGetPathFromIDListW((_ITEMIDLIST*) *(int*)((int) data + 4), p) != 0))
             {	p = p + wcslen(p) + 1;
@@ -329,9 +329,9 @@ partial class Module {
             src = Mfc.DataSourceConstruct((COleDataSource*) malloc(48));
             Mfc.CacheGlobalData(src, 15 /*CF_HDROP*/, files, null);
             effects = (uint) b->m_dragDropSetting;
-            if (!mp(&b->m_thisPointerHolder).FireFileViewDragStart(src, &effects, 1 /*MK_LBUTTON*/ | ((User32.GetKeyState(0x11) < 0) ? 8 : 0)) &&
+            if (!GetFileView(&b->m_thisPointerHolder).FireFileViewDragStart(src, &effects, 1 /*MK_LBUTTON*/ | ((User32.GetKeyState(0x11) < 0) ? 8 : 0)) &&
             (Mfc.DataSourceDoDragDrop(src, effects, null, null) == 2 /*DROPEFFECT_MOVE*/) && (b->m_shellNotifyID == 0))
-            {	nz(b);
+            {	RefreshView(b);
             }
             Mfc.DataSourceDestruct(src);
             free(src);
@@ -380,12 +380,12 @@ partial class Module {
             {	Shell32.DropTarget_DragEnter(pdt, (IDataObject*) *(int*)((int) data + 4), keyState, default(tagPOINT), &effect);
             }
             if (call != 3)
-            {	mp(&b->m_thisPointerHolder).FireFileViewDragOver(data, &effect, (int) keyState, x, y, nItem);
+            {	GetFileView(&b->m_thisPointerHolder).FireFileViewDragOver(data, &effect, (int) keyState, x, y, nItem);
             }
-            else if (mp(&b->m_thisPointerHolder).FireFileViewDragDrop(data, &effect, (int) keyState, x, y, nItem) && (pdt != null))
+            else if (GetFileView(&b->m_thisPointerHolder).FireFileViewDragDrop(data, &effect, (int) keyState, x, y, nItem) && (pdt != null))
             {	Shell32.DropTarget_Drop(pdt, (IDataObject*) *(int*)((int) data + 4), keyState, default(tagPOINT), &effect);
             if (b->m_shellNotifyID == 0)
-            {	nz(b);
+            {	RefreshView(b);
             }
             }
             if (pdt != null)

@@ -33,10 +33,10 @@ partial class Module {
             OnDeleteItem(b, (tagNMHDR*) lParam, &result);
             return result;
             case -100 /*LVN_ITEMCHANGING*/:
-            om(b, (tagNMHDR*) lParam, &result);
+            OnItemChanging(b, (tagNMHDR*) lParam, &result);
             return result;
             case -101 /*LVN_ITEMCHANGED*/:
-            pl(b, (tagNMHDR*) lParam, &result);
+            OnItemChanged(b, (tagNMHDR*) lParam, &result);
             return result;
             case -2 /*NM_CLICK*/:
             OnClick(b, (tagNMHDR*) lParam, &result);
@@ -51,12 +51,12 @@ partial class Module {
             OnGetInfoTip(b, (tagNMHDR*) lParam, &result);
             return result;
             case -108 /*LVN_COLUMNCLICK: BeforeColumnSort may cancel the sort*/:
-            if (!mp(&b->m_thisPointerHolder).FireBeforeColumnSortInt(*(int*)(lParam + 16)))
-            {	oq(b, (tagNMHDR*) lParam, &result);
+            if (!GetFileView(&b->m_thisPointerHolder).FireBeforeColumnSortInt(*(int*)(lParam + 16)))
+            {	OnColumnClick(b, (tagNMHDR*) lParam, &result);
             }
             return result;
             case -175 /*LVN_BEGINLABELEDITW: AllowItemRenaming, BeforeLabelEdit may cancel*/:
-            b->m_labelEditing = (!b->m_allowRenaming || mp(&b->m_thisPointerHolder).FireBeforeLabelEditInt(*(int*)(lParam + 16))) ? 0 : 1;
+            b->m_labelEditing = (!b->m_allowRenaming || GetFileView(&b->m_thisPointerHolder).FireBeforeLabelEditInt(*(int*)(lParam + 16))) ? 0 : 1;
             return 1 - b->m_labelEditing;
             case -176 /*LVN_ENDLABELEDITW*/:
             return OnEndLabelEdit(b, *(int*)(lParam + 16), (ushort*) *(int*)(lParam + 32));
@@ -66,12 +66,12 @@ partial class Module {
             }
             break;
             case 0x0002 /*WM_DESTROY*/:
-            pz(b, false);
+            SetAutoUpdate(b, false);
             break;
             case 0x0465 /*WM_USER + 101: a shell change in the current folder; while a name is edited, after the edit*/:
             b->m_refreshPending = b->m_labelEditing;
             if (b->m_refreshPending == 0)
-            {	nz(b);
+            {	RefreshView(b);
             }
             return 0;
             case 0x0201 /*WM_LBUTTONDOWN*/:
@@ -80,14 +80,14 @@ partial class Module {
             case 0x0206 /*WM_RBUTTONDBLCLK*/:
             case 0x0207 /*WM_MBUTTONDOWN*/:
             case 0x0209 /*WM_MBUTTONDBLCLK*/:
-            mp(&b->m_thisPointerHolder).FireMouseDownInt(0x100000 /*MouseButtons.Left*/ << (int) ((message - 0x201) / 3), (short) lParam, lParam >> 16);
+            GetFileView(&b->m_thisPointerHolder).FireMouseDownInt(0x100000 /*MouseButtons.Left*/ << (int) ((message - 0x201) / 3), (short) lParam, lParam >> 16);
             break;
             case 0x0202 /*WM_LBUTTONUP*/:
             case 0x0205 /*WM_RBUTTONUP*/:
             case 0x0208 /*WM_MBUTTONUP*/:
             result = Mfc.WndDefault(wnd);
-            mp(&b->m_thisPointerHolder).FireMouseUpInt(0x100000 << (int) ((message - 0x202) / 3), (short) lParam, lParam >> 16);
-            mp(&b->m_thisPointerHolder).FireClickInt();
+            GetFileView(&b->m_thisPointerHolder).FireMouseUpInt(0x100000 << (int) ((message - 0x202) / 3), (short) lParam, lParam >> 16);
+            GetFileView(&b->m_thisPointerHolder).FireClickInt();
             return result;
             case 0x007B /*WM_CONTEXTMENU*/:
             OnContextMenu(b, (short) lParam, lParam >> 16);
@@ -108,7 +108,7 @@ partial class Module {
 
             *pResult = 0;
             nItem = *(int*)((int) pNMHDR + 12);
-            if ((nItem < 0) || mp(&b->m_thisPointerHolder).FireItemDblClickInt(nItem))
+            if ((nItem < 0) || GetFileView(&b->m_thisPointerHolder).FireItemDblClickInt(nItem))
             {	return;
             }
             data = ItemDataOf(b, nItem);
@@ -118,9 +118,9 @@ partial class Module {
             sfi = (_SHFILEINFOW*) malloc(692);
             *(int*)((int) sfi + 8) = 0x20000000 /*SFGAO_FOLDER*/ | 0x40000000 /*SFGAO_FILESYSTEM*/ | 0x400000 /*SFGAO_STREAM*/;
             SHGetFileInfoW((ushort*) *(int*)((int) data + 4), 0, sfi, 692, 0x800 /*SHGFI_ATTRIBUTES*/ | 0x20000 /*SHGFI_ATTR_SPECIFIED*/ | 0x8 /*SHGFI_PIDL*/);
-            if (ni(b, (uint) *(int*)((int) sfi + 8)) != 0)
+            if (IsBrowsableFolder(b, (uint) *(int*)((int) sfi + 8)) != 0)
             {	if (b->m_allowEntering)
-            {	nj(b, ConcatPidls(null, (_ITEMIDLIST*) *(int*)((int) data + 4)), 1);
+            {	FillList(b, ConcatPidls(null, (_ITEMIDLIST*) *(int*)((int) data + 4)), 1);
             }
             }
             else if (b->m_allowExecution)
@@ -133,7 +133,7 @@ partial class Module {
             free(sfi);
             }
 
-            // CFolderList::OnClick: a click on an item's check box checks or unchecks it (os); ItemClick
+            // CFolderList::OnClick: a click on an item's check box checks or unchecks it (ToggleItemCheck); ItemClick
             public static unsafe void OnClick(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
             {	int* hit;
             int nItem;
@@ -149,11 +149,11 @@ partial class Module {
             hit[1] = *(int*)((int) pNMHDR + 36);
             SendMessageW(b->m_hWnd, 0x1012 /*LVM_HITTEST*/, 0, (int) hit);
             if ((hit[2] & 8 /*LVHT_ONITEMSTATEICON*/) != 0)
-            {	os(b, nItem);
+            {	ToggleItemCheck(b, nItem);
             }
             free(hit);
             }
-            mp(&b->m_thisPointerHolder).FireItemClickInt(nItem);
+            GetFileView(&b->m_thisPointerHolder).FireItemClickInt(nItem);
             }
 
             // CFolderList::OnRClick: ItemRightClick, whose handler may keep the menu back, or BackgroundRightClick
@@ -161,21 +161,21 @@ partial class Module {
             {	int nItem;
 
             nItem = *(int*)((int) pNMHDR + 12);
-            *pResult = ((nItem >= 0) && mp(&b->m_thisPointerHolder).FireItemRightClickInt(nItem)) ? 1 : 0;
+            *pResult = ((nItem >= 0) && GetFileView(&b->m_thisPointerHolder).FireItemRightClickInt(nItem)) ? 1 : 0;
             if (nItem < 0)
-            {	mp(&b->m_thisPointerHolder).FireBackgroundRightClickInt(*(int*)((int) pNMHDR + 32), *(int*)((int) pNMHDR + 36));
+            {	GetFileView(&b->m_thisPointerHolder).FireBackgroundRightClickInt(*(int*)((int) pNMHDR + 32), *(int*)((int) pNMHDR + 36));
             }
             }
 
-            // CFolderList::OnKeyDown: Space checks or unchecks the focused item (os); the default keys (DefaultKeyHandling)
+            // CFolderList::OnKeyDown: Space checks or unchecks the focused item (ToggleItemCheck); the default keys (DefaultKeyHandling)
             public static unsafe void OnKeyDown(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
             {	int nItem;
 
             *pResult = 0;
             if ((*(ushort*)((int) pNMHDR + 12) == 32 /*VK_SPACE*/) && b->m_showItemCheckBoxes)
-            {	nItem = we((CListCtrl*) b, -1, 1 /*LVNI_FOCUSED*/);
+            {	nItem = GetNextItem((CListCtrl*) b, -1, 1 /*LVNI_FOCUSED*/);
             if (nItem >= 0)
-            {	os(b, nItem);
+            {	ToggleItemCheck(b, nItem);
             }
             }
             if (b->m_doDefaultKeyHandling)
@@ -194,12 +194,12 @@ partial class Module {
             pszText = (ushort*) *(int*)((int) pNMHDR + 16);
             cchTextMax = *(int*)((int) pNMHDR + 20);
             tip = LowString(pszText);
-            mp(&b->m_thisPointerHolder).FireGetInfoTip(*(int*)((int) pNMHDR + 24), (ATL.CString*) tip);
-            nLength = lx(ly((ATL.CSimpleString*) tip));
+            GetFileView(&b->m_thisPointerHolder).FireGetInfoTip(*(int*)((int) pNMHDR + 24), (ATL.CString*) tip);
+            nLength = StringLength(GetStringPointer((ATL.CSimpleString*) tip));
             if (nLength > cchTextMax - 1)
             {	nLength = cchTextMax - 1;
             }
-            memcpy(pszText, ly((ATL.CSimpleString*) tip), (uint) nLength * 2);
+            memcpy(pszText, GetStringPointer((ATL.CSimpleString*) tip), (uint) nLength * 2);
             pszText[nLength] = 0;
             FreeString(tip);
             }
@@ -211,7 +211,7 @@ partial class Module {
             if (data != null)
             {	free((void*) *(int*) data);
             free((void*) *(int*)((int) data + 4));
-            ns(data);
+            DestroyItemData(data);
             delete(data);
             }
             *pResult = 0;
@@ -225,7 +225,7 @@ partial class Module {
             GetCursorPos((tagPOINT*) hti);
             ScreenToClient(hHeader, (tagPOINT*) hti);
             SendMessageW(hHeader, 0x1206 /*HDM_HITTEST*/, 0, (int) hti);
-            mp(&b->m_thisPointerHolder).FireHeaderRightClick((hti[3] < 0) ? 1 /*Background*/ : 0 /*Column*/, hti[3], hti[0], hti[1]);
+            GetFileView(&b->m_thisPointerHolder).FireHeaderRightClick((hti[3] < 0) ? 1 /*Background*/ : 0 /*Column*/, hti[3], hti[0], hti[1]);
             free(hti);
             }
 
@@ -237,7 +237,7 @@ partial class Module {
             _ITEMIDLIST* lpiNew;
             int result;
 
-            if (mp(&b->m_thisPointerHolder).FireAfterLabelEditInt(pszText, nItem) || (pszText == null) || ((data = ItemDataOf(b, nItem)) == null))
+            if (GetFileView(&b->m_thisPointerHolder).FireAfterLabelEditInt(pszText, nItem) || (pszText == null) || ((data = ItemDataOf(b, nItem)) == null))
             {	return EndEdit(b, 0);
             }
             psf = CurrentShellFolder(b);

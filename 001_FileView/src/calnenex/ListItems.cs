@@ -25,10 +25,10 @@ partial class Module {
             }
             *itemText = 0;
             if (subItem >= 0)
-            {	lvi = ItemStruct(zy(b), 1 /*LVIF_TEXT*/, subItem);
+            {	lvi = ItemStruct(ListItemGetIndex(b), 1 /*LVIF_TEXT*/, subItem);
             *(int*)((int) lvi + 20) = (int) itemText;
             *(int*)((int) lvi + 24) = 1024;
-            SendMessageW((HWND__*) *(int*)(*(int*) b + 28), 0x1073 /*LVM_GETITEMTEXTW*/, (uint) zy(b), (int) lvi);
+            SendMessageW((HWND__*) *(int*)(*(int*) b + 28), 0x1073 /*LVM_GETITEMTEXTW*/, (uint) ListItemGetIndex(b), (int) lvi);
             free(lvi);
             }
             return itemText;
@@ -42,7 +42,7 @@ partial class Module {
             sfi = (_SHFILEINFOW*) malloc(692);
             memset(sfi, 0, 692);
             *(uint*)((int) sfi + 8) = attribs;
-            data = ItemDataOf((CFolderList*) *(int*) b, zy(b));
+            data = ItemDataOf((CFolderList*) *(int*) b, ListItemGetIndex(b));
             if ((data == null) || (*(int*)((int) data + 4) == 0) ||
             (SHGetFileInfoW((ushort*) *(int*)((int) data + 4), 0, sfi, 692, flags | 0x8 /*SHGFI_PIDL*/) == 0))
             {	memset(sfi, 0, 692);
@@ -65,14 +65,14 @@ partial class Module {
             {	ATL.CString* str;
 
             str = (ATL.CString*) malloc(4);
-            lo(str);
-            lv(str, text);
+            ConstructString(str);
+            AssignString(str, text);
             return str;
             }
 
             public static unsafe void FreeString(ATL.CString* str)
             {
-            lz(str);
+            ReleaseString(str);
             free(str);
             }
 }

@@ -85,7 +85,7 @@ public struct CustomColInfo
 	[FieldOffset(20)] public int m_shellColumn;
 	[FieldOffset(24)] public ATL.CString m_name;
 }
-// an entry of the shell's New menu: six CStrings and a flag (uh copies them)
+// an entry of the shell's New menu: six CStrings and a flag (AssignShellNewItem copies them)
 [StructLayout(LayoutKind.Explicit, Size = 28)]
 public struct ShellNewItem { }
 [StructLayout(LayoutKind.Explicit, Size = 4)]

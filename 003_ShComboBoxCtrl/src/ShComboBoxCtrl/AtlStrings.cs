@@ -1,36 +1,36 @@
 namespace GalleNia.ShComboBoxControl {
 internal partial class Module {
     // CSimpleStringT::SetString(pszSrc, nLength)
-    public static unsafe void eu(ATL.CSimpleString* str, ushort* pszSrc, int nLength) {
-        global::Module.lc((ATL.CSimpleString*)str, pszSrc, nLength);
+    public static unsafe void SetString(ATL.CSimpleString* str, ushort* pszSrc, int nLength) {
+        global::Module.SetString((ATL.CSimpleString*)str, pszSrc, nLength);
     }
     // CSimpleStringT::Fork
-    public static unsafe void ez(ATL.CSimpleString* str, int nLength) {
-        global::Module.lg((ATL.CSimpleString*)str, nLength);
+    public static unsafe void Fork(ATL.CSimpleString* str, int nLength) {
+        global::Module.Fork((ATL.CSimpleString*)str, nLength);
     }
     // CSimpleStringT::Reallocate
-    public static unsafe void fc(ATL.CSimpleString* str, int nLength) {
-        global::Module.lk((ATL.CSimpleString*)str, nLength);
+    public static unsafe void Reallocate(ATL.CSimpleString* str, int nLength) {
+        global::Module.Reallocate((ATL.CSimpleString*)str, nLength);
     }
     // CStringData::Release
-    public static unsafe void ew(ATL.CStringData* data) {
-        global::Module.ln(data);
+    public static unsafe void ReleaseData(ATL.CStringData* data) {
+        global::Module.ReleaseData(data);
     }
     // CStringT::LoadStringW(hInstance, nID)
-    public static unsafe int fk(ATL.CString* str, HINSTANCE__* hInstance, uint nID) {
-        return global::Module.ls((ATL.CString*)str, hInstance, nID);
+    public static unsafe int LoadString(ATL.CString* str, HINSTANCE__* hInstance, uint nID) {
+        return global::Module.LoadString((ATL.CString*)str, hInstance, nID);
     }
     // AtlGetStringResourceImage(hInstance, hResource, id)
-    public static unsafe ATL.ATLSTRINGRESOURCEIMAGE* fm(HINSTANCE__* hInstance, HRSRC__* hResource, uint id) {
-        return global::Module.lu(hInstance, hResource, id);
+    public static unsafe ATL.ATLSTRINGRESOURCEIMAGE* GetStringResourceImage(HINSTANCE__* hInstance, HRSRC__* hResource, uint id) {
+        return global::Module.GetStringResourceImage(hInstance, hResource, id);
     }
     // CSimpleStringT::CloneData
-    public static unsafe ATL.CStringData* gp(ATL.CStringData* data) {
-        return global::Module.lm(data);
+    public static unsafe ATL.CStringData* CloneData(ATL.CStringData* data) {
+        return global::Module.CloneData(data);
     }
     // CSimpleStringT::CSimpleStringT(IAtlStringMgr*)
-    public static unsafe ATL.CSimpleString* fi(ATL.CSimpleString* str, ATL.IAtlStringMgr* pStringMgr) {
-        return (ATL.CSimpleString*)global::Module.lp((ATL.CSimpleString*)str, pStringMgr);
+    public static unsafe ATL.CSimpleString* ConstructSimpleString(ATL.CSimpleString* str, ATL.IAtlStringMgr* pStringMgr) {
+        return (ATL.CSimpleString*)global::Module.ConstructSimpleString((ATL.CSimpleString*)str, pStringMgr);
     }
     // PIDL helper Create(cbSize): a zeroed block for an ITEMIDLIST of cbSize bytes
     public static unsafe _ITEMIDLIST* Create(uint cbSize) {

@@ -278,7 +278,7 @@ internal partial class Module {
     }
     public static unsafe void ObjectSerialize(CObject* obj, CArchive* ar) {}
     public static unsafe ATL.CSimpleString* AssignString(ATL.CSimpleString* str, ushort* pszSrc) {
-        eu(str, pszSrc, StringLength(pszSrc));
+        SetString(str, pszSrc, StringLength(pszSrc));
         return str;
     }
     public static unsafe ushort* PrepareWrite(ATL.CSimpleString* str, int nLength) {
@@ -300,7 +300,7 @@ internal partial class Module {
             nLength = dataLength;
         }
         if (*(int*)((nint)data + 12) > 1) {
-            ez(str, nLength);
+            Fork(str, nLength);
         } else {
             allocLength = *(int*)((nint)data + 8);
             if (allocLength < nLength) {
@@ -313,7 +313,7 @@ internal partial class Module {
                 if (newLength < nLength) {
                     newLength = nLength;
                 }
-                fc(str, newLength);
+                Reallocate(str, newLength);
             }
         }
     }
@@ -335,10 +335,10 @@ internal partial class Module {
     }
     public static unsafe void WndDoDataExchange(CWnd* wnd, CDataExchange* pDX) {}
     public static unsafe void DestroyString(ATL.CString* str) {
-        ew((ATL.CStringData*)(*(int*)str - 16));
+        ReleaseData((ATL.CStringData*)(*(int*)str - 16));
     }
     public static unsafe void DestroySimpleString(ATL.CSimpleString* str) {
-        ew((ATL.CStringData*)(*(int*)str - 16));
+        ReleaseData((ATL.CStringData*)(*(int*)str - 16));
     }
     public static unsafe bool CheckImplicitLoad(ATL.CString* str, void* pv) {
         bool loaded = false;
@@ -354,7 +354,7 @@ internal partial class Module {
         if (instance == null) {
             return 0;
         }
-        return fk(str, instance, nID);
+        return LoadString(str, instance, nID);
     }
     public static unsafe ATL.ATLSTRINGRESOURCEIMAGE* GetStringResourceImage(HINSTANCE__* hInstance, uint id) {
         HRSRC__* resource;
@@ -362,7 +362,7 @@ internal partial class Module {
         if (resource == null) {
             return null;
         }
-        return fm(hInstance, resource, id);
+        return GetStringResourceImage(hInstance, resource, id);
     }
     public static unsafe CComboBoxItem* ConstructComboBoxItem(CComboBoxItem* item, CShComboBoxEx* m_Combo, int Index) {
         *(int*)((nint)item + 4) = (int)m_Combo;
@@ -433,11 +433,11 @@ internal partial class Module {
     public static unsafe ATL.CSimpleString* CopyConstructString(ATL.CSimpleString* str, ATL.CSimpleString* strSrc) {
         ATL.CStringData* data;
         data = (ATL.CStringData*)(*(int*)strSrc - 16);
-        *(int*)str = (int)((nint)gp(data) + 16);
+        *(int*)str = (int)((nint)CloneData(data) + 16);
         return str;
     }
     public static unsafe ATL.CString* ConstructString(ATL.CString* str) {
-        fi((ATL.CSimpleString*)str, AfxGetStringManager());
+        ConstructSimpleString((ATL.CSimpleString*)str, AfxGetStringManager());
         return str;
     }
     public static unsafe ComboBoxItemData* ConstructComboBoxItemData(ComboBoxItemData* itemData) {
@@ -567,7 +567,7 @@ internal partial class Module {
         return (GalleNia.ShComboBoxControl.ShComboBox)copy.Target;
     }
     public static unsafe ATL.CString* ConstructString(ATL.CString* str, ATL.IAtlStringMgr* pStringMgr) {
-        fi((ATL.CSimpleString*)str, pStringMgr);
+        ConstructSimpleString((ATL.CSimpleString*)str, pStringMgr);
         return str;
     }
     public static unsafe HWND__* GetSafeHwnd(CWnd* wnd) {
@@ -643,13 +643,13 @@ internal partial class Module {
     }
     public static unsafe int ComboWindowProc(HWND__* hwnd, uint uMsg, uint wParam, int lParam) {
         if (uMsg == 512) {
-            RelayEvent(hwnd, 512, wParam, lParam, (CToolTipCtrl*)((nint)ptr + 172));
+            RelayEvent(hwnd, 512, wParam, lParam, (CToolTipCtrl*)((nint)subclassedCombo + 172));
         } else if (uMsg == 513) {
-            RelayEvent(hwnd, 513, wParam, lParam, (CToolTipCtrl*)((nint)ptr + 172));
+            RelayEvent(hwnd, 513, wParam, lParam, (CToolTipCtrl*)((nint)subclassedCombo + 172));
         } else if (uMsg == 514) {
-            RelayEvent(hwnd, 514, wParam, lParam, (CToolTipCtrl*)((nint)ptr + 172));
+            RelayEvent(hwnd, 514, wParam, lParam, (CToolTipCtrl*)((nint)subclassedCombo + 172));
         }
-        return CallWindowProcW(WndProc, hwnd, uMsg, wParam, lParam);
+        return CallWindowProcW(oldComboWindowProc, hwnd, uMsg, wParam, lParam);
     }
     public static unsafe int OnCreate(CShComboBoxEx* combo, tagCREATESTRUCTW* lpCreateStruct) {
         int result;
@@ -727,7 +727,7 @@ internal partial class Module {
     public static unsafe int ArrayAdd(PidlArray* array, _ITEMIDLIST* newElement) {
         int index;
         index = *(int*)((nint)array + 8);
-        kh(array, index, newElement);
+        ArraySetAtGrow(array, index, newElement);
         return index;
     }
     public static unsafe void ArraySerialize(PidlArray* array, CArchive* ar) {

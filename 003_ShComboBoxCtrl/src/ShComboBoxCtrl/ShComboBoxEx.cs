@@ -4,9 +4,9 @@ using System.Runtime.InteropServices;
 namespace GalleNia.ShComboBoxControl {
 internal partial class Module {
     // CShComboBoxEx: the combo box whose combo window ComboWindowProc serves
-    public static unsafe CShComboBoxEx* ptr;
+    public static unsafe CShComboBoxEx* subclassedCombo;
     // CShComboBoxEx: the combo window's procedure that ComboWindowProc replaced
-    public static unsafe void* WndProc;
+    public static unsafe void* oldComboWindowProc;
     // CShComboBoxEx's message map and its edit's, as registered with their windows
     static unsafe readonly WindowProcedure comboProc = ShComboWindowProc;
     static unsafe readonly WindowProcedure editProc = EditWindowProc;
@@ -49,7 +49,7 @@ internal partial class Module {
         return result;
     }
     // CArray<_ITEMIDLIST*, _ITEMIDLIST*>::SetAtGrow
-    public static unsafe void kh(PidlArray* array, int nIndex, _ITEMIDLIST* newElement) {
+    public static unsafe void ArraySetAtGrow(PidlArray* array, int nIndex, _ITEMIDLIST* newElement) {
         if (nIndex >= *(int*)((nint)array + 8)) {
             ArraySetSize(array, nIndex + 1, -1);
         }
@@ -83,8 +83,8 @@ internal partial class Module {
         SubclassWindow((CWnd*)((nint)combo + 80), (HWND__*)SendMessageW(hWnd, 1031, 0, 0));
         CreateToolTip((CToolTipCtrl*)((nint)combo + 172), (CWnd*)combo, 0);
         AddTool((CToolTipCtrl*)((nint)combo + 172), (CWnd*)combo, null, null, 0);
-        ptr = combo;
-        WndProc = (void*)SetWindowLongW((HWND__*)SendMessageW(hWnd, 1030, 0, 0), -4, comboWindowProc);
+        subclassedCombo = combo;
+        oldComboWindowProc = (void*)SetWindowLongW((HWND__*)SendMessageW(hWnd, 1030, 0, 0), -4, comboWindowProc);
         FillCombo(combo);
     }
     // CShComboBoxEx::FillCombo: lists the Desktop, its folders, and the current folder's ancestors under the one they lie in, indented by depth; selects the current folder and shows its path
@@ -200,7 +200,7 @@ internal partial class Module {
     public static unsafe void OnDestroy(CShComboBoxEx* combo) {
         ResetCombo(combo);
         DelTool((CToolTipCtrl*)((nint)combo + 172), (CWnd*)combo, 0);
-        SetWindowLongW((HWND__*)SendMessageW((HWND__*)*(int*)((nint)combo + 28), 1030, 0, 0), -4, (int)WndProc);
+        SetWindowLongW((HWND__*)SendMessageW((HWND__*)*(int*)((nint)combo + 28), 1030, 0, 0), -4, (int)oldComboWindowProc);
         UnsubclassWindow((CWnd*)((nint)combo + 80));
         Mfc.SetWindowProcedure((CWnd*)((nint)combo + 80), null);
     }

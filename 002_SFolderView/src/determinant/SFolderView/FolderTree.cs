@@ -27,12 +27,6 @@ namespace GalleNia.FolderViewControl
             return SendMessageW((HWND__*)hWnd, msg, wParam, lParam);
         }
 
-        // CTreeCtrl::GetItemData
-        public static uint GetItemData(CTreeCtrl* tree, _TREEITEM* hItem)
-        {
-            return (uint)GetItemField(tree, hItem, 4u, 36);
-        }
-
         // one field of an item's TVITEMW (mask +0: TVIF_ flag of the field, offset: +24 iImage, +28 iSelectedImage, +32 cChildren, +36 lParam)
         public static int GetItemField(CTreeCtrl* tree, _TREEITEM* hItem, uint mask, int offset)
         {
@@ -49,7 +43,7 @@ namespace GalleNia.FolderViewControl
         // the absolute PIDL of a node (its TVITEMDATA +4; null for a custom node)
         public static _ITEMIDLIST* ItemPidl(CFolderTree* tree, _TREEITEM* hItem)
         {
-            return (_ITEMIDLIST*)(*(int*)((byte*)tl((CTreeCtrl*)tree, hItem) + 4));
+            return (_ITEMIDLIST*)(*(int*)((byte*)GetItemData((CTreeCtrl*)tree, hItem) + 4));
         }
 
         // CTreeNode (+0 CFolderTree*, +4 HTREEITEM): its tree and its item
@@ -67,13 +61,13 @@ namespace GalleNia.FolderViewControl
         public static int Create(CFolderTree* tree, HWND__* hWnd)
         {
             Mfc.SetWindowProcedure((CWnd*)tree, folderTreeProc);
-            if (vq((CWnd*)tree, hWnd) == 0)
+            if (WndSubclassWindow((CWnd*)tree, hWnd) == 0)
             {
                 return 0;
             }
             uint style = (*((byte*)tree + 237) != 0 ? 1u : 0u) | (*((byte*)tree + 235) != 0 ? 2u : 0u) | (*((byte*)tree + 236) != 0 ? 4u : 0u) | (*((byte*)tree + 240) != 0 ? 8u : 0u);
             style |= (*(int*)((byte*)tree + 224) == 0 ? 32u : 0u) | (*((byte*)tree + 242) != 0 ? 512u : 0u) | (*((byte*)tree + 238) != 0 ? 1024u : 0u) | (*((byte*)tree + 204) != 0 ? 2048u : 0u);
-            tu((CWnd*)tree, 3631u, style, 0u);
+            WndModifyStyle((CWnd*)tree, 3631u, style, 0u);
             SetTreeBkColor((CTreeCtrl*)tree, (uint)(*(int*)((byte*)tree + 92)));
             SetTreeTextColor((CTreeCtrl*)tree, (uint)(*(int*)((byte*)tree + 96)));
             SendMessageW(hWnd, 4359u, (uint)(*(int*)((byte*)tree + 100)), 0);
@@ -117,13 +111,13 @@ namespace GalleNia.FolderViewControl
             {
                 select = ConcatPidls(null, select, null);
             }
-            tu((CWnd*)tree, 256u, *((byte*)tree + 241) != 0 ? 256u : 0u, 0u);
+            WndModifyStyle((CWnd*)tree, 256u, *((byte*)tree + 241) != 0 ? 256u : 0u, 0u);
             DeleteAllItems((CTreeCtrl*)tree);
             _ITEMIDLIST* root = (_ITEMIDLIST*)(*(int*)((byte*)tree + 108));
             root = root != null ? ConcatPidls(null, root, null) : Create(2u);
             _TREEITEM* item = InsertNode(tree, null, (IShellFolder*)(*(int*)((byte*)tree + 276)), ConcatPidls(null, root, null), root, 1);
             Expand((CTreeCtrl*)tree, item, 2u);
-            ke(tree, select, bAdd);
+            SelectPidl(tree, select, bAdd);
         }
 
         // CFolderTree::InsertNode: adds the node of a folder's item (its relative and absolute PIDL kept in a TVITEMDATA) with name, icons and expand button; NodeAdd
@@ -323,7 +317,7 @@ namespace GalleNia.FolderViewControl
             count = 0;
             for (_TREEITEM* item = GetRootItem((CTreeCtrl*)tree); item != null; item = GetNextItemByCode((CTreeCtrl*)tree, item, 6u))
             {
-                if ((sr((CTreeCtrl*)tree, item, 32u) & 32u) != 0u && ItemPidl(tree, item) != null)
+                if ((GetItemState((CTreeCtrl*)tree, item, 32u) & 32u) != 0u && ItemPidl(tree, item) != null)
                 {
                     expanded[count++] = (int)ConcatPidls(null, ItemPidl(tree, item), null);
                 }
@@ -540,7 +534,7 @@ namespace GalleNia.FolderViewControl
         }
 
         // CFolderTree::SelectPidl: selects the node of an absolute PIDL (none, or not in the tree: the root), filling the nodes on the way; frees the PIDL
-        public static void ke(CFolderTree* tree, _ITEMIDLIST* pidl = null, bool bAdd = false)
+        public static void SelectPidl(CFolderTree* tree, _ITEMIDLIST* pidl = null, bool bAdd = false)
         {
             _TREEITEM* item = pidl != null ? FindPidl(tree, pidl, bAdd) : null;
             if (item == null)
@@ -556,9 +550,9 @@ namespace GalleNia.FolderViewControl
         }
 
         // CFolderTree::UpdateSelectedPidl: keeps the selected node's PIDL (oldItem); true when it changed to a folder's
-        public static bool lp(CFolderTree* tree, _TREEITEM* hItem)
+        public static bool UpdateSelectedPidl(CFolderTree* tree, _TREEITEM* hItem)
         {
-            _ITEMIDLIST* pidl = (_ITEMIDLIST*)(*(int*)((byte*)tl((CTreeCtrl*)tree, hItem) + 4));
+            _ITEMIDLIST* pidl = (_ITEMIDLIST*)(*(int*)((byte*)GetItemData((CTreeCtrl*)tree, hItem) + 4));
             _ITEMIDLIST* oldPidl = (_ITEMIDLIST*)(*(int*)((byte*)tree + 300));
             if (pidl != null && oldPidl != null && (short)Shell32.ShellFolder_CompareIDs((IShellFolder*)(*(int*)((byte*)tree + 276)), 0, pidl, oldPidl) == 0)
             {

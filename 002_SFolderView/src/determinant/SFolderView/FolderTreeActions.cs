@@ -265,7 +265,7 @@ namespace GalleNia.FolderViewControl
                 return;
             }
             TVITEMDATA* data;
-            if (Shell32.ShellFolder_SetNameOf(folder, *((byte*)tree + 243) != 0 ? WindowHandle(tree) : null, last, label, 1u, &renamed) >= 0 && (data = (TVITEMDATA*)tl((CTreeCtrl*)tree, item)) != null)
+            if (Shell32.ShellFolder_SetNameOf(folder, *((byte*)tree + 243) != 0 ? WindowHandle(tree) : null, last, label, 1u, &renamed) >= 0 && (data = (TVITEMDATA*)GetItemData((CTreeCtrl*)tree, item)) != null)
             {
                 *(int*)data = (int)ReplaceLastID((_ITEMIDLIST*)(*(int*)data), renamed);
                 *(int*)((byte*)data + 4) = (int)ReplaceLastID((_ITEMIDLIST*)(*(int*)((byte*)data + 4)), renamed);
@@ -315,13 +315,13 @@ namespace GalleNia.FolderViewControl
                 *(int*)drop = 20;
                 *(int*)(drop + 16) = 1;
                 wcscpy((ushort*)(drop + 20), path);
-                COleDataSource* source = vl((COleDataSource*)@new(48u));
-                sb(source, 15, drop, null);
+                COleDataSource* source = ConstructOleDataSource((COleDataSource*)@new(48u));
+                DataSourceCacheGlobalData(source, 15, drop, null);
                 if (!GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireFolderViewDragStart(source, &effects, *(int*)((byte*)pNMHDR + 8) == -457 ? 2 : 1, item))
                 {
-                    vn(source, effects, null, null);
+                    DataSourceDoDragDrop(source, effects, null, null);
                 }
-                vm(source);
+                DestroyOleDataSource(source);
                 delete(source);
             }
             free(path);
@@ -339,7 +339,7 @@ namespace GalleNia.FolderViewControl
 
         public static void DropTargetRevoke(CFolderTree* tree)
         {
-            ts((COleDropTarget*)(*(int*)((byte*)tree + 464)));
+            DestroyDropTarget((COleDropTarget*)(*(int*)((byte*)tree + 464)));
             delete((void*)(*(int*)((byte*)tree + 464)));
             *(int*)((byte*)tree + 464) = 0;
         }

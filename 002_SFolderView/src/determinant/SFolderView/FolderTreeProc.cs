@@ -169,21 +169,21 @@ namespace GalleNia.FolderViewControl
             {
                 return false;
             }
-            TVITEMDATA* data = (TVITEMDATA*)tl((CTreeCtrl*)tree, item);
+            TVITEMDATA* data = (TVITEMDATA*)GetItemData((CTreeCtrl*)tree, item);
             *(int*)data = (int)ReplaceLastID((_ITEMIDLIST*)(*(int*)data), LastID(pidl));
             RenamePidls(tree, item, GetSize(ItemPidl(tree, item)), pidl);
             _SHFILEINFOW* info = (_SHFILEINFOW*)malloc(692u);
             SHGetFileInfoW((ushort*)pidl, 0u, info, 692u, 520u);
             SetItemText((CTreeCtrl*)tree, item, (ushort*)((byte*)info + 12));
             free(info);
-            lp(tree, GetSelectedItem((CTreeCtrl*)tree));
+            UpdateSelectedPidl(tree, GetSelectedItem((CTreeCtrl*)tree));
             return true;
         }
 
         // gives a node and the nodes below it their absolute PIDLs under pidl (size: the renamed node's old PIDL's)
         static void RenamePidls(CFolderTree* tree, _TREEITEM* item, uint size, _ITEMIDLIST* pidl)
         {
-            TVITEMDATA* data = (TVITEMDATA*)tl((CTreeCtrl*)tree, item);
+            TVITEMDATA* data = (TVITEMDATA*)GetItemData((CTreeCtrl*)tree, item);
             _ITEMIDLIST* old = (_ITEMIDLIST*)(*(int*)((byte*)data + 4));
             if (old != null)
             {
@@ -219,7 +219,7 @@ namespace GalleNia.FolderViewControl
             _TREEITEM* hParent = FindPidl(tree, parent, false, false);
             if (hParent != null && FindPidl(tree, pidl, false, false) == null)
             {
-                if (GetChildItem((CTreeCtrl*)tree, hParent) != null || sr((CTreeCtrl*)tree, hParent, 64u) != 0u)
+                if (GetChildItem((CTreeCtrl*)tree, hParent) != null || GetItemState((CTreeCtrl*)tree, hParent, 64u) != 0u)
                 {
                     AddChild(tree, hParent, pidl, true);
                 }

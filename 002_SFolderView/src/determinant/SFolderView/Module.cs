@@ -59,23 +59,23 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int rt(CWnd* p0, int p1);
+        public static extern unsafe int WndEnableWindow(CWnd* p0, int p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int ru(CWnd* p0, uint p1, CWnd* p2);
+        public static extern unsafe int WndSubclassDlgItem(CWnd* p0, uint p1, CWnd* p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int rv(CDialog* p0);
+        public static extern unsafe int DialogOnInitDialog(CDialog* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CHyperLink* rw(CHyperLink* p0);
+        public static extern unsafe CHyperLink* ConstructHyperLink(CHyperLink* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CDialog* rx(CDialog* p0, uint p1, CWnd* p2);
+        public static extern unsafe CDialog* ConstructDialog(CDialog* p0, uint p1, CWnd* p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -87,18 +87,18 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void ry(void* p0);
+        public static extern unsafe void DeleteArray(void* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void rz(CDialog* p0);
+        public static extern unsafe void DestroyDialog(CDialog* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void sa(CHyperLink* p0);
+        public static extern unsafe void DestroyHyperLink(CHyperLink* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe void sb(COleDataSource* p0, ushort p1, void* p2, tagFORMATETC* p3)
+        public static unsafe void DataSourceCacheGlobalData(COleDataSource* p0, ushort p1, void* p2, tagFORMATETC* p3)
         { Mfc.CacheGlobalData(p0, p1, p2, p3); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
@@ -131,7 +131,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int sc(COleDataObject* p0, ushort p1, tagSTGMEDIUM* p2, tagFORMATETC* p3);
+        public static extern unsafe int DataObjectGetData(COleDataObject* p0, ushort p1, tagSTGMEDIUM* p2, tagFORMATETC* p3);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("kernel32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -139,7 +139,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int sd(COleDataObject* p0, ushort p1, tagFORMATETC* p2);
+        public static extern unsafe int DataObjectIsDataAvailable(COleDataObject* p0, ushort p1, tagFORMATETC* p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -147,35 +147,35 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void se(CSharedFile* p0);
+        public static extern unsafe void DestroySharedFile(CSharedFile* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void sf(CArchive* p0);
+        public static extern unsafe void DestroyArchive(CArchive* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void* sg(CSharedFile* p0);
+        public static extern unsafe void* SharedFileDetach(CSharedFile* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void sh(CArchive* p0);
+        public static extern unsafe void ArchiveClose(CArchive* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void si(CArchive* p0, void* p1, uint p2);
+        public static extern unsafe void ArchiveWrite(CArchive* p0, void* p1, uint p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CArchive* sj(CArchive* p0, CFile* p1, uint p2, int p3, void* p4);
+        public static extern unsafe CArchive* ConstructArchive(CArchive* p0, CFile* p1, uint p2, int p3, void* p4);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CSharedFile* sk(CSharedFile* p0, uint p1, uint p2);
+        public static extern unsafe CSharedFile* ConstructSharedFile(CSharedFile* p0, uint p1, uint p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void sl(COleDataSource* p0);
+        public static extern unsafe void DataSourceEmpty(COleDataSource* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -183,91 +183,91 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void sm(COleDataSource* p0, ushort p1, tagSTGMEDIUM* p2, tagFORMATETC* p3);
+        public static extern unsafe void DataSourceCacheData(COleDataSource* p0, ushort p1, tagSTGMEDIUM* p2, tagFORMATETC* p3);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int SHGetDesktopFolder(IShellFolder** p0)
         { return Shell32.SHGetDesktopFolder(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe void sn(CTreeNode* p0)
+        public static unsafe void DestroyTreeNode(CTreeNode* p0)
         { }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe _TREEITEM* so(CTreeNode* p0)
+        public static unsafe _TREEITEM* NodeGetParent(CTreeNode* p0)
         { return GetParentItem(NodeTree(p0), NodeItem(p0)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe CTreeNode* sp(CTreeNode* p0, CFolderTree* p1, _TREEITEM* p2)
+        public static unsafe CTreeNode* ConstructTreeNode(CTreeNode* p0, CFolderTree* p1, _TREEITEM* p2)
         { *(int*)p0 = (int)p1; *(int*)((byte*)p0 + 4) = (int)p2; return p0; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe _TREEITEM* sq(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
+        public static unsafe _TREEITEM* NodeGetSibling(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
         { return p1 ? GetNextSiblingItem(NodeTree(p0), NodeItem(p0)) : GetPrevSiblingItem(NodeTree(p0), NodeItem(p0)); }
 
         // CTreeCtrl::GetItemState
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe uint sr(CTreeCtrl* p0, _TREEITEM* p1, uint p2)
+        public static unsafe uint GetItemState(CTreeCtrl* p0, _TREEITEM* p1, uint p2)
         { return (uint)SendMessageW(WindowHandle(p0), 4391u, (uint)p1, (int)p2) & p2; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int ss(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
+        public static unsafe int NodeEditLabel(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
         { return p1 ? SendMessageW(WindowHandle(NodeTree(p0)), 4417u, 0u, (int)NodeItem(p0)) : SendMessageW(WindowHandle(NodeTree(p0)), 4374u, 0u, 0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int st(CTreeNode* p0)
+        public static unsafe int NodeGetPidl(CTreeNode* p0)
         { return (int)ItemPidl((CFolderTree*)NodeTree(p0), NodeItem(p0)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static unsafe bool su(CTreeNode* p0, int p1)
+        public static unsafe bool NodeSetCheck(CTreeNode* p0, int p1)
         { return SetCheck((CFolderTree*)NodeTree(p0), NodeItem(p0), p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static unsafe bool sv(CTreeNode* p0)
+        public static unsafe bool NodeIsChecked(CTreeNode* p0)
         { return IsChecked((CFolderTree*)NodeTree(p0), NodeItem(p0)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe void sw(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
+        public static unsafe void NodeSetBold(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
         { SetItemState(NodeTree(p0), NodeItem(p0), p1 ? 16u : 0u, 16u); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe void sx(CTreeNode* p0)
+        public static unsafe void NodeEnsureVisible(CTreeNode* p0)
         { EnsureVisible(NodeTree(p0), NodeItem(p0)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int sy(CTreeNode* p0)
+        public static unsafe int NodeGetImage(CTreeNode* p0)
         { return GetItemField(NodeTree(p0), NodeItem(p0), 2u, 24); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int sz(CTreeNode* p0, int p1)
-        { return (int)sr(NodeTree(p0), NodeItem(p0), (uint)p1); }
+        public static unsafe int NodeGetState(CTreeNode* p0, int p1)
+        { return (int)GetItemState(NodeTree(p0), NodeItem(p0), (uint)p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int ta(CTreeNode* p0)
+        public static unsafe int NodeGetSelectedImage(CTreeNode* p0)
         { return GetItemField(NodeTree(p0), NodeItem(p0), 32u, 28); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int tb(CTreeNode* p0)
+        public static unsafe int NodeGetID(CTreeNode* p0)
         { return (int)NodeItem(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe void tc(CTreeNode* p0, int p1)
+        public static unsafe void NodeSetOverlayIcon(CTreeNode* p0, int p1)
         { SetItemState(NodeTree(p0), NodeItem(p0), (uint)p1 << 8, 3840u); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe void td(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
+        public static unsafe void NodeExpand(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
         { Expand(NodeTree(p0), NodeItem(p0), p1 ? 2u : 1u); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static unsafe bool te(CTreeNode* p0)
-        { return (sr(NodeTree(p0), NodeItem(p0), 32u) & 32u) != 0u; }
+        public static unsafe bool NodeIsExpanded(CTreeNode* p0)
+        { return (GetItemState(NodeTree(p0), NodeItem(p0), 32u) & 32u) != 0u; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static unsafe bool tf(CTreeNode* p0, ushort* p1, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2)
+        public static unsafe bool NodeGetPath(CTreeNode* p0, ushort* p1, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2)
         {
             _ITEMIDLIST* pidl = ItemPidl((CFolderTree*)NodeTree(p0), NodeItem(p0));
             _STRRET name;
@@ -286,25 +286,25 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static unsafe bool tg(CTreeNode* p0)
-        { return sr(NodeTree(p0), NodeItem(p0), 2u) != 0u; }
+        public static unsafe bool NodeIsSelected(CTreeNode* p0)
+        { return GetItemState(NodeTree(p0), NodeItem(p0), 2u) != 0u; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static unsafe bool th(CTreeNode* p0)
-        { return sr(NodeTree(p0), NodeItem(p0), 16u) != 0u; }
+        public static unsafe bool NodeIsBold(CTreeNode* p0)
+        { return GetItemState(NodeTree(p0), NodeItem(p0), 16u) != 0u; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static unsafe bool ti(CTreeNode* p0, int p1)
+        public static unsafe bool NodeSelect(CTreeNode* p0, int p1)
         { return SendMessageW(WindowHandle(NodeTree(p0)), 4363u, (uint)p1, (int)NodeItem(p0)) != 0; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe _TREEITEM* tj(CTreeNode* p0, ushort* p1)
+        public static unsafe _TREEITEM* NodeGetChild(CTreeNode* p0, ushort* p1)
         {
             for (_TREEITEM* child = GetChildItem(NodeTree(p0), NodeItem(p0)); child != null; child = GetNextSiblingItem(NodeTree(p0), child))
             {
-                ATL.CString* text = to(NodeTree(p0), (ATL.CString*)malloc(4u), child);
+                ATL.CString* text = GetItemText(NodeTree(p0), (ATL.CString*)malloc(4u), child);
                 bool found = p1 == null || wcscmp(GetStringPointer((ATL.CSimpleString*)text), p1) == 0;
                 ReleaseString(text);
                 free(text);
@@ -317,8 +317,8 @@ namespace GalleNia.FolderViewControl
         }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe void tk(CTreeNode* p0, int p1, int p2)
-        { po(NodeTree(p0), NodeItem(p0), 34u, null, p1, p2, 0u, 0u, 0); }
+        public static unsafe void NodeSetImages(CTreeNode* p0, int p1, int p2)
+        { SetItem(NodeTree(p0), NodeItem(p0), 34u, null, p1, p2, 0u, 0u, 0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int InterlockedIncrement(int* p0)
@@ -330,7 +330,7 @@ namespace GalleNia.FolderViewControl
 
         // CTreeCtrl::SetItem(hItem, nMask, lpszItem, nImage, nSelectedImage, nState, nStateMask, lParam)
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int po(CTreeCtrl* p0, _TREEITEM* p1, uint p2, ushort* p3, int p4, int p5, uint p6, uint p7, int p8)
+        public static unsafe int SetItem(CTreeCtrl* p0, _TREEITEM* p1, uint p2, ushort* p3, int p4, int p5, uint p6, uint p7, int p8)
         {
             tagTVITEMW* item = (tagTVITEMW*)malloc(40u);
             *(uint*)item = p2;
@@ -347,15 +347,15 @@ namespace GalleNia.FolderViewControl
         }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe uint tl(CTreeCtrl* p0, _TREEITEM* p1)
-        { return GetItemData(p0, p1); }
+        public static unsafe uint GetItemData(CTreeCtrl* p0, _TREEITEM* p1)
+        { return (uint)GetItemField(p0, p1, 4u, 36); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe ATL.CString* tn(CTreeNode* p0, ATL.CString* p1)
-        { return to(NodeTree(p0), p1, NodeItem(p0)); }
+        public static unsafe ATL.CString* NodeGetText(CTreeNode* p0, ATL.CString* p1)
+        { return GetItemText(NodeTree(p0), p1, NodeItem(p0)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe ATL.CString* to(CTreeCtrl* p0, ATL.CString* p1, _TREEITEM* p2)
+        public static unsafe ATL.CString* GetItemText(CTreeCtrl* p0, ATL.CString* p1, _TREEITEM* p2)
         {
             tagTVITEMW* item = (tagTVITEMW*)malloc(560u);
             *(uint*)item = 17u;
@@ -375,7 +375,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void* tp(uint p0);
+        public static extern unsafe void* NewArray(uint p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -420,7 +420,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe IUnknown* tq(CCmdTarget* p0, void* p1);
+        public static extern unsafe IUnknown* CmdTargetGetInterface(CCmdTarget* p0, void* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int KillTimer(HWND__* p0, uint p1)
@@ -428,10 +428,10 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe COleDropTarget* tr(COleDropTarget* p0);
+        public static extern unsafe COleDropTarget* ConstructDropTarget(COleDropTarget* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe void ts(COleDropTarget* p0)
+        public static unsafe void DestroyDropTarget(COleDropTarget* p0)
         { Mfc.DropTargetDestruct(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
@@ -464,7 +464,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int tt(CWnd* p0, tagCREATESTRUCTW* p1);
+        public static extern unsafe int WndPreCreateWindow(CWnd* p0, tagCREATESTRUCTW* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -483,24 +483,24 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe int SplitItemID(_ITEMIDLIST** p0, _ITEMIDLIST** p1, _ITEMIDLIST* p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int tu(CWnd* p0, uint p1, uint p2, uint p3)
+        public static unsafe int WndModifyStyle(CWnd* p0, uint p1, uint p2, uint p3)
         { return global::Module.AfxModifyStyle(WindowHandle(p0), -16, p1, p2); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void** tv(CMapPtrToPtr* p0, void* p1);
+        public static extern unsafe void** MapPtrToPtrIndex(CMapPtrToPtr* p0, void* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void tw(CWnd* p0);
+        public static extern unsafe void DestroyWnd(CWnd* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe HWND__* tx(CWnd* p0);
+        public static extern unsafe HWND__* WndUnsubclassWindow(CWnd* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void ty(CTreeCtrl* p0, int p1);
+        public static extern unsafe void RemoveImageList(CTreeCtrl* p0, int p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe void* @new(uint p0)
@@ -524,7 +524,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int tz(CGdiObject* p0);
+        public static extern unsafe int DeleteGdiObject(CGdiObject* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -532,7 +532,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void ua(CPlex* p0);
+        public static extern unsafe void PlexFreeDataChain(CPlex* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -540,7 +540,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int ub(CGdiObject* p0, void* p1);
+        public static extern unsafe int GdiObjectAttach(CGdiObject* p0, void* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -552,7 +552,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int uc(CDC* p0, HDC__* p1);
+        public static extern unsafe int DcAttach(CDC* p0, HDC__* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -560,7 +560,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CGdiObject* ud(HDC__* p0, void* p1);
+        public static extern unsafe CGdiObject* DcSelectGdiObject(HDC__* p0, void* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -588,7 +588,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int ue(CWnd* p0);
+        public static extern unsafe int WndDefault(CWnd* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -596,15 +596,15 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CWnd* uf(CWnd* p0);
+        public static extern unsafe CWnd* ConstructWnd(CWnd* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void ug(CTreeCtrl* p0);
+        public static extern unsafe void DestroyTreeCtrl(CTreeCtrl* p0);
 
         // CWnd::FromHandle: the stand-in keeps permanent window objects only
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe CWnd* uh(HWND__* p0)
+        public static unsafe CWnd* WndFromHandle(HWND__* p0)
         { return Mfc.WndFromHandle(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
@@ -628,7 +628,7 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe long _time64(long* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int ui(CTreeCtrl* p0, _TREEITEM* p1)
+        public static unsafe int ItemHasChildren(CTreeCtrl* p0, _TREEITEM* p1)
         { return GetItemField(p0, p1, 64u, 32); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
@@ -638,11 +638,11 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CWnd* uj(CWnd* p0);
+        public static extern unsafe CWnd* WndGetParent(CWnd* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void uk(CWnd* p0, ushort* p1);
+        public static extern unsafe void WndSetWindowText(CWnd* p0, ushort* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int GetCursorPos(tagPOINT* p0)
@@ -650,7 +650,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe _TREEITEM* jz(CTreeCtrl* p0, CPoint p1, uint* p2);
+        public static extern unsafe _TREEITEM* HitTest(CTreeCtrl* p0, CPoint p1, uint* p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe _ITEMIDLIST* CopyITEMID(IMalloc* p0, _ITEMIDLIST* p1)
@@ -690,7 +690,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int ul(CMapPtrToPtr* p0, void* p1, void** p2);
+        public static extern unsafe int MapPtrToPtrLookup(CMapPtrToPtr* p0, void* p1, void** p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe uint SHGetFileInfoW(ushort* p0, uint p1, _SHFILEINFOW* p2, uint p3, uint p4)
@@ -698,39 +698,39 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void um(CDC* p0);
+        public static extern unsafe void DestroyDc(CDC* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void* un(CGdiObject* p0);
+        public static extern unsafe void* GdiObjectDetach(CGdiObject* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void uo(CDC* p0, int p1, int p2, int p3, int p4, uint p5);
+        public static extern unsafe void DcFillSolidRect(CDC* p0, int p1, int p2, int p3, int p4, uint p5);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CDC* up(CDC* p0);
+        public static extern unsafe CDC* ConstructDc(CDC* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void uq(CPaintDC* p0);
+        public static extern unsafe void DestroyPaintDc(CPaintDC* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint ur(CDC* p0, uint p1);
+        public static extern unsafe uint DcSetTextColor(CDC* p0, uint p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int us(CWnd* p0, int p1);
+        public static extern unsafe int WndGetScrollPos(CWnd* p0, int p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int ut(CTreeCtrl* p0, _TREEITEM* p1, tagRECT* p2, int p3);
+        public static extern unsafe int GetItemRect(CTreeCtrl* p0, _TREEITEM* p1, tagRECT* p2, int p3);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CPalette* uu(CDC* p0, CPalette* p1, int p2);
+        public static extern unsafe CPalette* DcSelectPalette(CDC* p0, CPalette* p1, int p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static uint GetSysColor(int p0)
@@ -738,31 +738,31 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint uv(CDC* p0, uint p1);
+        public static extern unsafe uint DcSetBkColor(CDC* p0, uint p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int uw(CWnd* p0, uint p1, uint p2, int p3);
+        public static extern unsafe int WndDefWindowProc(CWnd* p0, uint p1, uint p2, int p3);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int ux(CDC* p0, tagRECT* p1);
+        public static extern unsafe int DcGetClipBox(CDC* p0, tagRECT* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CPaintDC* uy(CPaintDC* p0, CWnd* p1);
+        public static extern unsafe CPaintDC* ConstructPaintDc(CPaintDC* p0, CWnd* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void uz(CWnd* p0);
+        public static extern unsafe void WndOnPaint(CWnd* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void va(CWnd* p0, uint p1, uint p2, CScrollBar* p3);
+        public static extern unsafe void WndOnHScroll(CWnd* p0, uint p1, uint p2, CScrollBar* p3);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void vb(CWnd* p0, uint p1, uint p2, CScrollBar* p3);
+        public static extern unsafe void WndOnVScroll(CWnd* p0, uint p1, uint p2, CScrollBar* p3);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe _ITEMIDLIST* ConcatPidls(_ITEMIDLIST* p0, _ITEMIDLIST* p1, _ITEMIDLIST** p2)
@@ -770,7 +770,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void vc(CMapPtrToPtr* p0);
+        public static extern unsafe void MapPtrToPtrRemoveAll(CMapPtrToPtr* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -794,11 +794,11 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CPlex* vd(CPlex** p0, uint p1, uint p2);
+        public static extern unsafe CPlex* PlexCreate(CPlex** p0, uint p1, uint p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CImageList* ve(_IMAGELIST* p0);
+        public static extern unsafe CImageList* ImageListFromHandle(_IMAGELIST* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int SHGetSpecialFolderLocation(HWND__* p0, int p1, _ITEMIDLIST** p2)
@@ -826,11 +826,11 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int vf(CImageList* p0, int p1, int p2, uint p3, int p4, int p5);
+        public static extern unsafe int ImageListCreate(CImageList* p0, int p1, int p2, uint p3, int p4, int p5);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int vg(CImageList* p0);
+        public static extern unsafe int ImageListDeleteImageList(CImageList* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("comctl32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -842,35 +842,35 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint vh(CArchive* p0);
+        public static extern unsafe uint ArchiveReadCount(CArchive* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void vi(CArchive* p0, uint p1);
+        public static extern unsafe void ArchiveWriteCount(CArchive* p0, uint p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint vj(CArchive* p0, void* p1, uint p2);
+        public static extern unsafe uint ArchiveRead(CArchive* p0, void* p1, uint p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe __POSITION* vk(CPtrList* p0, void* p1);
+        public static extern unsafe __POSITION* PtrListAddTail(CPtrList* p0, void* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe COleDataSource* vl(COleDataSource* p0)
+        public static unsafe COleDataSource* ConstructOleDataSource(COleDataSource* p0)
         { return Mfc.DataSourceConstruct(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe void vm(COleDataSource* p0)
+        public static unsafe void DestroyOleDataSource(COleDataSource* p0)
         { Mfc.DataSourceDestruct(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe uint vn(COleDataSource* p0, uint p1, tagRECT* p2, COleDropSource* p3)
+        public static unsafe uint DataSourceDoDragDrop(COleDataSource* p0, uint p1, tagRECT* p2, COleDropSource* p3)
         { return Mfc.DataSourceDoDragDrop(p0, p1, p2, p3); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint vo(CCmdTarget* p0);
+        public static extern unsafe uint CmdTargetInternalRelease(CCmdTarget* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -879,7 +879,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int vp(CWnd* p0, CWnd* p1, int p2, int p3, int p4, int p5, uint p6);
+        public static extern unsafe int WndSetWindowPos(CWnd* p0, CWnd* p1, int p2, int p3, int p4, int p5, uint p6);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -894,7 +894,7 @@ namespace GalleNia.FolderViewControl
         { return Shell32.GetDllVersion(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int vq(CWnd* p0, HWND__* p1)
+        public static unsafe int WndSubclassWindow(CWnd* p0, HWND__* p1)
         { return Mfc.SubclassWindow(p0, p1); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
@@ -907,11 +907,11 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int vf(CImageList* p0, uint p1, int p2, int p3, uint p4);
+        public static extern unsafe int ImageListCreate(CImageList* p0, uint p1, int p2, int p3, uint p4);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int vr(CImageList* p0, _IMAGELIST* p1);
+        public static extern unsafe int ImageListAttach(CImageList* p0, _IMAGELIST* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe _IMAGELIST* ImageList_Create(int p0, int p1, uint p2, int p3, int p4)
@@ -927,27 +927,27 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CMapPtrToPtr* vs(CMapPtrToPtr* p0, int p1);
+        public static extern unsafe CMapPtrToPtr* ConstructMapPtrToPtr(CMapPtrToPtr* p0, int p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CPtrList* vt(CPtrList* p0, int p1);
+        public static extern unsafe CPtrList* ConstructPtrList(CPtrList* p0, int p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CImageList* vu(CImageList* p0);
+        public static extern unsafe CImageList* ConstructImageList(CImageList* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void vv(CPtrList* p0);
+        public static extern unsafe void DestroyPtrList(CPtrList* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void vw(CImageList* p0);
+        public static extern unsafe void DestroyImageList(CImageList* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void vx(CMapPtrToPtr* p0);
+        public static extern unsafe void DestroyMapPtrToPtr(CMapPtrToPtr* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -1003,11 +1003,11 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void rl(CWnd* p0, tagRECT* p1);
+        public static extern unsafe void ClientToScreenRect(CWnd* p0, tagRECT* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int vz(CWnd* p0, uint p1, uint p2, int p3);
+        public static extern unsafe int WndWindowProc(CWnd* p0, uint p1, uint p2, int p3);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe _ITEMIDLIST* Create(uint p0)
@@ -1071,15 +1071,15 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe AFX_MSGMAP* wa(CHyperLink* p0);
+        public static extern unsafe AFX_MSGMAP* HyperLinkGetMessageMap(CHyperLink* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void wb(CHyperLink* p0);
+        public static extern unsafe void HyperLinkPreSubclassWindow(CHyperLink* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CGdiObject* wc(void* p0);
+        public static extern unsafe CGdiObject* GdiObjectFromHandle(void* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("gdi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -1087,51 +1087,51 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void wd(CStatic* p0);
+        public static extern unsafe void DestroyStatic(CStatic* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe HBRUSH__* we(CHyperLink* p0, CDC* p1, uint p2);
+        public static extern unsafe HBRUSH__* HyperLinkCtlColor(CHyperLink* p0, CDC* p1, uint p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void wf(CHyperLink* p0, uint p1, CPoint p2);
+        public static extern unsafe void HyperLinkOnMouseMove(CHyperLink* p0, uint p1, CPoint p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int wg(CHyperLink* p0, tagCREATESTRUCTW* p1);
+        public static extern unsafe int HyperLinkOnCreate(CHyperLink* p0, tagCREATESTRUCTW* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint wh(CCmdTarget* p0);
+        public static extern unsafe uint CmdTargetExternalAddRef(CCmdTarget* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint wi(CCmdTarget* p0);
+        public static extern unsafe uint CmdTargetExternalRelease(CCmdTarget* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe uint wj(CCmdTarget* p0, void* p1, void** p2);
+        public static extern unsafe uint CmdTargetExternalQueryInterface(CCmdTarget* p0, void* p1, void** p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe AFX_MSGMAP* wk(CRegDlg* p0);
+        public static extern unsafe AFX_MSGMAP* RegDlgGetMessageMap(CRegDlg* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int wl(CRegDlg* p0);
+        public static extern unsafe int RegDlgOnInitDialog(CRegDlg* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void wm(CRegDlg* p0, CDataExchange* p1);
+        public static extern unsafe void RegDlgDoDataExchange(CRegDlg* p0, CDataExchange* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void wn(CRegDlg* p0);
+        public static extern unsafe void DestroyRegDlg(CRegDlg* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CRegDlg* wo(CRegDlg* p0, CWnd* p1);
+        public static extern unsafe CRegDlg* ConstructRegDlg(CRegDlg* p0, CWnd* p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("user32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -1183,19 +1183,19 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe AFX_MSGMAP* wp(CfolderviewApp* p0);
+        public static extern unsafe AFX_MSGMAP* AppGetMessageMap(CfolderviewApp* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe CfolderviewApp* wq(CfolderviewApp* p0);
+        public static extern unsafe CfolderviewApp* ConstructApp(CfolderviewApp* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void wr(CfolderviewApp* p0);
+        public static extern unsafe void DestroyApp(CfolderviewApp* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe int ws(CfolderviewApp* p0);
+        public static extern unsafe int AppInitInstance(CfolderviewApp* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("shell32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -1207,7 +1207,7 @@ namespace GalleNia.FolderViewControl
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-        public static extern unsafe void* wt(CfolderviewApp* p0, uint p1);
+        public static extern unsafe void* AppGetResource(CfolderviewApp* p0, uint p1);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("advapi32", CallingConvention = CallingConvention.Winapi, PreserveSig = true)]
@@ -1310,7 +1310,7 @@ namespace GalleNia.FolderViewControl
 
         public static ATL.CSimpleString* AssignSimpleString(ATL.CSimpleString* str, ushort* pszSrc)
         {
-            ib(str, pszSrc, StringLength(pszSrc));
+            SetString(str, pszSrc, StringLength(pszSrc));
             return str;
         }
 
@@ -1334,7 +1334,7 @@ namespace GalleNia.FolderViewControl
             }
             if (*(int*)((byte*)data + 12) > 1)
             {
-                ij(str, nLength);
+                Fork(str, nLength);
             }
             else
             {
@@ -1354,7 +1354,7 @@ namespace GalleNia.FolderViewControl
                     {
                         newLength = nLength;
                     }
-                    im(str, newLength);
+                    Reallocate(str, newLength);
                 }
             }
         }
@@ -1396,7 +1396,7 @@ namespace GalleNia.FolderViewControl
             {
                 return 0;
             }
-            return iq(str, instance, nID);
+            return LoadStringResource(str, instance, nID);
         }
 
         public static ATL.ATLSTRINGRESOURCEIMAGE* GetStringResourceImage(HINSTANCE__* hInstance, uint id)
@@ -1406,17 +1406,17 @@ namespace GalleNia.FolderViewControl
             {
                 return null;
             }
-            return it(hInstance, resource, id);
+            return GetStringResourceImage(hInstance, resource, id);
         }
 
         public static void ReleaseString(ATL.CString* str)
         {
-            ie((ATL.CStringData*)(*(int*)str - 16));
+            ReleaseData((ATL.CStringData*)(*(int*)str - 16));
         }
 
         public static void ReleaseSimpleString(ATL.CSimpleString* str)
         {
-            ie((ATL.CStringData*)(*(int*)str - 16));
+            ReleaseData((ATL.CStringData*)(*(int*)str - 16));
         }
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -1453,7 +1453,7 @@ namespace GalleNia.FolderViewControl
         public static ATL.CSimpleString* CopySimpleString(ATL.CSimpleString* str, ATL.CSimpleString* strSrc)
         {
             ATL.CStringData* srcData = (ATL.CStringData*)(*(int*)strSrc - 16);
-            *(int*)str = (int)((byte*)jb(srcData) + 16);
+            *(int*)str = (int)((byte*)CloneData(srcData) + 16);
             return str;
         }
 
@@ -1469,7 +1469,7 @@ namespace GalleNia.FolderViewControl
 
         public static int SetItemText(CTreeCtrl* tree, _TREEITEM* hItem, ushort* lpszItem)
         {
-            return po(tree, hItem, 1u, lpszItem, 0, 0, 0u, 0u, 0);
+            return SetItem(tree, hItem, 1u, lpszItem, 0, 0, 0u, 0u, 0);
         }
 
         public static int Expand(CTreeCtrl* tree, _TREEITEM* hItem, uint nCode)
@@ -1479,7 +1479,7 @@ namespace GalleNia.FolderViewControl
 
         public static int SetItemState(CTreeCtrl* tree, _TREEITEM* hItem, uint nState, uint nStateMask)
         {
-            return po(tree, hItem, 8u, null, 0, 0, nState, nStateMask, 0);
+            return SetItem(tree, hItem, 8u, null, 0, 0, nState, nStateMask, 0);
         }
 
         public static int EnsureVisible(CTreeCtrl* tree, _TREEITEM* hItem)
@@ -1526,7 +1526,7 @@ namespace GalleNia.FolderViewControl
         public static int FolderTreeOnCreate(CFolderTree* tree, tagCREATESTRUCTW* lpCreateStruct)
         {
             int result = -1;
-            if (ue((CWnd*)tree) != -1)
+            if (WndDefault((CWnd*)tree) != -1)
             {
                 result = 0;
             }
@@ -1564,7 +1564,7 @@ namespace GalleNia.FolderViewControl
 
         public static _TREEITEM* GetNextTreeItem(CFolderTree* tree, _TREEITEM* hItem)
         {
-            if (ui((CTreeCtrl*)tree, hItem) != 0)
+            if (ItemHasChildren((CTreeCtrl*)tree, hItem) != 0)
             {
                 _TREEITEM* child = GetChildItem((CTreeCtrl*)tree, hItem);
                 if (child != null)
@@ -1592,7 +1592,7 @@ namespace GalleNia.FolderViewControl
             {
                 return false;
             }
-            uint state = sr((CTreeCtrl*)tree, hItem, 61440u) >> 12;
+            uint state = GetItemState((CTreeCtrl*)tree, hItem, 61440u) >> 12;
             if (nCheck == 0)
             {
                 if (state == 2u || state == 4u)
@@ -1646,13 +1646,13 @@ namespace GalleNia.FolderViewControl
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public static bool IsChecked(CFolderTree* tree, _TREEITEM* item)
         {
-            uint state = sr((CTreeCtrl*)tree, item, 61440u) >> 12;
+            uint state = GetItemState((CTreeCtrl*)tree, item, 61440u) >> 12;
             return state == 2u || state == 4u;
         }
 
         public static int FolderTreePreCreateWindow(CFolderTree* tree, tagCREATESTRUCTW* cs)
         {
-            return tt((CWnd*)tree, cs);
+            return WndPreCreateWindow((CWnd*)tree, cs);
         }
 
         public static void OnSelChanging(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
@@ -1665,7 +1665,7 @@ namespace GalleNia.FolderViewControl
 
         public static void DestroyDataSource(COleDataSourceEx* source)
         {
-            vm((COleDataSource*)source);
+            DestroyOleDataSource((COleDataSource*)source);
         }
 
         public static void OnSelChanged(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
@@ -1686,9 +1686,9 @@ namespace GalleNia.FolderViewControl
             else
             {
                 int newItem = *(int*)((byte*)pNMHDR + 60);
-                TVITEMDATA* data = (TVITEMDATA*)tl((CTreeCtrl*)tree, (_TREEITEM*)newItem);
+                TVITEMDATA* data = (TVITEMDATA*)GetItemData((CTreeCtrl*)tree, (_TREEITEM*)newItem);
                 bool regular = (*(int*)((byte*)data + 4) != 0 || *(int*)data == 0) && *((byte*)tree + 116) == 0;
-                GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireAfterSelect((_TREEITEM*)newItem, *(int*)((byte*)data + 4), lp(tree, (_TREEITEM*)newItem), regular);
+                GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireAfterSelect((_TREEITEM*)newItem, *(int*)((byte*)data + 4), UpdateSelectedPidl(tree, (_TREEITEM*)newItem), regular);
             }
             *pResult = 0;
         }
@@ -1706,7 +1706,7 @@ namespace GalleNia.FolderViewControl
             {
                 uint removeStyle = bNewValue ? 0u : 2048u;
                 uint addStyle = bNewValue ? 2048u : 0u;
-                tu((CWnd*)tree, removeStyle, addStyle, 0u);
+                WndModifyStyle((CWnd*)tree, removeStyle, addStyle, 0u);
             }
         }
 
@@ -1717,7 +1717,7 @@ namespace GalleNia.FolderViewControl
                 _ITEMIDLIST* pidl = CreateFromPath((IShellFolder*)(*(int*)((byte*)tree + 276)), lpszNewValue);
                 if (pidl != null)
                 {
-                    ke(tree, pidl, true);
+                    SelectPidl(tree, pidl, true);
                 }
             }
         }
@@ -1734,11 +1734,11 @@ namespace GalleNia.FolderViewControl
                 if (nNewValue != 0)
                 {
                     _ITEMIDLIST* pidl = ConcatPidls((_ITEMIDLIST*)nNewValue, null, null);
-                    ke(tree, pidl, true);
+                    SelectPidl(tree, pidl, true);
                 }
                 else
                 {
-                    ke(tree);
+                    SelectPidl(tree);
                 }
             }
         }
@@ -1786,7 +1786,7 @@ namespace GalleNia.FolderViewControl
             bool allChecked = true;
             for (_TREEITEM* child = GetChildItem((CTreeCtrl*)tree, hItem); child != null; child = GetNextSiblingItem((CTreeCtrl*)tree, child))
             {
-                if ((sr((CTreeCtrl*)tree, child, 61440u) & 4294963200u) != 8192u)
+                if ((GetItemState((CTreeCtrl*)tree, child, 61440u) & 4294963200u) != 8192u)
                 {
                     allChecked = false;
                     break;
@@ -1795,7 +1795,7 @@ namespace GalleNia.FolderViewControl
             bool allUnchecked = true;
             for (_TREEITEM* child = GetChildItem((CTreeCtrl*)tree, hItem); child != null; child = GetNextSiblingItem((CTreeCtrl*)tree, child))
             {
-                uint state = sr((CTreeCtrl*)tree, child, 61440u) >> 12;
+                uint state = GetItemState((CTreeCtrl*)tree, child, 61440u) >> 12;
                 if (state != 1u && state != 0u)
                 {
                     allUnchecked = false;
@@ -1811,7 +1811,7 @@ namespace GalleNia.FolderViewControl
 
         public static void UpdateCheckState(CFolderTree* tree, _TREEITEM* hItem)
         {
-            uint state = sr((CTreeCtrl*)tree, hItem, 61440u) >> 12;
+            uint state = GetItemState((CTreeCtrl*)tree, hItem, 61440u) >> 12;
             if (state == 0u)
             {
                 return;
@@ -1881,7 +1881,7 @@ namespace GalleNia.FolderViewControl
             {
                 InvalidateRect(WindowHandle(tree), null, 1);
             }
-            va((CWnd*)tree, nSBCode, nPos, pScrollBar);
+            WndOnHScroll((CWnd*)tree, nSBCode, nPos, pScrollBar);
         }
 
         public static void OnTreeVScroll(CFolderTree* tree, uint nSBCode, uint nPos, CScrollBar* pScrollBar)
@@ -1890,7 +1890,7 @@ namespace GalleNia.FolderViewControl
             {
                 InvalidateRect(WindowHandle(tree), null, 1);
             }
-            vb((CWnd*)tree, nSBCode, nPos, pScrollBar);
+            WndOnVScroll((CWnd*)tree, nSBCode, nPos, pScrollBar);
         }
 
         public static int OnTreeEraseBkgnd(CFolderTree* tree, CDC* pDC)
@@ -1899,7 +1899,7 @@ namespace GalleNia.FolderViewControl
             {
                 return 1;
             }
-            return ue((CWnd*)tree);
+            return WndDefault((CWnd*)tree);
         }
 
         public static void UpdateNodeParents(CFolderTree* tree, _TREEITEM* parent, _ITEMIDLIST* parentLPIFQ)
@@ -1930,7 +1930,7 @@ namespace GalleNia.FolderViewControl
             int secondIndex = ImageList_ReplaceIcon(imageList, -1, secondIcon);
             ImageList_SetOverlayImage(imageList, secondIndex, 1);
             *(int*)((byte*)tree + 432) = 2;
-            vc((CMapPtrToPtr*)((byte*)tree + 404));
+            MapPtrToPtrRemoveAll((CMapPtrToPtr*)((byte*)tree + 404));
         }
 
         public static void FillSolidRect(HDC__* hdc, uint clr, tagRECT* lpRect)
@@ -1964,7 +1964,7 @@ namespace GalleNia.FolderViewControl
             }
             if (lastMatch != null)
             {
-                nm((ATL.CSimpleString*)str, (int)(lastMatch - (ushort*)(*(int*)str)));
+                Truncate((ATL.CSimpleString*)str, (int)(lastMatch - (ushort*)(*(int*)str)));
             }
             return str;
         }
@@ -1997,11 +1997,11 @@ namespace GalleNia.FolderViewControl
 
         public static ATL.CString* ConstructString(ATL.CString* str, ushort* pch, int nLength, ATL.IAtlStringMgr* pStringMgr)
         {
-            ix((ATL.CSimpleString*)str, pch, nLength, pStringMgr);
+            ConstructSimpleString((ATL.CSimpleString*)str, pch, nLength, pStringMgr);
             return str;
         }
 
-        public static void ClearStringMap(StringList* map)
+        public static void ListRemoveAll(StringList* map)
         {
             StringList.CNode* node = (StringList.CNode*)(*(int*)((byte*)map + 4));
             while (node != null)
@@ -2013,17 +2013,17 @@ namespace GalleNia.FolderViewControl
             *(int*)((byte*)map + 16) = 0;
             *(int*)((byte*)map + 8) = 0;
             *(int*)((byte*)map + 4) = 0;
-            ua((CPlex*)(*(int*)((byte*)map + 20)));
+            PlexFreeDataChain((CPlex*)(*(int*)((byte*)map + 20)));
             *(int*)((byte*)map + 20) = 0;
         }
 
-        public static void ClearMap(ValueList* map)
+        public static void ListRemoveAll(ValueList* map)
         {
             *(int*)((byte*)map + 12) = 0;
             *(int*)((byte*)map + 16) = 0;
             *(int*)((byte*)map + 8) = 0;
             *(int*)((byte*)map + 4) = 0;
-            ua((CPlex*)(*(int*)((byte*)map + 20)));
+            PlexFreeDataChain((CPlex*)(*(int*)((byte*)map + 20)));
             *(int*)((byte*)map + 20) = 0;
         }
 
@@ -2037,11 +2037,11 @@ namespace GalleNia.FolderViewControl
                 uint chunk = remaining < 536870911u ? remaining : 536870911u;
                 if (isLoading)
                 {
-                    vj(ar, current, chunk * 4u);
+                    ArchiveRead(ar, current, chunk * 4u);
                 }
                 else
                 {
-                    si(ar, current, chunk * 4u);
+                    ArchiveWrite(ar, current, chunk * 4u);
                 }
                 remaining -= chunk;
                 current += chunk;
@@ -2125,27 +2125,27 @@ namespace GalleNia.FolderViewControl
 
         public static int CreateCompatibleBitmapFor(CBitmap* bitmap, CDC* pDC, int nWidth, int nHeight)
         {
-            return ub((CGdiObject*)bitmap, CreateCompatibleBitmap((HDC__*)(*(int*)((byte*)pDC + 4)), nWidth, nHeight));
+            return GdiObjectAttach((CGdiObject*)bitmap, CreateCompatibleBitmap((HDC__*)(*(int*)((byte*)pDC + 4)), nWidth, nHeight));
         }
 
         public static CBitmap* SelectBitmap(CDC* dc, CBitmap* pBitmap)
         {
-            return (CBitmap*)ud((HDC__*)(*(int*)((byte*)dc + 4)), GetGdiHandle((CGdiObject*)pBitmap));
+            return (CBitmap*)DcSelectGdiObject((HDC__*)(*(int*)((byte*)dc + 4)), GetGdiHandle((CGdiObject*)pBitmap));
         }
 
         public static int CreateCompatibleDcFor(CDC* dc, CDC* pDC)
         {
-            return uc(dc, CreateCompatibleDC(GetSafeHdc(pDC)));
+            return DcAttach(dc, CreateCompatibleDC(GetSafeHdc(pDC)));
         }
 
         public static void WndOnContextMenu(CWnd* window, CWnd* pWnd, CPoint pos)
         {
-            ue(window);
+            WndDefault(window);
         }
 
         public static ATL.CString* ConstructEmptyString(ATL.CString* str)
         {
-            ix((ATL.CSimpleString*)str, AfxGetStringManager());
+            ConstructSimpleString((ATL.CSimpleString*)str, AfxGetStringManager());
             return str;
         }
 
@@ -2176,7 +2176,7 @@ namespace GalleNia.FolderViewControl
 
         public static CImageList* SetTreeImageList(CTreeCtrl* tree, CImageList* pImageList, int nImageListType)
         {
-            return ve((_IMAGELIST*)SendMessageW(WindowHandle(tree), 4361u, (uint)nImageListType, (int)GetImageListHandle(pImageList)));
+            return ImageListFromHandle((_IMAGELIST*)SendMessageW(WindowHandle(tree), 4361u, (uint)nImageListType, (int)GetImageListHandle(pImageList)));
         }
 
         public static _IMAGELIST* GetImageListHandle(CImageList* list)
@@ -2195,12 +2195,12 @@ namespace GalleNia.FolderViewControl
 
         public static CEdit* GetEditControl(CTreeCtrl* tree)
         {
-            return (CEdit*)uh((HWND__*)SendMessageW(WindowHandle(tree), 4367u, 0u, 0));
+            return (CEdit*)WndFromHandle((HWND__*)SendMessageW(WindowHandle(tree), 4367u, 0u, 0));
         }
 
         public static int SetItemData(CTreeCtrl* tree, _TREEITEM* hItem, uint dwData)
         {
-            return po(tree, hItem, 4u, null, 0, 0, 0u, 0u, (int)dwData);
+            return SetItem(tree, hItem, 4u, null, 0, 0, 0u, 0u, (int)dwData);
         }
 
         public static _TREEITEM* InsertItem(CTreeCtrl* tree, tagTVINSERTSTRUCTW* lpInsertStruct)
@@ -2210,18 +2210,18 @@ namespace GalleNia.FolderViewControl
 
         public static CEdit* EditLabel(CTreeCtrl* tree, _TREEITEM* hItem)
         {
-            return (CEdit*)uh((HWND__*)SendMessageW(WindowHandle(tree), 4417u, 0u, (int)hItem));
+            return (CEdit*)WndFromHandle((HWND__*)SendMessageW(WindowHandle(tree), 4417u, 0u, (int)hItem));
         }
 
         public static ATL.CString* AssignString(ATL.CString* str, ATL.CString* strSrc)
         {
-            ia((ATL.CSimpleString*)str, (ATL.CSimpleString*)strSrc);
+            AssignSimpleString((ATL.CSimpleString*)str, (ATL.CSimpleString*)strSrc);
             return str;
         }
 
         public static int WndOnCreate(CWnd* window, tagCREATESTRUCTW* lpCreateStruct)
         {
-            return ue(window);
+            return WndDefault(window);
         }
 
         public static _TREEITEM* GetChildItem(CTreeCtrl* tree, _TREEITEM* hItem)
@@ -2286,7 +2286,7 @@ namespace GalleNia.FolderViewControl
 
         public static void WndOnMouseMessage(CWnd* window, uint nFlags, CPoint point)
         {
-            ue(window);
+            WndDefault(window);
         }
 
         public static HINSTANCE__* AfxGetInstanceHandle()
@@ -2296,12 +2296,12 @@ namespace GalleNia.FolderViewControl
 
         public static int CreateFontFromLogFont(CFont* font, tagLOGFONTW* lpLogFont)
         {
-            return ub((CGdiObject*)font, CreateFontIndirectW(lpLogFont));
+            return GdiObjectAttach((CGdiObject*)font, CreateFontIndirectW(lpLogFont));
         }
 
         public static CFont* GetWndFont(CWnd* window)
         {
-            return (CFont*)wc((void*)SendMessageW(WindowHandle(window), 49u, 0u, 0));
+            return (CFont*)GdiObjectFromHandle((void*)SendMessageW(WindowHandle(window), 49u, 0u, 0));
         }
 
         public static HFONT__* GetFontHandle(CFont* font)
@@ -2315,17 +2315,17 @@ namespace GalleNia.FolderViewControl
 
         public static uint DataObjAddRef(COleDataSourceEx.XDataObj* dataObj)
         {
-            return wh((CCmdTarget*)((byte*)dataObj - 48));
+            return CmdTargetExternalAddRef((CCmdTarget*)((byte*)dataObj - 48));
         }
 
         public static uint DataObjRelease(COleDataSourceEx.XDataObj* dataObj)
         {
-            return wi((CCmdTarget*)((byte*)dataObj - 48));
+            return CmdTargetExternalRelease((CCmdTarget*)((byte*)dataObj - 48));
         }
 
         public static int DataObjQueryInterface(COleDataSourceEx.XDataObj* dataObj, _GUID* iid, void** ppvObj)
         {
-            return (int)wj((CCmdTarget*)((byte*)dataObj - 48), iid, ppvObj);
+            return (int)CmdTargetExternalQueryInterface((CCmdTarget*)((byte*)dataObj - 48), iid, ppvObj);
         }
 
         public static void ClientToScreenPoint(CWnd* window, tagPOINT* lpPoint)
@@ -2411,7 +2411,7 @@ namespace GalleNia.FolderViewControl
 
         public static ATL.CSimpleString* AppendSimpleString(ATL.CSimpleString* str, ushort* pszSrc)
         {
-            rs(str, pszSrc, StringLength(pszSrc));
+            Append(str, pszSrc, StringLength(pszSrc));
             return str;
         }
     }
