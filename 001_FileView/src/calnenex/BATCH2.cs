@@ -2938,40 +2938,40 @@ partial class Module {
                 int p2);
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ObjectRoot* SetRootTarget(ObjectRoot* b, object t)
+            public static unsafe ObjectRoot* SetRootTarget(ObjectRoot* root, object t)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp = new IntPtr(
-            *(System.Int32*)((System.Int32) b));
+            *(System.Int32*)((System.Int32) root));
             th = (System.Runtime.InteropServices.GCHandle) tmp;
             th.Target = t;
-            return b;
+            return root;
             }
 
-            public static unsafe object GetRootTarget(ObjectRoot* b)
+            public static unsafe object GetRootTarget(ObjectRoot* root)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp = new IntPtr(
-            *(System.Int32*)((System.Int32) b));
+            *(System.Int32*)((System.Int32) root));
             th = (System.Runtime.InteropServices.GCHandle) tmp;
             return th.Target;
             }
 
-            public static unsafe ushort* PrepareWrite(ATL.CSimpleString* b, int nLength)
+            public static unsafe ushort* PrepareWrite(ATL.CSimpleString* str, int nLength)
             {	ATL.CStringData* psd;
-            psd = (ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16);
+            psd = (ATL.CStringData*) (*(System.Int32*)((System.Int32) str) - 16);
             if (((1 - *(System.Int32*)((System.Int32) (System.Int32) psd + 12)) |
             (*(System.Int32*)((System.Int32) (System.Int32) psd + 8) - nLength)) < 0)
-            {	PrepareWrite2(b, nLength);
+            {	PrepareWrite2(str, nLength);
             }
-            return (ushort*) *(System.Int32*)((System.Int32) b);
+            return (ushort*) *(System.Int32*)((System.Int32) str);
             }
 
-            public static unsafe void PrepareWrite2(ATL.CSimpleString* b, int nLength)
+            public static unsafe void PrepareWrite2(ATL.CSimpleString* str, int nLength)
             {	int nNewLength;
             ATL.CStringData* pOldData;
             int nLen;
             int t9;
 
-            pOldData = (ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16);
+            pOldData = (ATL.CStringData*) (*(System.Int32*)((System.Int32) str) - 16);
             nLen = *(System.Int32*)((System.Int32) (System.Int32) pOldData + 4);
             if (nLen > nLength)
             {
@@ -2994,11 +2994,11 @@ partial class Module {
             {
             nNewLength = nLength;
             }
-            Reallocate(b, nNewLength);
+            Reallocate(str, nNewLength);
             }
             return;
             }
-            Fork(b, nLength);
+            Fork(str, nLength);
             }
 
             public static void ThrowOutOfMemory()
@@ -3020,49 +3020,49 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CString* ConstructString(ATL.CString* b, ATL.CString* strSrc)
+            public static unsafe ATL.CString* ConstructString(ATL.CString* str, ATL.CString* strSrc)
             {
-            ConstructSimpleString((ATL.CSimpleString*) b, (ATL.CSimpleString*) strSrc);
-            return b;
+            ConstructSimpleString((ATL.CSimpleString*) str, (ATL.CSimpleString*) strSrc);
+            return str;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CSimpleString* ConstructSimpleString(ATL.CSimpleString* b, ATL.CSimpleString* strSrc)
+            public static unsafe ATL.CSimpleString* ConstructSimpleString(ATL.CSimpleString* str, ATL.CSimpleString* strSrc)
             {	ATL.CStringData* pSrcData;
             pSrcData = (ATL.CStringData*) (*(System.Int32*)((System.Int32) strSrc) - 16);
-            *(System.Int32*)((System.Int32) b) =
+            *(System.Int32*)((System.Int32) str) =
             (System.Int32) ((System.Int32) (System.Int32) CloneData(pSrcData) + 16);
-            return b;
+            return str;
             }
 
-            public static unsafe void DestroySimpleString(ATL.CSimpleString* b)
+            public static unsafe void DestroySimpleString(ATL.CSimpleString* str)
             {
-            ReleaseData((ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16));
+            ReleaseData((ATL.CStringData*) (*(System.Int32*)((System.Int32) str) - 16));
             }
 
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
-            public static unsafe bool CheckImplicitLoad(ATL.CString* b, void* pv)
+            public static unsafe bool CheckImplicitLoad(ATL.CString* str, void* pv)
             {	bool result;
             result = false;
             if (pv != null)
             {	if (((System.Int32) (System.Int32) pv & -65536) == 0)
             {
-            LoadString(b, (uint) (System.UInt16) (System.Int32) pv);
+            LoadString(str, (uint) (System.UInt16) (System.Int32) pv);
             result = true;
             }
             }
             return result;
             }
 
-            public static unsafe int LoadString(ATL.CString* b, uint nID)
+            public static unsafe int LoadString(ATL.CString* str, uint nID)
             {	HINSTANCE__* hInstResource;
             hInstResource = AfxFindStringResourceHandle(nID);
             if (hInstResource == null)
             {
             return 0;
             }
-            return LoadString(b, hInstResource, nID);
+            return LoadString(str, hInstResource, nID);
             }
 
             public static unsafe ATL.ATLSTRINGRESOURCEIMAGE* GetStringResourceImage(HINSTANCE__* hInstance,
@@ -3078,17 +3078,17 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CString* AssignString(ATL.CString* b, ushort* pszSrc)
+            public static unsafe ATL.CString* AssignString(ATL.CString* str, ushort* pszSrc)
             {
-            AssignSimpleString((ATL.CSimpleString*) b, pszSrc);
-            return b;
+            AssignSimpleString((ATL.CSimpleString*) str, pszSrc);
+            return str;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CSimpleString* AssignSimpleString(ATL.CSimpleString* b, ushort* pszSrc)
+            public static unsafe ATL.CSimpleString* AssignSimpleString(ATL.CSimpleString* str, ushort* pszSrc)
             {
-            SetString(b, pszSrc, StringLength(pszSrc));
-            return b;
+            SetString(str, pszSrc, StringLength(pszSrc));
+            return str;
             }
 
             public static unsafe int StringLength(ushort* psz)
@@ -3099,61 +3099,61 @@ partial class Module {
             return (int) wcslen(psz);
             }
 
-            public static unsafe ushort* GetStringPointer(ATL.CSimpleString* b)
+            public static unsafe ushort* GetStringPointer(ATL.CSimpleString* str)
             {
-            return (ushort*) *(System.Int32*)((System.Int32) b);
+            return (ushort*) *(System.Int32*)((System.Int32) str);
             }
 
-            public static unsafe void ReleaseString(ATL.CString* b)
+            public static unsafe void ReleaseString(ATL.CString* str)
             {
-            ReleaseData((ATL.CStringData*) (*(System.Int32*)((System.Int32) b) - 16));
+            ReleaseData((ATL.CStringData*) (*(System.Int32*)((System.Int32) str) - 16));
             }
 
-            public static unsafe void DestroyOleDropSource(COleDropSource* b)
+            public static unsafe void DestroyOleDropSource(COleDropSource* source)
             {
-            DestroyCmdTarget((CCmdTarget*) b);
+            DestroyCmdTarget((CCmdTarget*) source);
             }
 
-            public static unsafe void ObjectSerialize(CObject* b, CArchive* ar)
+            public static unsafe void ObjectSerialize(CObject* obj, CArchive* ar)
             {
             }
 
-            public static unsafe GalleNia.FileViewControl.FileView GetFileView(FileViewRoot* b)
+            public static unsafe GalleNia.FileViewControl.FileView GetFileView(FileViewRoot* root)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp = new IntPtr(
-            *(System.Int32*)((System.Int32) b));
+            *(System.Int32*)((System.Int32) root));
             th = (System.Runtime.InteropServices.GCHandle) tmp;
             return (GalleNia.FileViewControl.FileView) th.Target;
             }
 
-            public static unsafe void FileAboutDoDataExchange(CFileAbout* b, CDataExchange* pDX)
+            public static unsafe void FileAboutDoDataExchange(CFileAbout* dialog, CDataExchange* pDX)
             {
             DDX_Text(pDX, 242, (ATL.CString*) (CFileAbout* )
-            ((System.Int32) (System.Int32) b + 464));
+            ((System.Int32) (System.Int32) dialog + 464));
             DDX_Text(pDX, 243, (ATL.CString*) (CFileAbout* )
-            ((System.Int32) (System.Int32) b + 468));
+            ((System.Int32) (System.Int32) dialog + 468));
             }
 
-            public static unsafe void EnableWnd(CWnd* b)
+            public static unsafe void EnableWnd(CWnd* wnd)
             {
-            EnableWindow((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 1);
+            EnableWindow((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) wnd + 28), 1);
             }
 
-            public static unsafe void DisableWnd(CWnd* b)
+            public static unsafe void DisableWnd(CWnd* wnd)
             {
-            EnableWindow((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 0);
+            EnableWindow((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) wnd + 28), 0);
             }
 
-            public static unsafe void WndDoDataExchange(CWnd* b, CDataExchange* pDX)
+            public static unsafe void WndDoDataExchange(CWnd* wnd, CDataExchange* pDX)
             {
             }
 
-            public static unsafe void DestroyDataSource(COleDataSourceEx* b)
+            public static unsafe void DestroyDataSource(COleDataSourceEx* source)
             {
-            DestroyOleDataSource((COleDataSource*) b);
+            DestroyOleDataSource((COleDataSource*) source);
             }
 
-            public static unsafe int IsBrowsableFolder(CFolderList* b, uint attribs)
+            public static unsafe int IsBrowsableFolder(CFolderList* list, uint attribs)
             {	int result;
             if ((attribs & 536870912) == 0)
             {
@@ -3163,8 +3163,8 @@ partial class Module {
             {
             if ((attribs & 4194304) != 0)
             if ((attribs & 1073741824) != 0)
-            if (*(System.Int32*)((System.Int32) (System.Int32) b + 120) >= 393216)
-            {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 640) == 0)
+            if (*(System.Int32*)((System.Int32) (System.Int32) list + 120) >= 393216)
+            {	if (*(System.Int32*)((System.Int32) (System.Int32) list + 640) == 0)
             {
             result = 0;
             }
@@ -3180,54 +3180,54 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe LVITEMDATA* ConstructItemData(LVITEMDATA* b)
+            public static unsafe LVITEMDATA* ConstructItemData(LVITEMDATA* data)
             {
-            InitRoot((ObjectRoot*) (LVITEMDATA* )((System.Int32) (System.Int32) b + 8));
-            return b;
+            InitRoot((ObjectRoot*) (LVITEMDATA* )((System.Int32) (System.Int32) data + 8));
+            return data;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe CustomColInfo* ConstructCustomColInfo(CustomColInfo* b)
+            public static unsafe CustomColInfo* ConstructCustomColInfo(CustomColInfo* col)
             {
-            ConstructString((ATL.CString*) (CustomColInfo* )((System.Int32) (System.Int32) b + 24));
-            return b;
+            ConstructString((ATL.CString*) (CustomColInfo* )((System.Int32) (System.Int32) col + 24));
+            return col;
             }
 
-            public static unsafe void DestroyCustomColInfo(CustomColInfo* b)
+            public static unsafe void DestroyCustomColInfo(CustomColInfo* col)
             {
-            ReleaseString((ATL.CString*) (CustomColInfo* )((System.Int32) (System.Int32) b + 24));
+            ReleaseString((ATL.CString*) (CustomColInfo* )((System.Int32) (System.Int32) col + 24));
             }
 
-            public static unsafe void ShowStartingFolder(CFolderList* b)
+            public static unsafe void ShowStartingFolder(CFolderList* list)
             {	_ITEMIDLIST* lpiViewItem;
             int t15;
-            t15 = *(System.Int32*)((System.Int32) (System.Int32) b + 336);
+            t15 = *(System.Int32*)((System.Int32) (System.Int32) list + 336);
             if (((uint) t15 != 0) &&
-            (*(System.SByte*)((System.Int32) (System.Int32) b + 188) == 0))
+            (*(System.SByte*)((System.Int32) (System.Int32) list + 188) == 0))
             {
             lpiViewItem = ConcatPidls(null, (_ITEMIDLIST*) t15);
             }
             else
             {
-            lpiViewItem = ConcatPidls(null, (_ITEMIDLIST*) *(System.Int32*)((System.Int32) (System.Int32) b
+            lpiViewItem = ConcatPidls(null, (_ITEMIDLIST*) *(System.Int32*)((System.Int32) (System.Int32) list
             + 340));
             }
-            FillList(b, lpiViewItem, 1);
-            *(System.SByte*)((System.Int32) (System.Int32) b + 188) = 1;
+            FillList(list, lpiViewItem, 1);
+            *(System.SByte*)((System.Int32) (System.Int32) list + 188) = 1;
             }
 
-            public static unsafe void DestroyItemData(LVITEMDATA* b)
+            public static unsafe void DestroyItemData(LVITEMDATA* data)
             {
-            FreeRoot((ObjectRoot*) (LVITEMDATA* )((System.Int32) (System.Int32) b + 8));
+            FreeRoot((ObjectRoot*) (LVITEMDATA* )((System.Int32) (System.Int32) data + 8));
             }
 
-            public static unsafe void ResetToDesktop(CFolderList* b)
+            public static unsafe void ResetToDesktop(CFolderList* list)
             {
-            SetCurrentPIDL(b, 0);
+            SetCurrentPIDL(list, 0);
             return;
             }
 
-            public static unsafe void OnItemChanging(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            public static unsafe void OnItemChanging(CFolderList* list, tagNMHDR* pNMHDR, int* pResult)
             {
             if ((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 28) & 8) == 0)
             {
@@ -3236,71 +3236,71 @@ partial class Module {
             if (((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 24) ^
             *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 20)) & 2) != 0)
             {	*pResult =
-            ((GetFileView((FileViewRoot* )((System.Int32) (System.Int32) b + 80)).
+            ((GetFileView((FileViewRoot* )((System.Int32) (System.Int32) list + 80)).
             FireBeforeSelectionChangeInt(*(System.Int32*)((System.Int32) (System.Int32)
             pNMHDR + 12))) ? 1 : 0);
             }
             return;
             }
 
-            public static unsafe int PreCreateWindow(CFolderList* b, tagCREATESTRUCTW* cs)
+            public static unsafe int PreCreateWindow(CFolderList* list, tagCREATESTRUCTW* cs)
             {
-            return WndPreCreateWindow((CWnd*) b, cs);
+            return WndPreCreateWindow((CWnd*) list, cs);
             }
 
-            public static unsafe void OnColumnClick(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            public static unsafe void OnColumnClick(CFolderList* list, tagNMHDR* pNMHDR, int* pResult)
             {
             if (*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16) ==
-            *(System.Int32*)((System.Int32) (System.Int32) b + 148))
-            {	*(System.Int32*)((System.Int32) (System.Int32) b + 144) =
-            ((*(System.Int32*)((System.Int32) (System.Int32) b + 144) == 0 ? 1 : 0));
+            *(System.Int32*)((System.Int32) (System.Int32) list + 148))
+            {	*(System.Int32*)((System.Int32) (System.Int32) list + 144) =
+            ((*(System.Int32*)((System.Int32) (System.Int32) list + 144) == 0 ? 1 : 0));
             }
             else
             {
-            *(System.Int32*)((System.Int32) (System.Int32) b + 144) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) list + 144) = 0;
             }
-            *(System.Int32*)((System.Int32) (System.Int32) b + 148) =
+            *(System.Int32*)((System.Int32) (System.Int32) list + 148) =
             (System.Int32) (*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16));
-            AssignSimpleString((ATL.CSimpleString*) (CFolderList* )((System.Int32) (System.Int32) b + 704),
-            (ATL.CSimpleString*) (*(System.Int32*)((System.Int32) (System.Int32) b + 360) +
+            AssignSimpleString((ATL.CSimpleString*) (CFolderList* )((System.Int32) (System.Int32) list + 704),
+            (ATL.CSimpleString*) (*(System.Int32*)((System.Int32) (System.Int32) list + 360) +
             *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16) * 40 + 24));
-            if (*(System.Int32*)((System.Int32) (System.Int32) b + 696) != 0)
-            {	RefreshView(b);
+            if (*(System.Int32*)((System.Int32) (System.Int32) list + 696) != 0)
+            {	RefreshView(list);
             }
             else
-            {	SetHeaderSortArrow(b);
-            SortItems(b);
+            {	SetHeaderSortArrow(list);
+            SortItems(list);
             }
             *pResult = 0;
             }
 
-            public static unsafe void ToggleItemCheck(CFolderList* b, int item)
+            public static unsafe void ToggleItemCheck(CFolderList* list, int item)
             {	int t21;
-            t21 = (int) ((uint) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b +
+            t21 = (int) ((uint) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list +
             28), 4140, (System.UInt32) item,
             61440) >> 12);
             if ((t21 != 0) &&
-            !GetFileView((FileViewRoot* )((System.Int32) (System.Int32) b + 80)).FireItemCheckInt(item))
+            !GetFileView((FileViewRoot* )((System.Int32) (System.Int32) list + 80)).FireItemCheckInt(item))
             {	if (t21 == 2)
             {
-            SetItemState((CListCtrl*) b, item, 1u << 12, 61440);
+            SetItemState((CListCtrl*) list, item, 1u << 12, 61440);
             }
             else
             {
-            SetItemState((CListCtrl*) b, item, 2u << 12, 61440);
+            SetItemState((CListCtrl*) list, item, 2u << 12, 61440);
             }
             }
             return;
             }
 
-            public static unsafe void OnItemChanged(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            public static unsafe void OnItemChanged(CFolderList* list, tagNMHDR* pNMHDR, int* pResult)
             {
             if ((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 28) & 8) !=
             0)
             {	if (((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 24) ^
             *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 20)) & 2) != 0)
             {
-            GetFileView((FileViewRoot* )((System.Int32) (System.Int32) b + 80)).
+            GetFileView((FileViewRoot* )((System.Int32) (System.Int32) list + 80)).
             FireAfterSelectionChangeInt(*(System.Int32*)((System.Int32) (System.Int32)
             pNMHDR + 12));
             }
@@ -3309,7 +3309,7 @@ partial class Module {
             return;
             }
 
-            public static unsafe void LoadPlusMinusBitmaps(CFolderList* b)
+            public static unsafe void LoadPlusMinusBitmaps(CFolderList* list)
             {	int nCol;
             HDC__* dcEdit;
             HDC__* dcWnd;
@@ -3322,7 +3322,7 @@ partial class Module {
             crReplace = GetSysColor(15);
             hbPlus = LoadBitmapW((HINSTANCE__*) *(System.Int32*)((System.Int32) (System.Int32)
             AfxGetModuleState() + 8), (ushort*) 213);
-            dcWnd = DCGetSafeHdc(WndGetDC((CWnd*) b));
+            dcWnd = DCGetSafeHdc(WndGetDC((CWnd*) list));
             dcEdit = CreateCompatibleDC(dcWnd);
             hbSaved = (HBITMAP__*) SelectObject(dcEdit, hbPlus);
             nCol = 0;
@@ -3336,7 +3336,7 @@ partial class Module {
             nCol = nCol + 1;
             }
             while (nCol <= 15);
-            *(System.Int32*)((System.Int32) (System.Int32) b + 92) =
+            *(System.Int32*)((System.Int32) (System.Int32) list + 92) =
             (int) SelectObject(dcEdit, hbSaved);
             hbMinus = LoadBitmapW((HINSTANCE__*) *(System.Int32*)((System.Int32) (System.Int32)
             AfxGetModuleState() + 8), (ushort*) 214);
@@ -3352,30 +3352,30 @@ partial class Module {
             nCol = nCol + 1;
             }
             while (nCol <= 15);
-            *(System.Int32*)((System.Int32) (System.Int32) b + 96) =
+            *(System.Int32*)((System.Int32) (System.Int32) list + 96) =
             (int) SelectObject(dcEdit, hbSaved);
             DeleteDC(dcEdit);
-            ReleaseDC((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), dcWnd);
+            ReleaseDC((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28), dcWnd);
             return;
             }
 
-            public static unsafe void SetViewStyle(CFolderList* b, int style)
+            public static unsafe void SetViewStyle(CFolderList* list, int style)
             {	int nAdd;
             int nRemove;
             int nOldStyle;
             int nViewStyle;
 
-            nOldStyle = *(System.Int32*)((System.Int32) (System.Int32) b + 328);
+            nOldStyle = *(System.Int32*)((System.Int32) (System.Int32) list + 328);
             if (nOldStyle != style)
-            {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 28) != 0)
+            {	if (*(System.Int32*)((System.Int32) (System.Int32) list + 28) != 0)
             {	if (style != 4)
             {	nViewStyle = style;
             }
             else
             {	nViewStyle = 0;
             }
-            WndModifyStyle((CWnd*) b, 3, (uint) (nViewStyle & 3), 0);
-            if ((uint) *(System.Int32*)((System.Int32) (System.Int32) b + 700) >=
+            WndModifyStyle((CWnd*) list, 3, (uint) (nViewStyle & 3), 0);
+            if ((uint) *(System.Int32*)((System.Int32) (System.Int32) list + 700) >=
             393216)
             {	if (style == 2)
             {	nRemove = 256;
@@ -3389,33 +3389,33 @@ partial class Module {
             else
             {	nAdd = 0;
             }
-            WndModifyStyle((CWnd*) b, (uint) nRemove, (uint) nAdd, 0);
+            WndModifyStyle((CWnd*) list, (uint) nRemove, (uint) nAdd, 0);
             }
-            *(System.Int32*)((System.Int32) (System.Int32) b + 148) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) b + 144) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) b + 328) = style;
+            *(System.Int32*)((System.Int32) (System.Int32) list + 148) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) list + 144) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) list + 328) = style;
             if ((nOldStyle == 4) || (style == 4))
-            {	SetImageLists(b);
+            {	SetImageLists(list);
             ImageList_SetImageCount(
-            (_IMAGELIST*) *(System.Int32*)((System.Int32) (System.Int32) b + 444), 3);
-            *(System.Int32*)((System.Int32) (System.Int32) b + 708) = 2;
-            MapPtrToPtrRemoveAll((CMapPtrToPtr* )((System.Int32) (System.Int32) b + 448));
+            (_IMAGELIST*) *(System.Int32*)((System.Int32) (System.Int32) list + 444), 3);
+            *(System.Int32*)((System.Int32) (System.Int32) list + 708) = 2;
+            MapPtrToPtrRemoveAll((CMapPtrToPtr* )((System.Int32) (System.Int32) list + 448));
             }
-            RefreshView(b);
+            RefreshView(list);
             }
-            *(System.Int32*)((System.Int32) (System.Int32) b + 328) = style;
+            *(System.Int32*)((System.Int32) (System.Int32) list + 328) = style;
             }
             return;
             }
 
-            public static unsafe int GetColumnCount(CFolderList* b)
+            public static unsafe int GetColumnCount(CFolderList* list)
             {	CHeaderCtrl* pHeader;
             int result;
-            if (*(System.Int32*)((System.Int32) (System.Int32) b + 328) != 1)
+            if (*(System.Int32*)((System.Int32) (System.Int32) list + 328) != 1)
             {	result = 0;
             return result;
             }
-            pHeader = GetHeaderCtrl((CListCtrl*) b);
+            pHeader = GetHeaderCtrl((CListCtrl*) list);
             if (pHeader == null)
             {	result = 0;
             return result;
@@ -3423,18 +3423,18 @@ partial class Module {
             return HeaderCtrlGetItemCount(pHeader);
             }
 
-            public static unsafe void CheckItems(CFolderList* b, int CheckType)
+            public static unsafe void CheckItems(CFolderList* list, int CheckType)
             {	int nItemCount;
             int nIndex;
 
-            if (*(System.SByte*)((System.Int32) (System.Int32) b + 308) == 0)
+            if (*(System.SByte*)((System.Int32) (System.Int32) list + 308) == 0)
             {	return;
             }
-            nItemCount = GetItemCount((CListCtrl*) b);
+            nItemCount = GetItemCount((CListCtrl*) list);
             if (CheckType == 1)
             {	nIndex = 0;
             if (0 < nItemCount)
-            {	do {	SetCheck((CListCtrl*) b, nIndex, 1);
+            {	do {	SetCheck((CListCtrl*) list, nIndex, 1);
             nIndex = nIndex + 1;
             }
             while (nIndex < nItemCount);
@@ -3443,7 +3443,7 @@ partial class Module {
             else
             {	nIndex = 0;
             if (0 < nItemCount)
-            {	do {	SetCheck((CListCtrl*) b, nIndex, 0);
+            {	do {	SetCheck((CListCtrl*) list, nIndex, 0);
             nIndex = nIndex + 1;
             }
             while (nIndex < nItemCount);
@@ -3452,85 +3452,85 @@ partial class Module {
             return;
             }
 
-            public static unsafe void SetBorderStyle(CFolderList* b, short nNewValue)
+            public static unsafe void SetBorderStyle(CFolderList* list, short nNewValue)
             {
-            *(System.Int16*)((System.Int32) (System.Int32) b + 152) = nNewValue;
-            if (*(System.Int32*)((System.Int32) (System.Int32) b + 28) != 0)
-            {	WndModifyStyle((CWnd*) b, (uint) (nNewValue == 1 ? 0 : 8388608),
+            *(System.Int16*)((System.Int32) (System.Int32) list + 152) = nNewValue;
+            if (*(System.Int32*)((System.Int32) (System.Int32) list + 28) != 0)
+            {	WndModifyStyle((CWnd*) list, (uint) (nNewValue == 1 ? 0 : 8388608),
             (uint) (nNewValue != 1 ? 0 : 8388608), 0);
-            WndModifyStyleEx((CWnd*) b, (uint) (nNewValue == 2 ? 0 : 512), (uint) (nNewValue != 2 ? 0 : 512), 0);
-            WndSetWindowPos((CWnd*) b, null, 0, 0, 0, 0, 567);
+            WndModifyStyleEx((CWnd*) list, (uint) (nNewValue == 2 ? 0 : 512), (uint) (nNewValue != 2 ? 0 : 512), 0);
+            WndSetWindowPos((CWnd*) list, null, 0, 0, 0, 0, 567);
             }
             return;
             }
 
-            public static unsafe void SetHeaderSortArrowImageStyle(CFolderList* b, int nNewValue)
-            {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 88) !=
+            public static unsafe void SetHeaderSortArrowImageStyle(CFolderList* list, int nNewValue)
+            {	if (*(System.Int32*)((System.Int32) (System.Int32) list + 88) !=
             (System.Int32) nNewValue)
-            {	*(System.Int32*)((System.Int32) (System.Int32) b + 88) =
+            {	*(System.Int32*)((System.Int32) (System.Int32) list + 88) =
             (System.Int32) nNewValue;
-            if ((*(System.Int32*)((System.Int32) (System.Int32) b + 328) == 1) &&
-            (*(System.Int32*)((System.Int32) (System.Int32) b + 28) != 0))
+            if ((*(System.Int32*)((System.Int32) (System.Int32) list + 328) == 1) &&
+            (*(System.Int32*)((System.Int32) (System.Int32) list + 28) != 0))
             {
-            SetHeaderSortArrow(b);
+            SetHeaderSortArrow(list);
             }
             }
             return;
             }
 
-            public static unsafe int GetNextSelected(CFolderList* b)
+            public static unsafe int GetNextSelected(CFolderList* list)
             {	__POSITION** pos;
             int result;
             pos = (__POSITION* *)
-            ((System.Int32) (System.Int32) b + 112);
+            ((System.Int32) (System.Int32) list + 112);
             if (*(System.Int32*)((System.Int32) (System.Int32) pos) == 0)
             {	result = -1;
             return result;
             }
-            return GetNextSelectedItem((CListCtrl*) b, pos);
+            return GetNextSelectedItem((CListCtrl*) list, pos);
             }
 
-            public static unsafe int GetFirstSelected(CFolderList* b)
+            public static unsafe int GetFirstSelected(CFolderList* list)
             {	__POSITION* tmpPos;
             __POSITION** newPos;
 
-            tmpPos = GetFirstSelectedItemPosition((CListCtrl*) b);
+            tmpPos = GetFirstSelectedItemPosition((CListCtrl*) list);
             newPos = (__POSITION* *)
-            ((System.Int32) (System.Int32) b + 112);
+            ((System.Int32) (System.Int32) list + 112);
             *(System.Int32*)((System.Int32) (System.Int32) newPos) = (System.Int32) tmpPos;
             if (tmpPos == null)
             {	return -1;
             }
-            return GetNextSelectedItem((CListCtrl*) b, newPos);
+            return GetNextSelectedItem((CListCtrl*) list, newPos);
             }
 
-            public static unsafe void SetImageLists(CFolderList* b)
+            public static unsafe void SetImageLists(CFolderList* list)
             {
-            if (*(System.Int32*)((System.Int32) (System.Int32) b + 328) == 4)
-            {	SetImageList((CListCtrl*) b, (CImageList* )
-            ((System.Int32) (System.Int32) b + 440), 0);
+            if (*(System.Int32*)((System.Int32) (System.Int32) list + 328) == 4)
+            {	SetImageList((CListCtrl*) list, (CImageList* )
+            ((System.Int32) (System.Int32) list + 440), 0);
             }
             else
-            {	SetImageList((CListCtrl*) b, (CImageList* )
-            ((System.Int32) (System.Int32) b + 476), 1);
-            SetImageList((CListCtrl*) b, (CImageList* ) ((System.Int32) (System.Int32) b + 484),
+            {	SetImageList((CListCtrl*) list, (CImageList* )
+            ((System.Int32) (System.Int32) list + 476), 1);
+            SetImageList((CListCtrl*) list, (CImageList* ) ((System.Int32) (System.Int32) list + 484),
             0);
             }
             return;
             }
 
-            public static unsafe uint FindColumnBySCID(CFolderList* b,
+            public static unsafe uint FindColumnBySCID(CFolderList* list,
             __MIDL___MIDL_itf_shobjidl_0196_0002* scid)
             {	int n2;
             int nIndex1;
             int t19;
 
-            t19 = *(System.Int32*)((System.Int32) (System.Int32) b + 364);
+            t19 = *(System.Int32*)((System.Int32) (System.Int32) list + 364);
             nIndex1 = 0;
             if (0 < t19)
             {	n2 = 0;
             do {	if (memcmp(
-            (void*) (*(System.Int32*)((System.Int32) (System.Int32) b + 360)
+            (void*) (*(System.Int32*)((System.Int32) (System.Int32) list + 360)
             + n2), scid, 20) == 0)
             {	return (uint) nIndex1;
             }
@@ -3542,21 +3542,21 @@ partial class Module {
             return 0;
             }
 
-            public static unsafe void SetEnableGroupView(CFolderList* b, int enable)
-            {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 692) !=
+            public static unsafe void SetEnableGroupView(CFolderList* list, int enable)
+            {	if (*(System.Int32*)((System.Int32) (System.Int32) list + 692) !=
             (System.Int32) enable)
-            {	*(System.Int32*)((System.Int32) (System.Int32) b + 692) = enable;
-            if (*(System.Int32*)((System.Int32) (System.Int32) b + 28) != 0)
-            {	RefreshView(b);
+            {	*(System.Int32*)((System.Int32) (System.Int32) list + 692) = enable;
+            if (*(System.Int32*)((System.Int32) (System.Int32) list + 28) != 0)
+            {	RefreshView(list);
             }
             }
             return;
             }
 
-            public static unsafe int CanPaste(CFolderList* b)
+            public static unsafe int CanPaste(CFolderList* list)
             {	int result;
             if (IsClipboardFormatAvailable(
-            (uint) *(System.Int32*)((System.Int32) (System.Int32) b + 192)) == 0)
+            (uint) *(System.Int32*)((System.Int32) (System.Int32) list + 192)) == 0)
             {	if (IsClipboardFormatAvailable(15) == 0)
             {	result = 0;
             }
@@ -3570,19 +3570,19 @@ partial class Module {
             return result;
             }
 
-            public static unsafe void SetThumbnailSize(CFolderList* b, int cx, int cy)
+            public static unsafe void SetThumbnailSize(CFolderList* list, int cx, int cy)
             {
-            *(System.Int32*)((System.Int32) (System.Int32) b + 712) = (System.Int32) cx;
-            *(System.Int32*)((System.Int32) (System.Int32) b + 716) = (System.Int32) cy;
-            if (*(System.Int32*)((System.Int32) (System.Int32) b + 28) != 0)
+            *(System.Int32*)((System.Int32) (System.Int32) list + 712) = (System.Int32) cx;
+            *(System.Int32*)((System.Int32) (System.Int32) list + 716) = (System.Int32) cy;
+            if (*(System.Int32*)((System.Int32) (System.Int32) list + 28) != 0)
             {	CImageList* il;
-            il = (CImageList* ) ((System.Int32) (System.Int32) b + 440);
+            il = (CImageList* ) ((System.Int32) (System.Int32) list + 440);
             ImageListDeleteImageList(il);
-            ImageListCreate(il, *(System.Int32*)((System.Int32) (System.Int32) b + 712),
-            *(System.Int32*)((System.Int32) (System.Int32) b + 716), 25, 0, 5);
-            ImageList_SetBkColor((_IMAGELIST*) *(System.Int32*)((System.Int32) (System.Int32) b +
-            444), (uint) *(System.Int32*)((System.Int32) (System.Int32) b + 100));
-            InitThumbnailImageList(b);
+            ImageListCreate(il, *(System.Int32*)((System.Int32) (System.Int32) list + 712),
+            *(System.Int32*)((System.Int32) (System.Int32) list + 716), 25, 0, 5);
+            ImageList_SetBkColor((_IMAGELIST*) *(System.Int32*)((System.Int32) (System.Int32) list +
+            444), (uint) *(System.Int32*)((System.Int32) (System.Int32) list + 100));
+            InitThumbnailImageList(list);
             }
             return;
             }
@@ -3594,14 +3594,14 @@ partial class Module {
             ExtTextOutW(hdc, 0, 0, 2, lpRect, null, 0, null);
             }
 
-            public static unsafe ATL.CString* TrimRight(ATL.CString* b, ushort* pszTargets)
+            public static unsafe ATL.CString* TrimRight(ATL.CString* str, ushort* pszTargets)
             {	ushort* psz;
             ushort* pchLast;
 
             if (((int) pszTargets == 0) || (*pszTargets == 0))
-            {	return b;
+            {	return str;
             }
-            psz = (ushort*) *(System.Int32*)((System.Int32) b);
+            psz = (ushort*) *(System.Int32*)((System.Int32) str);
             pchLast = null;
             if (*psz != 0)
             {	do {	if (wcschr(pszTargets, *psz) != null)
@@ -3616,11 +3616,11 @@ partial class Module {
             }
             while (*psz != 0);
             if ((int) pchLast != 0)
-            {	Truncate((ATL.CSimpleString*) b,
-            (int) (System.Int32) pchLast - *(System.Int32*)((System.Int32) b) >> 1);
+            {	Truncate((ATL.CSimpleString*) str,
+            (int) (System.Int32) pchLast - *(System.Int32*)((System.Int32) str) >> 1);
             }
             }
-            return b;
+            return str;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
@@ -3639,193 +3639,193 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ObjectRoot* InitRoot(ObjectRoot* b)
+            public static unsafe ObjectRoot* InitRoot(ObjectRoot* root)
             {	IntPtr cookie;
             System.Runtime.InteropServices.GCHandle gch;
 
             gch = System.Runtime.InteropServices.GCHandle.Alloc(null);
             cookie = (IntPtr) gch;
-            *(System.Int32*)((System.Int32) b) = cookie.ToInt32();
-            return b;
+            *(System.Int32*)((System.Int32) root) = cookie.ToInt32();
+            return root;
             }
 
-            public static unsafe void FreeRoot(ObjectRoot* b)
+            public static unsafe void FreeRoot(ObjectRoot* root)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp;
 
-            tmp = new IntPtr(*(System.Int32*)((System.Int32) b));
+            tmp = new IntPtr(*(System.Int32*)((System.Int32) root));
             th = (System.Runtime.InteropServices.GCHandle) tmp;
             th.Free();
-            *(System.Int32*)((System.Int32) b) = 0;
+            *(System.Int32*)((System.Int32) root) = 0;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe FileViewRoot* InitViewRoot(FileViewRoot* b)
+            public static unsafe FileViewRoot* InitViewRoot(FileViewRoot* root)
             {	IntPtr cookie;
             System.Runtime.InteropServices.GCHandle gch;
 
             gch = System.Runtime.InteropServices.GCHandle.Alloc(null);
             cookie = (IntPtr) gch;
-            *(System.Int32*)((System.Int32) b) = cookie.ToInt32();
-            return b;
+            *(System.Int32*)((System.Int32) root) = cookie.ToInt32();
+            return root;
             }
 
-            public static unsafe void FreeViewRoot(FileViewRoot* b)
+            public static unsafe void FreeViewRoot(FileViewRoot* root)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp;
 
-            tmp = new IntPtr(*(System.Int32*)((System.Int32) b));
+            tmp = new IntPtr(*(System.Int32*)((System.Int32) root));
             th = (System.Runtime.InteropServices.GCHandle) tmp;
             th.Free();
-            *(System.Int32*)((System.Int32) b) = 0;
+            *(System.Int32*)((System.Int32) root) = 0;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe FileViewRoot* SetFileView(FileViewRoot* b, GalleNia.FileViewControl.FileView t)
+            public static unsafe FileViewRoot* SetFileView(FileViewRoot* root, GalleNia.FileViewControl.FileView t)
             {	System.Runtime.InteropServices.GCHandle th;
             IntPtr tmp = new IntPtr(
-            *(System.Int32*)((System.Int32) b));
+            *(System.Int32*)((System.Int32) root));
             th = (System.Runtime.InteropServices.GCHandle) tmp;
             th.Target = t;
-            return b;
+            return root;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CString* ConstructString(ATL.CString* b, ATL.IAtlStringMgr* pStringMgr)
+            public static unsafe ATL.CString* ConstructString(ATL.CString* str, ATL.IAtlStringMgr* pStringMgr)
             {
-            ConstructSimpleString((ATL.CSimpleString*) b, pStringMgr);
-            return b;
+            ConstructSimpleString((ATL.CSimpleString*) str, pStringMgr);
+            return str;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CString* ConstructString(ATL.CString* b, ushort* pch, int nLength,
+            public static unsafe ATL.CString* ConstructString(ATL.CString* str, ushort* pch, int nLength,
             ATL.IAtlStringMgr* pStringMgr)
             {
-            ConstructSimpleString((ATL.CSimpleString*) b, pch, nLength, pStringMgr);
-            return b;
+            ConstructSimpleString((ATL.CSimpleString*) str, pch, nLength, pStringMgr);
+            return str;
             }
 
-            public static unsafe ATL.CSimpleString* AppendSimpleString(ATL.CSimpleString* b, ushort* pszSrc)
+            public static unsafe ATL.CSimpleString* AppendSimpleString(ATL.CSimpleString* str, ushort* pszSrc)
             {
-            Append(b, pszSrc, StringLength(pszSrc));
-            return b;
+            Append(str, pszSrc, StringLength(pszSrc));
+            return str;
             }
 
-            public static unsafe void ArraySetAtGrow(CustomColInfoArray* b, int nIndex, CustomColInfo* newElement)
+            public static unsafe void ArraySetAtGrow(CustomColInfoArray* array, int nIndex, CustomColInfo* newElement)
             {
-            if (nIndex >= *(System.Int32*)((System.Int32) (System.Int32) b + 8))
-            {	ArraySetSize(b, nIndex + 1, -1);
+            if (nIndex >= *(System.Int32*)((System.Int32) (System.Int32) array + 8))
+            {	ArraySetSize(array, nIndex + 1, -1);
             }
-            AssignCustomColInfo((CustomColInfo*) (nIndex * 40 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)),
+            AssignCustomColInfo((CustomColInfo*) (nIndex * 40 + *(System.Int32*)((System.Int32) (System.Int32) array + 4)),
             newElement);
             }
 
-            public static unsafe int ArrayAdd(CustomColInfoArray* b, CustomColInfo* newElement)
+            public static unsafe int ArrayAdd(CustomColInfoArray* array, CustomColInfo* newElement)
             {	int nIndex;
-            nIndex = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
-            ArraySetAtGrow(b, nIndex, newElement);
+            nIndex = *(System.Int32*)((System.Int32) (System.Int32) array + 8);
+            ArraySetAtGrow(array, nIndex, newElement);
             return nIndex;
             }
 
-            public static unsafe CustomColInfo* ArrayElementAt(CustomColInfoArray* b, int nIndex)
+            public static unsafe CustomColInfo* ArrayElementAt(CustomColInfoArray* array, int nIndex)
             {
-            return (CustomColInfo*) (nIndex * 40 + *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            return (CustomColInfo*) (nIndex * 40 + *(System.Int32*)((System.Int32) (System.Int32) array + 4));
             }
 
-            public static unsafe void ArrayRemoveAt(CustomColInfoArray* b, int nIndex, int nCount)
+            public static unsafe void ArrayRemoveAt(CustomColInfoArray* array, int nIndex, int nCount)
             {	int n10;
             uint nMoveCount;
             int n12;
             int t13;
 
-            n10 = *(System.Int32*)((System.Int32) (System.Int32) b + 8) - nIndex -
+            n10 = *(System.Int32*)((System.Int32) (System.Int32) array + 8) - nIndex -
             nCount;
             if (0 < nCount)
             {	n12 = nIndex * 40;
             nMoveCount = (uint) nCount;
-            do {	DestroyCustomColInfo((CustomColInfo*) (n12 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
+            do {	DestroyCustomColInfo((CustomColInfo*) (n12 + *(System.Int32*)((System.Int32) (System.Int32) array + 4)));
             n12 = n12 + 40;
             nMoveCount = nMoveCount - 1;
             }
             while (nMoveCount > 0);
             }
             if (n10 != 0)
-            {	t13 = *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            {	t13 = *(System.Int32*)((System.Int32) (System.Int32) array + 4);
             memmove((void*) (nIndex * 40 + t13),
             (void*) ((nIndex + nCount) * 40 + t13), (uint) (n10 * 40));
             }
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) =
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) - nCount;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) =
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) - nCount;
             }
 
-            public static unsafe void ArraySerialize(CustomColInfoArray* b, CArchive* __unnamed000)
+            public static unsafe void ArraySerialize(CustomColInfoArray* array, CArchive* ar)
             {	uint nOldSize;
 
-            if ((~*(System.Int32*)((System.Int32) (System.Int32) __unnamed000 + 24) &
+            if ((~*(System.Int32*)((System.Int32) (System.Int32) ar + 24) &
             1) != 0)
-            {	ArchiveWriteCount(__unnamed000,
-            (uint) *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            {	ArchiveWriteCount(ar,
+            (uint) *(System.Int32*)((System.Int32) (System.Int32) array + 8));
             }
             else
-            {	nOldSize = ArchiveReadCount(__unnamed000);
-            ArraySetSize(b, (int) nOldSize, -1);
+            {	nOldSize = ArchiveReadCount(ar);
+            ArraySetSize(array, (int) nOldSize, -1);
             }
-            SerializeElements(__unnamed000,
-            (CustomColInfo*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            SerializeElements(ar,
+            (CustomColInfo*) *(System.Int32*)((System.Int32) (System.Int32) array + 4),
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8));
             }
 
-            public static unsafe void ArraySerialize(ShellNewItemArray* b, CArchive* __unnamed000)
+            public static unsafe void ArraySerialize(ShellNewItemArray* array, CArchive* ar)
             {	uint nOldSize;
 
-            if ((~*(System.Int32*)((System.Int32) (System.Int32) __unnamed000 + 24) &
+            if ((~*(System.Int32*)((System.Int32) (System.Int32) ar + 24) &
             1) != 0)
-            {	ArchiveWriteCount(__unnamed000,
-            (uint) *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            {	ArchiveWriteCount(ar,
+            (uint) *(System.Int32*)((System.Int32) (System.Int32) array + 8));
             }
             else
-            {	nOldSize = ArchiveReadCount(__unnamed000);
-            ArraySetSize(b, (int) nOldSize, -1);
+            {	nOldSize = ArchiveReadCount(ar);
+            ArraySetSize(array, (int) nOldSize, -1);
             }
-            SerializeElements(__unnamed000,
-            (ShellNewItem*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            SerializeElements(ar,
+            (ShellNewItem*) *(System.Int32*)((System.Int32) (System.Int32) array + 4),
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8));
             }
 
-            public static unsafe void ListRemoveAll(StringList* b)
+            public static unsafe void ListRemoveAll(StringList* list)
             {	StringList.CNode* pNode;
 
             pNode = (StringList.CNode*)
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            *(System.Int32*)((System.Int32) (System.Int32) list + 4);
             while (pNode != null)
             {	ReleaseString((ATL.CString*) (StringList.CNode* )((System.Int32) (System.Int32) pNode + 8));
             pNode = (StringList.CNode*) *(System.Int32*)((System.Int32) (System.Int32) pNode);
             }
-            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) b + 16) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = 0;
-            PlexFreeDataChain((CPlex*) *(System.Int32*)((System.Int32) (System.Int32) b + 20));
-            *(System.Int32*)((System.Int32) (System.Int32) b + 20) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) list + 12) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) list + 16) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) list + 8) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) list + 4) = 0;
+            PlexFreeDataChain((CPlex*) *(System.Int32*)((System.Int32) (System.Int32) list + 20));
+            *(System.Int32*)((System.Int32) (System.Int32) list + 20) = 0;
             }
 
-            public static unsafe void ListRemoveAll(ValueList* b)
+            public static unsafe void ListRemoveAll(ValueList* list)
             {	ValueList.CNode* pNode;
 
             pNode = (ValueList.CNode*)
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            *(System.Int32*)((System.Int32) (System.Int32) list + 4);
             while (pNode != null)
             {	pNode = (ValueList.CNode*) *(System.Int32*)((System.Int32) (System.Int32) pNode);
             }
-            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) b + 16) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = 0;
-            PlexFreeDataChain((CPlex*) *(System.Int32*)((System.Int32) (System.Int32) b + 20));
-            *(System.Int32*)((System.Int32) (System.Int32) b + 20) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) list + 12) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) list + 16) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) list + 8) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) list + 4) = 0;
+            PlexFreeDataChain((CPlex*) *(System.Int32*)((System.Int32) (System.Int32) list + 20));
+            *(System.Int32*)((System.Int32) (System.Int32) list + 20) = 0;
             }
 
-            public static unsafe void ArraySetSize(CustomColInfoArray* b, int nNewSize, int nGrowBy)
+            public static unsafe void ArraySetSize(CustomColInfoArray* array, int nNewSize, int nGrowBy)
             {	CustomColInfo* pNewData;
             int nOldSize;
             int i;
@@ -3840,31 +3840,31 @@ partial class Module {
 
             if (nGrowBy != -1)
             {
-            *(System.Int32*)((System.Int32) (System.Int32) b + 16) = nGrowBy;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 16) = nGrowBy;
             }
             if (nNewSize == 0)
             {
-            if (*(System.Int32*)((System.Int32) (System.Int32) b + 4) != 0)
+            if (*(System.Int32*)((System.Int32) (System.Int32) array + 4) != 0)
             {	nIndex = 0;
-            if (0 < *(System.Int32*)((System.Int32) (System.Int32) b + 8))
+            if (0 < *(System.Int32*)((System.Int32) (System.Int32) array + 8))
             {	i2 = 0;
             do {	DestroyCustomColInfo((CustomColInfo*)
             ((System.Int32) (System.Int32) i2 +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4)));
             nIndex = nIndex + 1;
             i2 = (System.Int32) (i2 + 40);
             }
-            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) array + 8));
             }
-            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = 0;
+            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4) = 0;
             }
-            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 12) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) = 0;
             }
             else
-            {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 4) == 0)
-            {	t33 = *(System.Int32*)((System.Int32) (System.Int32) b + 16);
+            {	if (*(System.Int32*)((System.Int32) (System.Int32) array + 4) == 0)
+            {	t33 = *(System.Int32*)((System.Int32) (System.Int32) array + 16);
             if (nNewSize > t33)
             {	t31 = (uint) nNewSize;
             }
@@ -3872,12 +3872,12 @@ partial class Module {
             {	t31 = (uint) t33;
             }
             pNewData = (CustomColInfo*) NewArray(t31 * 40);
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = (int) pNewData;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4) = (int) pNewData;
             memset(pNewData, 0, t31 * 40);
             nIndex = 0;
             if (0 < nNewSize)
             {	do {	pElement = (CustomColInfo*) (nIndex * 40 +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4));
             bConstructed = false;
             try
             {	if (pElement != null)
@@ -3887,7 +3887,7 @@ partial class Module {
             }
             finally
             {	if (!bConstructed)
-            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) b + 4) +
+            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) array + 4) +
             nIndex * 40));
             }
             }
@@ -3895,22 +3895,22 @@ partial class Module {
             }
             while (nIndex < nNewSize);
             }
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = (System.Int32) nNewSize;
-            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = (System.Int32) t31;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) = (System.Int32) nNewSize;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 12) = (System.Int32) t31;
             }
             else
-            {	nOldSize = *(System.Int32*)((System.Int32) (System.Int32) b + 12);
+            {	nOldSize = *(System.Int32*)((System.Int32) (System.Int32) array + 12);
             if (nNewSize <= nOldSize)
-            {	i = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
+            {	i = *(System.Int32*)((System.Int32) (System.Int32) array + 8);
             if (nNewSize > i)
-            {	memset((void*) (i * 40 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)), 0,
+            {	memset((void*) (i * 40 + *(System.Int32*)((System.Int32) (System.Int32) array + 4)), 0,
             (uint) ((nNewSize - i) * 40));
             nIndex = 0;
-            if (0 < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b
+            if (0 < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array
             + 8))
             {	do {	pElement = (CustomColInfo*) ((nIndex +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 40 +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8)) * 40 +
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4));
             bConstructed = false;
             try
             {	if (pElement != null)
@@ -3920,14 +3920,14 @@ partial class Module {
             }
             finally
             {	if (!bConstructed)
-            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) b + 4) +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) * 40 + nIndex * 40));
+            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) array + 4) +
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) * 40 + nIndex * 40));
             }
             }
             nIndex = nIndex + 1;
             }
             while (nIndex < nNewSize - *(System.Int32*)((System.Int32)
-            (System.Int32) b + 8));
+            (System.Int32) array + 8));
             }
             }
             else if (i > nNewSize)
@@ -3936,21 +3936,21 @@ partial class Module {
             {	j = nNewSize * 40;
             do {	DestroyCustomColInfo((CustomColInfo*)
             ((System.Int32) (System.Int32) j +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4)));
             nIndex = nIndex + 1;
             j = (System.Int32) (j + 40);
             }
-            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) b + 8) -
+            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) array + 8) -
             nNewSize);
             }
             }
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) =
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) =
             (System.Int32) nNewSize;
             }
             else
-            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) b + 16);
+            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) array + 16);
             if (nGrowBy == 0)
-            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) b + 8) / 8;
+            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) array + 8) / 8;
             if (nGrowBy < 4)
             {	nGrowBy = 4;
             }
@@ -3964,15 +3964,15 @@ partial class Module {
             }
             pNewData = (CustomColInfo* ) NewArray((uint) (nNewMax * 40));
             memcpy(pNewData, (void*) *(System.Int32*)((System.Int32) (System.Int32)
-            b + 4),
-            (uint) (*(System.Int32*)((System.Int32) (System.Int32) b + 8) * 40));
-            i = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
+            array + 4),
+            (uint) (*(System.Int32*)((System.Int32) (System.Int32) array + 8) * 40));
+            i = *(System.Int32*)((System.Int32) (System.Int32) array + 8);
             memset((void*) (i * 40 + (System.Int32) pNewData), 0,
             (uint) ((nNewSize - i) * 40));
             nIndex = 0;
-            if (0 < (nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8)))
+            if (0 < (nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array + 8)))
             {	do {	pElement = (CustomColInfo*) ((nIndex +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 40 +
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8)) * 40 +
             (System.Int32) pNewData);
             bConstructed = false;
             try
@@ -3984,18 +3984,18 @@ partial class Module {
             finally
             {	if (!bConstructed)
             {	delete(pElement, (void*) ((System.Int32) pNewData +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) * 40 + nIndex * 40));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) * 40 + nIndex * 40));
             }
             }
             nIndex = nIndex + 1;
             }
-            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array + 8));
             }
-            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4) =
+            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4) =
             (System.Int32) pNewData;
-            *(System.Int32*)((System.Int32) b + 8) = nNewSize;
-            *(System.Int32*)((System.Int32) b + 12) = nNewMax;
+            *(System.Int32*)((System.Int32) array + 8) = nNewSize;
+            *(System.Int32*)((System.Int32) array + 12) = nNewMax;
             }
             }
             }
@@ -4046,7 +4046,7 @@ partial class Module {
             return;
             }
 
-            public static unsafe void ArraySetSize(ShellNewItemArray* b, int nNewSize, int nGrowBy)
+            public static unsafe void ArraySetSize(ShellNewItemArray* array, int nNewSize, int nGrowBy)
             {	ShellNewItem* pNewData;
             int nOldSize;
             int i;
@@ -4061,31 +4061,31 @@ partial class Module {
 
             if (nGrowBy != -1)
             {
-            *(System.Int32*)((System.Int32) (System.Int32) b + 16) = nGrowBy;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 16) = nGrowBy;
             }
             if (nNewSize == 0)
             {
-            if (*(System.Int32*)((System.Int32) (System.Int32) b + 4) != 0)
+            if (*(System.Int32*)((System.Int32) (System.Int32) array + 4) != 0)
             {	nIndex = 0;
-            if (0 < *(System.Int32*)((System.Int32) (System.Int32) b + 8))
+            if (0 < *(System.Int32*)((System.Int32) (System.Int32) array + 8))
             {	i2 = 0;
             do {	DestroyShellNewItem((ShellNewItem*)
             ((System.Int32) (System.Int32) i2 +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4)));
             nIndex = nIndex + 1;
             i2 = (System.Int32) (i2 + 28);
             }
-            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) array + 8));
             }
-            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = 0;
+            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4) = 0;
             }
-            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 12) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) = 0;
             }
             else
-            {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 4) == 0)
-            {	t7 = *(System.Int32*)((System.Int32) (System.Int32) b + 16);
+            {	if (*(System.Int32*)((System.Int32) (System.Int32) array + 4) == 0)
+            {	t7 = *(System.Int32*)((System.Int32) (System.Int32) array + 16);
             if (nNewSize > t7)
             {	t33 = (uint) nNewSize;
             }
@@ -4093,12 +4093,12 @@ partial class Module {
             {	t33 = (uint) t7;
             }
             pNewData = (ShellNewItem*) NewArray(t33 * 28);
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = (int) pNewData;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4) = (int) pNewData;
             memset(pNewData, 0, t33 * 28);
             nIndex = 0;
             if (0 < nNewSize)
             {	do {	pElement = (ShellNewItem*) (nIndex * 28 +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4));
             bConstructed = false;
             try
             {	if (pElement != null)
@@ -4108,7 +4108,7 @@ partial class Module {
             }
             finally
             {	if (!bConstructed)
-            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) b + 4) +
+            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) array + 4) +
             nIndex * 28));
             }
             }
@@ -4116,22 +4116,22 @@ partial class Module {
             }
             while (nIndex < nNewSize);
             }
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = (System.Int32) nNewSize;
-            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = (System.Int32) t33;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) = (System.Int32) nNewSize;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 12) = (System.Int32) t33;
             }
             else
-            {	nOldSize = *(System.Int32*)((System.Int32) (System.Int32) b + 12);
+            {	nOldSize = *(System.Int32*)((System.Int32) (System.Int32) array + 12);
             if (nNewSize <= nOldSize)
-            {	i = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
+            {	i = *(System.Int32*)((System.Int32) (System.Int32) array + 8);
             if (nNewSize > i)
-            {	memset((void*) (i * 28 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)), 0,
+            {	memset((void*) (i * 28 + *(System.Int32*)((System.Int32) (System.Int32) array + 4)), 0,
             (uint) ((nNewSize - i) * 28));
             nIndex = 0;
-            if (0 < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b
+            if (0 < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array
             + 8))
             {	do {	pElement = (ShellNewItem*) ((nIndex +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 28 +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8)) * 28 +
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4));
             bConstructed = false;
             try
             {	if (pElement != null)
@@ -4141,14 +4141,14 @@ partial class Module {
             }
             finally
             {	if (!bConstructed)
-            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) b + 4) +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) * 28 + nIndex * 28));
+            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) array + 4) +
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) * 28 + nIndex * 28));
             }
             }
             nIndex = nIndex + 1;
             }
             while (nIndex < nNewSize - *(System.Int32*)((System.Int32)
-            (System.Int32) b + 8));
+            (System.Int32) array + 8));
             }
             }
             else if (i > nNewSize)
@@ -4157,21 +4157,21 @@ partial class Module {
             {	j = nNewSize * 28;
             do {	DestroyShellNewItem((ShellNewItem*)
             ((System.Int32) (System.Int32) j +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4)));
             nIndex = nIndex + 1;
             j = (System.Int32) (j + 28);
             }
-            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) b + 8) -
+            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) array + 8) -
             nNewSize);
             }
             }
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) =
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) =
             (System.Int32) nNewSize;
             }
             else
-            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) b + 16);
+            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) array + 16);
             if (nGrowBy == 0)
-            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) b + 8) / 8;
+            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) array + 8) / 8;
             if (nGrowBy < 4)
             {	nGrowBy = 4;
             }
@@ -4185,15 +4185,15 @@ partial class Module {
             }
             pNewData = (ShellNewItem* ) NewArray((uint) (nNewMax * 28));
             memcpy(pNewData, (void*) *(System.Int32*)((System.Int32) (System.Int32)
-            b + 4),
-            (uint) (*(System.Int32*)((System.Int32) (System.Int32) b + 8) * 28));
-            i = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
+            array + 4),
+            (uint) (*(System.Int32*)((System.Int32) (System.Int32) array + 8) * 28));
+            i = *(System.Int32*)((System.Int32) (System.Int32) array + 8);
             memset((void*) (i * 28 + (System.Int32) pNewData), 0,
             (uint) ((nNewSize - i) * 28));
             nIndex = 0;
-            if (0 < (nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8)))
+            if (0 < (nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array + 8)))
             {	do {	pElement = (ShellNewItem*) ((nIndex +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 28 +
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8)) * 28 +
             (System.Int32) pNewData);
             bConstructed = false;
             try
@@ -4205,18 +4205,18 @@ partial class Module {
             finally
             {	if (!bConstructed)
             {	delete(pElement, (void*) ((System.Int32) pNewData +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) * 28 + nIndex * 28));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) * 28 + nIndex * 28));
             }
             }
             nIndex = nIndex + 1;
             }
-            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array + 8));
             }
-            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4) =
+            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4) =
             (System.Int32) pNewData;
-            *(System.Int32*)((System.Int32) b + 8) = nNewSize;
-            *(System.Int32*)((System.Int32) b + 12) = nNewMax;
+            *(System.Int32*)((System.Int32) array + 8) = nNewSize;
+            *(System.Int32*)((System.Int32) array + 12) = nNewMax;
             }
             }
             }
@@ -4310,22 +4310,22 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ShellNewItem* AssignShellNewItem(ShellNewItem* b, ShellNewItem* c)
+            public static unsafe ShellNewItem* AssignShellNewItem(ShellNewItem* item, ShellNewItem* src)
             {
-            AssignSimpleString((ATL.CSimpleString*) b, (ATL.CSimpleString*) c);
-            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 4),
-            (ATL.CSimpleString*) ((System.Int32) (System.Int32) c + 4));
-            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 8),
-            (ATL.CSimpleString*) ((System.Int32) (System.Int32) c + 8));
-            *(System.Int32*)((System.Int32) (System.Int32) b + 12) =
-            *(System.Int32*)((System.Int32) (System.Int32) c + 12);
-            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 16),
-            (ATL.CSimpleString*) ((System.Int32) (System.Int32) c + 16));
-            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 20),
-            (ATL.CSimpleString*) ((System.Int32) (System.Int32) c + 20));
-            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) b + 24),
-            (ATL.CSimpleString*) ((System.Int32) (System.Int32) c + 24));
-            return b;
+            AssignSimpleString((ATL.CSimpleString*) item, (ATL.CSimpleString*) src);
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) item + 4),
+            (ATL.CSimpleString*) ((System.Int32) (System.Int32) src + 4));
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) item + 8),
+            (ATL.CSimpleString*) ((System.Int32) (System.Int32) src + 8));
+            *(System.Int32*)((System.Int32) (System.Int32) item + 12) =
+            *(System.Int32*)((System.Int32) (System.Int32) src + 12);
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) item + 16),
+            (ATL.CSimpleString*) ((System.Int32) (System.Int32) src + 16));
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) item + 20),
+            (ATL.CSimpleString*) ((System.Int32) (System.Int32) src + 20));
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) item + 24),
+            (ATL.CSimpleString*) ((System.Int32) (System.Int32) src + 24));
+            return item;
             }
 
             public static unsafe void delete(void* __unnamed000, void* __unnamed001)
@@ -4338,314 +4338,314 @@ partial class Module {
             return result;
             }
 
-            public static unsafe long GetTotalDays(ATL.CTimeSpan* b)
+            public static unsafe long GetTotalDays(ATL.CTimeSpan* span)
             {
-            return (System.Int64) (*(System.Int64*)((System.Int32) (System.Int32) b) /
+            return (System.Int64) (*(System.Int64*)((System.Int32) (System.Int32) span) /
             86400);
             }
 
-            public static unsafe int GetDay(ATL.CTime* b)
+            public static unsafe int GetDay(ATL.CTime* time)
             {	tm* ptmTemp;
 
-            ptmTemp = _localtime64((long*) b);
+            ptmTemp = _localtime64((long*) time);
             return *(System.Int32*)((System.Int32) ptmTemp + 12);
             }
 
-            public static unsafe int GetMonth(ATL.CTime* b)
+            public static unsafe int GetMonth(ATL.CTime* time)
             {	tm* ptmTemp;
 
-            ptmTemp = _localtime64((long*) b);
+            ptmTemp = _localtime64((long*) time);
             return *(System.Int32*)((System.Int32) ptmTemp + 16) + 1;
             }
 
-            public static unsafe int GetYear(ATL.CTime* b)
+            public static unsafe int GetYear(ATL.CTime* time)
             {	tm* ptmTemp;
 
-            ptmTemp = _localtime64((long*) b);
+            ptmTemp = _localtime64((long*) time);
             return *(System.Int32*)((System.Int32) ptmTemp + 20) + 1900;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CTimeSpan* InitTimeSpan(ATL.CTimeSpan* b, int lDays, int nHours,
+            public static unsafe ATL.CTimeSpan* InitTimeSpan(ATL.CTimeSpan* span, int lDays, int nHours,
             int nMins, int nSecs)
             {
-            *(System.Int64*)((System.Int32) (System.Int32) b) =
+            *(System.Int64*)((System.Int32) (System.Int32) span) =
             (((System.Int64) lDays * 24 + nHours) * 60 + nMins) *
             60 + nSecs;
-            return b;
+            return span;
             }
 
-            public static unsafe ATL.CTime* GetCurrentTime(ATL.CTime* b)
+            public static unsafe ATL.CTime* GetCurrentTime(ATL.CTime* time)
             {
-            *(System.Int64*)((System.Int32) (System.Int32) b) = _time64(null);
-            return b;
+            *(System.Int64*)((System.Int32) (System.Int32) time) = _time64(null);
+            return time;
             }
 
-            public static unsafe void DestroyOleDataObject(COleDataObject* b)
+            public static unsafe void DestroyOleDataObject(COleDataObject* dataObject)
             {
-            DataObjectRelease(b);
+            DataObjectRelease(dataObject);
             }
 
-            public static unsafe int DeleteColumn(CListCtrl* b, int nCol)
+            public static unsafe int DeleteColumn(CListCtrl* list, int nCol)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
             4124, (System.UInt32) nCol, 0);
             }
 
-            public static unsafe int ImageListAdd(CImageList* b, CBitmap* pbmImage, uint crMask)
+            public static unsafe int ImageListAdd(CImageList* imageList, CBitmap* pbmImage, uint crMask)
             {
             return ImageList_AddMasked(
-            (_IMAGELIST*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
+            (_IMAGELIST*) *(System.Int32*)((System.Int32) (System.Int32) imageList + 4),
             (HBITMAP__* ) GdiObjectGetSafeHandle((CGdiObject* ) pbmImage), crMask);
             }
 
-            public static unsafe void* GdiObjectGetSafeHandle(CGdiObject* b)
+            public static unsafe void* GdiObjectGetSafeHandle(CGdiObject* obj)
             {	int t72;
 
-            if (b == null)
+            if (obj == null)
             {	t72 = 0;
             }
             else
-            {	t72 = *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            {	t72 = *(System.Int32*)((System.Int32) (System.Int32) obj + 4);
             }
             return (void*) t72;
             }
 
-            public static unsafe void WndOnContextMenu(CWnd* b, CWnd* pWnd, CPoint pos)
+            public static unsafe void WndOnContextMenu(CWnd* wnd, CWnd* pWnd, CPoint pos)
             {
-            WndDefault(b);
+            WndDefault(wnd);
             }
 
-            public static unsafe int DCBitBlt(CDC* b, int x, int y, int nWidth, int nHeight, CDC* pSrcDC,
+            public static unsafe int DCBitBlt(CDC* dc, int x, int y, int nWidth, int nHeight, CDC* pSrcDC,
             int xSrc, int ySrc, uint dwRop)
             {
-            return BitBlt((HDC__*) *(System.Int32*)((System.Int32) (System.Int32) b + 4), x, y,
+            return BitBlt((HDC__*) *(System.Int32*)((System.Int32) (System.Int32) dc + 4), x, y,
             nWidth, nHeight,
             DCGetSafeHdc(pSrcDC), xSrc, ySrc, dwRop);
             }
 
-            public static unsafe HDC__* DCOperatorHdc(CDC* b)
+            public static unsafe HDC__* DCOperatorHdc(CDC* dc)
             {	int t77;
 
-            if (b == null)
+            if (dc == null)
             {	t77 = 0;
             }
             else
-            {	t77 = *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            {	t77 = *(System.Int32*)((System.Int32) (System.Int32) dc + 4);
             }
             return (HDC__*) t77;
             }
 
-            public static unsafe uint GetBkColor(CListCtrl* b)
+            public static unsafe uint GetBkColor(CListCtrl* list)
             {
             return (System.UInt32) SendMessageW(
-            (HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4096, 0, 0);
+            (HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28), 4096, 0, 0);
             }
 
-            public static unsafe CBitmap* DCSelectObject(CDC* b, CBitmap* pBitmap)
+            public static unsafe CBitmap* DCSelectObject(CDC* dc, CBitmap* pBitmap)
             {
-            return (CBitmap* ) DCSelectGdiObject((HDC__*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
+            return (CBitmap* ) DCSelectGdiObject((HDC__*) *(System.Int32*)((System.Int32) (System.Int32) dc + 4),
             GdiObjectGetSafeHandle((CGdiObject* ) pBitmap));
             }
 
-            public static unsafe int DCCreateCompatibleDC(CDC* b, CDC* pDC)
+            public static unsafe int DCCreateCompatibleDC(CDC* dc, CDC* pDC)
             {
-            return DCAttach(b, CreateCompatibleDC(DCGetSafeHdc(pDC)));
+            return DCAttach(dc, CreateCompatibleDC(DCGetSafeHdc(pDC)));
             }
 
-            public static unsafe int BitmapCreateCompatibleBitmap(CBitmap* b, CDC* pDC, int nWidth, int nHeight)
+            public static unsafe int BitmapCreateCompatibleBitmap(CBitmap* bitmap, CDC* pDC, int nWidth, int nHeight)
             {
-            return AttachGdiObject((CGdiObject*) b,
+            return AttachGdiObject((CGdiObject*) bitmap,
             CreateCompatibleBitmap((HDC__*) *(System.Int32*)((System.Int32)
             (System.Int32) pDC + 4), nWidth, nHeight));
             }
 
-            public static unsafe CImageList* SetImageList(CListCtrl* b, CImageList* pImageList,
+            public static unsafe CImageList* SetImageList(CListCtrl* list, CImageList* pImageList,
             int nImageListType)
             {
             return ImageListFromHandle((_IMAGELIST*)
-            SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
             4099, (System.UInt32) nImageListType, (int) ImageListGetSafeHandle(pImageList)));
             }
 
-            public static unsafe _IMAGELIST* ImageListGetSafeHandle(CImageList* b)
+            public static unsafe _IMAGELIST* ImageListGetSafeHandle(CImageList* imageList)
             {	int t79;
 
-            if (b == null)
+            if (imageList == null)
             {	t79 = 0;
             }
             else
             {	t79 =
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            *(System.Int32*)((System.Int32) (System.Int32) imageList + 4);
             }
             return (_IMAGELIST*) t79;
             }
 
-            public static unsafe int SetTextBkColor(CListCtrl* b, uint cr)
+            public static unsafe int SetTextBkColor(CListCtrl* list, uint cr)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
             4134, 0, (int) cr);
             }
 
-            public static unsafe int SetTextColor(CListCtrl* b, uint cr)
+            public static unsafe int SetTextColor(CListCtrl* list, uint cr)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
             4132, 0, (int) cr);
             }
 
-            public static unsafe int ListCtrlSetBkColor(CListCtrl* b, uint cr)
+            public static unsafe int ListCtrlSetBkColor(CListCtrl* list, uint cr)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
             4097, 0, (int) cr);
             }
 
-            public static unsafe CDC* WndGetDC(CWnd* b)
+            public static unsafe CDC* WndGetDC(CWnd* wnd)
             {
-            return DCFromHandle(GetDC((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28)));
+            return DCFromHandle(GetDC((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) wnd + 28)));
             }
 
-            public static unsafe HDC__* DCGetSafeHdc(CDC* b)
+            public static unsafe HDC__* DCGetSafeHdc(CDC* dc)
             {	int t81;
 
-            if (b == null)
+            if (dc == null)
             {	t81 = 0;
             }
             else
-            {	t81 = *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            {	t81 = *(System.Int32*)((System.Int32) (System.Int32) dc + 4);
             }
             return (HDC__*) t81;
             }
 
-            public static unsafe int HeaderCtrlGetItemCount(CHeaderCtrl* b)
+            public static unsafe int HeaderCtrlGetItemCount(CHeaderCtrl* header)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) header + 28),
             4608, 0, 0);
             }
 
-            public static unsafe void WndOnMouseMessage(CWnd* b, uint nFlags, CPoint point)
+            public static unsafe void WndOnMouseMessage(CWnd* wnd, uint nFlags, CPoint point)
             {
-            WndDefault(b);
+            WndDefault(wnd);
             }
 
-            public static unsafe int DeleteItem(CListCtrl* b, int nItem)
+            public static unsafe int DeleteItem(CListCtrl* list, int nItem)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
             4104, (System.UInt32) nItem, 0);
             }
 
-            public static unsafe int RectPtInRect(CRect* b, tagPOINT point)
+            public static unsafe int RectPtInRect(CRect* rect, tagPOINT point)
             {
-            return PtInRect((tagRECT*) b, point);
+            return PtInRect((tagRECT*) rect, point);
             }
 
-            public static unsafe int HeaderCtrlGetItem(CHeaderCtrl* b, int nPos, _HD_ITEMW* pHeaderItem)
+            public static unsafe int HeaderCtrlGetItem(CHeaderCtrl* header, int nPos, _HD_ITEMW* pHeaderItem)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) header + 28),
             4619, (System.UInt32) nPos, (int) pHeaderItem);
             }
 
-            public static unsafe CEdit* GetEditControl(CListCtrl* b)
+            public static unsafe CEdit* GetEditControl(CListCtrl* list)
             {
             return (CEdit* )
-            WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4120,
+            WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28), 4120,
             0, 0));
             }
 
-            public static unsafe int SetItemData(CListCtrl* b, int nItem, uint dwData)
+            public static unsafe int SetItemData(CListCtrl* list, int nItem, uint dwData)
             {
-            return SetItem(b, nItem, 0, 4u, null, 0, 0u, 0u, (int) dwData);
+            return SetItem(list, nItem, 0, 4u, null, 0, 0u, 0u, (int) dwData);
             }
 
-            public static unsafe uint GetItemState(CListCtrl* b, int nItem, uint nMask)
+            public static unsafe uint GetItemState(CListCtrl* list, int nItem, uint nMask)
             {
             return (System.UInt32) SendMessageW(
-            (HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4140,
+            (HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28), 4140,
             (System.UInt32) nItem, (int) nMask);
             }
 
-            public static unsafe uint GetSelectedCount(CListCtrl* b)
+            public static unsafe uint GetSelectedCount(CListCtrl* list)
             {
             return (System.UInt32) SendMessageW(
-            (HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4146, 0, 0);
+            (HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28), 4146, 0, 0);
             }
 
-            public static unsafe CEdit* EditLabel(CListCtrl* b, int nItem)
+            public static unsafe CEdit* EditLabel(CListCtrl* list, int nItem)
             {
             return (CEdit* )
-            WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 4214,
+            WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28), 4214,
             (System.UInt32) nItem, 0));
             }
 
-            public static unsafe int GetNextSelectedItem(CListCtrl* b, __POSITION** pos)
+            public static unsafe int GetNextSelectedItem(CListCtrl* list, __POSITION** pos)
             {	uint nOldNum;
             nOldNum = (System.UInt32) (*(System.Int32*)((System.Int32) pos) - 1);
             *(System.Int32*)((System.Int32) (System.Int32) pos) =
-            GetNextItem(b, (int) nOldNum, 2) + 1;
+            GetNextItem(list, (int) nOldNum, 2) + 1;
             return (int) nOldNum;
             }
 
-            public static unsafe int GetNextItem(CListCtrl* b, int nItem, int nFlags)
+            public static unsafe int GetNextItem(CListCtrl* list, int nItem, int nFlags)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
             4108, (System.UInt32) nItem, (System.UInt16) nFlags);
             }
 
-            public static unsafe __POSITION* GetFirstSelectedItemPosition(CListCtrl* b)
+            public static unsafe __POSITION* GetFirstSelectedItemPosition(CListCtrl* list)
             {
-            return (__POSITION*) (GetNextItem(b, -1, 2) + 1);
+            return (__POSITION*) (GetNextItem(list, -1, 2) + 1);
             }
 
-            public static unsafe int HitTest(CListCtrl* b, tagLVHITTESTINFO* pHitTestInfo)
+            public static unsafe int HitTest(CListCtrl* list, tagLVHITTESTINFO* pHitTestInfo)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
             4114, 0, (int) pHitTestInfo);
             }
 
-            public static unsafe int InsertItem(CListCtrl* b, tagLVITEMW* pItem)
+            public static unsafe int InsertItem(CListCtrl* list, tagLVITEMW* pItem)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
             4173, 0, (int) pItem);
             }
 
-            public static unsafe void WndInvalidate(CWnd* b, int bErase)
+            public static unsafe void WndInvalidate(CWnd* wnd, int bErase)
             {
-            InvalidateRect((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), null,
+            InvalidateRect((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) wnd + 28), null,
             bErase);
             }
 
-            public static unsafe int GetItemCount(CListCtrl* b)
+            public static unsafe int GetItemCount(CListCtrl* list)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
             4100, 0, 0);
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CString* AssignString(ATL.CString* b, ATL.CString* strSrc)
+            public static unsafe ATL.CString* AssignString(ATL.CString* str, ATL.CString* strSrc)
             {
-            AssignSimpleString((ATL.CSimpleString*) b, (ATL.CSimpleString*) strSrc);
-            return b;
+            AssignSimpleString((ATL.CSimpleString*) str, (ATL.CSimpleString*) strSrc);
+            return str;
             }
 
-            public static unsafe int DeleteAllItems(CListCtrl* b)
+            public static unsafe int DeleteAllItems(CListCtrl* list)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
             4105, 0, 0);
             }
 
-            public static unsafe void DestroyWaitCursor(CWaitCursor* b)
+            public static unsafe void DestroyWaitCursor(CWaitCursor* cursor)
             {
             CmdTargetEndWaitCursor((CCmdTarget*) *(System.Int32*)((System.Int32) (System.Int32) AfxGetModuleState() + 4));
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe CWaitCursor* ConstructWaitCursor(CWaitCursor* b)
+            public static unsafe CWaitCursor* ConstructWaitCursor(CWaitCursor* cursor)
             {
             CmdTargetBeginWaitCursor((CCmdTarget*) *(System.Int32*)((System.Int32) (System.Int32) AfxGetModuleState() + 4)
             );
-            return b;
+            return cursor;
             }
 
-            public static unsafe HICON__* LoadAppIcon(CWinApp* b, uint nIDResource)
+            public static unsafe HICON__* LoadAppIcon(CWinApp* app, uint nIDResource)
             {
             return LoadIconW((HINSTANCE__*) *(System.Int32*)((System.Int32)
             (System.Int32) AfxGetModuleState() + 12),
@@ -4653,10 +4653,10 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ATL.CString* ConstructString(ATL.CString* b)
+            public static unsafe ATL.CString* ConstructString(ATL.CString* str)
             {
-            ConstructSimpleString((ATL.CSimpleString*) b, AfxGetStringManager());
-            return b;
+            ConstructSimpleString((ATL.CSimpleString*) str, AfxGetStringManager());
+            return str;
             }
 
             public static unsafe void FreeMemory(void* p)
@@ -4678,17 +4678,17 @@ partial class Module {
             return rtnVal;
             }
 
-            public static unsafe int GetHour(ATL.CTime* b)
+            public static unsafe int GetHour(ATL.CTime* time)
             {	tm* ptmTemp;
 
-            ptmTemp = _localtime64((long*) b);
+            ptmTemp = _localtime64((long*) time);
             return *(System.Int32*)((System.Int32) ptmTemp + 8);
             }
 
-            public static unsafe int GetMinute(ATL.CTime* b)
+            public static unsafe int GetMinute(ATL.CTime* time)
             {	tm* ptmTemp;
 
-            ptmTemp = _localtime64((long*) b);
+            ptmTemp = _localtime64((long*) time);
             return *(System.Int32*)((System.Int32) ptmTemp + 4);
             }
 
@@ -4697,158 +4697,158 @@ partial class Module {
             return 3;
             }
 
-            public static unsafe void HyperLinkOnMouseMove(CHyperLink* b, uint nFlags, CPoint point)
+            public static unsafe void HyperLinkOnMouseMove(CHyperLink* link, uint nFlags, CPoint point)
             {
             SetCursor(
             LoadCursorW((HINSTANCE__*) *(System.Int32*)((System.Int32) (System.Int32) AfxGetModuleState() +
             8),
             (ushort*) 209));
-            WndOnMouseMove((CWnd*) b, nFlags, point);
+            WndOnMouseMove((CWnd*) link, nFlags, point);
             }
 
-            public static unsafe int HyperLinkOnCreate(CHyperLink* b, tagCREATESTRUCTW* lpCreateStruct)
+            public static unsafe int HyperLinkOnCreate(CHyperLink* link, tagCREATESTRUCTW* lpCreateStruct)
             {	int result;
             result = -1;
-            if (WndDefault((CWnd*) b) != -1)
+            if (WndDefault((CWnd*) link) != -1)
             {	result = ~result;
             }
             return result;
             }
 
-            public static unsafe void WndOnMouseMove(CWnd* b, uint nFlags, CPoint point)
+            public static unsafe void WndOnMouseMove(CWnd* wnd, uint nFlags, CPoint point)
             {
-            WndDefault(b);
+            WndDefault(wnd);
             }
 
-            public static unsafe CFont* WndGetFont(CWnd* b)
+            public static unsafe CFont* WndGetFont(CWnd* wnd)
             {
             return (CFont* )
-            GdiObjectFromHandle((void*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28), 49,
+            GdiObjectFromHandle((void*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) wnd + 28), 49,
             0, 0));
             }
 
-            public static unsafe HFONT__* GetFontHandle(CFont* b)
+            public static unsafe HFONT__* GetFontHandle(CFont* font)
             {	int t85;
 
-            if (b == null)
+            if (font == null)
             {	t85 = 0;
             }
             else
-            {	t85 = *(System.Int32*)((System.Int32) (System.Int32) b + 4);
+            {	t85 = *(System.Int32*)((System.Int32) (System.Int32) font + 4);
             }
             return (HFONT__*) t85;
             }
 
-            public static unsafe int Update(CListCtrl* b, int nItem)
+            public static unsafe int Update(CListCtrl* list, int nItem)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
             4138, (System.UInt32) nItem, 0);
             }
 
-            public static unsafe void WndUpdateWindow(CWnd* b)
+            public static unsafe void WndUpdateWindow(CWnd* wnd)
             {
-            UpdateWindow((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28));
+            UpdateWindow((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) wnd + 28));
             }
 
-            public static unsafe int SetItem(CListCtrl* b, tagLVITEMW* pItem)
+            public static unsafe int SetItem(CListCtrl* list, tagLVITEMW* pItem)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
             4172, 0, (int) pItem);
             }
 
-            public static unsafe int GetItem(CListCtrl* b, tagLVITEMW* pItem)
+            public static unsafe int GetItem(CListCtrl* list, tagLVITEMW* pItem)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
             4171, 0, (int) pItem);
             }
 
-            public static unsafe int EnsureVisible(CListCtrl* b, int nItem, int bPartialOK)
+            public static unsafe int EnsureVisible(CListCtrl* list, int nItem, int bPartialOK)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) b + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
             4115, (System.UInt32) nItem, (System.UInt16) bPartialOK);
             }
 
-            public static unsafe uint DataObjAddRef(COleDataSourceEx.XDataObj* b)
+            public static unsafe uint DataObjAddRef(COleDataSourceEx.XDataObj* dataObj)
             {
             return CmdTargetExternalAddRef((CCmdTarget* )
-            ((System.Int32) (System.Int32) b - 48));
+            ((System.Int32) (System.Int32) dataObj - 48));
             }
 
-            public static unsafe uint DataObjRelease(COleDataSourceEx.XDataObj* b)
+            public static unsafe uint DataObjRelease(COleDataSourceEx.XDataObj* dataObj)
             {
             return CmdTargetExternalRelease((CCmdTarget* )
-            ((System.Int32) (System.Int32) b - 48));
+            ((System.Int32) (System.Int32) dataObj - 48));
             }
 
-            public static unsafe int DataObjQueryInterface(COleDataSourceEx.XDataObj* b, _GUID* iid,
+            public static unsafe int DataObjQueryInterface(COleDataSourceEx.XDataObj* dataObj, _GUID* iid,
             void** ppvObj)
             {
             return (System.Int32) CmdTargetExternalQueryInterface((CCmdTarget* )
-            ((System.Int32) (System.Int32) b - 48), iid, ppvObj);
+            ((System.Int32) (System.Int32) dataObj - 48), iid, ppvObj);
             }
 
-            public static unsafe void ShellLinkSetPath(CShellLink* b, ushort* path)
+            public static unsafe void ShellLinkSetPath(CShellLink* link, ushort* path)
             {
-            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
-            AssignSimpleString((ATL.CSimpleString*) (CShellLink* )((System.Int32) (System.Int32) b + 52), path);
-            *(System.Int32*)((System.Int32) (System.Int32) b + 16) = 1;
+            *(System.Int32*)((System.Int32) (System.Int32) link + 12) = 0;
+            AssignSimpleString((ATL.CSimpleString*) (CShellLink* )((System.Int32) (System.Int32) link + 52), path);
+            *(System.Int32*)((System.Int32) (System.Int32) link + 16) = 1;
             return;
             }
 
-            public static unsafe HWND__* WndGetSafeHwnd(CWnd* b)
+            public static unsafe HWND__* WndGetSafeHwnd(CWnd* wnd)
             {	int t87;
 
-            if (b == null)
+            if (wnd == null)
             {	t87 = 0;
             }
             else
-            {	t87 = *(System.Int32*)((System.Int32) (System.Int32) b + 28);
+            {	t87 = *(System.Int32*)((System.Int32) (System.Int32) wnd + 28);
             }
             return (HWND__*) t87;
             }
 
-            public static unsafe int AlphabeticalCategorizerQueryInterface(CAlphabeticalCategorizer* b, _GUID* riid, void** ppv)
+            public static unsafe int AlphabeticalCategorizerQueryInterface(CAlphabeticalCategorizer* categorizer, _GUID* riid, void** ppv)
             {
             return 0;
             }
 
-            public static unsafe uint AlphabeticalCategorizerAddRef(CAlphabeticalCategorizer* b)
+            public static unsafe uint AlphabeticalCategorizerAddRef(CAlphabeticalCategorizer* categorizer)
             {
             return 0;
             }
 
-            public static unsafe uint AlphabeticalCategorizerRelease(CAlphabeticalCategorizer* b)
+            public static unsafe uint AlphabeticalCategorizerRelease(CAlphabeticalCategorizer* categorizer)
             {
-            delete((void*) b);
+            delete((void*) categorizer);
             return 0;
             }
 
-            public static unsafe int AlphabeticalCategorizerCompareCategory(CAlphabeticalCategorizer* b, int csfFlags, uint dwCategoryId1,
+            public static unsafe int AlphabeticalCategorizerCompareCategory(CAlphabeticalCategorizer* categorizer, int csfFlags, uint dwCategoryId1,
             uint dwCategoryId2)
             {
             return (System.UInt16) (dwCategoryId1 - dwCategoryId2);
             }
 
-            public static unsafe int StrCategorizerQueryInterface(CStrCategorizer* b, _GUID* riid, void** ppv)
+            public static unsafe int StrCategorizerQueryInterface(CStrCategorizer* categorizer, _GUID* riid, void** ppv)
             {
             return 0;
             }
 
-            public static unsafe uint StrCategorizerAddRef(CStrCategorizer* b)
+            public static unsafe uint StrCategorizerAddRef(CStrCategorizer* categorizer)
             {
             return 0;
             }
 
-            public static unsafe uint StrCategorizerRelease(CStrCategorizer* b)
+            public static unsafe uint StrCategorizerRelease(CStrCategorizer* categorizer)
             {
-            if (b != null)
-            {	DestroyStrCategorizer(b);
-            delete((void*) b);
+            if (categorizer != null)
+            {	DestroyStrCategorizer(categorizer);
+            delete((void*) categorizer);
             }
             return 0;
             }
 
-            public static unsafe void ArraySetSize(StringArray* b, int nNewSize, int nGrowBy)
+            public static unsafe void ArraySetSize(StringArray* array, int nNewSize, int nGrowBy)
             {	ATL.CString* pNewData;
             int nOldSize;
             int i;
@@ -4862,31 +4862,31 @@ partial class Module {
 
             if (nGrowBy != -1)
             {
-            *(System.Int32*)((System.Int32) (System.Int32) b + 16) = nGrowBy;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 16) = nGrowBy;
             }
             if (nNewSize == 0)
             {
-            if (*(System.Int32*)((System.Int32) (System.Int32) b + 4) != 0)
+            if (*(System.Int32*)((System.Int32) (System.Int32) array + 4) != 0)
             {	nIndex = 0;
-            if (0 < *(System.Int32*)((System.Int32) (System.Int32) b + 8))
+            if (0 < *(System.Int32*)((System.Int32) (System.Int32) array + 8))
             {	i2 = 0;
             do {	ReleaseString((ATL.CString*)
             ((System.Int32) (System.Int32) i2 +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4)));
             nIndex = nIndex + 1;
             i2 = (System.Int32) (i2 + 4);
             }
-            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) array + 8));
             }
-            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = 0;
+            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4) = 0;
             }
-            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 12) = 0;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) = 0;
             }
             else
-            {	if (*(System.Int32*)((System.Int32) (System.Int32) b + 4) == 0)
-            {	t7 = *(System.Int32*)((System.Int32) (System.Int32) b + 16);
+            {	if (*(System.Int32*)((System.Int32) (System.Int32) array + 4) == 0)
+            {	t7 = *(System.Int32*)((System.Int32) (System.Int32) array + 16);
             if (nNewSize > t7)
             {	t43 = (uint) nNewSize;
             }
@@ -4894,12 +4894,12 @@ partial class Module {
             {	t43 = (uint) t7;
             }
             pNewData = (ATL.CString*) NewArray(t43 * 4);
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4) = (int) pNewData;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4) = (int) pNewData;
             memset(pNewData, 0, t43 * 4);
             nIndex = 0;
             if (0 < nNewSize)
             {	do {	pElement = (ATL.CString*) (nIndex * 4 +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4));
             if (pElement != null)
             {	ConstructString(pElement);
             }
@@ -4907,28 +4907,28 @@ partial class Module {
             }
             while (nIndex < nNewSize);
             }
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) = (System.Int32) nNewSize;
-            *(System.Int32*)((System.Int32) (System.Int32) b + 12) = (System.Int32) t43;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) = (System.Int32) nNewSize;
+            *(System.Int32*)((System.Int32) (System.Int32) array + 12) = (System.Int32) t43;
             }
             else
-            {	nOldSize = *(System.Int32*)((System.Int32) (System.Int32) b + 12);
+            {	nOldSize = *(System.Int32*)((System.Int32) (System.Int32) array + 12);
             if (nNewSize <= nOldSize)
-            {	i = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
+            {	i = *(System.Int32*)((System.Int32) (System.Int32) array + 8);
             if (nNewSize > i)
-            {	memset((void*) (i * 4 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)), 0,
+            {	memset((void*) (i * 4 + *(System.Int32*)((System.Int32) (System.Int32) array + 4)), 0,
             (uint) (nNewSize - i << 2));
             nIndex = 0;
-            if (0 < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b +
+            if (0 < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array +
             8))
             {	do {	pElement = (ATL.CString*) ((nIndex +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 4 +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8)) * 4 +
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4));
             if (pElement != null)
             {	ConstructString(pElement);
             }
             nIndex = nIndex + 1;
             }
-            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b +
+            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array +
             8));
             }
             }
@@ -4938,21 +4938,21 @@ partial class Module {
             {	j = nNewSize << 2;
             do {	ReleaseString((ATL.CString*)
             ((System.Int32) (System.Int32) j +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4)));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4)));
             nIndex = nIndex + 1;
             j = (System.Int32) (j + 4);
             }
             while (nIndex <
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) - nNewSize);
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) - nNewSize);
             }
             }
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8) =
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8) =
             (System.Int32) nNewSize;
             }
             else
-            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) b + 16);
+            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) array + 16);
             if (nGrowBy == 0)
-            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) b + 8) / 8;
+            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) array + 8) / 8;
             if (nGrowBy < 4)
             {	nGrowBy = 4;
             }
@@ -4966,57 +4966,57 @@ partial class Module {
             }
             pNewData = (ATL.CString* ) NewArray((uint) (nNewMax << 2));
             memcpy(pNewData, (void*) *(System.Int32*)((System.Int32) (System.Int32)
-            b + 4),
-            (uint) (*(System.Int32*)((System.Int32) (System.Int32) b + 8) << 2));
-            i = *(System.Int32*)((System.Int32) (System.Int32) b + 8);
+            array + 4),
+            (uint) (*(System.Int32*)((System.Int32) (System.Int32) array + 8) << 2));
+            i = *(System.Int32*)((System.Int32) (System.Int32) array + 8);
             memset((void*) (i * 4 + (System.Int32) pNewData), 0, (uint) (nNewSize - i << 2));
             nIndex = 0;
-            if (0 < (nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8)))
+            if (0 < (nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array + 8)))
             {	do {	pElement = (ATL.CString*) ((nIndex +
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8)) * 4 +
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8)) * 4 +
             (System.Int32) pNewData);
             if (pElement != null)
             {	ConstructString(pElement);
             }
             nIndex = nIndex + 1;
             }
-            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array + 8));
             }
-            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) b + 4));
-            *(System.Int32*)((System.Int32) (System.Int32) b + 4) =
+            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) (System.Int32) array + 4) =
             (System.Int32) pNewData;
-            *(System.Int32*)((System.Int32) b + 8) = nNewSize;
-            *(System.Int32*)((System.Int32) b + 12) = nNewMax;
+            *(System.Int32*)((System.Int32) array + 8) = nNewSize;
+            *(System.Int32*)((System.Int32) array + 12) = nNewMax;
             }
             }
             }
             return;
             }
 
-            public static unsafe void ArraySetAtGrow(StringArray* b, int nIndex, ATL.CString* newElement)
+            public static unsafe void ArraySetAtGrow(StringArray* array, int nIndex, ATL.CString* newElement)
             {
-            if (nIndex >= *(System.Int32*)((System.Int32) (System.Int32) b + 8))
-            {	ArraySetSize(b, nIndex + 1, -1);
+            if (nIndex >= *(System.Int32*)((System.Int32) (System.Int32) array + 8))
+            {	ArraySetSize(array, nIndex + 1, -1);
             }
-            AssignSimpleString((ATL.CSimpleString*) (nIndex * 4 + *(System.Int32*)((System.Int32) (System.Int32) b + 4)),
+            AssignSimpleString((ATL.CSimpleString*) (nIndex * 4 + *(System.Int32*)((System.Int32) (System.Int32) array + 4)),
             (ATL.CSimpleString*) newElement);
             }
 
-            public static unsafe void ArraySerialize(StringArray* b, CArchive* __unnamed000)
+            public static unsafe void ArraySerialize(StringArray* array, CArchive* ar)
             {	uint nOldSize;
 
-            if ((~*(System.Int32*)((System.Int32) (System.Int32) __unnamed000 + 24) &
+            if ((~*(System.Int32*)((System.Int32) (System.Int32) ar + 24) &
             1) != 0)
-            {	ArchiveWriteCount(__unnamed000,
-            (uint) *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            {	ArchiveWriteCount(ar,
+            (uint) *(System.Int32*)((System.Int32) (System.Int32) array + 8));
             }
             else
-            {	nOldSize = ArchiveReadCount(__unnamed000);
-            ArraySetSize(b, (int) nOldSize, -1);
+            {	nOldSize = ArchiveReadCount(ar);
+            ArraySetSize(array, (int) nOldSize, -1);
             }
-            SerializeElements(__unnamed000,
-            (ATL.CString*) *(System.Int32*)((System.Int32) (System.Int32) b + 4),
-            *(System.Int32*)((System.Int32) (System.Int32) b + 8));
+            SerializeElements(ar,
+            (ATL.CString*) *(System.Int32*)((System.Int32) (System.Int32) array + 4),
+            *(System.Int32*)((System.Int32) (System.Int32) array + 8));
             }
             public static int DecodeBase64Char(uint ch)
             {	int result;

@@ -3,13 +3,13 @@ using System;
 
 partial class Module {
             // the IShellFolder of the current folder (the Desktop's when it is the current one); the caller releases it
-            public static unsafe IShellFolder* CurrentShellFolder(CFolderList* b)
+            public static unsafe IShellFolder* CurrentShellFolder(CFolderList* list)
             {	IShellFolder* psf;
             IShellFolder* psfFolder;
 
             SHGetDesktopFolder(&psf);
-            if ((b->m_currentLFolderID == 0) || (*(ushort*) b->m_currentLFolderID == 0) ||
-            (Shell32.ShellFolder_BindToObject(psf, (_ITEMIDLIST*) b->m_currentLFolderID, null, Shell32.IID_IShellFolder, (void**) &psfFolder) != 0))
+            if ((list->m_currentLFolderID == 0) || (*(ushort*) list->m_currentLFolderID == 0) ||
+            (Shell32.ShellFolder_BindToObject(psf, (_ITEMIDLIST*) list->m_currentLFolderID, null, Shell32.IID_IShellFolder, (void**) &psfFolder) != 0))
             {	return psf;
             }
             Shell32.ShellFolder_Release(psf);
@@ -17,27 +17,27 @@ partial class Module {
             }
 
             // CFolderList's default keys: Ctrl+X cuts, Ctrl+C copies, Ctrl+V pastes, Delete deletes, F2 renames, Backspace goes up, Enter opens as a double click does
-            public static unsafe void OnDefaultKey(CFolderList* b, int vk)
+            public static unsafe void OnDefaultKey(CFolderList* list, int vk)
             {	int* nm;
 
             if (User32.GetKeyState(0x11 /*VK_CONTROL*/) < 0)
             {	if ((vk == 'X') || (vk == 'C'))
-            {	ExecuteCmdForAllSelected(b, (vk == 'X') ? 0 /*Cut*/ : 1 /*Copy*/);
+            {	ExecuteCmdForAllSelected(list, (vk == 'X') ? 0 /*Cut*/ : 1 /*Copy*/);
             }
             else if (vk == 'V')
-            {	ExecuteCmdForFolder(b, 6 /*Paste*/);
+            {	ExecuteCmdForFolder(list, 6 /*Paste*/);
             }
             }
             else if ((vk == 0x2E /*VK_DELETE*/) || (vk == 0x71 /*VK_F2*/))
-            {	ExecuteCmdForAllSelected(b, (vk == 0x2E) ? 8 /*delete*/ : 7 /*Rename*/);
+            {	ExecuteCmdForAllSelected(list, (vk == 0x2E) ? 8 /*delete*/ : 7 /*Rename*/);
             }
             else if (vk == 8 /*VK_BACK*/)
-            {	GoUp(b);
+            {	GoUp(list);
             }
             else if (vk == 13 /*VK_RETURN*/)
             {	nm = (int*) malloc(16);
-            nm[3] = GetNextItem((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/);
-            OnDblClk(b, (tagNMHDR*) nm, nm);
+            nm[3] = GetNextItem((CListCtrl*) list, -1, 2 /*LVNI_SELECTED*/);
+            OnDblClk(list, (tagNMHDR*) nm, nm);
             free(nm);
             }
             }
@@ -47,18 +47,18 @@ partial class Module {
             static readonly unsafe DropProcedure folderListDrop = OnDrop;
 
             // the relative PIDLs of the selected items in a block from malloc, their number in *pcidl; for deleting (bDelete) BeforeItemDelete is raised for each
-            public static unsafe _ITEMIDLIST** SelectedPidls(CFolderList* b, uint* pcidl, bool bDelete)
+            public static unsafe _ITEMIDLIST** SelectedPidls(CFolderList* list, uint* pcidl, bool bDelete)
             {	_ITEMIDLIST** apidl;
             LVITEMDATA* data;
             int nItem;
 
-            apidl = (_ITEMIDLIST**) malloc((GetSelectedCount((CListCtrl*) b) + 1) * (uint) sizeof(_ITEMIDLIST*));
+            apidl = (_ITEMIDLIST**) malloc((GetSelectedCount((CListCtrl*) list) + 1) * (uint) sizeof(_ITEMIDLIST*));
             *pcidl = 0;
-            for (nItem = GetNextItem((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/); nItem >= 0; nItem = GetNextItem((CListCtrl*) b, nItem, 2))
-            {	data = ItemDataOf(b, nItem);
+            for (nItem = GetNextItem((CListCtrl*) list, -1, 2 /*LVNI_SELECTED*/); nItem >= 0; nItem = GetNextItem((CListCtrl*) list, nItem, 2))
+            {	data = ItemDataOf(list, nItem);
             if ((data != null) && (*(int*) data != 0))
             {	if (bDelete)
-            {	GetFileView(&b->m_thisPointerHolder).FireBeforeItemDeleteInt(nItem);
+            {	GetFileView(&list->m_thisPointerHolder).FireBeforeItemDeleteInt(nItem);
             }
             apidl[(*pcidl)++] = (_ITEMIDLIST*) *(int*) data;
             }
@@ -67,11 +67,11 @@ partial class Module {
             }
 
             // the shell's context menu (riid IID_IContextMenu) or drop target (IID_IDropTarget) of cidl items of the folder, or of the folder itself (cidl 0)
-            public static unsafe void* UIObjectOf(CFolderList* b, IShellFolder* psf, uint cidl, _ITEMIDLIST** apidl, _GUID* riid)
+            public static unsafe void* UIObjectOf(CFolderList* list, IShellFolder* psf, uint cidl, _ITEMIDLIST** apidl, _GUID* riid)
             {	void* pv;
 
-            if (((cidl != 0) ? Shell32.ShellFolder_GetUIObjectOf(psf, (HWND__*) b->m_hWnd, cidl, apidl, riid, null, &pv) :
-            Shell32.ShellFolder_CreateViewObject(psf, (HWND__*) b->m_hWnd, riid, &pv)) != 0)
+            if (((cidl != 0) ? Shell32.ShellFolder_GetUIObjectOf(psf, (HWND__*) list->m_hWnd, cidl, apidl, riid, null, &pv) :
+            Shell32.ShellFolder_CreateViewObject(psf, (HWND__*) list->m_hWnd, riid, &pv)) != 0)
             {	return null;
             }
             return pv;
@@ -79,19 +79,19 @@ partial class Module {
 
             // invokes the verb of cmd in the shell's context menu of cidl items of the current folder (cidl 0: of the current folder);
             // without ShowUIDialogs the shell asks and tells nothing (CMIC_MASK_FLAG_NO_UI); a change on disk is then listed
-            public static unsafe void InvokeVerb(CFolderList* b, uint cidl, _ITEMIDLIST** apidl, int cmd)
+            public static unsafe void InvokeVerb(CFolderList* list, uint cidl, _ITEMIDLIST** apidl, int cmd)
             {	IShellFolder* psf;
             IContextMenu* pcm;
             int* ici;
             int n;
 
-            psf = CurrentShellFolder(b);
-            pcm = (IContextMenu*) UIObjectOf(b, psf, cidl, apidl, Shell32.IID_IContextMenu);
+            psf = CurrentShellFolder(list);
+            pcm = (IContextMenu*) UIObjectOf(list, psf, cidl, apidl, Shell32.IID_IContextMenu);
             if (pcm != null)
             {	ici = (int*) memset(malloc(52), 0, 52);
             ici[0] = 36;
-            ici[1] = b->m_showUIDialogs ? 0 : 0x400 /*CMIC_MASK_FLAG_NO_UI*/;
-            ici[2] = b->m_hWnd;
+            ici[1] = list->m_showUIDialogs ? 0 : 0x400 /*CMIC_MASK_FLAG_NO_UI*/;
+            ici[2] = list->m_hWnd;
             ici[3] = (int) (ici + 9);
             for (n = 0; n < shellVerbs[cmd].Length; n++)
             {	((byte*) (ici + 9))[n] = (byte) shellVerbs[cmd][n];
@@ -102,42 +102,42 @@ partial class Module {
             Shell32.UIObject_Release(pcm);
             }
             Shell32.ShellFolder_Release(psf);
-            if ((b->m_shellNotifyID == 0) && ((cmd == 3) || (cmd >= 6)))
-            {	RefreshView(b);
+            if ((list->m_shellNotifyID == 0) && ((cmd == 3) || (cmd >= 6)))
+            {	RefreshView(list);
             }
             }
 
             // CFolderList::ExecuteCmdForAllSelected: after BeforeShellCommandExecute the command on the selected items (Rename edits the first one's name);
             // 8 deletes them after BeforeItemDelete
-            public static unsafe void ExecuteCmdForAllSelected(CFolderList* b, int cmd)
+            public static unsafe void ExecuteCmdForAllSelected(CFolderList* list, int cmd)
             {	_ITEMIDLIST** apidl;
             uint cidl;
 
-            if ((cmd == 4 /*None*/) || GetFileView(&b->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
+            if ((cmd == 4 /*None*/) || GetFileView(&list->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
             {	return;
             }
             if (cmd == 7 /*Rename*/)
-            {	SendMessageW(b->m_hWnd, 0x1076 /*LVM_EDITLABELW*/, (uint) GetNextItem((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/), 0);
+            {	SendMessageW(list->m_hWnd, 0x1076 /*LVM_EDITLABELW*/, (uint) GetNextItem((CListCtrl*) list, -1, 2 /*LVNI_SELECTED*/), 0);
             return;
             }
-            apidl = SelectedPidls(b, &cidl, cmd == 8);
+            apidl = SelectedPidls(list, &cidl, cmd == 8);
             if (cidl != 0)
-            {	InvokeVerb(b, cidl, apidl, cmd);
+            {	InvokeVerb(list, cidl, apidl, cmd);
             }
             free(apidl);
             }
 
             // CFolderList::ExecuteCmdForFolder: after BeforeShellCommandExecute the command on the current folder (NewFolder makes one there and edits its name)
-            public static unsafe void ExecuteCmdForFolder(CFolderList* b, int cmd)
+            public static unsafe void ExecuteCmdForFolder(CFolderList* list, int cmd)
             {
-            if ((cmd == 4 /*None*/) || GetFileView(&b->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
+            if ((cmd == 4 /*None*/) || GetFileView(&list->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
             {	return;
             }
             if (cmd == 3 /*NewFolder*/)
-            {	CreateNewFolder(b, 1);
+            {	CreateNewFolder(list, 1);
             }
             else
-            {	InvokeVerb(b, 0, null, cmd);
+            {	InvokeVerb(list, 0, null, cmd);
             }
             }
 
@@ -150,42 +150,42 @@ partial class Module {
             }
 
             // CFolderList::AddCustomContextMenuItem: an entry (MenuItemStates) at the end of the context menus; its index, which CustomContextMenuItemSelect tells
-            public static unsafe int AddCustomContextMenuItem(CFolderList* b, ushort* text, int state)
+            public static unsafe int AddCustomContextMenuItem(CFolderList* list, ushort* text, int state)
             {	int n;
 
-            if (b->m_customMenu == 0)
-            {	b->m_customMenu = (int) User32.CreatePopupMenu();
+            if (list->m_customMenu == 0)
+            {	list->m_customMenu = (int) User32.CreatePopupMenu();
             }
-            n = User32.GetMenuItemCount((HMENU__*) b->m_customMenu);
-            User32.InsertMenuW((HMENU__*) b->m_customMenu, 0xFFFFFFFF, 0x400 /*MF_BYPOSITION*/ | (uint) state, (uint) (0x8000 + n), text);
+            n = User32.GetMenuItemCount((HMENU__*) list->m_customMenu);
+            User32.InsertMenuW((HMENU__*) list->m_customMenu, 0xFFFFFFFF, 0x400 /*MF_BYPOSITION*/ | (uint) state, (uint) (0x8000 + n), text);
             return n;
             }
 
             // CFolderList::BuildBackgroundMenu: View (the view styles, the current one checked), Sort By (the columns), Refresh, Paste (when there is something to paste), New Folder
-            public static unsafe void BackgroundMenu(CFolderList* b, HMENU__* hMenu)
+            public static unsafe void BackgroundMenu(CFolderList* list, HMENU__* hMenu)
             {	HMENU__* hSub;
             int n;
 
             hSub = User32.CreatePopupMenu();
             for (n = 0; n < 5; n++)
-            {	AppendMenuEntry(hSub, (n == b->m_viewStyle) ? 8u /*MF_CHECKED*/ : 0, 0x7000 + n, new[] { "Lar&ge Icons", "&Details", "S&mall Icons", "&List", "&Thumbnails" }[n]);
+            {	AppendMenuEntry(hSub, (n == list->m_viewStyle) ? 8u /*MF_CHECKED*/ : 0, 0x7000 + n, new[] { "Lar&ge Icons", "&Details", "S&mall Icons", "&List", "&Thumbnails" }[n]);
             }
             AppendMenuEntry(hMenu, 0x10 /*MF_POPUP*/, (int) hSub, "&View");
             hSub = User32.CreatePopupMenu();
-            for (n = 0; n < *(int*)((int) b + 364); n++)
-            {	AppendMenuEntry(hSub, (n == b->m_sortColumnIndex) ? 8u : 0, 0x7010 + n, new string((char*) *(int*) &ArrayElementAt(&b->m_columns, n)->m_name));
+            for (n = 0; n < *(int*)((int) list + 364); n++)
+            {	AppendMenuEntry(hSub, (n == list->m_sortColumnIndex) ? 8u : 0, 0x7010 + n, new string((char*) *(int*) &ArrayElementAt(&list->m_columns, n)->m_name));
             }
             AppendMenuEntry(hMenu, 0x10, (int) hSub, "Sort &By");
             AppendMenuEntry(hMenu, 0, 0x7100, "R&efresh");
             AppendMenuEntry(hMenu, 0x800 /*MF_SEPARATOR*/, 0, null);
-            AppendMenuEntry(hMenu, (CanPaste(b) != 0) ? 0 : 1u /*MF_GRAYED*/, 0x7101, "&Paste");
+            AppendMenuEntry(hMenu, (CanPaste(list) != 0) ? 0 : 1u /*MF_GRAYED*/, 0x7101, "&Paste");
             AppendMenuEntry(hMenu, 0x800, 0, null);
             AppendMenuEntry(hMenu, 0, 0x7102, "New &Folder");
             }
 
             // CFolderList::OnContextMenu: on an item the shell's menu of the selected items (ShowContextMenus), on the background the folder's (ShowBackgroundMenu),
             // with the custom entries; PopupContextMenu may keep it back; the chosen entry is carried out
-            public static unsafe void OnContextMenu(CFolderList* b, int x, int y)
+            public static unsafe void OnContextMenu(CFolderList* list, int x, int y)
             {	HMENU__* hMenu;
             IShellFolder* psf;
             _ITEMIDLIST** apidl;
@@ -198,110 +198,110 @@ partial class Module {
             hit = (int*) malloc(24);
             hit[0] = x;
             hit[1] = y;
-            ScreenToClient((HWND__*) b->m_hWnd, (tagPOINT*) hit);
-            bBackground = (SendMessageW(b->m_hWnd, 0x1012 /*LVM_HITTEST*/, 0, (int) hit) < 0) ? 1 : 0;
+            ScreenToClient((HWND__*) list->m_hWnd, (tagPOINT*) hit);
+            bBackground = (SendMessageW(list->m_hWnd, 0x1012 /*LVM_HITTEST*/, 0, (int) hit) < 0) ? 1 : 0;
             free(hit);
-            if ((bBackground != 0) ? !b->m_allowBackgroundMenu : !b->m_itemContextMenus)
+            if ((bBackground != 0) ? !list->m_allowBackgroundMenu : !list->m_itemContextMenus)
             {	return;
             }
             hMenu = User32.CreatePopupMenu();
             if (bBackground != 0)
-            {	BackgroundMenu(b, hMenu);
+            {	BackgroundMenu(list, hMenu);
             }
             else
-            {	psf = CurrentShellFolder(b);
-            apidl = SelectedPidls(b, &cidl, false);
-            b->m_contextMenu = (cidl == 0) ? 0 : (int) UIObjectOf(b, psf, cidl, apidl, Shell32.IID_IContextMenu);
-            if (b->m_contextMenu != 0)
-            {	Shell32.ContextMenu_QueryContextMenu((IContextMenu*) b->m_contextMenu, hMenu, 0, 1, 0x7FFF, b->m_allowRenaming ? 0x10u /*CMF_CANRENAME*/ : 0);
+            {	psf = CurrentShellFolder(list);
+            apidl = SelectedPidls(list, &cidl, false);
+            list->m_contextMenu = (cidl == 0) ? 0 : (int) UIObjectOf(list, psf, cidl, apidl, Shell32.IID_IContextMenu);
+            if (list->m_contextMenu != 0)
+            {	Shell32.ContextMenu_QueryContextMenu((IContextMenu*) list->m_contextMenu, hMenu, 0, 1, 0x7FFF, list->m_allowRenaming ? 0x10u /*CMF_CANRENAME*/ : 0);
             }
             free(apidl);
             Shell32.ShellFolder_Release(psf);
             }
-            n = User32.GetMenuItemCount((HMENU__*) b->m_customMenu);
+            n = User32.GetMenuItemCount((HMENU__*) list->m_customMenu);
             for (nCmd = 0; nCmd < n; nCmd++)
             {	hit = (int*) memset(malloc(48 + 520), 0, 48);
             hit[0] = 48;
             hit[1] = 0x43 /*MIIM_STATE | MIIM_ID | MIIM_STRING*/;
             hit[9] = (int) (hit + 12);
             hit[10] = 260;
-            User32.GetMenuItemInfoW((HMENU__*) b->m_customMenu, (uint) nCmd, 1, (tagMENUITEMINFOW*) hit);
+            User32.GetMenuItemInfoW((HMENU__*) list->m_customMenu, (uint) nCmd, 1, (tagMENUITEMINFOW*) hit);
             if ((nCmd == 0) && (User32.GetMenuItemCount(hMenu) > 0))
             {	AppendMenuEntry(hMenu, 0x800, 0, null);
             }
             User32.InsertMenuW(hMenu, 0xFFFFFFFF, 0x400 | (uint) hit[3], (uint) hit[4], (ushort*) (hit + 12));
             free(hit);
             }
-            if ((User32.GetMenuItemCount(hMenu) > 0) && !GetFileView(&b->m_thisPointerHolder).FirePopupContextMenuInt((HMENU*) hMenu, bBackground != 0))
-            {	OnMenuCommand(b, User32.TrackPopupMenu(hMenu, 0x102 /*TPM_RETURNCMD | TPM_RIGHTBUTTON*/, x, y, 0, (HWND__*) b->m_hWnd, null));
+            if ((User32.GetMenuItemCount(hMenu) > 0) && !GetFileView(&list->m_thisPointerHolder).FirePopupContextMenuInt((HMENU*) hMenu, bBackground != 0))
+            {	OnMenuCommand(list, User32.TrackPopupMenu(hMenu, 0x102 /*TPM_RETURNCMD | TPM_RIGHTBUTTON*/, x, y, 0, (HWND__*) list->m_hWnd, null));
             }
-            if (b->m_contextMenu != 0)
-            {	Shell32.UIObject_Release((void*) b->m_contextMenu);
-            b->m_contextMenu = 0;
+            if (list->m_contextMenu != 0)
+            {	Shell32.UIObject_Release((void*) list->m_contextMenu);
+            list->m_contextMenu = 0;
             }
             User32.DestroyMenu(hMenu);
             }
 
             // carries out the context menu's command: a custom entry raises CustomContextMenuItemSelect, the background's set the view style, sort,
             // refresh, paste or make a folder, a shell verb of the ShellCommands is executed for the selected items, any other entry of the shell's is invoked by its offset
-            public static unsafe void OnMenuCommand(CFolderList* b, int nCmd)
+            public static unsafe void OnMenuCommand(CFolderList* list, int nCmd)
             {	ushort* verb;
             int* ici;
             int n;
 
             if (nCmd >= 0x8000)
-            {	GetFileView(&b->m_thisPointerHolder).FireCustomContextMenuItemSelectInt(nCmd - 0x8000);
+            {	GetFileView(&list->m_thisPointerHolder).FireCustomContextMenuItemSelectInt(nCmd - 0x8000);
             }
             else if (nCmd >= 0x7100)
             {	if (nCmd == 0x7100)
-            {	RefreshView(b);
+            {	RefreshView(list);
             }
             else
-            {	ExecuteCmdForFolder(b, (nCmd == 0x7101) ? 6 /*Paste*/ : 3 /*NewFolder*/);
+            {	ExecuteCmdForFolder(list, (nCmd == 0x7101) ? 6 /*Paste*/ : 3 /*NewFolder*/);
             }
             }
             else if (nCmd >= 0x7010)
-            {	SortByColumn(b, null, nCmd - 0x7010, ((nCmd - 0x7010 == b->m_sortColumnIndex) && (b->m_sortDescending == 0)) ? 1 : 0);
+            {	SortByColumn(list, null, nCmd - 0x7010, ((nCmd - 0x7010 == list->m_sortColumnIndex) && (list->m_sortDescending == 0)) ? 1 : 0);
             }
             else if (nCmd >= 0x7000)
-            {	SetViewStyle(b, nCmd - 0x7000);
+            {	SetViewStyle(list, nCmd - 0x7000);
             }
-            else if ((nCmd > 0) && (b->m_contextMenu != 0))
+            else if ((nCmd > 0) && (list->m_contextMenu != 0))
             {	verb = (ushort*) malloc(64);
-            n = (Shell32.ContextMenu_GetCommandString((IContextMenu*) b->m_contextMenu, (uint) (nCmd - 1), 4 /*GCS_VERBW*/, null, (sbyte*) verb, 32) != 0) ? -1 :
+            n = (Shell32.ContextMenu_GetCommandString((IContextMenu*) list->m_contextMenu, (uint) (nCmd - 1), 4 /*GCS_VERBW*/, null, (sbyte*) verb, 32) != 0) ? -1 :
             Array.IndexOf(shellVerbs, new string((char*) verb));
             free(verb);
             if (n >= 0)
-            {	ExecuteCmdForAllSelected(b, n);
+            {	ExecuteCmdForAllSelected(list, n);
             }
-            else if (!GetFileView(&b->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
+            else if (!GetFileView(&list->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
             {	ici = (int*) memset(malloc(36), 0, 36);
             ici[0] = 36;
-            ici[1] = b->m_showUIDialogs ? 0 : 0x400 /*CMIC_MASK_FLAG_NO_UI*/;
-            ici[2] = b->m_hWnd;
+            ici[1] = list->m_showUIDialogs ? 0 : 0x400 /*CMIC_MASK_FLAG_NO_UI*/;
+            ici[2] = list->m_hWnd;
             ici[3] = nCmd - 1 /*lpVerb: the command's offset*/;
             ici[6] = 1 /*SW_SHOWNORMAL*/;
-            Shell32.ContextMenu_InvokeCommand((IContextMenu*) b->m_contextMenu, ici);
+            Shell32.ContextMenu_InvokeCommand((IContextMenu*) list->m_contextMenu, ici);
             free(ici);
             }
             }
             }
 
             // WM_MENUSELECT: ContextMenuHint with the help text of the shell verb the user is on
-            public static unsafe void OnMenuSelect(CFolderList* b, int nCmd)
+            public static unsafe void OnMenuSelect(CFolderList* list, int nCmd)
             {	ushort* hint;
 
-            if ((nCmd > 0) && (nCmd < 0x7000) && (b->m_contextMenu != 0))
+            if ((nCmd > 0) && (nCmd < 0x7000) && (list->m_contextMenu != 0))
             {	hint = (ushort*) memset(malloc(520), 0, 520);
-            Shell32.ContextMenu_GetCommandString((IContextMenu*) b->m_contextMenu, (uint) (nCmd - 1), 5 /*GCS_HELPTEXTW*/, null, (sbyte*) hint, 260);
-            GetFileView(&b->m_thisPointerHolder).FireContextMenuHintInt(hint);
+            Shell32.ContextMenu_GetCommandString((IContextMenu*) list->m_contextMenu, (uint) (nCmd - 1), 5 /*GCS_HELPTEXTW*/, null, (sbyte*) hint, 260);
+            GetFileView(&list->m_thisPointerHolder).FireContextMenuHintInt(hint);
             free(hint);
             }
             }
 
             // CFolderList::OnBeginDrag: with AllowDragDrop the selected items' files go in a COleDataSource (CF_HDROP); FileViewDragStart may change the
             // effects (DragDropSetting) or cancel; after a move away the list is shown again
-            public static unsafe void OnBeginDrag(CFolderList* b)
+            public static unsafe void OnBeginDrag(CFolderList* list)
             {	COleDataSource* src;
             LVITEMDATA* data;
             ushort* files;
@@ -309,15 +309,15 @@ partial class Module {
             uint effects;
             int nItem;
 
-            if (!b->m_allowDragDrop)
+            if (!list->m_allowDragDrop)
             {	return;
             }
-            files = (ushort*) memset(malloc(GetSelectedCount((CListCtrl*) b) * 520 + 22), 0, GetSelectedCount((CListCtrl*) b) * 520 + 22);
+            files = (ushort*) memset(malloc(GetSelectedCount((CListCtrl*) list) * 520 + 22), 0, GetSelectedCount((CListCtrl*) list) * 520 + 22);
             *(int*) files = 20 /*DROPFILES: pFiles*/;
             *(int*)((int) files + 16) = 1 /*fWide*/;
             p = files + 10;
-            for (nItem = GetNextItem((CListCtrl*) b, -1, 2 /*LVNI_SELECTED*/); nItem >= 0; nItem = GetNextItem((CListCtrl*) b, nItem, 2))
-            {	data = ItemDataOf(b, nItem);
+            for (nItem = GetNextItem((CListCtrl*) list, -1, 2 /*LVNI_SELECTED*/); nItem >= 0; nItem = GetNextItem((CListCtrl*) list, nItem, 2))
+            {	data = ItemDataOf(list, nItem);
             if ((data != null) && (SHGetPathFromIDListW((_ITEMIDLIST*) *(int*)((int) data + 4), p) != 0))
             {	p = p + wcslen(p) + 1;
             }
@@ -328,20 +328,20 @@ partial class Module {
             }
             src = Mfc.DataSourceConstruct((COleDataSource*) malloc(48));
             Mfc.CacheGlobalData(src, 15 /*CF_HDROP*/, files, null);
-            effects = (uint) b->m_dragDropSetting;
-            if (!GetFileView(&b->m_thisPointerHolder).FireFileViewDragStart(src, &effects, 1 /*MK_LBUTTON*/ | ((User32.GetKeyState(0x11) < 0) ? 8 : 0)) &&
-            (Mfc.DataSourceDoDragDrop(src, effects, null, null) == 2 /*DROPEFFECT_MOVE*/) && (b->m_shellNotifyID == 0))
-            {	RefreshView(b);
+            effects = (uint) list->m_dragDropSetting;
+            if (!GetFileView(&list->m_thisPointerHolder).FireFileViewDragStart(src, &effects, 1 /*MK_LBUTTON*/ | ((User32.GetKeyState(0x11) < 0) ? 8 : 0)) &&
+            (Mfc.DataSourceDoDragDrop(src, effects, null, null) == 2 /*DROPEFFECT_MOVE*/) && (list->m_shellNotifyID == 0))
+            {	RefreshView(list);
             }
             Mfc.DataSourceDestruct(src);
             free(src);
             }
 
             // CFolderList's drop target (COleDropTarget::Register)
-            public static unsafe void RegisterDropTarget(CFolderList* b)
+            public static unsafe void RegisterDropTarget(CFolderList* list)
             {
-            Mfc.SetDropProcedure(&b->m_dropTarget, folderListDrop);
-            Ole32.RegisterDragDrop((HWND__*) b->m_hWnd, (IDropTarget*) &b->m_dropTarget);
+            Mfc.SetDropProcedure(&list->m_dropTarget, folderListDrop);
+            Ole32.RegisterDragDrop((HWND__*) list->m_hWnd, (IDropTarget*) &list->m_dropTarget);
             }
 
             // CFolderList's COleDropTarget (OnDragEnter 0, OnDragOver 1, OnDragLeave 2, OnDrop 3): the folder item at the point, else the current folder,

@@ -100,7 +100,7 @@ partial class Module {
             }
 
             // CFolderList::OnDblClk: enters a folder (AllowDiveIntoFolders) or opens a file (AllowFileExecution)
-            public static unsafe void OnDblClk(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            public static unsafe void OnDblClk(CFolderList* list, tagNMHDR* pNMHDR, int* pResult)
             {	LVITEMDATA* data;
             _SHFILEINFOW* sfi;
             ushort* path;
@@ -108,25 +108,25 @@ partial class Module {
 
             *pResult = 0;
             nItem = *(int*)((int) pNMHDR + 12);
-            if ((nItem < 0) || GetFileView(&b->m_thisPointerHolder).FireItemDblClickInt(nItem))
+            if ((nItem < 0) || GetFileView(&list->m_thisPointerHolder).FireItemDblClickInt(nItem))
             {	return;
             }
-            data = ItemDataOf(b, nItem);
+            data = ItemDataOf(list, nItem);
             if ((data == null) || (*(int*)((int) data + 4) == 0))
             {	return;
             }
             sfi = (_SHFILEINFOW*) malloc(692);
             *(int*)((int) sfi + 8) = 0x20000000 /*SFGAO_FOLDER*/ | 0x40000000 /*SFGAO_FILESYSTEM*/ | 0x400000 /*SFGAO_STREAM*/;
             SHGetFileInfoW((ushort*) *(int*)((int) data + 4), 0, sfi, 692, 0x800 /*SHGFI_ATTRIBUTES*/ | 0x20000 /*SHGFI_ATTR_SPECIFIED*/ | 0x8 /*SHGFI_PIDL*/);
-            if (IsBrowsableFolder(b, (uint) *(int*)((int) sfi + 8)) != 0)
-            {	if (b->m_allowEntering)
-            {	FillList(b, ConcatPidls(null, (_ITEMIDLIST*) *(int*)((int) data + 4)), 1);
+            if (IsBrowsableFolder(list, (uint) *(int*)((int) sfi + 8)) != 0)
+            {	if (list->m_allowEntering)
+            {	FillList(list, ConcatPidls(null, (_ITEMIDLIST*) *(int*)((int) data + 4)), 1);
             }
             }
-            else if (b->m_allowExecution)
+            else if (list->m_allowExecution)
             {	path = (ushort*) malloc(520);
             if (SHGetPathFromIDListW((_ITEMIDLIST*) *(int*)((int) data + 4), path) != 0)
-            {	ShellExecuteW((HWND__*) b->m_hWnd, null, path, null, null, 1 /*SW_SHOWNORMAL*/);
+            {	ShellExecuteW((HWND__*) list->m_hWnd, null, path, null, null, 1 /*SW_SHOWNORMAL*/);
             }
             free(path);
             }
@@ -134,7 +134,7 @@ partial class Module {
             }
 
             // CFolderList::OnClick: a click on an item's check box checks or unchecks it (ToggleItemCheck); ItemClick
-            public static unsafe void OnClick(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            public static unsafe void OnClick(CFolderList* list, tagNMHDR* pNMHDR, int* pResult)
             {	int* hit;
             int nItem;
 
@@ -143,48 +143,48 @@ partial class Module {
             if (nItem < 0)
             {	return;
             }
-            if (b->m_showItemCheckBoxes)
+            if (list->m_showItemCheckBoxes)
             {	hit = (int*) malloc(24);
             hit[0] = *(int*)((int) pNMHDR + 32);
             hit[1] = *(int*)((int) pNMHDR + 36);
-            SendMessageW(b->m_hWnd, 0x1012 /*LVM_HITTEST*/, 0, (int) hit);
+            SendMessageW(list->m_hWnd, 0x1012 /*LVM_HITTEST*/, 0, (int) hit);
             if ((hit[2] & 8 /*LVHT_ONITEMSTATEICON*/) != 0)
-            {	ToggleItemCheck(b, nItem);
+            {	ToggleItemCheck(list, nItem);
             }
             free(hit);
             }
-            GetFileView(&b->m_thisPointerHolder).FireItemClickInt(nItem);
+            GetFileView(&list->m_thisPointerHolder).FireItemClickInt(nItem);
             }
 
             // CFolderList::OnRClick: ItemRightClick, whose handler may keep the menu back, or BackgroundRightClick
-            public static unsafe void OnRClick(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            public static unsafe void OnRClick(CFolderList* list, tagNMHDR* pNMHDR, int* pResult)
             {	int nItem;
 
             nItem = *(int*)((int) pNMHDR + 12);
-            *pResult = ((nItem >= 0) && GetFileView(&b->m_thisPointerHolder).FireItemRightClickInt(nItem)) ? 1 : 0;
+            *pResult = ((nItem >= 0) && GetFileView(&list->m_thisPointerHolder).FireItemRightClickInt(nItem)) ? 1 : 0;
             if (nItem < 0)
-            {	GetFileView(&b->m_thisPointerHolder).FireBackgroundRightClickInt(*(int*)((int) pNMHDR + 32), *(int*)((int) pNMHDR + 36));
+            {	GetFileView(&list->m_thisPointerHolder).FireBackgroundRightClickInt(*(int*)((int) pNMHDR + 32), *(int*)((int) pNMHDR + 36));
             }
             }
 
             // CFolderList::OnKeyDown: Space checks or unchecks the focused item (ToggleItemCheck); the default keys (DefaultKeyHandling)
-            public static unsafe void OnKeyDown(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            public static unsafe void OnKeyDown(CFolderList* list, tagNMHDR* pNMHDR, int* pResult)
             {	int nItem;
 
             *pResult = 0;
-            if ((*(ushort*)((int) pNMHDR + 12) == 32 /*VK_SPACE*/) && b->m_showItemCheckBoxes)
-            {	nItem = GetNextItem((CListCtrl*) b, -1, 1 /*LVNI_FOCUSED*/);
+            if ((*(ushort*)((int) pNMHDR + 12) == 32 /*VK_SPACE*/) && list->m_showItemCheckBoxes)
+            {	nItem = GetNextItem((CListCtrl*) list, -1, 1 /*LVNI_FOCUSED*/);
             if (nItem >= 0)
-            {	ToggleItemCheck(b, nItem);
+            {	ToggleItemCheck(list, nItem);
             }
             }
-            if (b->m_doDefaultKeyHandling)
-            {	OnDefaultKey(b, *(ushort*)((int) pNMHDR + 12));
+            if (list->m_doDefaultKeyHandling)
+            {	OnDefaultKey(list, *(ushort*)((int) pNMHDR + 12));
             }
             }
 
             // CFolderList::OnGetInfoTip: the tip of the item under the mouse is the one GetInfoTip leaves
-            public static unsafe void OnGetInfoTip(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            public static unsafe void OnGetInfoTip(CFolderList* list, tagNMHDR* pNMHDR, int* pResult)
             {	ATL.CString* tip;
             ushort* pszText;
             int cchTextMax;
@@ -194,7 +194,7 @@ partial class Module {
             pszText = (ushort*) *(int*)((int) pNMHDR + 16);
             cchTextMax = *(int*)((int) pNMHDR + 20);
             tip = LowString(pszText);
-            GetFileView(&b->m_thisPointerHolder).FireGetInfoTip(*(int*)((int) pNMHDR + 24), (ATL.CString*) tip);
+            GetFileView(&list->m_thisPointerHolder).FireGetInfoTip(*(int*)((int) pNMHDR + 24), (ATL.CString*) tip);
             nLength = StringLength(GetStringPointer((ATL.CSimpleString*) tip));
             if (nLength > cchTextMax - 1)
             {	nLength = cchTextMax - 1;
@@ -205,7 +205,7 @@ partial class Module {
             }
 
             // CFolderList::OnDeleteItem: frees the item's LVITEMDATA and its PIDLs
-            public static unsafe void OnDeleteItem(CFolderList* b, tagNMHDR* pNMHDR, int* pResult)
+            public static unsafe void OnDeleteItem(CFolderList* list, tagNMHDR* pNMHDR, int* pResult)
             {	LVITEMDATA* data;
             data = (LVITEMDATA*) *(int*)((int) pNMHDR + 40);
             if (data != null)
@@ -218,50 +218,50 @@ partial class Module {
             }
 
             // CFolderList::OnHeaderRClick: HeaderRightClick with the column under the mouse (or the header's background) and the point in the header
-            public static unsafe void OnHeaderRClick(CFolderList* b, HWND__* hHeader)
+            public static unsafe void OnHeaderRClick(CFolderList* list, HWND__* hHeader)
             {	int* hti;
 
             hti = (int*) malloc(16);
             GetCursorPos((tagPOINT*) hti);
             ScreenToClient(hHeader, (tagPOINT*) hti);
             SendMessageW(hHeader, 0x1206 /*HDM_HITTEST*/, 0, (int) hti);
-            GetFileView(&b->m_thisPointerHolder).FireHeaderRightClick((hti[3] < 0) ? 1 /*Background*/ : 0 /*Column*/, hti[3], hti[0], hti[1]);
+            GetFileView(&list->m_thisPointerHolder).FireHeaderRightClick((hti[3] < 0) ? 1 /*Background*/ : 0 /*Column*/, hti[3], hti[0], hti[1]);
             free(hti);
             }
 
             // CFolderList::OnEndLabelEdit: AfterLabelEdit may refuse the new name; else the item is renamed in its folder (SetNameOf) and keeps it (nonzero);
             // with AutoUpdate the shell's notification lists the folder again, else the item takes its new PIDLs
-            public static unsafe int OnEndLabelEdit(CFolderList* b, int nItem, ushort* pszText)
+            public static unsafe int OnEndLabelEdit(CFolderList* list, int nItem, ushort* pszText)
             {	IShellFolder* psf;
             LVITEMDATA* data;
             _ITEMIDLIST* lpiNew;
             int result;
 
-            if (GetFileView(&b->m_thisPointerHolder).FireAfterLabelEditInt(pszText, nItem) || (pszText == null) || ((data = ItemDataOf(b, nItem)) == null))
-            {	return EndEdit(b, 0);
+            if (GetFileView(&list->m_thisPointerHolder).FireAfterLabelEditInt(pszText, nItem) || (pszText == null) || ((data = ItemDataOf(list, nItem)) == null))
+            {	return EndEdit(list, 0);
             }
-            psf = CurrentShellFolder(b);
-            result = (Shell32.ShellFolder_SetNameOf(psf, (HWND__*) (b->m_showUIDialogs ? b->m_hWnd : 0), (_ITEMIDLIST*) *(int*) data, pszText, 1 /*SHGDN_INFOLDER*/, &lpiNew) == 0) ? 1 : 0;
-            if ((result != 0) && (b->m_shellNotifyID == 0))
+            psf = CurrentShellFolder(list);
+            result = (Shell32.ShellFolder_SetNameOf(psf, (HWND__*) (list->m_showUIDialogs ? list->m_hWnd : 0), (_ITEMIDLIST*) *(int*) data, pszText, 1 /*SHGDN_INFOLDER*/, &lpiNew) == 0) ? 1 : 0;
+            if ((result != 0) && (list->m_shellNotifyID == 0))
             {	free((void*) *(int*) data);
             free((void*) *(int*)((int) data + 4));
             *(int*) data = (int) lpiNew;
-            *(int*)((int) data + 4) = (int) ConcatPidls((_ITEMIDLIST*) b->m_currentLFolderID, lpiNew);
+            *(int*)((int) data + 4) = (int) ConcatPidls((_ITEMIDLIST*) list->m_currentLFolderID, lpiNew);
             }
             else
             {	free(lpiNew);
             }
             Shell32.ShellFolder_Release(psf);
-            return EndEdit(b, result);
+            return EndEdit(list, result);
             }
 
             // the end of a name's edit: a shell change that came during it lists the folder again once the list has ended the edit; result passed on
-            public static unsafe int EndEdit(CFolderList* b, int result)
+            public static unsafe int EndEdit(CFolderList* list, int result)
             {
-            b->m_labelEditing = 0;
-            if (b->m_refreshPending != 0)
-            {	b->m_refreshPending = 0;
-            User32.PostMessageW((HWND__*) b->m_hWnd, 0x0465, 0, 0);
+            list->m_labelEditing = 0;
+            if (list->m_refreshPending != 0)
+            {	list->m_refreshPending = 0;
+            User32.PostMessageW((HWND__*) list->m_hWnd, 0x0465, 0, 0);
             }
             return result;
             }

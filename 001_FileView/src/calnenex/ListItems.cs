@@ -17,7 +17,7 @@ partial class Module {
             }
 
             // the item's text in a column (subItem, -1: none), in a buffer the next call reuses
-            public static unsafe ushort* ItemText(CListItem* b, int subItem)
+            public static unsafe ushort* ItemText(CListItem* item, int subItem)
             {	tagLVITEMW* lvi;
 
             if (itemText == null)
@@ -25,24 +25,24 @@ partial class Module {
             }
             *itemText = 0;
             if (subItem >= 0)
-            {	lvi = ItemStruct(ListItemGetIndex(b), 1 /*LVIF_TEXT*/, subItem);
+            {	lvi = ItemStruct(ListItemGetIndex(item), 1 /*LVIF_TEXT*/, subItem);
             *(int*)((int) lvi + 20) = (int) itemText;
             *(int*)((int) lvi + 24) = 1024;
-            SendMessageW((HWND__*) *(int*)(*(int*) b + 28), 0x1073 /*LVM_GETITEMTEXTW*/, (uint) ListItemGetIndex(b), (int) lvi);
+            SendMessageW((HWND__*) *(int*)(*(int*) item + 28), 0x1073 /*LVM_GETITEMTEXTW*/, (uint) ListItemGetIndex(item), (int) lvi);
             free(lvi);
             }
             return itemText;
             }
 
             // the item's SHFILEINFOW for flags, dwAttributes (at 8) preset to attribs; all zero for an item without a PIDL; the caller frees it
-            public static unsafe _SHFILEINFOW* ItemFileInfo(CListItem* b, uint flags, uint attribs)
+            public static unsafe _SHFILEINFOW* ItemFileInfo(CListItem* item, uint flags, uint attribs)
             {	LVITEMDATA* data;
             _SHFILEINFOW* sfi;
 
             sfi = (_SHFILEINFOW*) malloc(692);
             memset(sfi, 0, 692);
             *(uint*)((int) sfi + 8) = attribs;
-            data = ItemDataOf((CFolderList*) *(int*) b, ListItemGetIndex(b));
+            data = ItemDataOf((CFolderList*) *(int*) item, ListItemGetIndex(item));
             if ((data == null) || (*(int*)((int) data + 4) == 0) ||
             (SHGetFileInfoW((ushort*) *(int*)((int) data + 4), 0, sfi, 692, flags | 0x8 /*SHGFI_PIDL*/) == 0))
             {	memset(sfi, 0, 692);
@@ -51,9 +51,9 @@ partial class Module {
             }
 
             // an item to insert (its LVITEMW) gets an unchecked box while check boxes are shown
-            public static unsafe void CheckBoxState(CFolderList* b, tagLVITEMW* lvi)
+            public static unsafe void CheckBoxState(CFolderList* list, tagLVITEMW* lvi)
             {
-            if (b->m_showItemCheckBoxes)
+            if (list->m_showItemCheckBoxes)
             {	*(int*) lvi |= 8 /*LVIF_STATE*/;
             *(int*)((int) lvi + 12) = 0x1000 /*INDEXTOSTATEIMAGEMASK(1)*/;
             *(int*)((int) lvi + 16) = 0xF000 /*LVIS_STATEIMAGEMASK*/;
