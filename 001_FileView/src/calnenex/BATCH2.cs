@@ -2958,8 +2958,8 @@ partial class Module {
             public static unsafe ushort* PrepareWrite(ATL.CSimpleString* str, int nLength)
             {	ATL.CStringData* psd;
             psd = (ATL.CStringData*) (*(System.Int32*)((System.Int32) str) - 16);
-            if (((1 - *(System.Int32*)((System.Int32) (System.Int32) psd + 12)) |
-            (*(System.Int32*)((System.Int32) (System.Int32) psd + 8) - nLength)) < 0)
+            if (((1 - *(System.Int32*)((System.Int32) psd + 12)) |
+            (*(System.Int32*)((System.Int32) psd + 8) - nLength)) < 0)
             {	PrepareWrite2(str, nLength);
             }
             return (ushort*) *(System.Int32*)((System.Int32) str);
@@ -2972,13 +2972,13 @@ partial class Module {
             int t9;
 
             pOldData = (ATL.CStringData*) (*(System.Int32*)((System.Int32) str) - 16);
-            nLen = *(System.Int32*)((System.Int32) (System.Int32) pOldData + 4);
+            nLen = *(System.Int32*)((System.Int32) pOldData + 4);
             if (nLen > nLength)
             {
             nLength = nLen;
             }
-            if (*(System.Int32*)((System.Int32) (System.Int32) pOldData + 12) <= 1)
-            {	t9 = *(System.Int32*)((System.Int32) (System.Int32) pOldData + 8);
+            if (*(System.Int32*)((System.Int32) pOldData + 12) <= 1)
+            {	t9 = *(System.Int32*)((System.Int32) pOldData + 8);
             if (t9 < nLength)
             {
             nNewLength = t9;
@@ -3031,7 +3031,7 @@ partial class Module {
             {	ATL.CStringData* pSrcData;
             pSrcData = (ATL.CStringData*) (*(System.Int32*)((System.Int32) strSrc) - 16);
             *(System.Int32*)((System.Int32) str) =
-            (System.Int32) ((System.Int32) (System.Int32) CloneData(pSrcData) + 16);
+            ((System.Int32) CloneData(pSrcData) + 16);
             return str;
             }
 
@@ -3046,7 +3046,7 @@ partial class Module {
             {	bool result;
             result = false;
             if (pv != null)
-            {	if (((System.Int32) (System.Int32) pv & -65536) == 0)
+            {	if (((System.Int32) pv & -65536) == 0)
             {
             LoadString(str, (uint) (System.UInt16) (System.Int32) pv);
             result = true;
@@ -3068,7 +3068,7 @@ partial class Module {
             public static unsafe ATL.ATLSTRINGRESOURCEIMAGE* GetStringResourceImage(HINSTANCE__* hInstance,
             uint id)
             {	HRSRC__* hrsrc;
-            hrsrc = FindResourceW(hInstance, (ushort*) (System.UInt16) (((uint) id >> 4) + 1),
+            hrsrc = FindResourceW(hInstance, (ushort*) (System.UInt16) ((id >> 4) + 1),
             (ushort*) 6);
             if (hrsrc == null)
             {
@@ -3128,20 +3128,18 @@ partial class Module {
 
             public static unsafe void FileAboutDoDataExchange(CFileAbout* dialog, CDataExchange* pDX)
             {
-            DDX_Text(pDX, 242, (ATL.CString*) (CFileAbout* )
-            ((System.Int32) (System.Int32) dialog + 464));
-            DDX_Text(pDX, 243, (ATL.CString*) (CFileAbout* )
-            ((System.Int32) (System.Int32) dialog + 468));
+            DDX_Text(pDX, 242, (ATL.CString*) ((System.Int32) dialog + 464));
+            DDX_Text(pDX, 243, (ATL.CString*) ((System.Int32) dialog + 468));
             }
 
             public static unsafe void EnableWnd(CWnd* wnd)
             {
-            EnableWindow((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) wnd + 28), 1);
+            EnableWindow((HWND__*) *(System.Int32*)((System.Int32) wnd + 28), 1);
             }
 
             public static unsafe void DisableWnd(CWnd* wnd)
             {
-            EnableWindow((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) wnd + 28), 0);
+            EnableWindow((HWND__*) *(System.Int32*)((System.Int32) wnd + 28), 0);
             }
 
             public static unsafe void WndDoDataExchange(CWnd* wnd, CDataExchange* pDX)
@@ -3163,8 +3161,8 @@ partial class Module {
             {
             if ((attribs & 4194304) != 0)
             if ((attribs & 1073741824) != 0)
-            if (*(System.Int32*)((System.Int32) (System.Int32) list + 120) >= 393216)
-            {	if (*(System.Int32*)((System.Int32) (System.Int32) list + 640) == 0)
+            if (*(System.Int32*)((System.Int32) list + 120) >= 393216)
+            {	if (*(System.Int32*)((System.Int32) list + 640) == 0)
             {
             result = 0;
             }
@@ -3182,43 +3180,43 @@ partial class Module {
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             public static unsafe LVITEMDATA* ConstructItemData(LVITEMDATA* data)
             {
-            InitRoot((ObjectRoot*) (LVITEMDATA* )((System.Int32) (System.Int32) data + 8));
+            InitRoot((ObjectRoot*) ((System.Int32) data + 8));
             return data;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             public static unsafe CustomColInfo* ConstructCustomColInfo(CustomColInfo* col)
             {
-            ConstructString((ATL.CString*) (CustomColInfo* )((System.Int32) (System.Int32) col + 24));
+            ConstructString((ATL.CString*) ((System.Int32) col + 24));
             return col;
             }
 
             public static unsafe void DestroyCustomColInfo(CustomColInfo* col)
             {
-            ReleaseString((ATL.CString*) (CustomColInfo* )((System.Int32) (System.Int32) col + 24));
+            ReleaseString((ATL.CString*) ((System.Int32) col + 24));
             }
 
             public static unsafe void ShowStartingFolder(CFolderList* list)
             {	_ITEMIDLIST* lpiViewItem;
             int t15;
-            t15 = *(System.Int32*)((System.Int32) (System.Int32) list + 336);
+            t15 = *(System.Int32*)((System.Int32) list + 336);
             if (((uint) t15 != 0) &&
-            (*(System.SByte*)((System.Int32) (System.Int32) list + 188) == 0))
+            (*(System.SByte*)((System.Int32) list + 188) == 0))
             {
             lpiViewItem = ConcatPidls(null, (_ITEMIDLIST*) t15);
             }
             else
             {
-            lpiViewItem = ConcatPidls(null, (_ITEMIDLIST*) *(System.Int32*)((System.Int32) (System.Int32) list
+            lpiViewItem = ConcatPidls(null, (_ITEMIDLIST*) *(System.Int32*)((System.Int32) list
             + 340));
             }
             FillList(list, lpiViewItem, 1);
-            *(System.SByte*)((System.Int32) (System.Int32) list + 188) = 1;
+            *(System.SByte*)((System.Int32) list + 188) = 1;
             }
 
             public static unsafe void DestroyItemData(LVITEMDATA* data)
             {
-            FreeRoot((ObjectRoot*) (LVITEMDATA* )((System.Int32) (System.Int32) data + 8));
+            FreeRoot((ObjectRoot*) ((System.Int32) data + 8));
             }
 
             public static unsafe void ResetToDesktop(CFolderList* list)
@@ -3229,15 +3227,15 @@ partial class Module {
 
             public static unsafe void OnItemChanging(CFolderList* list, tagNMHDR* pNMHDR, int* pResult)
             {
-            if ((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 28) & 8) == 0)
+            if ((*(System.Int32*)((System.Int32) pNMHDR + 28) & 8) == 0)
             {
             return;
             }
-            if (((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 24) ^
-            *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 20)) & 2) != 0)
+            if (((*(System.Int32*)((System.Int32) pNMHDR + 24) ^
+            *(System.Int32*)((System.Int32) pNMHDR + 20)) & 2) != 0)
             {	*pResult =
-            ((GetFileView((FileViewRoot* )((System.Int32) (System.Int32) list + 80)).
-            FireBeforeSelectionChangeInt(*(System.Int32*)((System.Int32) (System.Int32)
+            ((GetFileView((FileViewRoot* )((System.Int32) list + 80)).
+            FireBeforeSelectionChangeInt(*(System.Int32*)((System.Int32)
             pNMHDR + 12))) ? 1 : 0);
             }
             return;
@@ -3250,21 +3248,21 @@ partial class Module {
 
             public static unsafe void OnColumnClick(CFolderList* list, tagNMHDR* pNMHDR, int* pResult)
             {
-            if (*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16) ==
-            *(System.Int32*)((System.Int32) (System.Int32) list + 148))
-            {	*(System.Int32*)((System.Int32) (System.Int32) list + 144) =
-            ((*(System.Int32*)((System.Int32) (System.Int32) list + 144) == 0 ? 1 : 0));
+            if (*(System.Int32*)((System.Int32) pNMHDR + 16) ==
+            *(System.Int32*)((System.Int32) list + 148))
+            {	*(System.Int32*)((System.Int32) list + 144) =
+            ((*(System.Int32*)((System.Int32) list + 144) == 0 ? 1 : 0));
             }
             else
             {
-            *(System.Int32*)((System.Int32) (System.Int32) list + 144) = 0;
+            *(System.Int32*)((System.Int32) list + 144) = 0;
             }
-            *(System.Int32*)((System.Int32) (System.Int32) list + 148) =
-            (System.Int32) (*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16));
-            AssignSimpleString((ATL.CSimpleString*) (CFolderList* )((System.Int32) (System.Int32) list + 704),
-            (ATL.CSimpleString*) (*(System.Int32*)((System.Int32) (System.Int32) list + 360) +
-            *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 16) * 40 + 24));
-            if (*(System.Int32*)((System.Int32) (System.Int32) list + 696) != 0)
+            *(System.Int32*)((System.Int32) list + 148) =
+            (*(System.Int32*)((System.Int32) pNMHDR + 16));
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) list + 704),
+            (ATL.CSimpleString*) (*(System.Int32*)((System.Int32) list + 360) +
+            *(System.Int32*)((System.Int32) pNMHDR + 16) * 40 + 24));
+            if (*(System.Int32*)((System.Int32) list + 696) != 0)
             {	RefreshView(list);
             }
             else
@@ -3276,11 +3274,11 @@ partial class Module {
 
             public static unsafe void ToggleItemCheck(CFolderList* list, int item)
             {	int t21;
-            t21 = (int) ((uint) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list +
+            t21 = (int) ((uint) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list +
             28), 4140, (System.UInt32) item,
             61440) >> 12);
             if ((t21 != 0) &&
-            !GetFileView((FileViewRoot* )((System.Int32) (System.Int32) list + 80)).FireItemCheckInt(item))
+            !GetFileView((FileViewRoot* )((System.Int32) list + 80)).FireItemCheckInt(item))
             {	if (t21 == 2)
             {
             SetItemState((CListCtrl*) list, item, 1u << 12, 61440);
@@ -3295,13 +3293,13 @@ partial class Module {
 
             public static unsafe void OnItemChanged(CFolderList* list, tagNMHDR* pNMHDR, int* pResult)
             {
-            if ((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 28) & 8) !=
+            if ((*(System.Int32*)((System.Int32) pNMHDR + 28) & 8) !=
             0)
-            {	if (((*(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 24) ^
-            *(System.Int32*)((System.Int32) (System.Int32) pNMHDR + 20)) & 2) != 0)
+            {	if (((*(System.Int32*)((System.Int32) pNMHDR + 24) ^
+            *(System.Int32*)((System.Int32) pNMHDR + 20)) & 2) != 0)
             {
-            GetFileView((FileViewRoot* )((System.Int32) (System.Int32) list + 80)).
-            FireAfterSelectionChangeInt(*(System.Int32*)((System.Int32) (System.Int32)
+            GetFileView((FileViewRoot* )((System.Int32) list + 80)).
+            FireAfterSelectionChangeInt(*(System.Int32*)((System.Int32)
             pNMHDR + 12));
             }
             }
@@ -3320,7 +3318,7 @@ partial class Module {
             HBITMAP__* hbMinus;
 
             crReplace = GetSysColor(15);
-            hbPlus = LoadBitmapW((HINSTANCE__*) *(System.Int32*)((System.Int32) (System.Int32)
+            hbPlus = LoadBitmapW((HINSTANCE__*) *(System.Int32*)((System.Int32)
             AfxGetModuleState() + 8), (ushort*) 213);
             dcWnd = DCGetSafeHdc(WndGetDC((CWnd*) list));
             dcEdit = CreateCompatibleDC(dcWnd);
@@ -3336,9 +3334,9 @@ partial class Module {
             nCol = nCol + 1;
             }
             while (nCol <= 15);
-            *(System.Int32*)((System.Int32) (System.Int32) list + 92) =
+            *(System.Int32*)((System.Int32) list + 92) =
             (int) SelectObject(dcEdit, hbSaved);
-            hbMinus = LoadBitmapW((HINSTANCE__*) *(System.Int32*)((System.Int32) (System.Int32)
+            hbMinus = LoadBitmapW((HINSTANCE__*) *(System.Int32*)((System.Int32)
             AfxGetModuleState() + 8), (ushort*) 214);
             SelectObject(dcEdit, hbMinus);
             nCol = 0;
@@ -3352,10 +3350,10 @@ partial class Module {
             nCol = nCol + 1;
             }
             while (nCol <= 15);
-            *(System.Int32*)((System.Int32) (System.Int32) list + 96) =
+            *(System.Int32*)((System.Int32) list + 96) =
             (int) SelectObject(dcEdit, hbSaved);
             DeleteDC(dcEdit);
-            ReleaseDC((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28), dcWnd);
+            ReleaseDC((HWND__*) *(System.Int32*)((System.Int32) list + 28), dcWnd);
             return;
             }
 
@@ -3365,9 +3363,9 @@ partial class Module {
             int nOldStyle;
             int nViewStyle;
 
-            nOldStyle = *(System.Int32*)((System.Int32) (System.Int32) list + 328);
+            nOldStyle = *(System.Int32*)((System.Int32) list + 328);
             if (nOldStyle != style)
-            {	if (*(System.Int32*)((System.Int32) (System.Int32) list + 28) != 0)
+            {	if (*(System.Int32*)((System.Int32) list + 28) != 0)
             {	if (style != 4)
             {	nViewStyle = style;
             }
@@ -3375,7 +3373,7 @@ partial class Module {
             {	nViewStyle = 0;
             }
             WndModifyStyle((CWnd*) list, 3, (uint) (nViewStyle & 3), 0);
-            if ((uint) *(System.Int32*)((System.Int32) (System.Int32) list + 700) >=
+            if ((uint) *(System.Int32*)((System.Int32) list + 700) >=
             393216)
             {	if (style == 2)
             {	nRemove = 256;
@@ -3391,19 +3389,19 @@ partial class Module {
             }
             WndModifyStyle((CWnd*) list, (uint) nRemove, (uint) nAdd, 0);
             }
-            *(System.Int32*)((System.Int32) (System.Int32) list + 148) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) list + 144) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) list + 328) = style;
+            *(System.Int32*)((System.Int32) list + 148) = 0;
+            *(System.Int32*)((System.Int32) list + 144) = 0;
+            *(System.Int32*)((System.Int32) list + 328) = style;
             if ((nOldStyle == 4) || (style == 4))
             {	SetImageLists(list);
             ImageList_SetImageCount(
-            (_IMAGELIST*) *(System.Int32*)((System.Int32) (System.Int32) list + 444), 3);
-            *(System.Int32*)((System.Int32) (System.Int32) list + 708) = 2;
-            MapPtrToPtrRemoveAll((CMapPtrToPtr* )((System.Int32) (System.Int32) list + 448));
+            (_IMAGELIST*) *(System.Int32*)((System.Int32) list + 444), 3);
+            *(System.Int32*)((System.Int32) list + 708) = 2;
+            MapPtrToPtrRemoveAll((CMapPtrToPtr* )((System.Int32) list + 448));
             }
             RefreshView(list);
             }
-            *(System.Int32*)((System.Int32) (System.Int32) list + 328) = style;
+            *(System.Int32*)((System.Int32) list + 328) = style;
             }
             return;
             }
@@ -3411,7 +3409,7 @@ partial class Module {
             public static unsafe int GetColumnCount(CFolderList* list)
             {	CHeaderCtrl* pHeader;
             int result;
-            if (*(System.Int32*)((System.Int32) (System.Int32) list + 328) != 1)
+            if (*(System.Int32*)((System.Int32) list + 328) != 1)
             {	result = 0;
             return result;
             }
@@ -3427,7 +3425,7 @@ partial class Module {
             {	int nItemCount;
             int nIndex;
 
-            if (*(System.SByte*)((System.Int32) (System.Int32) list + 308) == 0)
+            if (*(System.SByte*)((System.Int32) list + 308) == 0)
             {	return;
             }
             nItemCount = GetItemCount((CListCtrl*) list);
@@ -3454,8 +3452,8 @@ partial class Module {
 
             public static unsafe void SetBorderStyle(CFolderList* list, short nNewValue)
             {
-            *(System.Int16*)((System.Int32) (System.Int32) list + 152) = nNewValue;
-            if (*(System.Int32*)((System.Int32) (System.Int32) list + 28) != 0)
+            *(System.Int16*)((System.Int32) list + 152) = nNewValue;
+            if (*(System.Int32*)((System.Int32) list + 28) != 0)
             {	WndModifyStyle((CWnd*) list, (uint) (nNewValue == 1 ? 0 : 8388608),
             (uint) (nNewValue != 1 ? 0 : 8388608), 0);
             WndModifyStyleEx((CWnd*) list, (uint) (nNewValue == 2 ? 0 : 512), (uint) (nNewValue != 2 ? 0 : 512), 0);
@@ -3465,12 +3463,12 @@ partial class Module {
             }
 
             public static unsafe void SetHeaderSortArrowImageStyle(CFolderList* list, int nNewValue)
-            {	if (*(System.Int32*)((System.Int32) (System.Int32) list + 88) !=
-            (System.Int32) nNewValue)
-            {	*(System.Int32*)((System.Int32) (System.Int32) list + 88) =
-            (System.Int32) nNewValue;
-            if ((*(System.Int32*)((System.Int32) (System.Int32) list + 328) == 1) &&
-            (*(System.Int32*)((System.Int32) (System.Int32) list + 28) != 0))
+            {	if (*(System.Int32*)((System.Int32) list + 88) !=
+            nNewValue)
+            {	*(System.Int32*)((System.Int32) list + 88) =
+            nNewValue;
+            if ((*(System.Int32*)((System.Int32) list + 328) == 1) &&
+            (*(System.Int32*)((System.Int32) list + 28) != 0))
             {
             SetHeaderSortArrow(list);
             }
@@ -3482,8 +3480,8 @@ partial class Module {
             {	__POSITION** pos;
             int result;
             pos = (__POSITION* *)
-            ((System.Int32) (System.Int32) list + 112);
-            if (*(System.Int32*)((System.Int32) (System.Int32) pos) == 0)
+            ((System.Int32) list + 112);
+            if (*(System.Int32*)((System.Int32) pos) == 0)
             {	result = -1;
             return result;
             }
@@ -3496,8 +3494,8 @@ partial class Module {
 
             tmpPos = GetFirstSelectedItemPosition((CListCtrl*) list);
             newPos = (__POSITION* *)
-            ((System.Int32) (System.Int32) list + 112);
-            *(System.Int32*)((System.Int32) (System.Int32) newPos) = (System.Int32) tmpPos;
+            ((System.Int32) list + 112);
+            *(System.Int32*)((System.Int32) newPos) = (System.Int32) tmpPos;
             if (tmpPos == null)
             {	return -1;
             }
@@ -3506,14 +3504,14 @@ partial class Module {
 
             public static unsafe void SetImageLists(CFolderList* list)
             {
-            if (*(System.Int32*)((System.Int32) (System.Int32) list + 328) == 4)
+            if (*(System.Int32*)((System.Int32) list + 328) == 4)
             {	SetImageList((CListCtrl*) list, (CImageList* )
-            ((System.Int32) (System.Int32) list + 440), 0);
+            ((System.Int32) list + 440), 0);
             }
             else
             {	SetImageList((CListCtrl*) list, (CImageList* )
-            ((System.Int32) (System.Int32) list + 476), 1);
-            SetImageList((CListCtrl*) list, (CImageList* ) ((System.Int32) (System.Int32) list + 484),
+            ((System.Int32) list + 476), 1);
+            SetImageList((CListCtrl*) list, (CImageList* ) ((System.Int32) list + 484),
             0);
             }
             return;
@@ -3525,12 +3523,12 @@ partial class Module {
             int nIndex1;
             int t19;
 
-            t19 = *(System.Int32*)((System.Int32) (System.Int32) list + 364);
+            t19 = *(System.Int32*)((System.Int32) list + 364);
             nIndex1 = 0;
             if (0 < t19)
             {	n2 = 0;
             do {	if (memcmp(
-            (void*) (*(System.Int32*)((System.Int32) (System.Int32) list + 360)
+            (void*) (*(System.Int32*)((System.Int32) list + 360)
             + n2), scid, 20) == 0)
             {	return (uint) nIndex1;
             }
@@ -3543,10 +3541,10 @@ partial class Module {
             }
 
             public static unsafe void SetEnableGroupView(CFolderList* list, int enable)
-            {	if (*(System.Int32*)((System.Int32) (System.Int32) list + 692) !=
-            (System.Int32) enable)
-            {	*(System.Int32*)((System.Int32) (System.Int32) list + 692) = enable;
-            if (*(System.Int32*)((System.Int32) (System.Int32) list + 28) != 0)
+            {	if (*(System.Int32*)((System.Int32) list + 692) !=
+            enable)
+            {	*(System.Int32*)((System.Int32) list + 692) = enable;
+            if (*(System.Int32*)((System.Int32) list + 28) != 0)
             {	RefreshView(list);
             }
             }
@@ -3556,7 +3554,7 @@ partial class Module {
             public static unsafe int CanPaste(CFolderList* list)
             {	int result;
             if (IsClipboardFormatAvailable(
-            (uint) *(System.Int32*)((System.Int32) (System.Int32) list + 192)) == 0)
+            (uint) *(System.Int32*)((System.Int32) list + 192)) == 0)
             {	if (IsClipboardFormatAvailable(15) == 0)
             {	result = 0;
             }
@@ -3572,16 +3570,16 @@ partial class Module {
 
             public static unsafe void SetThumbnailSize(CFolderList* list, int cx, int cy)
             {
-            *(System.Int32*)((System.Int32) (System.Int32) list + 712) = (System.Int32) cx;
-            *(System.Int32*)((System.Int32) (System.Int32) list + 716) = (System.Int32) cy;
-            if (*(System.Int32*)((System.Int32) (System.Int32) list + 28) != 0)
+            *(System.Int32*)((System.Int32) list + 712) = cx;
+            *(System.Int32*)((System.Int32) list + 716) = cy;
+            if (*(System.Int32*)((System.Int32) list + 28) != 0)
             {	CImageList* il;
-            il = (CImageList* ) ((System.Int32) (System.Int32) list + 440);
+            il = (CImageList* ) ((System.Int32) list + 440);
             ImageListDeleteImageList(il);
-            ImageListCreate(il, *(System.Int32*)((System.Int32) (System.Int32) list + 712),
-            *(System.Int32*)((System.Int32) (System.Int32) list + 716), 25, 0, 5);
-            ImageList_SetBkColor((_IMAGELIST*) *(System.Int32*)((System.Int32) (System.Int32) list +
-            444), (uint) *(System.Int32*)((System.Int32) (System.Int32) list + 100));
+            ImageListCreate(il, *(System.Int32*)((System.Int32) list + 712),
+            *(System.Int32*)((System.Int32) list + 716), 25, 0, 5);
+            ImageList_SetBkColor((_IMAGELIST*) *(System.Int32*)((System.Int32) list +
+            444), (uint) *(System.Int32*)((System.Int32) list + 100));
             InitThumbnailImageList(list);
             }
             return;
@@ -3612,12 +3610,12 @@ partial class Module {
             else
             {	pchLast = null;
             }
-            psz = (ushort* )((System.Int32) (System.Int32) psz + 2);
+            psz = (ushort* )((System.Int32) psz + 2);
             }
             while (*psz != 0);
             if ((int) pchLast != 0)
             {	Truncate((ATL.CSimpleString*) str,
-            (int) (System.Int32) pchLast - *(System.Int32*)((System.Int32) str) >> 1);
+            (System.Int32) pchLast - *(System.Int32*)((System.Int32) str) >> 1);
             }
             }
             return str;
@@ -3713,23 +3711,23 @@ partial class Module {
 
             public static unsafe void ArraySetAtGrow(CustomColInfoArray* array, int nIndex, CustomColInfo* newElement)
             {
-            if (nIndex >= *(System.Int32*)((System.Int32) (System.Int32) array + 8))
+            if (nIndex >= *(System.Int32*)((System.Int32) array + 8))
             {	ArraySetSize(array, nIndex + 1, -1);
             }
-            AssignCustomColInfo((CustomColInfo*) (nIndex * 40 + *(System.Int32*)((System.Int32) (System.Int32) array + 4)),
+            AssignCustomColInfo((CustomColInfo*) (nIndex * 40 + *(System.Int32*)((System.Int32) array + 4)),
             newElement);
             }
 
             public static unsafe int ArrayAdd(CustomColInfoArray* array, CustomColInfo* newElement)
             {	int nIndex;
-            nIndex = *(System.Int32*)((System.Int32) (System.Int32) array + 8);
+            nIndex = *(System.Int32*)((System.Int32) array + 8);
             ArraySetAtGrow(array, nIndex, newElement);
             return nIndex;
             }
 
             public static unsafe CustomColInfo* ArrayElementAt(CustomColInfoArray* array, int nIndex)
             {
-            return (CustomColInfo*) (nIndex * 40 + *(System.Int32*)((System.Int32) (System.Int32) array + 4));
+            return (CustomColInfo*) (nIndex * 40 + *(System.Int32*)((System.Int32) array + 4));
             }
 
             public static unsafe void ArrayRemoveAt(CustomColInfoArray* array, int nIndex, int nCount)
@@ -3738,91 +3736,91 @@ partial class Module {
             int n12;
             int t13;
 
-            n10 = *(System.Int32*)((System.Int32) (System.Int32) array + 8) - nIndex -
+            n10 = *(System.Int32*)((System.Int32) array + 8) - nIndex -
             nCount;
             if (0 < nCount)
             {	n12 = nIndex * 40;
             nMoveCount = (uint) nCount;
-            do {	DestroyCustomColInfo((CustomColInfo*) (n12 + *(System.Int32*)((System.Int32) (System.Int32) array + 4)));
+            do {	DestroyCustomColInfo((CustomColInfo*) (n12 + *(System.Int32*)((System.Int32) array + 4)));
             n12 = n12 + 40;
             nMoveCount = nMoveCount - 1;
             }
             while (nMoveCount > 0);
             }
             if (n10 != 0)
-            {	t13 = *(System.Int32*)((System.Int32) (System.Int32) array + 4);
+            {	t13 = *(System.Int32*)((System.Int32) array + 4);
             memmove((void*) (nIndex * 40 + t13),
             (void*) ((nIndex + nCount) * 40 + t13), (uint) (n10 * 40));
             }
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) =
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) - nCount;
+            *(System.Int32*)((System.Int32) array + 8) =
+            *(System.Int32*)((System.Int32) array + 8) - nCount;
             }
 
             public static unsafe void ArraySerialize(CustomColInfoArray* array, CArchive* ar)
             {	uint nOldSize;
 
-            if ((~*(System.Int32*)((System.Int32) (System.Int32) ar + 24) &
+            if ((~*(System.Int32*)((System.Int32) ar + 24) &
             1) != 0)
             {	ArchiveWriteCount(ar,
-            (uint) *(System.Int32*)((System.Int32) (System.Int32) array + 8));
+            (uint) *(System.Int32*)((System.Int32) array + 8));
             }
             else
             {	nOldSize = ArchiveReadCount(ar);
             ArraySetSize(array, (int) nOldSize, -1);
             }
             SerializeElements(ar,
-            (CustomColInfo*) *(System.Int32*)((System.Int32) (System.Int32) array + 4),
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8));
+            (CustomColInfo*) *(System.Int32*)((System.Int32) array + 4),
+            *(System.Int32*)((System.Int32) array + 8));
             }
 
             public static unsafe void ArraySerialize(ShellNewItemArray* array, CArchive* ar)
             {	uint nOldSize;
 
-            if ((~*(System.Int32*)((System.Int32) (System.Int32) ar + 24) &
+            if ((~*(System.Int32*)((System.Int32) ar + 24) &
             1) != 0)
             {	ArchiveWriteCount(ar,
-            (uint) *(System.Int32*)((System.Int32) (System.Int32) array + 8));
+            (uint) *(System.Int32*)((System.Int32) array + 8));
             }
             else
             {	nOldSize = ArchiveReadCount(ar);
             ArraySetSize(array, (int) nOldSize, -1);
             }
             SerializeElements(ar,
-            (ShellNewItem*) *(System.Int32*)((System.Int32) (System.Int32) array + 4),
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8));
+            (ShellNewItem*) *(System.Int32*)((System.Int32) array + 4),
+            *(System.Int32*)((System.Int32) array + 8));
             }
 
             public static unsafe void ListRemoveAll(StringList* list)
             {	StringList.CNode* pNode;
 
             pNode = (StringList.CNode*)
-            *(System.Int32*)((System.Int32) (System.Int32) list + 4);
+            *(System.Int32*)((System.Int32) list + 4);
             while (pNode != null)
-            {	ReleaseString((ATL.CString*) (StringList.CNode* )((System.Int32) (System.Int32) pNode + 8));
-            pNode = (StringList.CNode*) *(System.Int32*)((System.Int32) (System.Int32) pNode);
+            {	ReleaseString((ATL.CString*) ((System.Int32) pNode + 8));
+            pNode = (StringList.CNode*) *(System.Int32*)((System.Int32) pNode);
             }
-            *(System.Int32*)((System.Int32) (System.Int32) list + 12) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) list + 16) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) list + 8) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) list + 4) = 0;
-            PlexFreeDataChain((CPlex*) *(System.Int32*)((System.Int32) (System.Int32) list + 20));
-            *(System.Int32*)((System.Int32) (System.Int32) list + 20) = 0;
+            *(System.Int32*)((System.Int32) list + 12) = 0;
+            *(System.Int32*)((System.Int32) list + 16) = 0;
+            *(System.Int32*)((System.Int32) list + 8) = 0;
+            *(System.Int32*)((System.Int32) list + 4) = 0;
+            PlexFreeDataChain((CPlex*) *(System.Int32*)((System.Int32) list + 20));
+            *(System.Int32*)((System.Int32) list + 20) = 0;
             }
 
             public static unsafe void ListRemoveAll(ValueList* list)
             {	ValueList.CNode* pNode;
 
             pNode = (ValueList.CNode*)
-            *(System.Int32*)((System.Int32) (System.Int32) list + 4);
+            *(System.Int32*)((System.Int32) list + 4);
             while (pNode != null)
-            {	pNode = (ValueList.CNode*) *(System.Int32*)((System.Int32) (System.Int32) pNode);
+            {	pNode = (ValueList.CNode*) *(System.Int32*)((System.Int32) pNode);
             }
-            *(System.Int32*)((System.Int32) (System.Int32) list + 12) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) list + 16) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) list + 8) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) list + 4) = 0;
-            PlexFreeDataChain((CPlex*) *(System.Int32*)((System.Int32) (System.Int32) list + 20));
-            *(System.Int32*)((System.Int32) (System.Int32) list + 20) = 0;
+            *(System.Int32*)((System.Int32) list + 12) = 0;
+            *(System.Int32*)((System.Int32) list + 16) = 0;
+            *(System.Int32*)((System.Int32) list + 8) = 0;
+            *(System.Int32*)((System.Int32) list + 4) = 0;
+            PlexFreeDataChain((CPlex*) *(System.Int32*)((System.Int32) list + 20));
+            *(System.Int32*)((System.Int32) list + 20) = 0;
             }
 
             public static unsafe void ArraySetSize(CustomColInfoArray* array, int nNewSize, int nGrowBy)
@@ -3840,31 +3838,31 @@ partial class Module {
 
             if (nGrowBy != -1)
             {
-            *(System.Int32*)((System.Int32) (System.Int32) array + 16) = nGrowBy;
+            *(System.Int32*)((System.Int32) array + 16) = nGrowBy;
             }
             if (nNewSize == 0)
             {
-            if (*(System.Int32*)((System.Int32) (System.Int32) array + 4) != 0)
+            if (*(System.Int32*)((System.Int32) array + 4) != 0)
             {	nIndex = 0;
-            if (0 < *(System.Int32*)((System.Int32) (System.Int32) array + 8))
+            if (0 < *(System.Int32*)((System.Int32) array + 8))
             {	i2 = 0;
             do {	DestroyCustomColInfo((CustomColInfo*)
-            ((System.Int32) (System.Int32) i2 +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4)));
+            (i2 +
+            *(System.Int32*)((System.Int32) array + 4)));
             nIndex = nIndex + 1;
-            i2 = (System.Int32) (i2 + 40);
+            i2 = (i2 + 40);
             }
-            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) array + 8));
+            while (nIndex < *(System.Int32*)((System.Int32) array + 8));
             }
-            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) array + 4));
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4) = 0;
+            DeleteArray((void*) *(System.Int32*)((System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) array + 4) = 0;
             }
-            *(System.Int32*)((System.Int32) (System.Int32) array + 12) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) = 0;
+            *(System.Int32*)((System.Int32) array + 12) = 0;
+            *(System.Int32*)((System.Int32) array + 8) = 0;
             }
             else
-            {	if (*(System.Int32*)((System.Int32) (System.Int32) array + 4) == 0)
-            {	t33 = *(System.Int32*)((System.Int32) (System.Int32) array + 16);
+            {	if (*(System.Int32*)((System.Int32) array + 4) == 0)
+            {	t33 = *(System.Int32*)((System.Int32) array + 16);
             if (nNewSize > t33)
             {	t31 = (uint) nNewSize;
             }
@@ -3872,12 +3870,12 @@ partial class Module {
             {	t31 = (uint) t33;
             }
             pNewData = (CustomColInfo*) NewArray(t31 * 40);
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4) = (int) pNewData;
+            *(System.Int32*)((System.Int32) array + 4) = (int) pNewData;
             memset(pNewData, 0, t31 * 40);
             nIndex = 0;
             if (0 < nNewSize)
             {	do {	pElement = (CustomColInfo*) (nIndex * 40 +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) array + 4));
             bConstructed = false;
             try
             {	if (pElement != null)
@@ -3887,7 +3885,7 @@ partial class Module {
             }
             finally
             {	if (!bConstructed)
-            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) array + 4) +
+            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) array + 4) +
             nIndex * 40));
             }
             }
@@ -3895,22 +3893,22 @@ partial class Module {
             }
             while (nIndex < nNewSize);
             }
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) = (System.Int32) nNewSize;
-            *(System.Int32*)((System.Int32) (System.Int32) array + 12) = (System.Int32) t31;
+            *(System.Int32*)((System.Int32) array + 8) = nNewSize;
+            *(System.Int32*)((System.Int32) array + 12) = (System.Int32) t31;
             }
             else
-            {	nOldSize = *(System.Int32*)((System.Int32) (System.Int32) array + 12);
+            {	nOldSize = *(System.Int32*)((System.Int32) array + 12);
             if (nNewSize <= nOldSize)
-            {	i = *(System.Int32*)((System.Int32) (System.Int32) array + 8);
+            {	i = *(System.Int32*)((System.Int32) array + 8);
             if (nNewSize > i)
-            {	memset((void*) (i * 40 + *(System.Int32*)((System.Int32) (System.Int32) array + 4)), 0,
+            {	memset((void*) (i * 40 + *(System.Int32*)((System.Int32) array + 4)), 0,
             (uint) ((nNewSize - i) * 40));
             nIndex = 0;
-            if (0 < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array
+            if (0 < nNewSize - *(System.Int32*)((System.Int32) array
             + 8))
             {	do {	pElement = (CustomColInfo*) ((nIndex +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8)) * 40 +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) array + 8)) * 40 +
+            *(System.Int32*)((System.Int32) array + 4));
             bConstructed = false;
             try
             {	if (pElement != null)
@@ -3920,14 +3918,14 @@ partial class Module {
             }
             finally
             {	if (!bConstructed)
-            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) array + 4) +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) * 40 + nIndex * 40));
+            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) array + 4) +
+            *(System.Int32*)((System.Int32) array + 8) * 40 + nIndex * 40));
             }
             }
             nIndex = nIndex + 1;
             }
             while (nIndex < nNewSize - *(System.Int32*)((System.Int32)
-            (System.Int32) array + 8));
+            array + 8));
             }
             }
             else if (i > nNewSize)
@@ -3935,22 +3933,22 @@ partial class Module {
             if (0 < i - nNewSize)
             {	j = nNewSize * 40;
             do {	DestroyCustomColInfo((CustomColInfo*)
-            ((System.Int32) (System.Int32) j +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4)));
+            (j +
+            *(System.Int32*)((System.Int32) array + 4)));
             nIndex = nIndex + 1;
-            j = (System.Int32) (j + 40);
+            j = (j + 40);
             }
-            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) array + 8) -
+            while (nIndex < *(System.Int32*)((System.Int32) array + 8) -
             nNewSize);
             }
             }
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) =
-            (System.Int32) nNewSize;
+            *(System.Int32*)((System.Int32) array + 8) =
+            nNewSize;
             }
             else
-            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) array + 16);
+            {	nGrowBy = *(System.Int32*)((System.Int32) array + 16);
             if (nGrowBy == 0)
-            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) array + 8) / 8;
+            {	nGrowBy = *(System.Int32*)((System.Int32) array + 8) / 8;
             if (nGrowBy < 4)
             {	nGrowBy = 4;
             }
@@ -3963,16 +3961,16 @@ partial class Module {
             {	nNewMax = nNewSize;
             }
             pNewData = (CustomColInfo* ) NewArray((uint) (nNewMax * 40));
-            memcpy(pNewData, (void*) *(System.Int32*)((System.Int32) (System.Int32)
+            memcpy(pNewData, (void*) *(System.Int32*)((System.Int32)
             array + 4),
-            (uint) (*(System.Int32*)((System.Int32) (System.Int32) array + 8) * 40));
-            i = *(System.Int32*)((System.Int32) (System.Int32) array + 8);
+            (uint) (*(System.Int32*)((System.Int32) array + 8) * 40));
+            i = *(System.Int32*)((System.Int32) array + 8);
             memset((void*) (i * 40 + (System.Int32) pNewData), 0,
             (uint) ((nNewSize - i) * 40));
             nIndex = 0;
-            if (0 < (nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array + 8)))
+            if (0 < (nNewSize - *(System.Int32*)((System.Int32) array + 8)))
             {	do {	pElement = (CustomColInfo*) ((nIndex +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8)) * 40 +
+            *(System.Int32*)((System.Int32) array + 8)) * 40 +
             (System.Int32) pNewData);
             bConstructed = false;
             try
@@ -3984,15 +3982,15 @@ partial class Module {
             finally
             {	if (!bConstructed)
             {	delete(pElement, (void*) ((System.Int32) pNewData +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) * 40 + nIndex * 40));
+            *(System.Int32*)((System.Int32) array + 8) * 40 + nIndex * 40));
             }
             }
             nIndex = nIndex + 1;
             }
-            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array + 8));
+            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) array + 8));
             }
-            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) array + 4));
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4) =
+            DeleteArray((void*) *(System.Int32*)((System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) array + 4) =
             (System.Int32) pNewData;
             *(System.Int32*)((System.Int32) array + 8) = nNewSize;
             *(System.Int32*)((System.Int32) array + 12) = nNewMax;
@@ -4011,7 +4009,7 @@ partial class Module {
 
             nRemaining = (uint) nCount;
             pCurrent = pElements;
-            if ((~*(System.Int32*)((System.Int32) (System.Int32) ar + 24) & 1) != 0)
+            if ((~*(System.Int32*)((System.Int32) ar + 24) & 1) != 0)
             {	if ((uint) nCount > 0)
             {	do {	if (nRemaining < 53687091)
             {	nChunk = nRemaining;
@@ -4061,31 +4059,31 @@ partial class Module {
 
             if (nGrowBy != -1)
             {
-            *(System.Int32*)((System.Int32) (System.Int32) array + 16) = nGrowBy;
+            *(System.Int32*)((System.Int32) array + 16) = nGrowBy;
             }
             if (nNewSize == 0)
             {
-            if (*(System.Int32*)((System.Int32) (System.Int32) array + 4) != 0)
+            if (*(System.Int32*)((System.Int32) array + 4) != 0)
             {	nIndex = 0;
-            if (0 < *(System.Int32*)((System.Int32) (System.Int32) array + 8))
+            if (0 < *(System.Int32*)((System.Int32) array + 8))
             {	i2 = 0;
             do {	DestroyShellNewItem((ShellNewItem*)
-            ((System.Int32) (System.Int32) i2 +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4)));
+            (i2 +
+            *(System.Int32*)((System.Int32) array + 4)));
             nIndex = nIndex + 1;
-            i2 = (System.Int32) (i2 + 28);
+            i2 = (i2 + 28);
             }
-            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) array + 8));
+            while (nIndex < *(System.Int32*)((System.Int32) array + 8));
             }
-            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) array + 4));
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4) = 0;
+            DeleteArray((void*) *(System.Int32*)((System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) array + 4) = 0;
             }
-            *(System.Int32*)((System.Int32) (System.Int32) array + 12) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) = 0;
+            *(System.Int32*)((System.Int32) array + 12) = 0;
+            *(System.Int32*)((System.Int32) array + 8) = 0;
             }
             else
-            {	if (*(System.Int32*)((System.Int32) (System.Int32) array + 4) == 0)
-            {	t7 = *(System.Int32*)((System.Int32) (System.Int32) array + 16);
+            {	if (*(System.Int32*)((System.Int32) array + 4) == 0)
+            {	t7 = *(System.Int32*)((System.Int32) array + 16);
             if (nNewSize > t7)
             {	t33 = (uint) nNewSize;
             }
@@ -4093,12 +4091,12 @@ partial class Module {
             {	t33 = (uint) t7;
             }
             pNewData = (ShellNewItem*) NewArray(t33 * 28);
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4) = (int) pNewData;
+            *(System.Int32*)((System.Int32) array + 4) = (int) pNewData;
             memset(pNewData, 0, t33 * 28);
             nIndex = 0;
             if (0 < nNewSize)
             {	do {	pElement = (ShellNewItem*) (nIndex * 28 +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) array + 4));
             bConstructed = false;
             try
             {	if (pElement != null)
@@ -4108,7 +4106,7 @@ partial class Module {
             }
             finally
             {	if (!bConstructed)
-            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) array + 4) +
+            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) array + 4) +
             nIndex * 28));
             }
             }
@@ -4116,22 +4114,22 @@ partial class Module {
             }
             while (nIndex < nNewSize);
             }
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) = (System.Int32) nNewSize;
-            *(System.Int32*)((System.Int32) (System.Int32) array + 12) = (System.Int32) t33;
+            *(System.Int32*)((System.Int32) array + 8) = nNewSize;
+            *(System.Int32*)((System.Int32) array + 12) = (System.Int32) t33;
             }
             else
-            {	nOldSize = *(System.Int32*)((System.Int32) (System.Int32) array + 12);
+            {	nOldSize = *(System.Int32*)((System.Int32) array + 12);
             if (nNewSize <= nOldSize)
-            {	i = *(System.Int32*)((System.Int32) (System.Int32) array + 8);
+            {	i = *(System.Int32*)((System.Int32) array + 8);
             if (nNewSize > i)
-            {	memset((void*) (i * 28 + *(System.Int32*)((System.Int32) (System.Int32) array + 4)), 0,
+            {	memset((void*) (i * 28 + *(System.Int32*)((System.Int32) array + 4)), 0,
             (uint) ((nNewSize - i) * 28));
             nIndex = 0;
-            if (0 < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array
+            if (0 < nNewSize - *(System.Int32*)((System.Int32) array
             + 8))
             {	do {	pElement = (ShellNewItem*) ((nIndex +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8)) * 28 +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) array + 8)) * 28 +
+            *(System.Int32*)((System.Int32) array + 4));
             bConstructed = false;
             try
             {	if (pElement != null)
@@ -4141,14 +4139,14 @@ partial class Module {
             }
             finally
             {	if (!bConstructed)
-            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) (System.Int32) array + 4) +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) * 28 + nIndex * 28));
+            {	delete(pElement, (void*) (*(System.Int32*)((System.Int32) array + 4) +
+            *(System.Int32*)((System.Int32) array + 8) * 28 + nIndex * 28));
             }
             }
             nIndex = nIndex + 1;
             }
             while (nIndex < nNewSize - *(System.Int32*)((System.Int32)
-            (System.Int32) array + 8));
+            array + 8));
             }
             }
             else if (i > nNewSize)
@@ -4156,22 +4154,22 @@ partial class Module {
             if (0 < i - nNewSize)
             {	j = nNewSize * 28;
             do {	DestroyShellNewItem((ShellNewItem*)
-            ((System.Int32) (System.Int32) j +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4)));
+            (j +
+            *(System.Int32*)((System.Int32) array + 4)));
             nIndex = nIndex + 1;
-            j = (System.Int32) (j + 28);
+            j = (j + 28);
             }
-            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) array + 8) -
+            while (nIndex < *(System.Int32*)((System.Int32) array + 8) -
             nNewSize);
             }
             }
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) =
-            (System.Int32) nNewSize;
+            *(System.Int32*)((System.Int32) array + 8) =
+            nNewSize;
             }
             else
-            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) array + 16);
+            {	nGrowBy = *(System.Int32*)((System.Int32) array + 16);
             if (nGrowBy == 0)
-            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) array + 8) / 8;
+            {	nGrowBy = *(System.Int32*)((System.Int32) array + 8) / 8;
             if (nGrowBy < 4)
             {	nGrowBy = 4;
             }
@@ -4184,16 +4182,16 @@ partial class Module {
             {	nNewMax = nNewSize;
             }
             pNewData = (ShellNewItem* ) NewArray((uint) (nNewMax * 28));
-            memcpy(pNewData, (void*) *(System.Int32*)((System.Int32) (System.Int32)
+            memcpy(pNewData, (void*) *(System.Int32*)((System.Int32)
             array + 4),
-            (uint) (*(System.Int32*)((System.Int32) (System.Int32) array + 8) * 28));
-            i = *(System.Int32*)((System.Int32) (System.Int32) array + 8);
+            (uint) (*(System.Int32*)((System.Int32) array + 8) * 28));
+            i = *(System.Int32*)((System.Int32) array + 8);
             memset((void*) (i * 28 + (System.Int32) pNewData), 0,
             (uint) ((nNewSize - i) * 28));
             nIndex = 0;
-            if (0 < (nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array + 8)))
+            if (0 < (nNewSize - *(System.Int32*)((System.Int32) array + 8)))
             {	do {	pElement = (ShellNewItem*) ((nIndex +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8)) * 28 +
+            *(System.Int32*)((System.Int32) array + 8)) * 28 +
             (System.Int32) pNewData);
             bConstructed = false;
             try
@@ -4205,15 +4203,15 @@ partial class Module {
             finally
             {	if (!bConstructed)
             {	delete(pElement, (void*) ((System.Int32) pNewData +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) * 28 + nIndex * 28));
+            *(System.Int32*)((System.Int32) array + 8) * 28 + nIndex * 28));
             }
             }
             nIndex = nIndex + 1;
             }
-            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array + 8));
+            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) array + 8));
             }
-            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) array + 4));
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4) =
+            DeleteArray((void*) *(System.Int32*)((System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) array + 4) =
             (System.Int32) pNewData;
             *(System.Int32*)((System.Int32) array + 8) = nNewSize;
             *(System.Int32*)((System.Int32) array + 12) = nNewMax;
@@ -4232,7 +4230,7 @@ partial class Module {
 
             nRemaining = (uint) nCount;
             pCurrent = pElements;
-            if ((~*(System.Int32*)((System.Int32) (System.Int32) ar + 24) & 1) != 0)
+            if ((~*(System.Int32*)((System.Int32) ar + 24) & 1) != 0)
             {	if ((uint) nCount > 0)
             {	do {	if (nRemaining < 76695844)
             {	nChunk = nRemaining;
@@ -4275,7 +4273,7 @@ partial class Module {
 
             nRemaining = (uint) nCount;
             pCurrent = pElements;
-            if ((~*(System.Int32*)((System.Int32) (System.Int32) ar + 24) & 1) != 0)
+            if ((~*(System.Int32*)((System.Int32) ar + 24) & 1) != 0)
             {	if ((uint) nCount > 0)
             {	do {	if (nRemaining < 536870911)
             {	nChunk = nRemaining;
@@ -4313,18 +4311,18 @@ partial class Module {
             public static unsafe ShellNewItem* AssignShellNewItem(ShellNewItem* item, ShellNewItem* src)
             {
             AssignSimpleString((ATL.CSimpleString*) item, (ATL.CSimpleString*) src);
-            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) item + 4),
-            (ATL.CSimpleString*) ((System.Int32) (System.Int32) src + 4));
-            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) item + 8),
-            (ATL.CSimpleString*) ((System.Int32) (System.Int32) src + 8));
-            *(System.Int32*)((System.Int32) (System.Int32) item + 12) =
-            *(System.Int32*)((System.Int32) (System.Int32) src + 12);
-            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) item + 16),
-            (ATL.CSimpleString*) ((System.Int32) (System.Int32) src + 16));
-            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) item + 20),
-            (ATL.CSimpleString*) ((System.Int32) (System.Int32) src + 20));
-            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) (System.Int32) item + 24),
-            (ATL.CSimpleString*) ((System.Int32) (System.Int32) src + 24));
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) item + 4),
+            (ATL.CSimpleString*) ((System.Int32) src + 4));
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) item + 8),
+            (ATL.CSimpleString*) ((System.Int32) src + 8));
+            *(System.Int32*)((System.Int32) item + 12) =
+            *(System.Int32*)((System.Int32) src + 12);
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) item + 16),
+            (ATL.CSimpleString*) ((System.Int32) src + 16));
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) item + 20),
+            (ATL.CSimpleString*) ((System.Int32) src + 20));
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) item + 24),
+            (ATL.CSimpleString*) ((System.Int32) src + 24));
             return item;
             }
 
@@ -4340,7 +4338,7 @@ partial class Module {
 
             public static unsafe long GetTotalDays(ATL.CTimeSpan* span)
             {
-            return (System.Int64) (*(System.Int64*)((System.Int32) (System.Int32) span) /
+            return (*(System.Int64*)((System.Int32) span) /
             86400);
             }
 
@@ -4369,7 +4367,7 @@ partial class Module {
             public static unsafe ATL.CTimeSpan* InitTimeSpan(ATL.CTimeSpan* span, int lDays, int nHours,
             int nMins, int nSecs)
             {
-            *(System.Int64*)((System.Int32) (System.Int32) span) =
+            *(System.Int64*)((System.Int32) span) =
             (((System.Int64) lDays * 24 + nHours) * 60 + nMins) *
             60 + nSecs;
             return span;
@@ -4377,7 +4375,7 @@ partial class Module {
 
             public static unsafe ATL.CTime* GetCurrentTime(ATL.CTime* time)
             {
-            *(System.Int64*)((System.Int32) (System.Int32) time) = _time64(null);
+            *(System.Int64*)((System.Int32) time) = _time64(null);
             return time;
             }
 
@@ -4388,14 +4386,14 @@ partial class Module {
 
             public static unsafe int DeleteColumn(CListCtrl* list, int nCol)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28),
             4124, (System.UInt32) nCol, 0);
             }
 
             public static unsafe int ImageListAdd(CImageList* imageList, CBitmap* pbmImage, uint crMask)
             {
             return ImageList_AddMasked(
-            (_IMAGELIST*) *(System.Int32*)((System.Int32) (System.Int32) imageList + 4),
+            (_IMAGELIST*) *(System.Int32*)((System.Int32) imageList + 4),
             (HBITMAP__* ) GdiObjectGetSafeHandle((CGdiObject* ) pbmImage), crMask);
             }
 
@@ -4406,7 +4404,7 @@ partial class Module {
             {	t72 = 0;
             }
             else
-            {	t72 = *(System.Int32*)((System.Int32) (System.Int32) obj + 4);
+            {	t72 = *(System.Int32*)((System.Int32) obj + 4);
             }
             return (void*) t72;
             }
@@ -4419,7 +4417,7 @@ partial class Module {
             public static unsafe int DCBitBlt(CDC* dc, int x, int y, int nWidth, int nHeight, CDC* pSrcDC,
             int xSrc, int ySrc, uint dwRop)
             {
-            return BitBlt((HDC__*) *(System.Int32*)((System.Int32) (System.Int32) dc + 4), x, y,
+            return BitBlt((HDC__*) *(System.Int32*)((System.Int32) dc + 4), x, y,
             nWidth, nHeight,
             DCGetSafeHdc(pSrcDC), xSrc, ySrc, dwRop);
             }
@@ -4431,7 +4429,7 @@ partial class Module {
             {	t77 = 0;
             }
             else
-            {	t77 = *(System.Int32*)((System.Int32) (System.Int32) dc + 4);
+            {	t77 = *(System.Int32*)((System.Int32) dc + 4);
             }
             return (HDC__*) t77;
             }
@@ -4439,12 +4437,12 @@ partial class Module {
             public static unsafe uint GetBkColor(CListCtrl* list)
             {
             return (System.UInt32) SendMessageW(
-            (HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28), 4096, 0, 0);
+            (HWND__*) *(System.Int32*)((System.Int32) list + 28), 4096, 0, 0);
             }
 
             public static unsafe CBitmap* DCSelectObject(CDC* dc, CBitmap* pBitmap)
             {
-            return (CBitmap* ) DCSelectGdiObject((HDC__*) *(System.Int32*)((System.Int32) (System.Int32) dc + 4),
+            return (CBitmap* ) DCSelectGdiObject((HDC__*) *(System.Int32*)((System.Int32) dc + 4),
             GdiObjectGetSafeHandle((CGdiObject* ) pBitmap));
             }
 
@@ -4457,14 +4455,14 @@ partial class Module {
             {
             return AttachGdiObject((CGdiObject*) bitmap,
             CreateCompatibleBitmap((HDC__*) *(System.Int32*)((System.Int32)
-            (System.Int32) pDC + 4), nWidth, nHeight));
+            pDC + 4), nWidth, nHeight));
             }
 
             public static unsafe CImageList* SetImageList(CListCtrl* list, CImageList* pImageList,
             int nImageListType)
             {
             return ImageListFromHandle((_IMAGELIST*)
-            SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
+            SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28),
             4099, (System.UInt32) nImageListType, (int) ImageListGetSafeHandle(pImageList)));
             }
 
@@ -4476,32 +4474,32 @@ partial class Module {
             }
             else
             {	t79 =
-            *(System.Int32*)((System.Int32) (System.Int32) imageList + 4);
+            *(System.Int32*)((System.Int32) imageList + 4);
             }
             return (_IMAGELIST*) t79;
             }
 
             public static unsafe int SetTextBkColor(CListCtrl* list, uint cr)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28),
             4134, 0, (int) cr);
             }
 
             public static unsafe int SetTextColor(CListCtrl* list, uint cr)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28),
             4132, 0, (int) cr);
             }
 
             public static unsafe int ListCtrlSetBkColor(CListCtrl* list, uint cr)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28),
             4097, 0, (int) cr);
             }
 
             public static unsafe CDC* WndGetDC(CWnd* wnd)
             {
-            return DCFromHandle(GetDC((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) wnd + 28)));
+            return DCFromHandle(GetDC((HWND__*) *(System.Int32*)((System.Int32) wnd + 28)));
             }
 
             public static unsafe HDC__* DCGetSafeHdc(CDC* dc)
@@ -4511,14 +4509,14 @@ partial class Module {
             {	t81 = 0;
             }
             else
-            {	t81 = *(System.Int32*)((System.Int32) (System.Int32) dc + 4);
+            {	t81 = *(System.Int32*)((System.Int32) dc + 4);
             }
             return (HDC__*) t81;
             }
 
             public static unsafe int HeaderCtrlGetItemCount(CHeaderCtrl* header)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) header + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) header + 28),
             4608, 0, 0);
             }
 
@@ -4529,7 +4527,7 @@ partial class Module {
 
             public static unsafe int DeleteItem(CListCtrl* list, int nItem)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28),
             4104, (System.UInt32) nItem, 0);
             }
 
@@ -4540,14 +4538,14 @@ partial class Module {
 
             public static unsafe int HeaderCtrlGetItem(CHeaderCtrl* header, int nPos, _HD_ITEMW* pHeaderItem)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) header + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) header + 28),
             4619, (System.UInt32) nPos, (int) pHeaderItem);
             }
 
             public static unsafe CEdit* GetEditControl(CListCtrl* list)
             {
             return (CEdit* )
-            WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28), 4120,
+            WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28), 4120,
             0, 0));
             }
 
@@ -4559,34 +4557,34 @@ partial class Module {
             public static unsafe uint GetItemState(CListCtrl* list, int nItem, uint nMask)
             {
             return (System.UInt32) SendMessageW(
-            (HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28), 4140,
+            (HWND__*) *(System.Int32*)((System.Int32) list + 28), 4140,
             (System.UInt32) nItem, (int) nMask);
             }
 
             public static unsafe uint GetSelectedCount(CListCtrl* list)
             {
             return (System.UInt32) SendMessageW(
-            (HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28), 4146, 0, 0);
+            (HWND__*) *(System.Int32*)((System.Int32) list + 28), 4146, 0, 0);
             }
 
             public static unsafe CEdit* EditLabel(CListCtrl* list, int nItem)
             {
             return (CEdit* )
-            WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28), 4214,
+            WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28), 4214,
             (System.UInt32) nItem, 0));
             }
 
             public static unsafe int GetNextSelectedItem(CListCtrl* list, __POSITION** pos)
             {	uint nOldNum;
             nOldNum = (System.UInt32) (*(System.Int32*)((System.Int32) pos) - 1);
-            *(System.Int32*)((System.Int32) (System.Int32) pos) =
+            *(System.Int32*)((System.Int32) pos) =
             GetNextItem(list, (int) nOldNum, 2) + 1;
             return (int) nOldNum;
             }
 
             public static unsafe int GetNextItem(CListCtrl* list, int nItem, int nFlags)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28),
             4108, (System.UInt32) nItem, (System.UInt16) nFlags);
             }
 
@@ -4597,25 +4595,25 @@ partial class Module {
 
             public static unsafe int HitTest(CListCtrl* list, tagLVHITTESTINFO* pHitTestInfo)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28),
             4114, 0, (int) pHitTestInfo);
             }
 
             public static unsafe int InsertItem(CListCtrl* list, tagLVITEMW* pItem)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28),
             4173, 0, (int) pItem);
             }
 
             public static unsafe void WndInvalidate(CWnd* wnd, int bErase)
             {
-            InvalidateRect((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) wnd + 28), null,
+            InvalidateRect((HWND__*) *(System.Int32*)((System.Int32) wnd + 28), null,
             bErase);
             }
 
             public static unsafe int GetItemCount(CListCtrl* list)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28),
             4100, 0, 0);
             }
 
@@ -4628,19 +4626,19 @@ partial class Module {
 
             public static unsafe int DeleteAllItems(CListCtrl* list)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28),
             4105, 0, 0);
             }
 
             public static unsafe void DestroyWaitCursor(CWaitCursor* cursor)
             {
-            CmdTargetEndWaitCursor((CCmdTarget*) *(System.Int32*)((System.Int32) (System.Int32) AfxGetModuleState() + 4));
+            CmdTargetEndWaitCursor((CCmdTarget*) *(System.Int32*)((System.Int32) AfxGetModuleState() + 4));
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             public static unsafe CWaitCursor* ConstructWaitCursor(CWaitCursor* cursor)
             {
-            CmdTargetBeginWaitCursor((CCmdTarget*) *(System.Int32*)((System.Int32) (System.Int32) AfxGetModuleState() + 4)
+            CmdTargetBeginWaitCursor((CCmdTarget*) *(System.Int32*)((System.Int32) AfxGetModuleState() + 4)
             );
             return cursor;
             }
@@ -4648,7 +4646,7 @@ partial class Module {
             public static unsafe HICON__* LoadAppIcon(CWinApp* app, uint nIDResource)
             {
             return LoadIconW((HINSTANCE__*) *(System.Int32*)((System.Int32)
-            (System.Int32) AfxGetModuleState() + 12),
+            AfxGetModuleState() + 12),
             (ushort*) (System.UInt16) nIDResource);
             }
 
@@ -4700,7 +4698,7 @@ partial class Module {
             public static unsafe void HyperLinkOnMouseMove(CHyperLink* link, uint nFlags, CPoint point)
             {
             SetCursor(
-            LoadCursorW((HINSTANCE__*) *(System.Int32*)((System.Int32) (System.Int32) AfxGetModuleState() +
+            LoadCursorW((HINSTANCE__*) *(System.Int32*)((System.Int32) AfxGetModuleState() +
             8),
             (ushort*) 209));
             WndOnMouseMove((CWnd*) link, nFlags, point);
@@ -4723,7 +4721,7 @@ partial class Module {
             public static unsafe CFont* WndGetFont(CWnd* wnd)
             {
             return (CFont* )
-            GdiObjectFromHandle((void*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) wnd + 28), 49,
+            GdiObjectFromHandle((void*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) wnd + 28), 49,
             0, 0));
             }
 
@@ -4734,64 +4732,64 @@ partial class Module {
             {	t85 = 0;
             }
             else
-            {	t85 = *(System.Int32*)((System.Int32) (System.Int32) font + 4);
+            {	t85 = *(System.Int32*)((System.Int32) font + 4);
             }
             return (HFONT__*) t85;
             }
 
             public static unsafe int Update(CListCtrl* list, int nItem)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28),
             4138, (System.UInt32) nItem, 0);
             }
 
             public static unsafe void WndUpdateWindow(CWnd* wnd)
             {
-            UpdateWindow((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) wnd + 28));
+            UpdateWindow((HWND__*) *(System.Int32*)((System.Int32) wnd + 28));
             }
 
             public static unsafe int SetItem(CListCtrl* list, tagLVITEMW* pItem)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28),
             4172, 0, (int) pItem);
             }
 
             public static unsafe int GetItem(CListCtrl* list, tagLVITEMW* pItem)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28),
             4171, 0, (int) pItem);
             }
 
             public static unsafe int EnsureVisible(CListCtrl* list, int nItem, int bPartialOK)
             {
-            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) (System.Int32) list + 28),
+            return SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28),
             4115, (System.UInt32) nItem, (System.UInt16) bPartialOK);
             }
 
             public static unsafe uint DataObjAddRef(COleDataSourceEx.XDataObj* dataObj)
             {
             return CmdTargetExternalAddRef((CCmdTarget* )
-            ((System.Int32) (System.Int32) dataObj - 48));
+            ((System.Int32) dataObj - 48));
             }
 
             public static unsafe uint DataObjRelease(COleDataSourceEx.XDataObj* dataObj)
             {
             return CmdTargetExternalRelease((CCmdTarget* )
-            ((System.Int32) (System.Int32) dataObj - 48));
+            ((System.Int32) dataObj - 48));
             }
 
             public static unsafe int DataObjQueryInterface(COleDataSourceEx.XDataObj* dataObj, _GUID* iid,
             void** ppvObj)
             {
             return (System.Int32) CmdTargetExternalQueryInterface((CCmdTarget* )
-            ((System.Int32) (System.Int32) dataObj - 48), iid, ppvObj);
+            ((System.Int32) dataObj - 48), iid, ppvObj);
             }
 
             public static unsafe void ShellLinkSetPath(CShellLink* link, ushort* path)
             {
-            *(System.Int32*)((System.Int32) (System.Int32) link + 12) = 0;
-            AssignSimpleString((ATL.CSimpleString*) (CShellLink* )((System.Int32) (System.Int32) link + 52), path);
-            *(System.Int32*)((System.Int32) (System.Int32) link + 16) = 1;
+            *(System.Int32*)((System.Int32) link + 12) = 0;
+            AssignSimpleString((ATL.CSimpleString*) ((System.Int32) link + 52), path);
+            *(System.Int32*)((System.Int32) link + 16) = 1;
             return;
             }
 
@@ -4802,7 +4800,7 @@ partial class Module {
             {	t87 = 0;
             }
             else
-            {	t87 = *(System.Int32*)((System.Int32) (System.Int32) wnd + 28);
+            {	t87 = *(System.Int32*)((System.Int32) wnd + 28);
             }
             return (HWND__*) t87;
             }
@@ -4862,31 +4860,31 @@ partial class Module {
 
             if (nGrowBy != -1)
             {
-            *(System.Int32*)((System.Int32) (System.Int32) array + 16) = nGrowBy;
+            *(System.Int32*)((System.Int32) array + 16) = nGrowBy;
             }
             if (nNewSize == 0)
             {
-            if (*(System.Int32*)((System.Int32) (System.Int32) array + 4) != 0)
+            if (*(System.Int32*)((System.Int32) array + 4) != 0)
             {	nIndex = 0;
-            if (0 < *(System.Int32*)((System.Int32) (System.Int32) array + 8))
+            if (0 < *(System.Int32*)((System.Int32) array + 8))
             {	i2 = 0;
             do {	ReleaseString((ATL.CString*)
-            ((System.Int32) (System.Int32) i2 +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4)));
+            (i2 +
+            *(System.Int32*)((System.Int32) array + 4)));
             nIndex = nIndex + 1;
-            i2 = (System.Int32) (i2 + 4);
+            i2 = (i2 + 4);
             }
-            while (nIndex < *(System.Int32*)((System.Int32) (System.Int32) array + 8));
+            while (nIndex < *(System.Int32*)((System.Int32) array + 8));
             }
-            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) array + 4));
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4) = 0;
+            DeleteArray((void*) *(System.Int32*)((System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) array + 4) = 0;
             }
-            *(System.Int32*)((System.Int32) (System.Int32) array + 12) = 0;
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) = 0;
+            *(System.Int32*)((System.Int32) array + 12) = 0;
+            *(System.Int32*)((System.Int32) array + 8) = 0;
             }
             else
-            {	if (*(System.Int32*)((System.Int32) (System.Int32) array + 4) == 0)
-            {	t7 = *(System.Int32*)((System.Int32) (System.Int32) array + 16);
+            {	if (*(System.Int32*)((System.Int32) array + 4) == 0)
+            {	t7 = *(System.Int32*)((System.Int32) array + 16);
             if (nNewSize > t7)
             {	t43 = (uint) nNewSize;
             }
@@ -4894,12 +4892,12 @@ partial class Module {
             {	t43 = (uint) t7;
             }
             pNewData = (ATL.CString*) NewArray(t43 * 4);
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4) = (int) pNewData;
+            *(System.Int32*)((System.Int32) array + 4) = (int) pNewData;
             memset(pNewData, 0, t43 * 4);
             nIndex = 0;
             if (0 < nNewSize)
             {	do {	pElement = (ATL.CString*) (nIndex * 4 +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) array + 4));
             if (pElement != null)
             {	ConstructString(pElement);
             }
@@ -4907,28 +4905,28 @@ partial class Module {
             }
             while (nIndex < nNewSize);
             }
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) = (System.Int32) nNewSize;
-            *(System.Int32*)((System.Int32) (System.Int32) array + 12) = (System.Int32) t43;
+            *(System.Int32*)((System.Int32) array + 8) = nNewSize;
+            *(System.Int32*)((System.Int32) array + 12) = (System.Int32) t43;
             }
             else
-            {	nOldSize = *(System.Int32*)((System.Int32) (System.Int32) array + 12);
+            {	nOldSize = *(System.Int32*)((System.Int32) array + 12);
             if (nNewSize <= nOldSize)
-            {	i = *(System.Int32*)((System.Int32) (System.Int32) array + 8);
+            {	i = *(System.Int32*)((System.Int32) array + 8);
             if (nNewSize > i)
-            {	memset((void*) (i * 4 + *(System.Int32*)((System.Int32) (System.Int32) array + 4)), 0,
+            {	memset((void*) (i * 4 + *(System.Int32*)((System.Int32) array + 4)), 0,
             (uint) (nNewSize - i << 2));
             nIndex = 0;
-            if (0 < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array +
+            if (0 < nNewSize - *(System.Int32*)((System.Int32) array +
             8))
             {	do {	pElement = (ATL.CString*) ((nIndex +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8)) * 4 +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) array + 8)) * 4 +
+            *(System.Int32*)((System.Int32) array + 4));
             if (pElement != null)
             {	ConstructString(pElement);
             }
             nIndex = nIndex + 1;
             }
-            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array +
+            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) array +
             8));
             }
             }
@@ -4937,22 +4935,22 @@ partial class Module {
             if (0 < i - nNewSize)
             {	j = nNewSize << 2;
             do {	ReleaseString((ATL.CString*)
-            ((System.Int32) (System.Int32) j +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4)));
+            (j +
+            *(System.Int32*)((System.Int32) array + 4)));
             nIndex = nIndex + 1;
-            j = (System.Int32) (j + 4);
+            j = (j + 4);
             }
             while (nIndex <
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) - nNewSize);
+            *(System.Int32*)((System.Int32) array + 8) - nNewSize);
             }
             }
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8) =
-            (System.Int32) nNewSize;
+            *(System.Int32*)((System.Int32) array + 8) =
+            nNewSize;
             }
             else
-            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) array + 16);
+            {	nGrowBy = *(System.Int32*)((System.Int32) array + 16);
             if (nGrowBy == 0)
-            {	nGrowBy = *(System.Int32*)((System.Int32) (System.Int32) array + 8) / 8;
+            {	nGrowBy = *(System.Int32*)((System.Int32) array + 8) / 8;
             if (nGrowBy < 4)
             {	nGrowBy = 4;
             }
@@ -4965,25 +4963,25 @@ partial class Module {
             {	nNewMax = nNewSize;
             }
             pNewData = (ATL.CString* ) NewArray((uint) (nNewMax << 2));
-            memcpy(pNewData, (void*) *(System.Int32*)((System.Int32) (System.Int32)
+            memcpy(pNewData, (void*) *(System.Int32*)((System.Int32)
             array + 4),
-            (uint) (*(System.Int32*)((System.Int32) (System.Int32) array + 8) << 2));
-            i = *(System.Int32*)((System.Int32) (System.Int32) array + 8);
+            (uint) (*(System.Int32*)((System.Int32) array + 8) << 2));
+            i = *(System.Int32*)((System.Int32) array + 8);
             memset((void*) (i * 4 + (System.Int32) pNewData), 0, (uint) (nNewSize - i << 2));
             nIndex = 0;
-            if (0 < (nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array + 8)))
+            if (0 < (nNewSize - *(System.Int32*)((System.Int32) array + 8)))
             {	do {	pElement = (ATL.CString*) ((nIndex +
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8)) * 4 +
+            *(System.Int32*)((System.Int32) array + 8)) * 4 +
             (System.Int32) pNewData);
             if (pElement != null)
             {	ConstructString(pElement);
             }
             nIndex = nIndex + 1;
             }
-            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) (System.Int32) array + 8));
+            while (nIndex < nNewSize - *(System.Int32*)((System.Int32) array + 8));
             }
-            DeleteArray((void*) *(System.Int32*)((System.Int32) (System.Int32) array + 4));
-            *(System.Int32*)((System.Int32) (System.Int32) array + 4) =
+            DeleteArray((void*) *(System.Int32*)((System.Int32) array + 4));
+            *(System.Int32*)((System.Int32) array + 4) =
             (System.Int32) pNewData;
             *(System.Int32*)((System.Int32) array + 8) = nNewSize;
             *(System.Int32*)((System.Int32) array + 12) = nNewMax;
@@ -4995,28 +4993,28 @@ partial class Module {
 
             public static unsafe void ArraySetAtGrow(StringArray* array, int nIndex, ATL.CString* newElement)
             {
-            if (nIndex >= *(System.Int32*)((System.Int32) (System.Int32) array + 8))
+            if (nIndex >= *(System.Int32*)((System.Int32) array + 8))
             {	ArraySetSize(array, nIndex + 1, -1);
             }
-            AssignSimpleString((ATL.CSimpleString*) (nIndex * 4 + *(System.Int32*)((System.Int32) (System.Int32) array + 4)),
+            AssignSimpleString((ATL.CSimpleString*) (nIndex * 4 + *(System.Int32*)((System.Int32) array + 4)),
             (ATL.CSimpleString*) newElement);
             }
 
             public static unsafe void ArraySerialize(StringArray* array, CArchive* ar)
             {	uint nOldSize;
 
-            if ((~*(System.Int32*)((System.Int32) (System.Int32) ar + 24) &
+            if ((~*(System.Int32*)((System.Int32) ar + 24) &
             1) != 0)
             {	ArchiveWriteCount(ar,
-            (uint) *(System.Int32*)((System.Int32) (System.Int32) array + 8));
+            (uint) *(System.Int32*)((System.Int32) array + 8));
             }
             else
             {	nOldSize = ArchiveReadCount(ar);
             ArraySetSize(array, (int) nOldSize, -1);
             }
             SerializeElements(ar,
-            (ATL.CString*) *(System.Int32*)((System.Int32) (System.Int32) array + 4),
-            *(System.Int32*)((System.Int32) (System.Int32) array + 8));
+            (ATL.CString*) *(System.Int32*)((System.Int32) array + 4),
+            *(System.Int32*)((System.Int32) array + 8));
             }
             public static int DecodeBase64Char(uint ch)
             {	int result;
@@ -5060,7 +5058,7 @@ partial class Module {
             }
             nDestLen = 0;
             nCapacity = *pnDestLen;
-            Srcs = (sbyte* ) ((System.Int32) (System.Int32) szSrc + nSrcLen);
+            Srcs = (sbyte* ) ((System.Int32) szSrc + nSrcLen);
             if (szSrc < Srcs)
             {	do {	y = 0;
             nBits = 0;
@@ -5068,7 +5066,7 @@ partial class Module {
             while (szSrc < Srcs)
             {
             dwCh = DecodeBase64Char((uint) *szSrc);
-            szSrc = (sbyte* ) ((System.Int32) (System.Int32) szSrc + 1);
+            szSrc = (sbyte* ) ((System.Int32) szSrc + 1);
             if (dwCh == -1)
             {	nChars = nChars - 1;
             }
@@ -5088,7 +5086,7 @@ partial class Module {
             nDestLen = c + nDestLen;
             do {	if (nDestLen - (int) nCharCount < nCapacity)
             {	*pbDest = (byte) (y >> 16);
-            pbDest = (byte* ) ((System.Int32) (System.Int32) pbDest + 1);
+            pbDest = (byte* ) ((System.Int32) pbDest + 1);
             }
             nCharCount = nCharCount - 1;
             y = y << 8;
