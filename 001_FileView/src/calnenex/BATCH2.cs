@@ -235,21 +235,21 @@ partial class Module {
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe void DestroyListItem(
-                CListItem* p0)
+                CListItem* item)
             { }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int ListItemGetIndex(
-                CListItem* p0)
-            { return *(System.Int32*)((System.Int32) p0 + 4); }
+                CListItem* item)
+            { return *(System.Int32*)((System.Int32) item + 4); }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe CListItem* ConstructListItem(
-                CListItem* p0, 
-                CFolderList* p1, 
-                int p2)
-            { *(System.Int32*)((System.Int32) p0) = (System.Int32) p1; *(System.Int32*)((System.Int32) p0 + 4) = p2; return p0; }
+                CListItem* item, 
+                CFolderList* list, 
+                int nItem)
+            { *(System.Int32*)((System.Int32) item) = (System.Int32) list; *(System.Int32*)((System.Int32) item + 4) = nItem; return item; }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -262,11 +262,11 @@ partial class Module {
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int ListItemGetIconIndex(
-                CListItem* p0)
+                CListItem* item)
             {	tagLVITEMW* lvi;
             int nImage;
-            lvi = ItemStruct(ListItemGetIndex(p0), 2, 0);
-            GetItem((CListCtrl*) *(System.Int32*) p0, lvi);
+            lvi = ItemStruct(ListItemGetIndex(item), 2, 0);
+            GetItem((CListCtrl*) *(System.Int32*) item, lvi);
             nImage = *(System.Int32*)((System.Int32) lvi + 28);
             free(lvi);
             return nImage;
@@ -274,22 +274,22 @@ partial class Module {
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe void ListItemSetIconIndex(
-                CListItem* p0, 
-                int p1)
+                CListItem* item, 
+                int iconIndex)
             {	tagLVITEMW* lvi;
-            lvi = ItemStruct(ListItemGetIndex(p0), 2, 0);
-            *(System.Int32*)((System.Int32) lvi + 28) = p1;
-            SetItem((CListCtrl*) *(System.Int32*) p0, lvi);
+            lvi = ItemStruct(ListItemGetIndex(item), 2, 0);
+            *(System.Int32*)((System.Int32) lvi + 28) = iconIndex;
+            SetItem((CListCtrl*) *(System.Int32*) item, lvi);
             free(lvi);
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int ListItemGetAttributes(
-                CListItem* p0, 
-                int p1)
+                CListItem* item, 
+                int mask)
             {	_SHFILEINFOW* sfi;
             int attribs;
-            sfi = ItemFileInfo(p0, 0x800 /*SHGFI_ATTRIBUTES*/ | 0x20000 /*SHGFI_ATTR_SPECIFIED*/, (uint) p1);
+            sfi = ItemFileInfo(item, 0x800 /*SHGFI_ATTRIBUTES*/ | 0x20000 /*SHGFI_ATTR_SPECIFIED*/, (uint) mask);
             attribs = *(System.Int32*)((System.Int32) sfi + 8);
             free(sfi);
             return attribs;
@@ -299,104 +299,104 @@ partial class Module {
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
             public static unsafe bool ListItemGetSelected(
-                CListItem* p0)
-            { return GetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), 2) != 0; }
+                CListItem* item)
+            { return GetItemState((CListCtrl*) *(System.Int32*) item, ListItemGetIndex(item), 2) != 0; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe void ListItemSetSelected(
-                CListItem* p0, 
-                bool p1)
-            { SetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), p1 ? 2u : 0u, 2); }
+                CListItem* item, 
+                bool selected)
+            { SetItemState((CListCtrl*) *(System.Int32*) item, ListItemGetIndex(item), selected ? 2u : 0u, 2); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int ListItemGetOverlayIndex(
-                CListItem* p0)
-            { return (int) (GetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), 0xF00) >> 8); }
+                CListItem* item)
+            { return (int) (GetItemState((CListCtrl*) *(System.Int32*) item, ListItemGetIndex(item), 0xF00) >> 8); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe void ListItemSetOverlayIndex(
-                CListItem* p0, 
-                int p1)
-            { SetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), (uint) p1 << 8, 0xF00); }
+                CListItem* item, 
+                int overlayIndex)
+            { SetItemState((CListCtrl*) *(System.Int32*) item, ListItemGetIndex(item), (uint) overlayIndex << 8, 0xF00); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe void ListItemSetColumnText(
-                CListItem* p0, 
-                ushort* p1, 
-                int p2, 
-                ushort* p3)
+                CListItem* item, 
+                ushort* columnName, 
+                int columnIndex, 
+                ushort* text)
             {	tagLVITEMW* lvi;
             ATL.CString* str;
-            str = LowString(p3);
-            lvi = ItemStruct(ListItemGetIndex(p0), 1, FindColumn((CFolderList*) *(System.Int32*) p0, p1, p2));
+            str = LowString(text);
+            lvi = ItemStruct(ListItemGetIndex(item), 1, FindColumn((CFolderList*) *(System.Int32*) item, columnName, columnIndex));
             *(System.Int32*)((System.Int32) lvi + 20) = (System.Int32) GetStringPointer((ATL.CSimpleString*) str);
-            SendMessageW((HWND__*) *(System.Int32*)(*(System.Int32*) p0 + 28), 4212, (uint) ListItemGetIndex(p0), (int) lvi);
+            SendMessageW((HWND__*) *(System.Int32*)(*(System.Int32*) item + 28), 4212, (uint) ListItemGetIndex(item), (int) lvi);
             free(lvi);
             FreeString(str);
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int ListItemGetPIDL(
-                CListItem* p0)
+                CListItem* item)
             {	LVITEMDATA* data;
-            data = ItemDataOf((CFolderList*) *(System.Int32*) p0, ListItemGetIndex(p0));
+            data = ItemDataOf((CFolderList*) *(System.Int32*) item, ListItemGetIndex(item));
             return (data == null) ? 0 : *(System.Int32*)((System.Int32) data + 4);
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe void ListItemSetDisplayName(
-                CListItem* p0, 
-                ushort* p1)
-            { ListItemSetColumnText(p0, null, 0, p1); }
+                CListItem* item, 
+                ushort* displayName)
+            { ListItemSetColumnText(item, null, 0, displayName); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe void ListItemSetFocused(
-                CListItem* p0, 
-                bool p1)
-            { SetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), p1 ? 1u : 0u, 1); }
+                CListItem* item, 
+                bool focused)
+            { SetItemState((CListCtrl*) *(System.Int32*) item, ListItemGetIndex(item), focused ? 1u : 0u, 1); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
             public static unsafe bool ListItemGetFocused(
-                CListItem* p0)
-            { return GetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), 1) != 0; }
+                CListItem* item)
+            { return GetItemState((CListCtrl*) *(System.Int32*) item, ListItemGetIndex(item), 1) != 0; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe void ListItemEditLabel(
-                CListItem* p0)
-            { SendMessageW((HWND__*) *(System.Int32*)(*(System.Int32*) p0 + 28), 4214, (uint) ListItemGetIndex(p0), 0); }
+                CListItem* item)
+            { SendMessageW((HWND__*) *(System.Int32*)(*(System.Int32*) item + 28), 4214, (uint) ListItemGetIndex(item), 0); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe void ListItemSetCut(
-                CListItem* p0, 
-                int p1)
-            { SetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), (p1 != 0) ? 4u : 0u, 4); }
+                CListItem* item, 
+                int cut)
+            { SetItemState((CListCtrl*) *(System.Int32*) item, ListItemGetIndex(item), (cut != 0) ? 4u : 0u, 4); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int ListItemGetCut(
-                CListItem* p0)
-            { return (GetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), 4) != 0) ? 1 : 0; }
+                CListItem* item)
+            { return (GetItemState((CListCtrl*) *(System.Int32*) item, ListItemGetIndex(item), 4) != 0) ? 1 : 0; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe void ListItemSetChecked(
-                CListItem* p0, 
-                bool p1)
-            { SetCheck((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), p1 ? 1 : 0); }
+                CListItem* item, 
+                bool check)
+            { SetCheck((CListCtrl*) *(System.Int32*) item, ListItemGetIndex(item), check ? 1 : 0); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
             public static unsafe bool ListItemGetChecked(
-                CListItem* p0)
-            { return (GetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), 0xF000) >> 12) == 2; }
+                CListItem* item)
+            { return (GetItemState((CListCtrl*) *(System.Int32*) item, ListItemGetIndex(item), 0xF000) >> 12) == 2; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
             public static unsafe bool ListItemIsFolder(
-                CListItem* p0)
-            { return IsBrowsableFolder((CFolderList*) *(System.Int32*) p0, (uint) ListItemGetAttributes(p0, 0x20000000 /*SFGAO_FOLDER*/ | 0x40000000 /*SFGAO_FILESYSTEM*/ | 0x400000 /*SFGAO_STREAM*/)) != 0; }
+                CListItem* item)
+            { return IsBrowsableFolder((CFolderList*) *(System.Int32*) item, (uint) ListItemGetAttributes(item, 0x20000000 /*SFGAO_FOLDER*/ | 0x40000000 /*SFGAO_FILESYSTEM*/ | 0x400000 /*SFGAO_STREAM*/)) != 0; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int InterlockedIncrement(
@@ -405,14 +405,14 @@ partial class Module {
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe void ListItemSetDropHighlighted(
-                CListItem* p0, 
-                int p1)
-            { SetItemState((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), (p1 != 0) ? 8u : 0u, 8); }
+                CListItem* item, 
+                int highlighted)
+            { SetItemState((CListCtrl*) *(System.Int32*) item, ListItemGetIndex(item), (highlighted != 0) ? 8u : 0u, 8); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe void ListItemUpdate(
-                CListItem* p0)
-            { Update((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0)); }
+                CListItem* item)
+            { Update((CListCtrl*) *(System.Int32*) item, ListItemGetIndex(item)); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int InterlockedDecrement(
@@ -421,25 +421,25 @@ partial class Module {
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe void ListItemRemove(
-                CListItem* p0)
-            { DeleteItem((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0)); }
+                CListItem* item)
+            { DeleteItem((CListCtrl*) *(System.Int32*) item, ListItemGetIndex(item)); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(
                 System.Runtime.InteropServices.UnmanagedType.U1)]
             public static unsafe bool ListItemEnsureVisible(
-                CListItem* p0, 
-                int p1)
-            { return EnsureVisible((CListCtrl*) *(System.Int32*) p0, ListItemGetIndex(p0), p1) != 0; }
+                CListItem* item, 
+                int bPartialOK)
+            { return EnsureVisible((CListCtrl*) *(System.Int32*) item, ListItemGetIndex(item), bPartialOK) != 0; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe HICON__* ListItemGetIcon(
-                CListItem* p0, 
-                int p1)
+                CListItem* item, 
+                int nImageList)
             {	CFolderList* b;
-            b = (CFolderList*) *(System.Int32*) p0;
-            return ImageList_GetIcon((_IMAGELIST*) ((p1 == 0) ? b->m_normalImageList.ImageList : (p1 == 1) ? b->m_smallImageList.ImageList :
-            b->m_thumbnailImageList.ImageList), ListItemGetIconIndex(p0), 0);
+            b = (CFolderList*) *(System.Int32*) item;
+            return ImageList_GetIcon((_IMAGELIST*) ((nImageList == 0) ? b->m_normalImageList.ImageList : (nImageList == 1) ? b->m_smallImageList.ImageList :
+            b->m_thumbnailImageList.ImageList), ListItemGetIconIndex(item), 0);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -470,49 +470,49 @@ partial class Module {
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe ATL.CString* ListItemGetDisplayName(
-                CListItem* p0, 
-                ATL.CString* p1)
+                CListItem* item, 
+                ATL.CString* strResult)
             {
-            ConstructString(p1);
-            return AssignString(p1, ItemText(p0, 0));
+            ConstructString(strResult);
+            return AssignString(strResult, ItemText(item, 0));
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe ATL.CString* ListItemGetPath(
-                CListItem* p0, 
-                ATL.CString* p1)
+                CListItem* item, 
+                ATL.CString* strResult)
             {	LVITEMDATA* data;
             ushort* path;
             path = (ushort*) malloc(520);
             *path = 0;
-            data = ItemDataOf((CFolderList*) *(System.Int32*) p0, ListItemGetIndex(p0));
+            data = ItemDataOf((CFolderList*) *(System.Int32*) item, ListItemGetIndex(item));
             if ((data != null) && (*(System.Int32*)((System.Int32) data + 4) != 0))
             {	SHGetPathFromIDListW((_ITEMIDLIST*) *(System.Int32*)((System.Int32) data + 4), path);
             }
-            ConstructString(p1);
-            AssignString(p1, path);
+            ConstructString(strResult);
+            AssignString(strResult, path);
             free(path);
-            return p1;
+            return strResult;
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe ATL.CString* ListItemGetTypeName(
-                CListItem* p0, 
-                ATL.CString* p1)
+                CListItem* item, 
+                ATL.CString* strResult)
             {	_SHFILEINFOW* sfi;
-            sfi = ItemFileInfo(p0, 0x400 /*SHGFI_TYPENAME*/, 0);
-            ConstructString(p1);
-            AssignString(p1, (ushort*) ((System.Int32) sfi + 532));
+            sfi = ItemFileInfo(item, 0x400 /*SHGFI_TYPENAME*/, 0);
+            ConstructString(strResult);
+            AssignString(strResult, (ushort*) ((System.Int32) sfi + 532));
             free(sfi);
-            return p1;
+            return strResult;
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe ushort* ListItemGetColumnText(
-                CListItem* p0, 
-                ushort* p1, 
-                int p2)
-            { return ItemText(p0, FindColumn((CFolderList*) *(System.Int32*) p0, p1, p2)); }
+                CListItem* item, 
+                ushort* columnName, 
+                int columnIndex)
+            { return ItemText(item, FindColumn((CFolderList*) *(System.Int32*) item, columnName, columnIndex)); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -654,16 +654,16 @@ partial class Module {
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int SetItemState(
-                CListCtrl* p0, 
-                int p1, 
-                uint p2, 
-                uint p3)
+                CListCtrl* list, 
+                int nItem, 
+                uint nState, 
+                uint nMask)
             {	tagLVITEMW* lvi;
             int result;
-            lvi = ItemStruct(p1, 8, 0);
-            *(System.UInt32*)((System.Int32) lvi + 12) = p2;
-            *(System.UInt32*)((System.Int32) lvi + 16) = p3;
-            result = SendMessageW((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), 4139, (uint) p1, (int) lvi);
+            lvi = ItemStruct(nItem, 8, 0);
+            *(System.UInt32*)((System.Int32) lvi + 12) = nState;
+            *(System.UInt32*)((System.Int32) lvi + 16) = nMask;
+            result = SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28), 4139, (uint) nItem, (int) lvi);
             free(lvi);
             return result;
             }
@@ -1016,30 +1016,30 @@ partial class Module {
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int WndSetWindowPos(
-                CWnd* p0, 
-                CWnd* p1, 
-                int p2, 
-                int p3, 
-                int p4, 
-                int p5, 
-                uint p6)
-            { return User32.SetWindowPos((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), WndGetSafeHwnd(p1), p2, p3, p4, p5, p6); }
+                CWnd* wnd, 
+                CWnd* pWndInsertAfter, 
+                int x, 
+                int y, 
+                int cx, 
+                int cy, 
+                uint nFlags)
+            { return User32.SetWindowPos((HWND__*) *(System.Int32*)((System.Int32) wnd + 28), WndGetSafeHwnd(pWndInsertAfter), x, y, cx, cy, nFlags); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int WndModifyStyleEx(
-                CWnd* p0, 
-                uint p1, 
-                uint p2, 
-                uint p3)
-            { return AfxModifyStyle((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), -20, p1, p2); }
+                CWnd* wnd, 
+                uint dwRemove, 
+                uint dwAdd, 
+                uint nFlags)
+            { return AfxModifyStyle((HWND__*) *(System.Int32*)((System.Int32) wnd + 28), -20, dwRemove, dwAdd); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int WndModifyStyle(
-                CWnd* p0, 
-                uint p1, 
-                uint p2, 
-                uint p3)
-            { return AfxModifyStyle((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), -16, p1, p2); }
+                CWnd* wnd, 
+                uint dwRemove, 
+                uint dwAdd, 
+                uint nFlags)
+            { return AfxModifyStyle((HWND__*) *(System.Int32*)((System.Int32) wnd + 28), -16, dwRemove, dwAdd); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1356,8 +1356,8 @@ partial class Module {
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe CHeaderCtrl* GetHeaderCtrl(
-                CListCtrl* p0)
-            { return (CHeaderCtrl*) Mfc.WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), 4127, 0, 0)); }
+                CListCtrl* list)
+            { return (CHeaderCtrl*) Mfc.WndFromHandle((HWND__*) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28), 4127, 0, 0)); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1423,10 +1423,10 @@ partial class Module {
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int SetCheck(
-                CListCtrl* p0, 
-                int p1, 
-                int p2)
-            { return SetItemState(p0, p1, (uint) ((p2 != 0) ? 2 : 1) << 12, 0xF000); }
+                CListCtrl* list, 
+                int nItem, 
+                int fCheck)
+            { return SetItemState(list, nItem, (uint) ((fCheck != 0) ? 2 : 1) << 12, 0xF000); }
 
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
@@ -1671,43 +1671,43 @@ partial class Module {
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int ImageListCreate(
-                CImageList* p0, 
-                int p1, 
-                int p2, 
-                uint p3, 
-                int p4, 
-                int p5)
-            { return ((*(System.Int32*)((System.Int32) p0 + 4) = (System.Int32) Comctl32.ImageList_Create(p1, p2, p3, p4, p5)) != 0) ? 1 : 0; }
+                CImageList* imageList, 
+                int cx, 
+                int cy, 
+                uint nFlags, 
+                int nInitial, 
+                int nGrow)
+            { return ((*(System.Int32*)((System.Int32) imageList + 4) = (System.Int32) Comctl32.ImageList_Create(cx, cy, nFlags, nInitial, nGrow)) != 0) ? 1 : 0; }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int ImageListDeleteImageList(
-                CImageList* p0)
-            { _IMAGELIST* h = (_IMAGELIST*) *(System.Int32*)((System.Int32) p0 + 4); *(System.Int32*)((System.Int32) p0 + 4) = 0; return (h == null) ? 0 : Comctl32.ImageList_Destroy(h); }
+                CImageList* imageList)
+            { _IMAGELIST* h = (_IMAGELIST*) *(System.Int32*)((System.Int32) imageList + 4); *(System.Int32*)((System.Int32) imageList + 4) = 0; return (h == null) ? 0 : Comctl32.ImageList_Destroy(h); }
 
             // CFolderList's PFNLVCOMPARE for LVM_SORTITEMSEX (items by index, the list in lParamSort): the shell's order of the sort column
             // (CompareIDs: special folders, folders, then files), a column of the program's by CompareItems; reversed when descending
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int ListViewCompareProc(
-                int p0, 
-                int p1, 
-                int p2)
+                int lParam1, 
+                int lParam2, 
+                int lParamSort)
             {	CFolderList* b;
             IShellFolder* psf;
             int nShellCol;
             int result;
 
-            b = (CFolderList*) p2;
+            b = (CFolderList*) lParamSort;
             nShellCol = 0;
             if (b->m_sortColumnIndex < *(System.Int32*)((System.Int32) b + 364))
             {	nShellCol = ArrayElementAt(&b->m_columns, b->m_sortColumnIndex)->m_shellColumn;
             }
             if (nShellCol < 0)
-            {	result = GetFileView(&b->m_thisPointerHolder).FireCompareItemsInt(p0, p1);
+            {	result = GetFileView(&b->m_thisPointerHolder).FireCompareItemsInt(lParam1, lParam2);
             }
             else
             {	SHGetDesktopFolder(&psf);
-            result = (short) Shell32.ShellFolder_CompareIDs(psf, nShellCol, (_ITEMIDLIST*) *(System.Int32*)((System.Int32) ItemDataOf(b, p0) + 4),
-            (_ITEMIDLIST*) *(System.Int32*)((System.Int32) ItemDataOf(b, p1) + 4));
+            result = (short) Shell32.ShellFolder_CompareIDs(psf, nShellCol, (_ITEMIDLIST*) *(System.Int32*)((System.Int32) ItemDataOf(b, lParam1) + 4),
+            (_ITEMIDLIST*) *(System.Int32*)((System.Int32) ItemDataOf(b, lParam2) + 4));
             Shell32.ShellFolder_Release(psf);
             }
             return (b->m_sortDescending != 0) ? -result : result;
@@ -2785,21 +2785,21 @@ partial class Module {
             // CListCtrl::SetBkImage(pszUrl, fTile, xOffsetPercent, yOffsetPercent): LVBKIMAGEW and a copy of the URL in low memory
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int SetBkImage(
-                CListCtrl* p0, 
-                ushort* p1, 
-                int p2, 
-                int p3, 
-                int p4)
+                CListCtrl* list, 
+                ushort* pszUrl, 
+                int fTile, 
+                int xOffsetPercent, 
+                int yOffsetPercent)
             {	int* lvbk;
             int result;
 
-            lvbk = (int*) malloc(24 + 2 * (wcslen(p1) + 1));
+            lvbk = (int*) malloc(24 + 2 * (wcslen(pszUrl) + 1));
             memset(lvbk, 0, 24);
-            lvbk[0] = 2 /*LVBKIF_SOURCE_URL*/ | ((p2 != 0) ? 0x10 /*LVBKIF_STYLE_TILE*/ : 0);
-            lvbk[2] = (int) wcscpy((ushort*) (lvbk + 6), p1);
-            lvbk[4] = p3;
-            lvbk[5] = p4;
-            result = SendMessageW((HWND__*) *(System.Int32*)((System.Int32) p0 + 28), 4234, 0, (int) lvbk);
+            lvbk[0] = 2 /*LVBKIF_SOURCE_URL*/ | ((fTile != 0) ? 0x10 /*LVBKIF_STYLE_TILE*/ : 0);
+            lvbk[2] = (int) wcscpy((ushort*) (lvbk + 6), pszUrl);
+            lvbk[4] = xOffsetPercent;
+            lvbk[5] = yOffsetPercent;
+            result = SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list + 28), 4234, 0, (int) lvbk);
             free(lvbk);
             return result;
             }

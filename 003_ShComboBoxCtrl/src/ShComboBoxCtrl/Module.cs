@@ -41,7 +41,7 @@ internal partial class Module {
     public static extern unsafe int DialogOnInitDialog(CDialog* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe CDialog* ConstructDialog(CDialog* p0, uint p1, CWnd* p2);
-    public static unsafe int ComboBoxExInsertItem(CComboBoxEx* p0, tagCOMBOBOXEXITEMW* p1) { return SendMessageW((HWND__*)*(int*)((nint)p0 + 28), 1035, 0, (int)p1); }
+    public static unsafe int ComboBoxExInsertItem(CComboBoxEx* combo, tagCOMBOBOXEXITEMW* pCBItem) { return SendMessageW((HWND__*)*(int*)((nint)combo + 28), 1035, 0, (int)pCBItem); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int ComboBoxExGetItem(CComboBoxEx* p0, tagCOMBOBOXEXITEMW* p1);
     public static unsafe int InterlockedIncrement(int* p0) { return Kernel32.InterlockedIncrement(p0); }
@@ -95,7 +95,7 @@ internal partial class Module {
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int ComboBoxExSetItem(CComboBoxEx* p0, tagCOMBOBOXEXITEMW* p1);
     public static unsafe void* @new(uint p0) { return Crt.@new(p0); }
-    public static unsafe void UpdateTipText(CToolTipCtrl* p0, ushort* p1, CWnd* p2, uint p3) { SendToolInfo(p0, 1081, p2, p3, p1, null); }
+    public static unsafe void UpdateTipText(CToolTipCtrl* toolTip, ushort* lpszText, CWnd* pWnd, uint nIDTool) { SendToolInfo(toolTip, 1081, pWnd, nIDTool, lpszText, null); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe HINSTANCE__* ShellExecuteW(HWND__* p0, ushort* p1, ushort* p2, ushort* p3, ushort* p4, int p5);
     public static unsafe ushort* wcscat(ushort* p0, ushort* p1) { return Crt.wcscat(p0, p1); }
@@ -198,13 +198,13 @@ internal partial class Module {
     public static extern unsafe CMapPtrToPtr* ConstructMap(CMapPtrToPtr* p0, int p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe CImageList* ConstructImageList(CImageList* p0);
-    public static unsafe CToolTipCtrl* ConstructToolTip(CToolTipCtrl* p0) { *(int*)((nint)p0 + 28) = 0; return p0; }
-    public static unsafe void DestroyToolTip(CToolTipCtrl* p0) { User32.DestroyWindow((HWND__*)*(int*)((nint)p0 + 28)); }
+    public static unsafe CToolTipCtrl* ConstructToolTip(CToolTipCtrl* toolTip) { *(int*)((nint)toolTip + 28) = 0; return toolTip; }
+    public static unsafe void DestroyToolTip(CToolTipCtrl* toolTip) { User32.DestroyWindow((HWND__*)*(int*)((nint)toolTip + 28)); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe void DestroyImageList(CImageList* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe void DestroyMap(CMapPtrToPtr* p0);
-    public static unsafe int WndWindowProc(CWnd* p0, uint p1, uint p2, int p3) { return User32.DefWindowProcW((HWND__*)*(int*)((nint)p0 + 28), p1, p2, p3); }
+    public static unsafe int WndWindowProc(CWnd* wnd, uint message, uint wParam, int lParam) { return User32.DefWindowProcW((HWND__*)*(int*)((nint)wnd + 28), message, wParam, lParam); }
     public static unsafe int SetWindowTextW(HWND__* p0, ushort* p1) { return User32.SetWindowTextW(p0, p1); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int DestroyIcon(HICON__* p0);
@@ -230,8 +230,8 @@ internal partial class Module {
     public static extern void CoUninitialize();
     public static unsafe HWND__* UnsubclassWindow(CWnd* p0) { return Mfc.UnsubclassWindow(p0); }
     public static unsafe int SetWindowLongW(HWND__* p0, int p1, int p2) { return User32.SetWindowLongW(p0, p1, p2); }
-    public static unsafe void DelTool(CToolTipCtrl* p0, CWnd* p1, uint p2) { SendToolInfo(p0, 1075, p1, p2, null, null); }
-    public static unsafe int AddTool(CToolTipCtrl* p0, CWnd* p1, ushort* p2, tagRECT* p3, uint p4) { return SendToolInfo(p0, 1074, p1, p4, p2, p3); }
+    public static unsafe void DelTool(CToolTipCtrl* toolTip, CWnd* pWnd, uint nIDTool) { SendToolInfo(toolTip, 1075, pWnd, nIDTool, null, null); }
+    public static unsafe int AddTool(CToolTipCtrl* toolTip, CWnd* pWnd, ushort* lpszText, tagRECT* lpRectTool, uint nIDTool) { return SendToolInfo(toolTip, 1074, pWnd, nIDTool, lpszText, lpRectTool); }
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe int SHAutoComplete(HWND__* p0, uint p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]

@@ -190,122 +190,122 @@ namespace GalleNia.FolderViewControl
         { return Shell32.SHGetDesktopFolder(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe void DestroyTreeNode(CTreeNode* p0)
+        public static unsafe void DestroyTreeNode(CTreeNode* node)
         { }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe _TREEITEM* NodeGetParent(CTreeNode* p0)
-        { return GetParentItem(NodeTree(p0), NodeItem(p0)); }
+        public static unsafe _TREEITEM* NodeGetParent(CTreeNode* node)
+        { return GetParentItem(NodeTree(node), NodeItem(node)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe CTreeNode* ConstructTreeNode(CTreeNode* p0, CFolderTree* p1, _TREEITEM* p2)
-        { *(int*)p0 = (int)p1; *(int*)((byte*)p0 + 4) = (int)p2; return p0; }
+        public static unsafe CTreeNode* ConstructTreeNode(CTreeNode* node, CFolderTree* tree, _TREEITEM* hItem)
+        { *(int*)node = (int)tree; *(int*)((byte*)node + 4) = (int)hItem; return node; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe _TREEITEM* NodeGetSibling(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
-        { return p1 ? GetNextSiblingItem(NodeTree(p0), NodeItem(p0)) : GetPrevSiblingItem(NodeTree(p0), NodeItem(p0)); }
+        public static unsafe _TREEITEM* NodeGetSibling(CTreeNode* node, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool next)
+        { return next ? GetNextSiblingItem(NodeTree(node), NodeItem(node)) : GetPrevSiblingItem(NodeTree(node), NodeItem(node)); }
 
         // CTreeCtrl::GetItemState
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe uint GetItemState(CTreeCtrl* p0, _TREEITEM* p1, uint p2)
-        { return (uint)SendMessageW(WindowHandle(p0), 4391u, (uint)p1, (int)p2) & p2; }
+        public static unsafe uint GetItemState(CTreeCtrl* tree, _TREEITEM* hItem, uint nStateMask)
+        { return (uint)SendMessageW(WindowHandle(tree), 4391u, (uint)hItem, (int)nStateMask) & nStateMask; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int NodeEditLabel(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
-        { return p1 ? SendMessageW(WindowHandle(NodeTree(p0)), 4417u, 0u, (int)NodeItem(p0)) : SendMessageW(WindowHandle(NodeTree(p0)), 4374u, 0u, 0); }
+        public static unsafe int NodeEditLabel(CTreeNode* node, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool edit)
+        { return edit ? SendMessageW(WindowHandle(NodeTree(node)), 4417u, 0u, (int)NodeItem(node)) : SendMessageW(WindowHandle(NodeTree(node)), 4374u, 0u, 0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int NodeGetPidl(CTreeNode* p0)
-        { return (int)ItemPidl((CFolderTree*)NodeTree(p0), NodeItem(p0)); }
-
-        [System.Security.SuppressUnmanagedCodeSecurity]
-        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static unsafe bool NodeSetCheck(CTreeNode* p0, int p1)
-        { return SetCheck((CFolderTree*)NodeTree(p0), NodeItem(p0), p1); }
+        public static unsafe int NodeGetPidl(CTreeNode* node)
+        { return (int)ItemPidl((CFolderTree*)NodeTree(node), NodeItem(node)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static unsafe bool NodeIsChecked(CTreeNode* p0)
-        { return IsChecked((CFolderTree*)NodeTree(p0), NodeItem(p0)); }
+        public static unsafe bool NodeSetCheck(CTreeNode* node, int nCheck)
+        { return SetCheck((CFolderTree*)NodeTree(node), NodeItem(node), nCheck); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe void NodeSetBold(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
-        { SetItemState(NodeTree(p0), NodeItem(p0), p1 ? 16u : 0u, 16u); }
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static unsafe bool NodeIsChecked(CTreeNode* node)
+        { return IsChecked((CFolderTree*)NodeTree(node), NodeItem(node)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe void NodeEnsureVisible(CTreeNode* p0)
-        { EnsureVisible(NodeTree(p0), NodeItem(p0)); }
+        public static unsafe void NodeSetBold(CTreeNode* node, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bold)
+        { SetItemState(NodeTree(node), NodeItem(node), bold ? 16u : 0u, 16u); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int NodeGetImage(CTreeNode* p0)
-        { return GetItemField(NodeTree(p0), NodeItem(p0), 2u, 24); }
+        public static unsafe void NodeEnsureVisible(CTreeNode* node)
+        { EnsureVisible(NodeTree(node), NodeItem(node)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int NodeGetState(CTreeNode* p0, int p1)
-        { return (int)GetItemState(NodeTree(p0), NodeItem(p0), (uint)p1); }
+        public static unsafe int NodeGetImage(CTreeNode* node)
+        { return GetItemField(NodeTree(node), NodeItem(node), 2u, 24); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int NodeGetSelectedImage(CTreeNode* p0)
-        { return GetItemField(NodeTree(p0), NodeItem(p0), 32u, 28); }
+        public static unsafe int NodeGetState(CTreeNode* node, int nStateMask)
+        { return (int)GetItemState(NodeTree(node), NodeItem(node), (uint)nStateMask); }
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        public static unsafe int NodeGetSelectedImage(CTreeNode* node)
+        { return GetItemField(NodeTree(node), NodeItem(node), 32u, 28); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int NodeGetID(CTreeNode* p0)
         { return (int)NodeItem(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe void NodeSetOverlayIcon(CTreeNode* p0, int p1)
-        { SetItemState(NodeTree(p0), NodeItem(p0), (uint)p1 << 8, 3840u); }
+        public static unsafe void NodeSetOverlayIcon(CTreeNode* node, int overlayIndex)
+        { SetItemState(NodeTree(node), NodeItem(node), (uint)overlayIndex << 8, 3840u); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe void NodeExpand(CTreeNode* p0, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1)
-        { Expand(NodeTree(p0), NodeItem(p0), p1 ? 2u : 1u); }
-
-        [System.Security.SuppressUnmanagedCodeSecurity]
-        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static unsafe bool NodeIsExpanded(CTreeNode* p0)
-        { return (GetItemState(NodeTree(p0), NodeItem(p0), 32u) & 32u) != 0u; }
+        public static unsafe void NodeExpand(CTreeNode* node, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool expand)
+        { Expand(NodeTree(node), NodeItem(node), expand ? 2u : 1u); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static unsafe bool NodeGetPath(CTreeNode* p0, ushort* p1, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2)
+        public static unsafe bool NodeIsExpanded(CTreeNode* node)
+        { return (GetItemState(NodeTree(node), NodeItem(node), 32u) & 32u) != 0u; }
+
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public static unsafe bool NodeGetPath(CTreeNode* node, ushort* path, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool parsingName)
         {
-            _ITEMIDLIST* pidl = ItemPidl((CFolderTree*)NodeTree(p0), NodeItem(p0));
+            _ITEMIDLIST* pidl = ItemPidl((CFolderTree*)NodeTree(node), NodeItem(node));
             _STRRET name;
-            if (pidl == null || !p2)
+            if (pidl == null || !parsingName)
             {
-                return pidl != null && SHGetPathFromIDListW(pidl, p1) != 0;
+                return pidl != null && SHGetPathFromIDListW(pidl, path) != 0;
             }
-            if (Shell32.ShellFolder_GetDisplayNameOf(*(IShellFolder**)((byte*)*(int*)p0 + 276), pidl, 32768u, &name) != 0 || *(int*)&name != 0)
+            if (Shell32.ShellFolder_GetDisplayNameOf(*(IShellFolder**)((byte*)*(int*)node + 276), pidl, 32768u, &name) != 0 || *(int*)&name != 0)
             {
                 return false;
             }
-            wcscpy(p1, (ushort*)(*(int*)((byte*)&name + 4)));
+            wcscpy(path, (ushort*)(*(int*)((byte*)&name + 4)));
             free((void*)(*(int*)((byte*)&name + 4)));
             return true;
         }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static unsafe bool NodeIsSelected(CTreeNode* p0)
-        { return GetItemState(NodeTree(p0), NodeItem(p0), 2u) != 0u; }
+        public static unsafe bool NodeIsSelected(CTreeNode* node)
+        { return GetItemState(NodeTree(node), NodeItem(node), 2u) != 0u; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static unsafe bool NodeIsBold(CTreeNode* p0)
-        { return GetItemState(NodeTree(p0), NodeItem(p0), 16u) != 0u; }
+        public static unsafe bool NodeIsBold(CTreeNode* node)
+        { return GetItemState(NodeTree(node), NodeItem(node), 16u) != 0u; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static unsafe bool NodeSelect(CTreeNode* p0, int p1)
-        { return SendMessageW(WindowHandle(NodeTree(p0)), 4363u, (uint)p1, (int)NodeItem(p0)) != 0; }
+        public static unsafe bool NodeSelect(CTreeNode* node, int nCode)
+        { return SendMessageW(WindowHandle(NodeTree(node)), 4363u, (uint)nCode, (int)NodeItem(node)) != 0; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe _TREEITEM* NodeGetChild(CTreeNode* p0, ushort* p1)
+        public static unsafe _TREEITEM* NodeGetChild(CTreeNode* node, ushort* displayName)
         {
-            for (_TREEITEM* child = GetChildItem(NodeTree(p0), NodeItem(p0)); child != null; child = GetNextSiblingItem(NodeTree(p0), child))
+            for (_TREEITEM* child = GetChildItem(NodeTree(node), NodeItem(node)); child != null; child = GetNextSiblingItem(NodeTree(node), child))
             {
-                ATL.CString* text = GetItemText(NodeTree(p0), (ATL.CString*)malloc(4u), child);
-                bool found = p1 == null || wcscmp(GetStringPointer((ATL.CSimpleString*)text), p1) == 0;
+                ATL.CString* text = GetItemText(NodeTree(node), (ATL.CString*)malloc(4u), child);
+                bool found = displayName == null || wcscmp(GetStringPointer((ATL.CSimpleString*)text), displayName) == 0;
                 ReleaseString(text);
                 free(text);
                 if (found)
@@ -317,8 +317,8 @@ namespace GalleNia.FolderViewControl
         }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe void NodeSetImages(CTreeNode* p0, int p1, int p2)
-        { SetItem(NodeTree(p0), NodeItem(p0), 34u, null, p1, p2, 0u, 0u, 0); }
+        public static unsafe void NodeSetImages(CTreeNode* node, int imageIndex, int selectedImageIndex)
+        { SetItem(NodeTree(node), NodeItem(node), 34u, null, imageIndex, selectedImageIndex, 0u, 0u, 0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int InterlockedIncrement(int* p0)
@@ -330,43 +330,43 @@ namespace GalleNia.FolderViewControl
 
         // CTreeCtrl::SetItem(hItem, nMask, lpszItem, nImage, nSelectedImage, nState, nStateMask, lParam)
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int SetItem(CTreeCtrl* p0, _TREEITEM* p1, uint p2, ushort* p3, int p4, int p5, uint p6, uint p7, int p8)
+        public static unsafe int SetItem(CTreeCtrl* tree, _TREEITEM* hItem, uint nMask, ushort* lpszItem, int nImage, int nSelectedImage, uint nState, uint nStateMask, int lParam)
         {
             tagTVITEMW* item = (tagTVITEMW*)malloc(40u);
-            *(uint*)item = p2;
-            *(int*)((byte*)item + 4) = (int)p1;
-            *(uint*)((byte*)item + 8) = p6;
-            *(uint*)((byte*)item + 12) = p7;
-            *(int*)((byte*)item + 16) = (int)p3;
-            *(int*)((byte*)item + 24) = p4;
-            *(int*)((byte*)item + 28) = p5;
-            *(int*)((byte*)item + 36) = p8;
-            int result = SetItem(p0, item);
+            *(uint*)item = nMask;
+            *(int*)((byte*)item + 4) = (int)hItem;
+            *(uint*)((byte*)item + 8) = nState;
+            *(uint*)((byte*)item + 12) = nStateMask;
+            *(int*)((byte*)item + 16) = (int)lpszItem;
+            *(int*)((byte*)item + 24) = nImage;
+            *(int*)((byte*)item + 28) = nSelectedImage;
+            *(int*)((byte*)item + 36) = lParam;
+            int result = SetItem(tree, item);
             free(item);
             return result;
         }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe uint GetItemData(CTreeCtrl* p0, _TREEITEM* p1)
-        { return (uint)GetItemField(p0, p1, 4u, 36); }
+        public static unsafe uint GetItemData(CTreeCtrl* tree, _TREEITEM* hItem)
+        { return (uint)GetItemField(tree, hItem, 4u, 36); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe ATL.CString* NodeGetText(CTreeNode* p0, ATL.CString* p1)
-        { return GetItemText(NodeTree(p0), p1, NodeItem(p0)); }
+        public static unsafe ATL.CString* NodeGetText(CTreeNode* node, ATL.CString* strResult)
+        { return GetItemText(NodeTree(node), strResult, NodeItem(node)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe ATL.CString* GetItemText(CTreeCtrl* p0, ATL.CString* p1, _TREEITEM* p2)
+        public static unsafe ATL.CString* GetItemText(CTreeCtrl* tree, ATL.CString* strResult, _TREEITEM* hItem)
         {
             tagTVITEMW* item = (tagTVITEMW*)malloc(560u);
             *(uint*)item = 17u;
-            *(int*)((byte*)item + 4) = (int)p2;
+            *(int*)((byte*)item + 4) = (int)hItem;
             *(int*)((byte*)item + 16) = (int)((byte*)item + 40);
             *(int*)((byte*)item + 20) = 260;
             *(ushort*)((byte*)item + 40) = 0;
-            GetItem(p0, item);
-            ConstructString(p1, (ushort*)((byte*)item + 40), StringLength((ushort*)((byte*)item + 40)), AfxGetStringManager());
+            GetItem(tree, item);
+            ConstructString(strResult, (ushort*)((byte*)item + 40), StringLength((ushort*)((byte*)item + 40)), AfxGetStringManager());
             free(item);
-            return p1;
+            return strResult;
         }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
@@ -383,19 +383,19 @@ namespace GalleNia.FolderViewControl
 
         // SHBindToParent: binds to the parent folder of an absolute PIDL; *p1 is its last item ID, inside the PIDL
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int ExtractFolder(IShellFolder** p0, _ITEMIDLIST** p1, _ITEMIDLIST* p2)
+        public static unsafe int ExtractFolder(IShellFolder** ppsf, _ITEMIDLIST** ppidlLast, _ITEMIDLIST* pidl)
         {
-            *p1 = LastID(p2);
-            _ITEMIDLIST* parent = ConcatPidls(null, p2, null);
-            *(ushort*)((byte*)parent + ((byte*)*p1 - (byte*)p2)) = 0;
+            *ppidlLast = LastID(pidl);
+            _ITEMIDLIST* parent = ConcatPidls(null, pidl, null);
+            *(ushort*)((byte*)parent + ((byte*)*ppidlLast - (byte*)pidl)) = 0;
             IShellFolder* desktop;
             SHGetDesktopFolder(&desktop);
             int hr = 0;
             if (*(ushort*)parent == 0)
-                *p0 = desktop;
+                *ppsf = desktop;
             else
             {
-                hr = Shell32.ShellFolder_BindToObject(desktop, parent, null, Shell32.IID_IShellFolder, (void**)p0);
+                hr = Shell32.ShellFolder_BindToObject(desktop, parent, null, Shell32.IID_IShellFolder, (void**)ppsf);
                 Shell32.ShellFolder_Release(desktop);
             }
             free(parent);
@@ -403,8 +403,8 @@ namespace GalleNia.FolderViewControl
         }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe _ITEMIDLIST* CreateFromPath(IShellFolder* p0, ushort* p1)
-        { _ITEMIDLIST* pidl; return Shell32.ShellFolder_ParseDisplayName(p0, null, null, p1, null, &pidl, null) == 0 ? pidl : null; }
+        public static unsafe _ITEMIDLIST* CreateFromPath(IShellFolder* folder, ushort* pszPath)
+        { _ITEMIDLIST* pidl; return Shell32.ShellFolder_ParseDisplayName(folder, null, null, pszPath, null, &pidl, null) == 0 ? pidl : null; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int RegisterDragDrop(HWND__* p0, IDropTarget* p1)
@@ -483,8 +483,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe int SplitItemID(_ITEMIDLIST** p0, _ITEMIDLIST** p1, _ITEMIDLIST* p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int WndModifyStyle(CWnd* p0, uint p1, uint p2, uint p3)
-        { return global::Module.AfxModifyStyle(WindowHandle(p0), -16, p1, p2); }
+        public static unsafe int WndModifyStyle(CWnd* wnd, uint dwRemove, uint dwAdd, uint nFlags)
+        { return global::Module.AfxModifyStyle(WindowHandle(wnd), -16, dwRemove, dwAdd); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -628,8 +628,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe long _time64(long* p0);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int ItemHasChildren(CTreeCtrl* p0, _TREEITEM* p1)
-        { return GetItemField(p0, p1, 64u, 32); }
+        public static unsafe int ItemHasChildren(CTreeCtrl* tree, _TREEITEM* hItem)
+        { return GetItemField(tree, hItem, 64u, 32); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -653,10 +653,10 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe _TREEITEM* HitTest(CTreeCtrl* p0, CPoint p1, uint* p2);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe _ITEMIDLIST* CopyITEMID(IMalloc* p0, _ITEMIDLIST* p1)
+        public static unsafe _ITEMIDLIST* CopyITEMID(IMalloc* lpMalloc, _ITEMIDLIST* lpi)
         {
-            _ITEMIDLIST* pidl = Create(*(ushort*)p1 + 2u);
-            memcpy(pidl, p1, *(ushort*)p1);
+            _ITEMIDLIST* pidl = Create(*(ushort*)lpi + 2u);
+            memcpy(pidl, lpi, *(ushort*)lpi);
             return pidl;
         }
 
@@ -765,8 +765,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe void WndOnVScroll(CWnd* p0, uint p1, uint p2, CScrollBar* p3);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe _ITEMIDLIST* ConcatPidls(_ITEMIDLIST* p0, _ITEMIDLIST* p1, _ITEMIDLIST** p2)
-        { return GalleNia.ShComboBoxControl.Module.ConcatPidls(p0, p1); }
+        public static unsafe _ITEMIDLIST* ConcatPidls(_ITEMIDLIST* pidl1, _ITEMIDLIST* pidl2, _ITEMIDLIST** ppidlOut)
+        { return GalleNia.ShComboBoxControl.Module.ConcatPidls(pidl1, pidl2); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
@@ -1014,8 +1014,8 @@ namespace GalleNia.FolderViewControl
         { return GalleNia.ShComboBoxControl.Module.Create(p0); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static int TreeViewCompareProc(int p0, int p1, int p2)
-        { return (short)Shell32.ShellFolder_CompareIDs((IShellFolder*)p2, 0, (_ITEMIDLIST*)(*(int*)p0), (_ITEMIDLIST*)(*(int*)p1)); }
+        public static int TreeViewCompareProc(int lParam1, int lParam2, int lParamSort)
+        { return (short)Shell32.ShellFolder_CompareIDs((IShellFolder*)lParamSort, 0, (_ITEMIDLIST*)(*(int*)lParam1), (_ITEMIDLIST*)(*(int*)lParam2)); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int InterlockedExchange(int* p0, int p1)
