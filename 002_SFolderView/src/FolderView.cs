@@ -163,16 +163,16 @@ public partial class FolderView : Control
 	internal unsafe bool 
 	FireAfterLabelEdit(_TREEITEM * iItem,ushort * iLabel)
 	{
-		string t;
+		string label;
 		if(iLabel!=null)
 		{
-			System.IntPtr b;
-			b = new System.IntPtr(iLabel);
-			t = System.Runtime.InteropServices.Marshal.PtrToStringUni(b);
+			System.IntPtr labelPointer;
+			labelPointer = new System.IntPtr(iLabel);
+			label = System.Runtime.InteropServices.Marshal.PtrToStringUni(labelPointer);
 		}
 		else
-			t="";
-		FolderViewNodeLabelEditEventArgs e=new FolderViewNodeLabelEditEventArgs(new FOVTreeNode(this,iItem),t,iLabel==null);
+			label="";
+		FolderViewNodeLabelEditEventArgs e=new FolderViewNodeLabelEditEventArgs(new FOVTreeNode(this,iItem),label,iLabel==null);
 		raise_AfterLabelEdit(this,e);
 		return e.CancelEdit;
 	}
@@ -233,9 +233,9 @@ public partial class FolderView : Control
 		ushort * e_InfoTip;
 		e_InfoTip=(ushort *)q.ToPointer();
 		Module.AssignString((ATL.CString*)infotip,e_InfoTip);
-		System.IntPtr h;
-		h=new System.IntPtr(e_InfoTip);
-		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(h);
+		System.IntPtr infoTipPointer;
+		infoTipPointer=new System.IntPtr(e_InfoTip);
+		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(infoTipPointer);
 	}
 
 	internal unsafe bool
@@ -1094,10 +1094,10 @@ public partial class FolderView : Control
 	{
 		IntPtr hIcon;
 		hIcon=icon.Handle;
-		HICON__ * h2;
-		h2=(HICON__ *)hIcon.ToPointer();
+		HICON__ * iconHandle;
+		iconHandle=(HICON__ *)hIcon.ToPointer();
 		int ret;
-		ret=Module.ImageList_ReplaceIcon(tree->_pTreeImageList->_CImageList._hImageList,-1,h2);
+		ret=Module.ImageList_ReplaceIcon(tree->_pTreeImageList->_CImageList._hImageList,-1,iconHandle);
 		return(ret);
 	}
 

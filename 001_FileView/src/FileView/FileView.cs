@@ -1208,10 +1208,10 @@ namespace GalleNia.FileViewControl
 		{
 			get 
 			{
-				int _i = Module.GetFirstSelected(list);
-				if (_i==-1)
+				int index = Module.GetFirstSelected(list);
+				if (index==-1)
 					return null;
-				return new ListItem(this,_i);
+				return new ListItem(this,index);
 			}
 		}
 		/// <summary>
@@ -1227,10 +1227,10 @@ namespace GalleNia.FileViewControl
 		{
 			get 
 			{
-				int _i = Module.GetNextSelected(list);
-				if (_i==-1)
+				int index = Module.GetNextSelected(list);
+				if (index==-1)
 					return null;
-				return new ListItem(this,_i);
+				return new ListItem(this,index);
 			}
 		}
 		/// <summary>
@@ -1246,10 +1246,10 @@ namespace GalleNia.FileViewControl
 		{
 			get 
 			{
-				int _i = Module.GetNextItem((CListCtrl*)list,-1,1);
-				if (_i==-1)
+				int index = Module.GetNextItem((CListCtrl*)list,-1,1);
+				if (index==-1)
 					return null;
-				return new ListItem(this,_i);
+				return new ListItem(this,index);
 			}
 		}
 		/// <summary>
@@ -1340,11 +1340,11 @@ namespace GalleNia.FileViewControl
 		{
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(ItemName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
-			int _i = Module.GetItemFromName(list,ptr);
+			int index = Module.GetItemFromName(list,ptr);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
-			if (_i==-1)
+			if (index==-1)
 				return null;
-			return new ListItem(this,_i);
+			return new ListItem(this,index);
 		}
 		/// <summary>
 		/// <para>
@@ -1455,9 +1455,9 @@ namespace GalleNia.FileViewControl
 		{
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(DisplayName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
-			int _i = Module.AddCustomItem(list,ptr,(int)IconIndex);
+			int index = Module.AddCustomItem(list,ptr,(int)IconIndex);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
-			return new ListItem(this,_i);
+			return new ListItem(this,index);
 		}
 		/// <summary>
 		/// <para>

@@ -436,10 +436,10 @@ partial class Module {
             public static unsafe HICON__* ListItemGetIcon(
                 CListItem* item, 
                 int nImageList)
-            {	CFolderList* b;
-            b = (CFolderList*) *(System.Int32*) item;
-            return ImageList_GetIcon((_IMAGELIST*) ((nImageList == 0) ? b->m_normalImageList.ImageList : (nImageList == 1) ? b->m_smallImageList.ImageList :
-            b->m_thumbnailImageList.ImageList), ListItemGetIconIndex(item), 0);
+            {	CFolderList* list;
+            list = (CFolderList*) *(System.Int32*) item;
+            return ImageList_GetIcon((_IMAGELIST*) ((nImageList == 0) ? list->m_normalImageList.ImageList : (nImageList == 1) ? list->m_smallImageList.ImageList :
+            list->m_thumbnailImageList.ImageList), ListItemGetIconIndex(item), 0);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -1682,7 +1682,7 @@ partial class Module {
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
             public static unsafe int ImageListDeleteImageList(
                 CImageList* imageList)
-            { _IMAGELIST* h = (_IMAGELIST*) *(System.Int32*)((System.Int32) imageList + 4); *(System.Int32*)((System.Int32) imageList + 4) = 0; return (h == null) ? 0 : Comctl32.ImageList_Destroy(h); }
+            { _IMAGELIST* himl = (_IMAGELIST*) *(System.Int32*)((System.Int32) imageList + 4); *(System.Int32*)((System.Int32) imageList + 4) = 0; return (himl == null) ? 0 : Comctl32.ImageList_Destroy(himl); }
 
             // CFolderList's PFNLVCOMPARE for LVM_SORTITEMSEX (items by index, the list in lParamSort): the shell's order of the sort column
             // (CompareIDs: special folders, folders, then files), a column of the program's by CompareItems; reversed when descending
@@ -1691,26 +1691,26 @@ partial class Module {
                 int lParam1, 
                 int lParam2, 
                 int lParamSort)
-            {	CFolderList* b;
+            {	CFolderList* list;
             IShellFolder* psf;
             int nShellCol;
             int result;
 
-            b = (CFolderList*) lParamSort;
+            list = (CFolderList*) lParamSort;
             nShellCol = 0;
-            if (b->m_sortColumnIndex < *(System.Int32*)((System.Int32) b + 364))
-            {	nShellCol = ArrayElementAt(&b->m_columns, b->m_sortColumnIndex)->m_shellColumn;
+            if (list->m_sortColumnIndex < *(System.Int32*)((System.Int32) list + 364))
+            {	nShellCol = ArrayElementAt(&list->m_columns, list->m_sortColumnIndex)->m_shellColumn;
             }
             if (nShellCol < 0)
-            {	result = GetFileView(&b->m_thisPointerHolder).FireCompareItemsInt(lParam1, lParam2);
+            {	result = GetFileView(&list->m_thisPointerHolder).FireCompareItemsInt(lParam1, lParam2);
             }
             else
             {	SHGetDesktopFolder(&psf);
-            result = (short) Shell32.ShellFolder_CompareIDs(psf, nShellCol, (_ITEMIDLIST*) *(System.Int32*)((System.Int32) ItemDataOf(b, lParam1) + 4),
-            (_ITEMIDLIST*) *(System.Int32*)((System.Int32) ItemDataOf(b, lParam2) + 4));
+            result = (short) Shell32.ShellFolder_CompareIDs(psf, nShellCol, (_ITEMIDLIST*) *(System.Int32*)((System.Int32) ItemDataOf(list, lParam1) + 4),
+            (_ITEMIDLIST*) *(System.Int32*)((System.Int32) ItemDataOf(list, lParam2) + 4));
             Shell32.ShellFolder_Release(psf);
             }
-            return (b->m_sortDescending != 0) ? -result : result;
+            return (list->m_sortDescending != 0) ? -result : result;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -2939,20 +2939,20 @@ partial class Module {
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             public static unsafe ObjectRoot* SetRootTarget(ObjectRoot* root, object t)
-            {	System.Runtime.InteropServices.GCHandle th;
-            IntPtr tmp = new IntPtr(
+            {	System.Runtime.InteropServices.GCHandle handle;
+            IntPtr pointer = new IntPtr(
             *(System.Int32*)((System.Int32) root));
-            th = (System.Runtime.InteropServices.GCHandle) tmp;
-            th.Target = t;
+            handle = (System.Runtime.InteropServices.GCHandle) pointer;
+            handle.Target = t;
             return root;
             }
 
             public static unsafe object GetRootTarget(ObjectRoot* root)
-            {	System.Runtime.InteropServices.GCHandle th;
-            IntPtr tmp = new IntPtr(
+            {	System.Runtime.InteropServices.GCHandle handle;
+            IntPtr pointer = new IntPtr(
             *(System.Int32*)((System.Int32) root));
-            th = (System.Runtime.InteropServices.GCHandle) tmp;
-            return th.Target;
+            handle = (System.Runtime.InteropServices.GCHandle) pointer;
+            return handle.Target;
             }
 
             public static unsafe ushort* PrepareWrite(ATL.CSimpleString* str, int nLength)
@@ -2969,7 +2969,7 @@ partial class Module {
             {	int nNewLength;
             ATL.CStringData* pOldData;
             int nLen;
-            int t9;
+            int nAllocLength;
 
             pOldData = (ATL.CStringData*) (*(System.Int32*)((System.Int32) str) - 16);
             nLen = *(System.Int32*)((System.Int32) pOldData + 4);
@@ -2978,10 +2978,10 @@ partial class Module {
             nLength = nLen;
             }
             if (*(System.Int32*)((System.Int32) pOldData + 12) <= 1)
-            {	t9 = *(System.Int32*)((System.Int32) pOldData + 8);
-            if (t9 < nLength)
+            {	nAllocLength = *(System.Int32*)((System.Int32) pOldData + 8);
+            if (nAllocLength < nLength)
             {
-            nNewLength = t9;
+            nNewLength = nAllocLength;
             if (nNewLength > 1024)
             {
             nNewLength = nNewLength + 1024;
@@ -3119,11 +3119,11 @@ partial class Module {
             }
 
             public static unsafe GalleNia.FileViewControl.FileView GetFileView(FileViewRoot* root)
-            {	System.Runtime.InteropServices.GCHandle th;
-            IntPtr tmp = new IntPtr(
+            {	System.Runtime.InteropServices.GCHandle handle;
+            IntPtr pointer = new IntPtr(
             *(System.Int32*)((System.Int32) root));
-            th = (System.Runtime.InteropServices.GCHandle) tmp;
-            return (GalleNia.FileViewControl.FileView) th.Target;
+            handle = (System.Runtime.InteropServices.GCHandle) pointer;
+            return (GalleNia.FileViewControl.FileView) handle.Target;
             }
 
             public static unsafe void FileAboutDoDataExchange(CFileAbout* dialog, CDataExchange* pDX)
@@ -3198,12 +3198,12 @@ partial class Module {
 
             public static unsafe void ShowStartingFolder(CFolderList* list)
             {	_ITEMIDLIST* lpiViewItem;
-            int t15;
-            t15 = *(System.Int32*)((System.Int32) list + 336);
-            if (((uint) t15 != 0) &&
+            int lpiStarting;
+            lpiStarting = *(System.Int32*)((System.Int32) list + 336);
+            if (((uint) lpiStarting != 0) &&
             (*(System.SByte*)((System.Int32) list + 188) == 0))
             {
-            lpiViewItem = ConcatPidls(null, (_ITEMIDLIST*) t15);
+            lpiViewItem = ConcatPidls(null, (_ITEMIDLIST*) lpiStarting);
             }
             else
             {
@@ -3273,13 +3273,13 @@ partial class Module {
             }
 
             public static unsafe void ToggleItemCheck(CFolderList* list, int item)
-            {	int t21;
-            t21 = (int) ((uint) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list +
+            {	int nCheckState;
+            nCheckState = (int) ((uint) SendMessageW((HWND__*) *(System.Int32*)((System.Int32) list +
             28), 4140, (System.UInt32) item,
             61440) >> 12);
-            if ((t21 != 0) &&
+            if ((nCheckState != 0) &&
             !GetFileView((FileViewRoot* )((System.Int32) list + 80)).FireItemCheckInt(item))
-            {	if (t21 == 2)
+            {	if (nCheckState == 2)
             {
             SetItemState((CListCtrl*) list, item, 1u << 12, 61440);
             }
@@ -3519,23 +3519,23 @@ partial class Module {
 
             public static unsafe uint FindColumnBySCID(CFolderList* list,
             __MIDL___MIDL_itf_shobjidl_0196_0002* scid)
-            {	int n2;
-            int nIndex1;
-            int t19;
+            {	int nOffset;
+            int nIndex;
+            int nCount;
 
-            t19 = *(System.Int32*)((System.Int32) list + 364);
-            nIndex1 = 0;
-            if (0 < t19)
-            {	n2 = 0;
+            nCount = *(System.Int32*)((System.Int32) list + 364);
+            nIndex = 0;
+            if (0 < nCount)
+            {	nOffset = 0;
             do {	if (memcmp(
             (void*) (*(System.Int32*)((System.Int32) list + 360)
-            + n2), scid, 20) == 0)
-            {	return (uint) nIndex1;
+            + nOffset), scid, 20) == 0)
+            {	return (uint) nIndex;
             }
-            nIndex1 = nIndex1 + 1;
-            n2 = n2 + 40;
+            nIndex = nIndex + 1;
+            nOffset = nOffset + 40;
             }
-            while (nIndex1 < t19);
+            while (nIndex < nCount);
             }
             return 0;
             }
@@ -3648,12 +3648,12 @@ partial class Module {
             }
 
             public static unsafe void FreeRoot(ObjectRoot* root)
-            {	System.Runtime.InteropServices.GCHandle th;
-            IntPtr tmp;
+            {	System.Runtime.InteropServices.GCHandle handle;
+            IntPtr pointer;
 
-            tmp = new IntPtr(*(System.Int32*)((System.Int32) root));
-            th = (System.Runtime.InteropServices.GCHandle) tmp;
-            th.Free();
+            pointer = new IntPtr(*(System.Int32*)((System.Int32) root));
+            handle = (System.Runtime.InteropServices.GCHandle) pointer;
+            handle.Free();
             *(System.Int32*)((System.Int32) root) = 0;
             }
 
@@ -3669,22 +3669,22 @@ partial class Module {
             }
 
             public static unsafe void FreeViewRoot(FileViewRoot* root)
-            {	System.Runtime.InteropServices.GCHandle th;
-            IntPtr tmp;
+            {	System.Runtime.InteropServices.GCHandle handle;
+            IntPtr pointer;
 
-            tmp = new IntPtr(*(System.Int32*)((System.Int32) root));
-            th = (System.Runtime.InteropServices.GCHandle) tmp;
-            th.Free();
+            pointer = new IntPtr(*(System.Int32*)((System.Int32) root));
+            handle = (System.Runtime.InteropServices.GCHandle) pointer;
+            handle.Free();
             *(System.Int32*)((System.Int32) root) = 0;
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
             public static unsafe FileViewRoot* SetFileView(FileViewRoot* root, GalleNia.FileViewControl.FileView t)
-            {	System.Runtime.InteropServices.GCHandle th;
-            IntPtr tmp = new IntPtr(
+            {	System.Runtime.InteropServices.GCHandle handle;
+            IntPtr pointer = new IntPtr(
             *(System.Int32*)((System.Int32) root));
-            th = (System.Runtime.InteropServices.GCHandle) tmp;
-            th.Target = t;
+            handle = (System.Runtime.InteropServices.GCHandle) pointer;
+            handle.Target = t;
             return root;
             }
 
@@ -3731,26 +3731,26 @@ partial class Module {
             }
 
             public static unsafe void ArrayRemoveAt(CustomColInfoArray* array, int nIndex, int nCount)
-            {	int n10;
-            uint nMoveCount;
-            int n12;
-            int t13;
+            {	int nMoveCount;
+            uint nDestroyCount;
+            int nOffset;
+            int pData;
 
-            n10 = *(System.Int32*)((System.Int32) array + 8) - nIndex -
+            nMoveCount = *(System.Int32*)((System.Int32) array + 8) - nIndex -
             nCount;
             if (0 < nCount)
-            {	n12 = nIndex * 40;
-            nMoveCount = (uint) nCount;
-            do {	DestroyCustomColInfo((CustomColInfo*) (n12 + *(System.Int32*)((System.Int32) array + 4)));
-            n12 = n12 + 40;
-            nMoveCount = nMoveCount - 1;
+            {	nOffset = nIndex * 40;
+            nDestroyCount = (uint) nCount;
+            do {	DestroyCustomColInfo((CustomColInfo*) (nOffset + *(System.Int32*)((System.Int32) array + 4)));
+            nOffset = nOffset + 40;
+            nDestroyCount = nDestroyCount - 1;
             }
-            while (nMoveCount > 0);
+            while (nDestroyCount > 0);
             }
-            if (n10 != 0)
-            {	t13 = *(System.Int32*)((System.Int32) array + 4);
-            memmove((void*) (nIndex * 40 + t13),
-            (void*) ((nIndex + nCount) * 40 + t13), (uint) (n10 * 40));
+            if (nMoveCount != 0)
+            {	pData = *(System.Int32*)((System.Int32) array + 4);
+            memmove((void*) (nIndex * 40 + pData),
+            (void*) ((nIndex + nCount) * 40 + pData), (uint) (nMoveCount * 40));
             }
             *(System.Int32*)((System.Int32) array + 8) =
             *(System.Int32*)((System.Int32) array + 8) - nCount;
@@ -3829,9 +3829,9 @@ partial class Module {
             int i;
             int j;
             int nIndex;
-            uint t31;
-            int i2;
-            int t33;
+            uint nAllocSize;
+            int nOffset;
+            int nGrowByNow;
             int nNewMax;
             CustomColInfo* pElement;
             bool bConstructed;
@@ -3845,12 +3845,12 @@ partial class Module {
             if (*(System.Int32*)((System.Int32) array + 4) != 0)
             {	nIndex = 0;
             if (0 < *(System.Int32*)((System.Int32) array + 8))
-            {	i2 = 0;
+            {	nOffset = 0;
             do {	DestroyCustomColInfo((CustomColInfo*)
-            (i2 +
+            (nOffset +
             *(System.Int32*)((System.Int32) array + 4)));
             nIndex = nIndex + 1;
-            i2 = (i2 + 40);
+            nOffset = (nOffset + 40);
             }
             while (nIndex < *(System.Int32*)((System.Int32) array + 8));
             }
@@ -3862,16 +3862,16 @@ partial class Module {
             }
             else
             {	if (*(System.Int32*)((System.Int32) array + 4) == 0)
-            {	t33 = *(System.Int32*)((System.Int32) array + 16);
-            if (nNewSize > t33)
-            {	t31 = (uint) nNewSize;
+            {	nGrowByNow = *(System.Int32*)((System.Int32) array + 16);
+            if (nNewSize > nGrowByNow)
+            {	nAllocSize = (uint) nNewSize;
             }
             else
-            {	t31 = (uint) t33;
+            {	nAllocSize = (uint) nGrowByNow;
             }
-            pNewData = (CustomColInfo*) NewArray(t31 * 40);
+            pNewData = (CustomColInfo*) NewArray(nAllocSize * 40);
             *(System.Int32*)((System.Int32) array + 4) = (int) pNewData;
-            memset(pNewData, 0, t31 * 40);
+            memset(pNewData, 0, nAllocSize * 40);
             nIndex = 0;
             if (0 < nNewSize)
             {	do {	pElement = (CustomColInfo*) (nIndex * 40 +
@@ -3894,7 +3894,7 @@ partial class Module {
             while (nIndex < nNewSize);
             }
             *(System.Int32*)((System.Int32) array + 8) = nNewSize;
-            *(System.Int32*)((System.Int32) array + 12) = (System.Int32) t31;
+            *(System.Int32*)((System.Int32) array + 12) = (System.Int32) nAllocSize;
             }
             else
             {	nOldSize = *(System.Int32*)((System.Int32) array + 12);
@@ -4050,9 +4050,9 @@ partial class Module {
             int i;
             int j;
             int nIndex;
-            uint t33;
-            int i2;
-            int t7;
+            uint nAllocSize;
+            int nOffset;
+            int nGrowByNow;
             int nNewMax;
             ShellNewItem* pElement;
             bool bConstructed;
@@ -4066,12 +4066,12 @@ partial class Module {
             if (*(System.Int32*)((System.Int32) array + 4) != 0)
             {	nIndex = 0;
             if (0 < *(System.Int32*)((System.Int32) array + 8))
-            {	i2 = 0;
+            {	nOffset = 0;
             do {	DestroyShellNewItem((ShellNewItem*)
-            (i2 +
+            (nOffset +
             *(System.Int32*)((System.Int32) array + 4)));
             nIndex = nIndex + 1;
-            i2 = (i2 + 28);
+            nOffset = (nOffset + 28);
             }
             while (nIndex < *(System.Int32*)((System.Int32) array + 8));
             }
@@ -4083,16 +4083,16 @@ partial class Module {
             }
             else
             {	if (*(System.Int32*)((System.Int32) array + 4) == 0)
-            {	t7 = *(System.Int32*)((System.Int32) array + 16);
-            if (nNewSize > t7)
-            {	t33 = (uint) nNewSize;
+            {	nGrowByNow = *(System.Int32*)((System.Int32) array + 16);
+            if (nNewSize > nGrowByNow)
+            {	nAllocSize = (uint) nNewSize;
             }
             else
-            {	t33 = (uint) t7;
+            {	nAllocSize = (uint) nGrowByNow;
             }
-            pNewData = (ShellNewItem*) NewArray(t33 * 28);
+            pNewData = (ShellNewItem*) NewArray(nAllocSize * 28);
             *(System.Int32*)((System.Int32) array + 4) = (int) pNewData;
-            memset(pNewData, 0, t33 * 28);
+            memset(pNewData, 0, nAllocSize * 28);
             nIndex = 0;
             if (0 < nNewSize)
             {	do {	pElement = (ShellNewItem*) (nIndex * 28 +
@@ -4115,7 +4115,7 @@ partial class Module {
             while (nIndex < nNewSize);
             }
             *(System.Int32*)((System.Int32) array + 8) = nNewSize;
-            *(System.Int32*)((System.Int32) array + 12) = (System.Int32) t33;
+            *(System.Int32*)((System.Int32) array + 12) = (System.Int32) nAllocSize;
             }
             else
             {	nOldSize = *(System.Int32*)((System.Int32) array + 12);
@@ -4398,15 +4398,15 @@ partial class Module {
             }
 
             public static unsafe void* GdiObjectGetSafeHandle(CGdiObject* obj)
-            {	int t72;
+            {	int handle;
 
             if (obj == null)
-            {	t72 = 0;
+            {	handle = 0;
             }
             else
-            {	t72 = *(System.Int32*)((System.Int32) obj + 4);
+            {	handle = *(System.Int32*)((System.Int32) obj + 4);
             }
-            return (void*) t72;
+            return (void*) handle;
             }
 
             public static unsafe void WndOnContextMenu(CWnd* wnd, CWnd* pWnd, CPoint pos)
@@ -4423,15 +4423,15 @@ partial class Module {
             }
 
             public static unsafe HDC__* DCOperatorHdc(CDC* dc)
-            {	int t77;
+            {	int hdc;
 
             if (dc == null)
-            {	t77 = 0;
+            {	hdc = 0;
             }
             else
-            {	t77 = *(System.Int32*)((System.Int32) dc + 4);
+            {	hdc = *(System.Int32*)((System.Int32) dc + 4);
             }
-            return (HDC__*) t77;
+            return (HDC__*) hdc;
             }
 
             public static unsafe uint GetBkColor(CListCtrl* list)
@@ -4467,16 +4467,16 @@ partial class Module {
             }
 
             public static unsafe _IMAGELIST* ImageListGetSafeHandle(CImageList* imageList)
-            {	int t79;
+            {	int himl;
 
             if (imageList == null)
-            {	t79 = 0;
+            {	himl = 0;
             }
             else
-            {	t79 =
+            {	himl =
             *(System.Int32*)((System.Int32) imageList + 4);
             }
-            return (_IMAGELIST*) t79;
+            return (_IMAGELIST*) himl;
             }
 
             public static unsafe int SetTextBkColor(CListCtrl* list, uint cr)
@@ -4503,15 +4503,15 @@ partial class Module {
             }
 
             public static unsafe HDC__* DCGetSafeHdc(CDC* dc)
-            {	int t81;
+            {	int hdc;
 
             if (dc == null)
-            {	t81 = 0;
+            {	hdc = 0;
             }
             else
-            {	t81 = *(System.Int32*)((System.Int32) dc + 4);
+            {	hdc = *(System.Int32*)((System.Int32) dc + 4);
             }
-            return (HDC__*) t81;
+            return (HDC__*) hdc;
             }
 
             public static unsafe int HeaderCtrlGetItemCount(CHeaderCtrl* header)
@@ -4663,13 +4663,13 @@ partial class Module {
             }
 
             public static unsafe System.Drawing.Icon IconFromHICON(HICON__* hIcon)
-            {	IntPtr tmp;
+            {	IntPtr pointer;
             System.Drawing.Icon icon;
             System.Drawing.Icon rtnVal;
 
-            tmp = new IntPtr((void*) hIcon);
+            pointer = new IntPtr((void*) hIcon);
             icon =
-            (System.Drawing.Icon) Gdi32.IconOf((void*) tmp).Clone();
+            (System.Drawing.Icon) Gdi32.IconOf((void*) pointer).Clone();
             rtnVal = (System.Drawing.Icon) icon.Clone();
             icon.Dispose();
             DestroyIcon(hIcon);
@@ -4726,15 +4726,15 @@ partial class Module {
             }
 
             public static unsafe HFONT__* GetFontHandle(CFont* font)
-            {	int t85;
+            {	int handle;
 
             if (font == null)
-            {	t85 = 0;
+            {	handle = 0;
             }
             else
-            {	t85 = *(System.Int32*)((System.Int32) font + 4);
+            {	handle = *(System.Int32*)((System.Int32) font + 4);
             }
-            return (HFONT__*) t85;
+            return (HFONT__*) handle;
             }
 
             public static unsafe int Update(CListCtrl* list, int nItem)
@@ -4794,15 +4794,15 @@ partial class Module {
             }
 
             public static unsafe HWND__* WndGetSafeHwnd(CWnd* wnd)
-            {	int t87;
+            {	int hWnd;
 
             if (wnd == null)
-            {	t87 = 0;
+            {	hWnd = 0;
             }
             else
-            {	t87 = *(System.Int32*)((System.Int32) wnd + 28);
+            {	hWnd = *(System.Int32*)((System.Int32) wnd + 28);
             }
-            return (HWND__*) t87;
+            return (HWND__*) hWnd;
             }
 
             public static unsafe int AlphabeticalCategorizerQueryInterface(CAlphabeticalCategorizer* categorizer, _GUID* riid, void** ppv)
@@ -4852,9 +4852,9 @@ partial class Module {
             int i;
             int j;
             int nIndex;
-            uint t43;
-            int i2;
-            int t7;
+            uint nAllocSize;
+            int nOffset;
+            int nGrowByNow;
             int nNewMax;
             ATL.CString* pElement;
 
@@ -4867,12 +4867,12 @@ partial class Module {
             if (*(System.Int32*)((System.Int32) array + 4) != 0)
             {	nIndex = 0;
             if (0 < *(System.Int32*)((System.Int32) array + 8))
-            {	i2 = 0;
+            {	nOffset = 0;
             do {	ReleaseString((ATL.CString*)
-            (i2 +
+            (nOffset +
             *(System.Int32*)((System.Int32) array + 4)));
             nIndex = nIndex + 1;
-            i2 = (i2 + 4);
+            nOffset = (nOffset + 4);
             }
             while (nIndex < *(System.Int32*)((System.Int32) array + 8));
             }
@@ -4884,16 +4884,16 @@ partial class Module {
             }
             else
             {	if (*(System.Int32*)((System.Int32) array + 4) == 0)
-            {	t7 = *(System.Int32*)((System.Int32) array + 16);
-            if (nNewSize > t7)
-            {	t43 = (uint) nNewSize;
+            {	nGrowByNow = *(System.Int32*)((System.Int32) array + 16);
+            if (nNewSize > nGrowByNow)
+            {	nAllocSize = (uint) nNewSize;
             }
             else
-            {	t43 = (uint) t7;
+            {	nAllocSize = (uint) nGrowByNow;
             }
-            pNewData = (ATL.CString*) NewArray(t43 * 4);
+            pNewData = (ATL.CString*) NewArray(nAllocSize * 4);
             *(System.Int32*)((System.Int32) array + 4) = (int) pNewData;
-            memset(pNewData, 0, t43 * 4);
+            memset(pNewData, 0, nAllocSize * 4);
             nIndex = 0;
             if (0 < nNewSize)
             {	do {	pElement = (ATL.CString*) (nIndex * 4 +
@@ -4906,7 +4906,7 @@ partial class Module {
             while (nIndex < nNewSize);
             }
             *(System.Int32*)((System.Int32) array + 8) = nNewSize;
-            *(System.Int32*)((System.Int32) array + 12) = (System.Int32) t43;
+            *(System.Int32*)((System.Int32) array + 12) = (System.Int32) nAllocSize;
             }
             else
             {	nOldSize = *(System.Int32*)((System.Int32) array + 12);

@@ -347,7 +347,7 @@ partial class Module {
             // CFolderList's COleDropTarget (OnDragEnter 0, OnDragOver 1, OnDragLeave 2, OnDrop 3): the folder item at the point, else the current folder,
             // takes the files as its drop target says, within DragDropSetting; FileViewDragOver may change the effect, FileViewDragDrop may keep the drop back
             public static unsafe uint OnDrop(COleDropTarget* target, int call, COleDataObject* data, uint keyState, uint effect, int x, int y)
-            {	CFolderList* b;
+            {	CFolderList* list;
             IShellFolder* psf;
             IDropTarget* pdt;
             LVITEMDATA* item;
@@ -356,23 +356,23 @@ partial class Module {
             uint attribs;
             int nItem;
 
-            b = (CFolderList*) ((int) target - 196);
-            if ((call == 2) || !b->m_allowDragDrop)
+            list = (CFolderList*) ((int) target - 196);
+            if ((call == 2) || !list->m_allowDragDrop)
             {	return 0;
             }
             hit = (int*) malloc(24);
             hit[0] = x;
             hit[1] = y;
-            nItem = SendMessageW(b->m_hWnd, 0x1012 /*LVM_HITTEST*/, 0, (int) hit);
-            item = (nItem < 0) ? null : ItemDataOf(b, nItem);
+            nItem = SendMessageW(list->m_hWnd, 0x1012 /*LVM_HITTEST*/, 0, (int) hit);
+            item = (nItem < 0) ? null : ItemDataOf(list, nItem);
             lpi = (item == null) ? null : (_ITEMIDLIST*) *(int*) item;
-            psf = CurrentShellFolder(b);
+            psf = CurrentShellFolder(list);
             attribs = 0x100 /*SFGAO_DROPTARGET*/;
             if ((lpi == null) || (Shell32.ShellFolder_GetAttributesOf(psf, 1, &lpi, &attribs) != 0) || ((attribs & 0x100) == 0))
             {	nItem = -1;
             }
-            pdt = (IDropTarget*) UIObjectOf(b, psf, (nItem < 0) ? 0u : 1u, &lpi, Shell32.IID_IDropTarget);
-            effect &= (uint) b->m_dragDropSetting;
+            pdt = (IDropTarget*) UIObjectOf(list, psf, (nItem < 0) ? 0u : 1u, &lpi, Shell32.IID_IDropTarget);
+            effect &= (uint) list->m_dragDropSetting;
             if (pdt == null)
             {	effect = 0;
             }
@@ -380,12 +380,12 @@ partial class Module {
             {	Shell32.DropTarget_DragEnter(pdt, (IDataObject*) *(int*)((int) data + 4), keyState, default(tagPOINT), &effect);
             }
             if (call != 3)
-            {	GetFileView(&b->m_thisPointerHolder).FireFileViewDragOver(data, &effect, (int) keyState, x, y, nItem);
+            {	GetFileView(&list->m_thisPointerHolder).FireFileViewDragOver(data, &effect, (int) keyState, x, y, nItem);
             }
-            else if (GetFileView(&b->m_thisPointerHolder).FireFileViewDragDrop(data, &effect, (int) keyState, x, y, nItem) && (pdt != null))
+            else if (GetFileView(&list->m_thisPointerHolder).FireFileViewDragDrop(data, &effect, (int) keyState, x, y, nItem) && (pdt != null))
             {	Shell32.DropTarget_Drop(pdt, (IDataObject*) *(int*)((int) data + 4), keyState, default(tagPOINT), &effect);
-            if (b->m_shellNotifyID == 0)
-            {	RefreshView(b);
+            if (list->m_shellNotifyID == 0)
+            {	RefreshView(list);
             }
             }
             if (pdt != null)

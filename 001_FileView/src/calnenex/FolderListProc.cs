@@ -9,17 +9,17 @@ partial class Module {
 
             // CFolderList's message map (ON_NOTIFY_REFLECT and ON_MESSAGE entries)
             public static unsafe int FolderListProc(CWnd* wnd, uint message, uint wParam, int lParam)
-            {	CFolderList* b;
+            {	CFolderList* list;
             int result;
 
-            b = (CFolderList*) wnd;
+            list = (CFolderList*) wnd;
             result = 0;
             switch (message)
             {
             case 0x004E /*WM_NOTIFY*/:
-            if (*(int*) lParam != b->m_hWnd)
+            if (*(int*) lParam != list->m_hWnd)
             {	if (*(int*)(lParam + 8) == -5 /*NM_RCLICK of the header*/)
-            {	OnHeaderRClick(b, (HWND__*) *(int*) lParam);
+            {	OnHeaderRClick(list, (HWND__*) *(int*) lParam);
             return 0;
             }
             break;
@@ -27,51 +27,51 @@ partial class Module {
             switch (*(int*)(lParam + 8))
             {
             case -3 /*NM_DBLCLK*/:
-            OnDblClk(b, (tagNMHDR*) lParam, &result);
+            OnDblClk(list, (tagNMHDR*) lParam, &result);
             return result;
             case -103 /*LVN_DELETEITEM*/:
-            OnDeleteItem(b, (tagNMHDR*) lParam, &result);
+            OnDeleteItem(list, (tagNMHDR*) lParam, &result);
             return result;
             case -100 /*LVN_ITEMCHANGING*/:
-            OnItemChanging(b, (tagNMHDR*) lParam, &result);
+            OnItemChanging(list, (tagNMHDR*) lParam, &result);
             return result;
             case -101 /*LVN_ITEMCHANGED*/:
-            OnItemChanged(b, (tagNMHDR*) lParam, &result);
+            OnItemChanged(list, (tagNMHDR*) lParam, &result);
             return result;
             case -2 /*NM_CLICK*/:
-            OnClick(b, (tagNMHDR*) lParam, &result);
+            OnClick(list, (tagNMHDR*) lParam, &result);
             return result;
             case -5 /*NM_RCLICK*/:
-            OnRClick(b, (tagNMHDR*) lParam, &result);
+            OnRClick(list, (tagNMHDR*) lParam, &result);
             return result;
             case -155 /*LVN_KEYDOWN*/:
-            OnKeyDown(b, (tagNMHDR*) lParam, &result);
+            OnKeyDown(list, (tagNMHDR*) lParam, &result);
             return result;
             case -158 /*LVN_GETINFOTIPW*/:
-            OnGetInfoTip(b, (tagNMHDR*) lParam, &result);
+            OnGetInfoTip(list, (tagNMHDR*) lParam, &result);
             return result;
             case -108 /*LVN_COLUMNCLICK: BeforeColumnSort may cancel the sort*/:
-            if (!GetFileView(&b->m_thisPointerHolder).FireBeforeColumnSortInt(*(int*)(lParam + 16)))
-            {	OnColumnClick(b, (tagNMHDR*) lParam, &result);
+            if (!GetFileView(&list->m_thisPointerHolder).FireBeforeColumnSortInt(*(int*)(lParam + 16)))
+            {	OnColumnClick(list, (tagNMHDR*) lParam, &result);
             }
             return result;
             case -175 /*LVN_BEGINLABELEDITW: AllowItemRenaming, BeforeLabelEdit may cancel*/:
-            b->m_labelEditing = (!b->m_allowRenaming || GetFileView(&b->m_thisPointerHolder).FireBeforeLabelEditInt(*(int*)(lParam + 16))) ? 0 : 1;
-            return 1 - b->m_labelEditing;
+            list->m_labelEditing = (!list->m_allowRenaming || GetFileView(&list->m_thisPointerHolder).FireBeforeLabelEditInt(*(int*)(lParam + 16))) ? 0 : 1;
+            return 1 - list->m_labelEditing;
             case -176 /*LVN_ENDLABELEDITW*/:
-            return OnEndLabelEdit(b, *(int*)(lParam + 16), (ushort*) *(int*)(lParam + 32));
+            return OnEndLabelEdit(list, *(int*)(lParam + 16), (ushort*) *(int*)(lParam + 32));
             case -109 /*LVN_BEGINDRAG*/:
-            OnBeginDrag(b);
+            OnBeginDrag(list);
             return 0;
             }
             break;
             case 0x0002 /*WM_DESTROY*/:
-            SetAutoUpdate(b, false);
+            SetAutoUpdate(list, false);
             break;
             case 0x0465 /*WM_USER + 101: a shell change in the current folder; while a name is edited, after the edit*/:
-            b->m_refreshPending = b->m_labelEditing;
-            if (b->m_refreshPending == 0)
-            {	RefreshView(b);
+            list->m_refreshPending = list->m_labelEditing;
+            if (list->m_refreshPending == 0)
+            {	RefreshView(list);
             }
             return 0;
             case 0x0201 /*WM_LBUTTONDOWN*/:
@@ -80,20 +80,20 @@ partial class Module {
             case 0x0206 /*WM_RBUTTONDBLCLK*/:
             case 0x0207 /*WM_MBUTTONDOWN*/:
             case 0x0209 /*WM_MBUTTONDBLCLK*/:
-            GetFileView(&b->m_thisPointerHolder).FireMouseDownInt(0x100000 /*MouseButtons.Left*/ << (int) ((message - 0x201) / 3), (short) lParam, lParam >> 16);
+            GetFileView(&list->m_thisPointerHolder).FireMouseDownInt(0x100000 /*MouseButtons.Left*/ << (int) ((message - 0x201) / 3), (short) lParam, lParam >> 16);
             break;
             case 0x0202 /*WM_LBUTTONUP*/:
             case 0x0205 /*WM_RBUTTONUP*/:
             case 0x0208 /*WM_MBUTTONUP*/:
             result = Mfc.WndDefault(wnd);
-            GetFileView(&b->m_thisPointerHolder).FireMouseUpInt(0x100000 << (int) ((message - 0x202) / 3), (short) lParam, lParam >> 16);
-            GetFileView(&b->m_thisPointerHolder).FireClickInt();
+            GetFileView(&list->m_thisPointerHolder).FireMouseUpInt(0x100000 << (int) ((message - 0x202) / 3), (short) lParam, lParam >> 16);
+            GetFileView(&list->m_thisPointerHolder).FireClickInt();
             return result;
             case 0x007B /*WM_CONTEXTMENU*/:
-            OnContextMenu(b, (short) lParam, lParam >> 16);
+            OnContextMenu(list, (short) lParam, lParam >> 16);
             return 0;
             case 0x011F /*WM_MENUSELECT*/:
-            OnMenuSelect(b, (int) (wParam & 0xFFFF));
+            OnMenuSelect(list, (int) (wParam & 0xFFFF));
             return 0;
             }
             return Mfc.WndDefault(wnd);
