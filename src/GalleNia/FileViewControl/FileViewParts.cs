@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace GalleNia.FileViewControl
 {
-	// Members of FileView that FileView.cs calls and does not hold.
+	// FileView's column names, the folder a linked control moved to, and BeforeColumnSort.
 	public partial class FileView
 	{
 		// Gets the name of the specified column in details mode (GetColumnName).

@@ -1,4 +1,4 @@
-// CFolderList's members (and its helpers') that FileView.cs and BATCH2 call and the first commit does not hold.
+// CFolderList's members and their helpers: construction, filling and browsing the list, columns, custom items and thumbnails.
 using System;
 
 partial class Module {
