@@ -6,8 +6,8 @@ partial class Module {
             public static unsafe CFolderList* ConstructFolderList(CFolderList* list)
             {
             InitViewRoot(&list->m_thisPointerHolder);
-            ConstructString((ATL.CString*) &list->m_filePattern);
-            ConstructString((ATL.CString*) &list->m_sortColumnName);
+            ConstructString(&list->m_filePattern);
+            ConstructString(&list->m_sortColumnName);
             fixed (char* pattern = "*.*")
             {	AssignSimpleString((ATL.CSimpleString*) &list->m_filePattern, (ushort*) pattern);
             }
@@ -39,8 +39,8 @@ partial class Module {
             ArraySetSize(&list->m_columns, 0, -1);
             ImageListDeleteImageList(&list->m_thumbnailImageList);
             MapPtrToPtrRemoveAll(&list->m_thumbnailMap);
-            ReleaseString((ATL.CString*) &list->m_filePattern);
-            ReleaseString((ATL.CString*) &list->m_sortColumnName);
+            ReleaseString(&list->m_filePattern);
+            ReleaseString(&list->m_sortColumnName);
             FreeViewRoot(&list->m_thisPointerHolder);
             }
 

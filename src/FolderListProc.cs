@@ -194,7 +194,7 @@ partial class Module {
             pszText = (ushort*) *(int*)((int) pNMHDR + 16);
             cchTextMax = *(int*)((int) pNMHDR + 20);
             tip = LowString(pszText);
-            GetFileView(&list->m_thisPointerHolder).FireGetInfoTip(*(int*)((int) pNMHDR + 24), (ATL.CString*) tip);
+            GetFileView(&list->m_thisPointerHolder).FireGetInfoTip(*(int*)((int) pNMHDR + 24), tip);
             nLength = StringLength(GetStringPointer((ATL.CSimpleString*) tip));
             if (nLength > cchTextMax - 1)
             {	nLength = cchTextMax - 1;

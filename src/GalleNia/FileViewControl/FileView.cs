@@ -250,7 +250,7 @@ namespace GalleNia.FileViewControl
 		{
 			Debug.Assert((IntPtr)Module.WndGetSafeHwnd((CWnd*)list) == IntPtr.Zero);
 			HWND* hWnd = (HWND*)this.Handle.ToPointer();
-			Module.SetFileView((FileViewRoot*)&list->m_thisPointerHolder,this);
+			Module.SetFileView(&list->m_thisPointerHolder,this);
 			Module.Init(list,hWnd);
 			if ((!this.DesignMode) && list->m_autoUpdate)
 				Module.SetAutoUpdate(list,true);
@@ -310,7 +310,7 @@ namespace GalleNia.FileViewControl
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public unsafe bool ShouldSerializeBackColor()
 		{
-			if ((uint)list->m_backColor != Module.GetSysColor((int)0x05))
+			if (list->m_backColor != Module.GetSysColor(0x05))
 				return true;
 			else
 				return false;
@@ -359,7 +359,7 @@ namespace GalleNia.FileViewControl
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public unsafe bool ShouldSerializeForeColor()
 		{
-			if ((uint)list->m_foreColor != Module.GetSysColor((int)0x08))
+			if (list->m_foreColor != Module.GetSysColor(0x08))
 				return true;
 			else
 				return false;
@@ -393,7 +393,7 @@ namespace GalleNia.FileViewControl
 			{
 				list->m_showGGridlines = value;
 				if (list->m_hWnd != 0)
-					Module.SendMessageW(list->m_hWnd, (uint)0x1036/*LVM_SETEXTENDEDLISTVIEWSTYLE*/, (uint)0x01/*LVS_EX_GRIDLINES*/, (int)((value == true) ? 1 : 0));
+					Module.SendMessageW(list->m_hWnd, 0x1036/*LVM_SETEXTENDEDLISTVIEWSTYLE*/, 0x01/*LVS_EX_GRIDLINES*/, ((value == true) ? 1 : 0));
 			}
 		}
 		/// <summary>
@@ -438,7 +438,7 @@ namespace GalleNia.FileViewControl
 			{
 				list->m_showItemFullRowSelect = value;
 				if (list->m_hWnd != 0)
-					Module.SendMessageW(list->m_hWnd, (uint)0x1036/*LVM_SETEXTENDEDLISTVIEWSTYLE*/, (uint)0x20/*LVS_EX_FULLROWSELECT*/, (int)((value == true) ? 0x20 : 0));
+					Module.SendMessageW(list->m_hWnd, 0x1036/*LVM_SETEXTENDEDLISTVIEWSTYLE*/, 0x20/*LVS_EX_FULLROWSELECT*/, ((value == true) ? 0x20 : 0));
 			}
 		}
 		/// <summary>
@@ -459,7 +459,7 @@ namespace GalleNia.FileViewControl
 			{
 				list->m_allowTrackItemSelection = value;
 				if (list->m_hWnd != 0)
-					Module.SendMessageW(list->m_hWnd, (uint)0x1036/*LVM_SETEXTENDEDLISTVIEWSTYLE*/,(uint)0x0008/*LVS_EX_TRACKSELECT*/,(int)((value == true)?0x0008:0));
+					Module.SendMessageW(list->m_hWnd, 0x1036/*LVM_SETEXTENDEDLISTVIEWSTYLE*/,0x0008/*LVS_EX_TRACKSELECT*/,((value == true)?0x0008:0));
 			}
 		}
 		/// <summary>
@@ -481,7 +481,7 @@ namespace GalleNia.FileViewControl
 			{
 				list->m_showHotTrackUnderline = value;
 				if (list->m_hWnd != 0)
-					Module.SendMessageW(list->m_hWnd, (uint)0x1036/*LVM_SETEXTENDEDLISTVIEWSTYLE*/, (uint)64/*LVS_EX_UNDERLINEHOT*/, (int)((value == true) ? 64 : 0));
+					Module.SendMessageW(list->m_hWnd, 0x1036/*LVM_SETEXTENDEDLISTVIEWSTYLE*/, 64/*LVS_EX_UNDERLINEHOT*/, ((value == true) ? 64 : 0));
 			}
 		}
 		/// <summary>
@@ -846,7 +846,7 @@ namespace GalleNia.FileViewControl
 			{
 				list->m_useFlatScrollbar = value;
 				if (list->m_hWnd != 0)
-					Module.SendMessageW(list->m_hWnd, (uint)0x1036/*LVM_SETEXTENDEDLISTVIEWSTYLE*/, (uint)0x100/*LVS_EX_FLATSB*/, (int)((value == true) ? 0x100 : 0));
+					Module.SendMessageW(list->m_hWnd, 0x1036/*LVM_SETEXTENDEDLISTVIEWSTYLE*/, 0x100/*LVS_EX_FLATSB*/, ((value == true) ? 0x100 : 0));
 			}
 		}
 		/// <summary>
@@ -926,7 +926,7 @@ namespace GalleNia.FileViewControl
 			{
 				list->m_showInfoTips = value;
 				if (list->m_hWnd != 0)
-					Module.SendMessageW(list->m_hWnd, (uint)0x1036/*LVM_SETEXTENDEDLISTVIEWSTYLE*/, (uint)1024/*LVS_EX_INFOTIP*/, (int)((value == true) ? 1024 : 0));
+					Module.SendMessageW(list->m_hWnd, 0x1036/*LVM_SETEXTENDEDLISTVIEWSTYLE*/, 1024/*LVS_EX_INFOTIP*/, ((value == true) ? 1024 : 0));
 			}
 		}
 		/// <summary>
@@ -984,7 +984,7 @@ namespace GalleNia.FileViewControl
 			}
 			set 
 			{
-				list->m_dragDropSetting = (value == false) ? (int)0 : (int)0x07;
+				list->m_dragDropSetting = (value == false) ? (int)DragDropSettings.NoDragDrop : (int)DragDropSettings.All;
 				list->m_allowDragDrop = value;
 			}
 		}
@@ -1060,7 +1060,7 @@ namespace GalleNia.FileViewControl
 			{
 				list->m_allowHeaderDragDrop = (value == true)?1:0;
 				if (list->m_hWnd != 0)
-					Module.SendMessageW(list->m_hWnd, (uint)0x1036/*LVM_SETEXTENDEDLISTVIEWSTYLE*/, (uint)0x0010/*LVS_EX_HEADERDRAGDROP*/, (int)((value == true) ? 0x0010 : 0));
+					Module.SendMessageW(list->m_hWnd, 0x1036/*LVM_SETEXTENDEDLISTVIEWSTYLE*/, 0x0010/*LVS_EX_HEADERDRAGDROP*/, ((value == true) ? 0x0010 : 0));
 			}
 		}
 		/// <summary>
@@ -1455,7 +1455,7 @@ namespace GalleNia.FileViewControl
 		{
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(DisplayName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
-			int index = Module.AddCustomItem(list,ptr,(int)IconIndex);
+			int index = Module.AddCustomItem(list,ptr,IconIndex);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			return new ListItem(this,index);
 		}
@@ -1482,7 +1482,7 @@ namespace GalleNia.FileViewControl
 			{
 				IntPtr strPtr = Marshal.StringToCoTaskMemUni(BitmapPath);
 				ushort* ptr = (ushort*)strPtr.ToPointer();
-				bool ret = (Module.SetBkImage((CListCtrl*)list,ptr,(int)(Tile==true?1:0),0,0)==0)?false:true;
+				bool ret = (Module.SetBkImage((CListCtrl*)list,ptr,Tile==true?1:0,0,0)==0)?false:true;
 				Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 				return ret;
 			}
@@ -1505,15 +1505,15 @@ namespace GalleNia.FileViewControl
 				return (-1 /* no item */);
 			int retItemIndex = (-1);
 			if (imageList == 0 /* Normal */)
-				retItemIndex = Module.ImageList_Add((int)list->m_normalImageList.ImageList,hBitmap,0);
+				retItemIndex = Module.ImageList_Add(list->m_normalImageList.ImageList,hBitmap,0);
 			else if (imageList == FileViewImageLists.Small)
-				retItemIndex = Module.ImageList_Add((int)list->m_smallImageList.ImageList,hBitmap,0);
+				retItemIndex = Module.ImageList_Add(list->m_smallImageList.ImageList,hBitmap,0);
 			else if (imageList == FileViewImageLists.Thumbnail)
-				retItemIndex = Module.ImageList_Add((int)list->m_thumbnailImageList.ImageList,hBitmap,0);
+				retItemIndex = Module.ImageList_Add(list->m_thumbnailImageList.ImageList,hBitmap,0);
 			else if (imageList == FileViewImageLists.ThumbnailFramed)
 			{
-				HBITMAP* framedThumb = Module.CreateFramedThumbnail((CFolderList*)list,hBitmap);
-				retItemIndex = Module.ImageList_Add((int)list->m_thumbnailImageList.ImageList,framedThumb,0);
+				HBITMAP* framedThumb = Module.CreateFramedThumbnail(list,hBitmap);
+				retItemIndex = Module.ImageList_Add(list->m_thumbnailImageList.ImageList,framedThumb,0);
 				Module.DeleteObject((void*)framedThumb);
 			}
 			Module.DeleteObject((void*)hBitmap);
@@ -1531,26 +1531,26 @@ namespace GalleNia.FileViewControl
 			int retItemIndex = -1;
 			if (imageList == 0 /* Normal */)
 			{
-				retItemIndex = Module.ImageList_ReplaceIcon((int)list->m_normalImageList.ImageList,(-1),(HICON*)((IntPtr)icon.Handle).ToPointer());
+				retItemIndex = Module.ImageList_ReplaceIcon(list->m_normalImageList.ImageList,(-1),(HICON*)icon.Handle.ToPointer());
 			}
 			else if (imageList == FileViewImageLists.Small)
 			{
-				retItemIndex = Module.ImageList_ReplaceIcon((int)list->m_smallImageList.ImageList,(-1),(HICON*)((IntPtr)icon.Handle).ToPointer());
+				retItemIndex = Module.ImageList_ReplaceIcon(list->m_smallImageList.ImageList,(-1),(HICON*)icon.Handle.ToPointer());
 			}
 			else if (imageList == FileViewImageLists.Thumbnail)
 			{
-				retItemIndex = Module.ImageList_ReplaceIcon((int)list->m_thumbnailImageList.ImageList,(-1),(HICON*)((IntPtr)icon.Handle).ToPointer());
+				retItemIndex = Module.ImageList_ReplaceIcon(list->m_thumbnailImageList.ImageList,(-1),(HICON*)icon.Handle.ToPointer());
 			}
 			else if (imageList == FileViewImageLists.ThumbnailFramed)
 			{
-				HBITMAP* hBitmap = Module.CreateFramedThumbnail((CFolderList*)list,(HICON*)((IntPtr)icon.Handle).ToPointer());
-				retItemIndex = Module.ImageList_Add((int)list->m_thumbnailImageList.ImageList,hBitmap,0);
+				HBITMAP* hBitmap = Module.CreateFramedThumbnail(list,(HICON*)icon.Handle.ToPointer());
+				retItemIndex = Module.ImageList_Add(list->m_thumbnailImageList.ImageList,hBitmap,0);
 				Module.DeleteObject((void*)hBitmap);
 			}
 			else 
 			{
-				HBITMAP* hBitmap = Module.CreateThumbnailFromIcon((CFolderList*)list,(HICON*)((IntPtr)icon.Handle).ToPointer());
-				retItemIndex = Module.ImageList_AddMasked((int)list->m_thumbnailImageList.ImageList,hBitmap,Module.GetBkColor((CListCtrl*)list));
+				HBITMAP* hBitmap = Module.CreateThumbnailFromIcon(list,(HICON*)icon.Handle.ToPointer());
+				retItemIndex = Module.ImageList_AddMasked(list->m_thumbnailImageList.ImageList,hBitmap,Module.GetBkColor((CListCtrl*)list));
 				Module.DeleteObject((void*)hBitmap);
 			}
 			return (retItemIndex);
@@ -1569,7 +1569,7 @@ namespace GalleNia.FileViewControl
 				if (list->m_currentOverlayIconIndex == 15)
 					return -1;
 				list->m_currentOverlayIconIndex = list->m_currentOverlayIconIndex + 1;
-				Module.ImageList_SetOverlayImage((int)list->m_normalImageList.ImageList,iconIndex,list->m_currentOverlayIconIndex);
+				Module.ImageList_SetOverlayImage(list->m_normalImageList.ImageList,iconIndex,list->m_currentOverlayIconIndex);
 				return list->m_currentOverlayIconIndex;
 			}
 			else if (imageList == FileViewImageLists.Small)
@@ -1577,7 +1577,7 @@ namespace GalleNia.FileViewControl
 				if (list->m_smallCurrentOverlayIconIndex == 15)
 					return -1;
 				list->m_smallCurrentOverlayIconIndex = list->m_smallCurrentOverlayIconIndex + 1;
-				Module.ImageList_SetOverlayImage((int)list->m_smallImageList.ImageList,iconIndex,list->m_smallCurrentOverlayIconIndex);
+				Module.ImageList_SetOverlayImage(list->m_smallImageList.ImageList,iconIndex,list->m_smallCurrentOverlayIconIndex);
 				return list->m_smallCurrentOverlayIconIndex;
 			}
 			else if ((imageList == FileViewImageLists.Thumbnail) || 
@@ -1587,7 +1587,7 @@ namespace GalleNia.FileViewControl
 				if (list->m_thumbNailCurrentOverlayIconIndex == 15)
 					return -1;
 				list->m_thumbNailCurrentOverlayIconIndex = list->m_thumbNailCurrentOverlayIconIndex + 1;
-				Module.ImageList_SetOverlayImage((int)list->m_thumbnailImageList.ImageList,iconIndex,list->m_thumbNailCurrentOverlayIconIndex);
+				Module.ImageList_SetOverlayImage(list->m_thumbnailImageList.ImageList,iconIndex,list->m_thumbNailCurrentOverlayIconIndex);
 				return list->m_thumbNailCurrentOverlayIconIndex;
 			}
 			return -1;

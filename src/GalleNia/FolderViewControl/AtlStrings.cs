@@ -5,25 +5,25 @@ namespace GalleNia.FolderViewControl
         // CSimpleStringT::SetString(pszSrc, nLength)
         public static void SetString(ATL.CSimpleString* str, ushort* pszSrc, int nLength)
         {
-            global::Module.SetString((ATL.CSimpleString*)str, pszSrc, nLength);
+            global::Module.SetString(str, pszSrc, nLength);
         }
 
         // CSimpleStringT::Fork
         public static void Fork(ATL.CSimpleString* str, int nLength)
         {
-            global::Module.Fork((ATL.CSimpleString*)str, nLength);
+            global::Module.Fork(str, nLength);
         }
 
         // CSimpleStringT::Reallocate
         public static void Reallocate(ATL.CSimpleString* str, int nLength)
         {
-            global::Module.Reallocate((ATL.CSimpleString*)str, nLength);
+            global::Module.Reallocate(str, nLength);
         }
 
         // CStringT::LoadStringW(hInstance, nID)
         public static int LoadStringResource(ATL.CString* str, HINSTANCE__* hInstance, uint nID)
         {
-            return global::Module.LoadString((ATL.CString*)str, hInstance, nID);
+            return global::Module.LoadString(str, hInstance, nID);
         }
 
         // AtlGetStringResourceImage(hInstance, hResource, id)
@@ -47,31 +47,31 @@ namespace GalleNia.FolderViewControl
         // CSimpleStringT::Truncate
         public static void Truncate(ATL.CSimpleString* str, int nNewLength)
         {
-            global::Module.Truncate((ATL.CSimpleString*)str, nNewLength);
+            global::Module.Truncate(str, nNewLength);
         }
 
         // CSimpleStringT::CSimpleStringT(pchSrc, nLength, pStringMgr)
         public static ATL.CSimpleString* ConstructSimpleString(ATL.CSimpleString* str, ushort* pch, int nLength, ATL.IAtlStringMgr* pStringMgr)
         {
-            return (ATL.CSimpleString*)global::Module.ConstructSimpleString((ATL.CSimpleString*)str, pch, nLength, pStringMgr);
+            return global::Module.ConstructSimpleString(str, pch, nLength, pStringMgr);
         }
 
         // CSimpleStringT::CSimpleStringT(IAtlStringMgr*)
         public static ATL.CSimpleString* ConstructSimpleString(ATL.CSimpleString* str, ATL.IAtlStringMgr* pStringMgr)
         {
-            return (ATL.CSimpleString*)global::Module.ConstructSimpleString((ATL.CSimpleString*)str, pStringMgr);
+            return global::Module.ConstructSimpleString(str, pStringMgr);
         }
 
         // CSimpleStringT::operator=(const CSimpleStringT&)
         public static ATL.CSimpleString* AssignSimpleString(ATL.CSimpleString* str, ATL.CSimpleString* strSrc)
         {
-            return (ATL.CSimpleString*)global::Module.AssignSimpleString((ATL.CSimpleString*)str, (ATL.CSimpleString*)strSrc);
+            return global::Module.AssignSimpleString(str, strSrc);
         }
 
         // CSimpleStringT::Append(pszSrc, nLength)
         public static void Append(ATL.CSimpleString* str, ushort* pszSrc, int nLength)
         {
-            global::Module.Append((ATL.CSimpleString*)str, pszSrc, nLength);
+            global::Module.Append(str, pszSrc, nLength);
         }
 	}
 }

@@ -286,7 +286,7 @@ namespace GalleNia.FolderViewControl
             }
             ATL.CString* tip = ConstructEmptyString((ATL.CString*)malloc(4u));
             AssignString(tip, path);
-            GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireGetInfoTip((_TREEITEM*)(*(int*)(nm + 20)), (ATL.CString*)tip);
+            GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireGetInfoTip((_TREEITEM*)(*(int*)(nm + 20)), tip);
             ushort* text = GetStringPointer((ATL.CSimpleString*)tip);
             ushort* buffer = (ushort*)(*(int*)(nm + 12));
             int i = 0;

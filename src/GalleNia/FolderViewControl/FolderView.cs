@@ -232,7 +232,7 @@ public partial class FolderView : Control
 		q=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(e.InfoTip);
 		ushort * e_InfoTip;
 		e_InfoTip=(ushort *)q.ToPointer();
-		Module.AssignString((ATL.CString*)infotip,e_InfoTip);
+		Module.AssignString(infotip,e_InfoTip);
 		System.IntPtr infoTipPointer;
 		infoTipPointer=new System.IntPtr(e_InfoTip);
 		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(infoTipPointer);
@@ -453,8 +453,8 @@ public partial class FolderView : Control
 			{
 				uint dwRemove;
 				uint dwAdd;
-				dwRemove=(uint)((!value)?CTreeView.TVS_HASLINES:0);
-				dwAdd=(uint)((!value)?0:CTreeView.TVS_HASLINES);
+				dwRemove=(!value)?CTreeView.TVS_HASLINES:0;
+				dwAdd=(!value)?0:CTreeView.TVS_HASLINES;
 				Module.WndModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 
@@ -479,8 +479,8 @@ public partial class FolderView : Control
 			{
 				uint dwRemove;
 				uint dwAdd;
-				dwRemove=(uint)((!value)?CTreeView.TVS_LINESATROOT:0);
-				dwAdd=(uint)((!value)?0:CTreeView.TVS_LINESATROOT);
+				dwRemove=(!value)?CTreeView.TVS_LINESATROOT:0;
+				dwAdd=(!value)?0:CTreeView.TVS_LINESATROOT;
 				Module.WndModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 		}
@@ -504,8 +504,8 @@ public partial class FolderView : Control
 			{
 				uint dwRemove;
 				uint dwAdd;
-				dwRemove=(uint)((!value)?CTreeView.TVS_HASBUTTONS:0);
-				dwAdd=(uint)((!value)?0:CTreeView.TVS_HASBUTTONS);
+				dwRemove=(!value)?CTreeView.TVS_HASBUTTONS:0;
+				dwAdd=(!value)?0:CTreeView.TVS_HASBUTTONS;
 				Module.WndModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 		}
@@ -529,8 +529,8 @@ public partial class FolderView : Control
 			{
 				uint dwRemove;
 				uint dwAdd;
-				dwRemove=(uint)((!value)?CTreeView.TVS_SINGLEEXPAND:0);
-				dwAdd=(uint)((!value)?0:CTreeView.TVS_SINGLEEXPAND);
+				dwRemove=(!value)?CTreeView.TVS_SINGLEEXPAND:0;
+				dwAdd=(!value)?0:CTreeView.TVS_SINGLEEXPAND;
 				Module.WndModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 		}
@@ -716,8 +716,8 @@ public partial class FolderView : Control
 			{
 				uint dwRemove;
 				uint dwAdd;
-				dwRemove=(uint)((!value)?CTreeView.TVS_TRACKSELECT:0);
-				dwAdd=(uint)((!value)?0:CTreeView.TVS_TRACKSELECT);
+				dwRemove=(!value)?CTreeView.TVS_TRACKSELECT:0;
+				dwAdd=(!value)?0:CTreeView.TVS_TRACKSELECT;
 				Module.WndModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 		}
@@ -1157,8 +1157,8 @@ public partial class FolderView : Control
 			{
 				uint dwRemove;
 				uint dwAdd;
-				dwRemove=(uint)((!value)?0:CTreeView.TVS_SHOWSELALWAYS);
-				dwAdd=(uint)((!value)?CTreeView.TVS_SHOWSELALWAYS:0);
+				dwRemove=(!value)?0:CTreeView.TVS_SHOWSELALWAYS;
+				dwAdd=(!value)?CTreeView.TVS_SHOWSELALWAYS:0;
 				Module.WndModifyStyle((CWnd*)tree,dwRemove,dwAdd,0);
 			}
 		}

@@ -2,15 +2,15 @@ namespace GalleNia.ShComboBoxControl {
 internal partial class Module {
     // CSimpleStringT::SetString(pszSrc, nLength)
     public static unsafe void SetString(ATL.CSimpleString* str, ushort* pszSrc, int nLength) {
-        global::Module.SetString((ATL.CSimpleString*)str, pszSrc, nLength);
+        global::Module.SetString(str, pszSrc, nLength);
     }
     // CSimpleStringT::Fork
     public static unsafe void Fork(ATL.CSimpleString* str, int nLength) {
-        global::Module.Fork((ATL.CSimpleString*)str, nLength);
+        global::Module.Fork(str, nLength);
     }
     // CSimpleStringT::Reallocate
     public static unsafe void Reallocate(ATL.CSimpleString* str, int nLength) {
-        global::Module.Reallocate((ATL.CSimpleString*)str, nLength);
+        global::Module.Reallocate(str, nLength);
     }
     // CStringData::Release
     public static unsafe void ReleaseData(ATL.CStringData* data) {
@@ -18,7 +18,7 @@ internal partial class Module {
     }
     // CStringT::LoadStringW(hInstance, nID)
     public static unsafe int LoadString(ATL.CString* str, HINSTANCE__* hInstance, uint nID) {
-        return global::Module.LoadString((ATL.CString*)str, hInstance, nID);
+        return global::Module.LoadString(str, hInstance, nID);
     }
     // AtlGetStringResourceImage(hInstance, hResource, id)
     public static unsafe ATL.ATLSTRINGRESOURCEIMAGE* GetStringResourceImage(HINSTANCE__* hInstance, HRSRC__* hResource, uint id) {
@@ -30,7 +30,7 @@ internal partial class Module {
     }
     // CSimpleStringT::CSimpleStringT(IAtlStringMgr*)
     public static unsafe ATL.CSimpleString* ConstructSimpleString(ATL.CSimpleString* str, ATL.IAtlStringMgr* pStringMgr) {
-        return (ATL.CSimpleString*)global::Module.ConstructSimpleString((ATL.CSimpleString*)str, pStringMgr);
+        return global::Module.ConstructSimpleString(str, pStringMgr);
     }
     // PIDL helper Create(cbSize): a zeroed block for an ITEMIDLIST of cbSize bytes
     public static unsafe _ITEMIDLIST* Create(uint cbSize) {

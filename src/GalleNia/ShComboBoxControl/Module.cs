@@ -535,7 +535,7 @@ internal partial class Module {
                 return null;
             }
         }
-        return (void*)GetProcAddress(module, funcName);
+        return GetProcAddress(module, funcName);
     }
     public static unsafe ObjectRoot* ConstructRoot(ObjectRoot* root) {
         nint handlePointer;
