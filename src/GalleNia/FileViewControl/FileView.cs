@@ -165,8 +165,8 @@ namespace GalleNia.FileViewControl
 		}
 		internal unsafe void FireGetInfoTip(int	item,ATL.CString* infotip)
 		{
-			ListItem li = new ListItem(this,item);
-			GetInfoTipEventArgs e = new GetInfoTipEventArgs(li,Marshal.PtrToStringUni(new System.IntPtr(*(int*)infotip)));
+			ListItem listItem = new ListItem(this,item);
+			GetInfoTipEventArgs e = new GetInfoTipEventArgs(listItem,Marshal.PtrToStringUni(new System.IntPtr(*(int*)infotip)));
 			raise_GetInfoTip(this, e);
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(e.InfoTip);
 			ushort *ptr = (ushort *)strPtr.ToPointer();
@@ -183,21 +183,21 @@ namespace GalleNia.FileViewControl
 		}
 		internal unsafe void FireFileViewDragOver(COleDataObject* dataObject, uint* effects, int ks, int x, int y,int item)
 		{
-			ListItem li = null;
+			ListItem listItem = null;
 			if (item != -1)
-				li = new ListItem(this,item);
+				listItem = new ListItem(this,item);
 			FileViewDragOverEventArgs	e = new FileViewDragOverEventArgs(new FIVDataObject(this.list, 0, dataObject), 
-				(DragDropEffects)(*(int*)effects), ks, x, y,li);
+				(DragDropEffects)(*(int*)effects), ks, x, y,listItem);
 			raise_FileViewDragOver(this,e);
 			*(int*)effects = (int)e.Effects;
 		}
 		internal unsafe bool FireFileViewDragDrop(COleDataObject* dataObject, uint* effects, int ks, int x, int y,int item)
 		{
-			ListItem li = null;
+			ListItem listItem = null;
 			if (item != -1)
-				li = new ListItem(this,item);
+				listItem = new ListItem(this,item);
 			FileViewDragDropEventArgs	e = new FileViewDragDropEventArgs(new FIVDataObject(this.list, 0, dataObject), 
-				(DragDropEffects)(*(int*)effects), ks, x, y,li);
+				(DragDropEffects)(*(int*)effects), ks, x, y,listItem);
 			raise_FileViewDragDrop(this,e);
 			*(int*)effects = (int)e.Effect;
 			return e.DoDefaultShellDropAction;
@@ -1657,9 +1657,9 @@ namespace GalleNia.FileViewControl
 			}
 			set
 			{
-				int cur = list->m_allowZippedFolders;
-				int chngs = value==false?0:1;
-				if (cur != chngs)
+				int current = list->m_allowZippedFolders;
+				int wanted = value==false?0:1;
+				if (current != wanted)
 				{
 					list->m_allowZippedFolders = (value==true?1:0);
 					if (list->m_hWnd != 0)
@@ -1683,9 +1683,9 @@ namespace GalleNia.FileViewControl
 			}
 			set
 			{
-				int cur = list->m_hideSelection;
-				int chngs = value==false?0:1;
-				if (cur != chngs)
+				int current = list->m_hideSelection;
+				int wanted = value==false?0:1;
+				if (current != wanted)
 				{
 					list->m_hideSelection = (value==true?1:0);
 					if (list->m_hWnd != 0)

@@ -90,9 +90,9 @@ public class FOVTreeNode
 	//The child with the display name, the first child for null
 	public unsafe FOVTreeNode GetChild(string displayName)
 	{
-		System.IntPtr a=displayName==null?System.IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(displayName);
-		FOVTreeNode ret=Wrap(Module.NodeGetChild(node,(ushort *)a.ToPointer()));
-		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(a);
+		System.IntPtr name=displayName==null?System.IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(displayName);
+		FOVTreeNode ret=Wrap(Module.NodeGetChild(node,(ushort *)name.ToPointer()));
+		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(name);
 		return(ret);
 	}
 

@@ -99,9 +99,9 @@ public partial class FolderView : Control
 	internal unsafe void
 	FireContextMenuHint(ushort * iHint)
 	{
-		System.IntPtr al;
-		al = new System.IntPtr(iHint);
-		FolderViewContextMenuHintEventArgs e=new FolderViewContextMenuHintEventArgs(System.Runtime.InteropServices.Marshal.PtrToStringUni(al));
+		System.IntPtr hint;
+		hint = new System.IntPtr(iHint);
+		FolderViewContextMenuHintEventArgs e=new FolderViewContextMenuHintEventArgs(System.Runtime.InteropServices.Marshal.PtrToStringUni(hint));
 		raise_ContextMenuHint(this,e);
 	}
 	
@@ -224,18 +224,16 @@ public partial class FolderView : Control
 	FireGetInfoTip(_TREEITEM * item,ATL.CString * infotip)
 	{
 		FOVTreeNode node=new FOVTreeNode(this,item);
-		System.IntPtr i;
-		i = new System.IntPtr(*(Int32 *)infotip);
-		GetInfoTipEventArgs e=new GetInfoTipEventArgs(node,System.Runtime.InteropServices.Marshal.PtrToStringUni(i));
+		System.IntPtr oldInfoTip;
+		oldInfoTip = new System.IntPtr(*(Int32 *)infotip);
+		GetInfoTipEventArgs e=new GetInfoTipEventArgs(node,System.Runtime.InteropServices.Marshal.PtrToStringUni(oldInfoTip));
 		raise_GetInfoTip(this,e);
-		System.IntPtr q;
-		q=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(e.InfoTip);
+		System.IntPtr newInfoTip;
+		newInfoTip=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(e.InfoTip);
 		ushort * e_InfoTip;
-		e_InfoTip=(ushort *)q.ToPointer();
+		e_InfoTip=(ushort *)newInfoTip.ToPointer();
 		Module.AssignString(infotip,e_InfoTip);
-		System.IntPtr infoTipPointer;
-		infoTipPointer=new System.IntPtr(e_InfoTip);
-		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(infoTipPointer);
+		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(newInfoTip);
 	}
 
 	internal unsafe bool
@@ -287,9 +285,9 @@ public partial class FolderView : Control
 		combo=c;
 		if(combo!=null)
 		{
-			Type ushb;
-			ushb=c.GetType();
-			comboMethod=ushb.GetMethod("SetUShB");
+			Type comboType;
+			comboType=c.GetType();
+			comboMethod=comboType.GetMethod("SetUShB");
 		}
 	}
 	
@@ -593,9 +591,9 @@ public partial class FolderView : Control
 		}
 		get
 		{
-			Color c;
-			c=ColorTranslator.FromWin32(tree->crBackground);
-			return(c);
+			Color color;
+			color=ColorTranslator.FromWin32(tree->crBackground);
+			return(color);
 		}
 	}
 
@@ -627,9 +625,9 @@ public partial class FolderView : Control
 		}
 		get
 		{
-			Color c;
-			c=ColorTranslator.FromWin32(tree->crForeground);
-			return(c);
+			Color color;
+			color=ColorTranslator.FromWin32(tree->crForeground);
+			return(color);
 		}
 	}
 
@@ -783,9 +781,7 @@ public partial class FolderView : Control
 			ushort * pwsz;
 			pwsz = (ushort *)ptr.ToPointer();
 			Module.SetFolderAsRoot(tree,pwsz);
-			System.IntPtr hP;
-			hP=new System.IntPtr(pwsz);
-			System.Runtime.InteropServices.Marshal.FreeCoTaskMem(hP);
+			System.Runtime.InteropServices.Marshal.FreeCoTaskMem(ptr);
 		}
 	}
 
@@ -939,19 +935,17 @@ public partial class FolderView : Control
 	]
 	public unsafe bool SelectNode(string iPath,PIDL iPidl,bool iAdd)
 	{
-		System.IntPtr a;
-		a=iPath==null?IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
+		System.IntPtr path;
+		path=iPath==null?IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
 		ushort * pwsz;
-		pwsz = (ushort *)a.ToPointer();
+		pwsz = (ushort *)path.ToPointer();
 		int lpifq;
 		if(iPidl!=null)
 			lpifq=iPidl.lpi;
 		else
 			lpifq=0;
 		bool ret=Module.SelectNode(tree,pwsz,lpifq,iAdd);
-		System.IntPtr hP;
-		hP=new System.IntPtr(pwsz);
-		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(hP);
+		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(path);
 		return(ret);
 	}
 
@@ -960,19 +954,17 @@ public partial class FolderView : Control
 	]
 	public unsafe bool SelectChild(string iPath,PIDL iPidl)
 	{
-		System.IntPtr a;
-		a=iPath==null?IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
+		System.IntPtr path;
+		path=iPath==null?IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
 		ushort * pwsz;
-		pwsz = (ushort *)a.ToPointer();
+		pwsz = (ushort *)path.ToPointer();
 		int lpifq;
 		if(iPidl!=null)
 			lpifq=iPidl.lpi;
 		else
 			lpifq=0;
 		bool ret=Module.SelectChild(tree,pwsz,lpifq);
-		System.IntPtr hP;
-		hP=new System.IntPtr(pwsz);
-		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(hP);
+		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(path);
 		return(ret);	
 	}
 	
@@ -981,10 +973,10 @@ public partial class FolderView : Control
 	]
 	public unsafe FOVTreeNode GetNode(string iPath,PIDL iPidl,bool iAdd)
 	{
-		System.IntPtr a;
-		a=iPath==null?IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
+		System.IntPtr path;
+		path=iPath==null?IntPtr.Zero:System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iPath);
 		ushort * pwsz;
-		pwsz = (ushort *)a.ToPointer();
+		pwsz = (ushort *)path.ToPointer();
 		_TREEITEM * ret;
 		int lpifq;
 		
@@ -993,9 +985,7 @@ public partial class FolderView : Control
 		else
 			lpifq=0;
 		ret=Module.GetNode(tree,pwsz,lpifq,iAdd);
-		System.IntPtr hP;
-		hP=new System.IntPtr(pwsz);
-		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(hP);
+		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(path);
 		if(ret==null)
 			return(null);
 		else
@@ -1007,14 +997,12 @@ public partial class FolderView : Control
 	]
 	public unsafe int AddCustomContextMenuItem(string iCaption,MenuItemStates iState)
 	{
-		System.IntPtr a;
-		a=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iCaption);
+		System.IntPtr caption;
+		caption=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iCaption);
 		ushort * pwsz;
-		pwsz = (ushort *)a.ToPointer();
+		pwsz = (ushort *)caption.ToPointer();
 		int ret=Module.AddCustomContextMenuItem(tree,pwsz,(int)iState);
-		System.IntPtr hP;
-		hP=new System.IntPtr(pwsz);
-		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(hP);
+		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(caption);
 		return(ret);
 	}
 
@@ -1023,19 +1011,17 @@ public partial class FolderView : Control
 	]
 	public unsafe int AddCustomNode(int iItem,FOVTreeNode iNode,NodeAddRelationTypes iRelation,string iDisplayName,int iIconIndex,int iSelectedIconIndex)
 	{
-		System.IntPtr a;
-		a=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iDisplayName);
+		System.IntPtr displayName;
+		displayName=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iDisplayName);
 		ushort * pwsz;
-		pwsz = (ushort *)a.ToPointer();
+		pwsz = (ushort *)displayName.ToPointer();
 		_TREEITEM * r;
 		if(iNode!=null)
 			r=iNode.item;
 		else
 			r=(_TREEITEM *)iItem;
 		_TREEITEM * ret=Module.AddCustomNode(tree,r,(int)iRelation,pwsz,iIconIndex,iSelectedIconIndex);
-		System.IntPtr hP;
-		hP=new System.IntPtr(pwsz);
-		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(hP);
+		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(displayName);
 		return((int)ret);
 	}
 
@@ -1223,9 +1209,9 @@ public partial class FolderView : Control
 	{
 		base.OnHandleCreated(e);
 		HWND__ * hWnd;
-		System.IntPtr a;
-		a=Handle;
-		hWnd=(HWND__*)a.ToPointer();
+		System.IntPtr handle;
+		handle=Handle;
+		hWnd=(HWND__*)handle.ToPointer();
 		Module.SetFolderView(&tree->_peventTNV,this);
 		Module.Create(tree,hWnd);
 		if(!DesignMode && tree->updateShell)
@@ -1240,13 +1226,13 @@ public partial class FolderView : Control
 		base.OnEnabledChanged(e);
 		if(tree->_hWnd!=0)
 		{
-			uint windc;
+			uint backColor;
 			if(Enabled)
-				windc=(uint)(tree->crBackground);
+				backColor=(uint)(tree->crBackground);
 			else
-				windc=Module.GetSysColor(15);
-			Module.SetTreeBkColor((CTreeCtrl*)tree,windc);
-			Module.ImageList_SetBkColor(tree->_pTreeImageList->_CImageList._hImageList,windc);
+				backColor=Module.GetSysColor(15);
+			Module.SetTreeBkColor((CTreeCtrl*)tree,backColor);
+			Module.ImageList_SetBkColor(tree->_pTreeImageList->_CImageList._hImageList,backColor);
 		}
 	}
 	

@@ -388,22 +388,18 @@ internal partial class Module {
     }
     public static unsafe ObjectRoot* SetTarget(ObjectRoot* root, object t) {
         System.Runtime.InteropServices.GCHandle handle;
-        System.Runtime.InteropServices.GCHandle copy;
         nint pointer;
         pointer = new System.IntPtr(*(int*)root);
         handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        copy = handle;
-        copy.Target = t;
+        handle.Target = t;
         return root;
     }
     public static unsafe object GetTarget(ObjectRoot* root) {
         System.Runtime.InteropServices.GCHandle handle;
-        System.Runtime.InteropServices.GCHandle copy;
         nint pointer;
         pointer = new System.IntPtr(*(int*)root);
         handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        copy = handle;
-        return copy.Target;
+        return handle.Target;
     }
     public static unsafe int RedrawWnd(CWnd* wnd, tagRECT* lpRectUpdate, CRgn* prgnUpdate, uint flags) {
         return RedrawWindow((HWND__*)*(int*)((nint)wnd + 28), lpRectUpdate, (HRGN__*)GetSafeHandle((CGdiObject*)prgnUpdate), flags);
@@ -549,22 +545,18 @@ internal partial class Module {
     }
     public static unsafe void DestroyRoot(ObjectRoot* root) {
         System.Runtime.InteropServices.GCHandle handle;
-        System.Runtime.InteropServices.GCHandle copy;
         nint pointer;
         pointer = new System.IntPtr(*(int*)root);
         handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        copy = handle;
-        copy.Free();
+        handle.Free();
         *(int*)root = 0;
     }
     public static unsafe GalleNia.ShComboBoxControl.ShComboBox GetComboRoot(ShComboBoxRoot* root) {
         System.Runtime.InteropServices.GCHandle handle;
-        System.Runtime.InteropServices.GCHandle copy;
         nint pointer;
         pointer = new System.IntPtr(*(int*)root);
         handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        copy = handle;
-        return (GalleNia.ShComboBoxControl.ShComboBox)copy.Target;
+        return (GalleNia.ShComboBoxControl.ShComboBox)handle.Target;
     }
     public static unsafe ATL.CString* ConstructString(ATL.CString* str, ATL.IAtlStringMgr* pStringMgr) {
         ConstructSimpleString((ATL.CSimpleString*)str, pStringMgr);
@@ -612,12 +604,10 @@ internal partial class Module {
     }
     public static unsafe ShComboBoxRoot* SetComboRoot(ShComboBoxRoot* root, GalleNia.ShComboBoxControl.ShComboBox t) {
         System.Runtime.InteropServices.GCHandle handle;
-        System.Runtime.InteropServices.GCHandle copy;
         nint pointer;
         pointer = new System.IntPtr(*(int*)root);
         handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        copy = handle;
-        copy.Target = (object)t;
+        handle.Target = t;
         return root;
     }
     public static unsafe CEdit* GetEditCtrl(CComboBoxEx* combo) {
@@ -716,12 +706,10 @@ internal partial class Module {
     }
     public static unsafe void DestroyComboRoot(ShComboBoxRoot* root) {
         System.Runtime.InteropServices.GCHandle handle;
-        System.Runtime.InteropServices.GCHandle copy;
         nint pointer;
         pointer = new System.IntPtr(*(int*)root);
         handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        copy = handle;
-        copy.Free();
+        handle.Free();
         *(int*)root = 0;
     }
     public static unsafe int ArrayAdd(PidlArray* array, _ITEMIDLIST* newElement) {

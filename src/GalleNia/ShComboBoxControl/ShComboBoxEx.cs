@@ -34,18 +34,18 @@ internal partial class Module {
     }
     // CToolTipCtrl::FillInToolInfo and the message with the TOOLINFOW: the tool is pWnd's window (TTF_IDISHWND), else the id nIDTool in it
     public static unsafe int SendToolInfo(CToolTipCtrl* toolTip, uint message, CWnd* pWnd, uint nIDTool, ushort* lpszText, tagRECT* lpRectTool) {
-        int* ti = (int*)malloc(40);
-        memset((void*)ti, 0, 40);
-        ti[0] = 40;
-        ti[1] = nIDTool == 0 ? 1 : 0;
-        ti[2] = nIDTool == 0 ? (int)User32.GetParent(GetSafeHwnd(pWnd)) : (int)GetSafeHwnd(pWnd);
-        ti[3] = nIDTool == 0 ? (int)GetSafeHwnd(pWnd) : (int)nIDTool;
+        int* toolInfo = (int*)malloc(40);
+        memset((void*)toolInfo, 0, 40);
+        toolInfo[0] = 40;
+        toolInfo[1] = nIDTool == 0 ? 1 : 0;
+        toolInfo[2] = nIDTool == 0 ? (int)User32.GetParent(GetSafeHwnd(pWnd)) : (int)GetSafeHwnd(pWnd);
+        toolInfo[3] = nIDTool == 0 ? (int)GetSafeHwnd(pWnd) : (int)nIDTool;
         if (lpRectTool != null) {
-            memcpy((void*)(ti + 4), (void*)lpRectTool, 16);
+            memcpy((void*)(toolInfo + 4), (void*)lpRectTool, 16);
         }
-        ti[9] = (int)lpszText;
-        int result = SendMessageW((HWND__*)*(int*)((nint)toolTip + 28), message, 0, (int)ti);
-        free((void*)ti);
+        toolInfo[9] = (int)lpszText;
+        int result = SendMessageW((HWND__*)*(int*)((nint)toolTip + 28), message, 0, (int)toolInfo);
+        free((void*)toolInfo);
         return result;
     }
     // CArray<_ITEMIDLIST*, _ITEMIDLIST*>::SetAtGrow
