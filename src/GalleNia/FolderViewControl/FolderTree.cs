@@ -70,7 +70,7 @@ namespace GalleNia.FolderViewControl
             WndModifyStyle((CWnd*)tree, 3631u, style, 0u);
             SetTreeBkColor((CTreeCtrl*)tree, (uint)(*(int*)((byte*)tree + 92)));
             SetTreeTextColor((CTreeCtrl*)tree, (uint)(*(int*)((byte*)tree + 96)));
-            SendMessageW(hWnd, 4359u, (uint)(*(int*)((byte*)tree + 100)), 0);
+            SendMessageW(hWnd, CTreeView.TVM_SETINDENT, (uint)(*(int*)((byte*)tree + 100)), 0);
             if (*(int*)((byte*)tree + 396) == 0)
             {
                 _SHFILEINFOW info;

@@ -297,7 +297,7 @@ namespace GalleNia.FolderViewControl
         [System.Security.SuppressUnmanagedCodeSecurity]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public static unsafe bool NodeSelect(CTreeNode* node, int nCode)
-        { return SendMessageW(WindowHandle(NodeTree(node)), 4363u, (uint)nCode, (int)NodeItem(node)) != 0; }
+        { return SendMessageW(WindowHandle(NodeTree(node)), CTreeView.TVM_SELECTITEM, (uint)nCode, (int)NodeItem(node)) != 0; }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe _TREEITEM* NodeGetChild(CTreeNode* node, ushort* displayName)
@@ -1510,7 +1510,7 @@ namespace GalleNia.FolderViewControl
 
         public static int SelectDropTarget(CTreeCtrl* tree, _TREEITEM* hItem)
         {
-            return SendMessageW(WindowHandle(tree), 4363u, 8u, (int)hItem);
+            return SendMessageW(WindowHandle(tree), CTreeView.TVM_SELECTITEM, 8u, (int)hItem);
         }
 
         public static _TREEITEM* HitTest(CTreeCtrl* tree, tagTVHITTESTINFO* pHitTestInfo)
@@ -2251,7 +2251,7 @@ namespace GalleNia.FolderViewControl
 
         public static int SelectItem(CTreeCtrl* tree, _TREEITEM* hItem)
         {
-            return SendMessageW(WindowHandle(tree), 4363u, 9u, (int)hItem);
+            return SendMessageW(WindowHandle(tree), CTreeView.TVM_SELECTITEM, CTreeView.TVGN_CARET, (int)hItem);
         }
 
         public static _TREEITEM* GetRootItem(CTreeCtrl* tree)
