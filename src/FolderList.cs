@@ -306,7 +306,7 @@ partial class Module {
             nView = (list->m_viewStyle == 4) ? 0 : list->m_viewStyle;
             WndModifyStyle((CWnd*) list, 0x10F, (uint) (nView | 0x40 /*LVS_SHAREIMAGELISTS*/ | (list->m_allowMultipleSelection ? 0 : 0x4 /*LVS_SINGLESEL*/) |
             ((list->m_hideSelection != 0) ? 0 : 0x8 /*LVS_SHOWSELALWAYS*/) | ((nView == 2) ? 0 : 0x100 /*LVS_AUTOARRANGE*/) | 0x200 /*LVS_EDITLABELS*/), 0);
-            SendMessageW(hWnd, 0x1036 /*LVM_SETEXTENDEDLISTVIEWSTYLE*/, 0x579, (list->m_showGGridlines ? 0x1 : 0) |
+            SendMessageW(hWnd, 0x1036 /*LVM_SETEXTENDEDLISTVIEWSTYLE*/, 0x579, (list->m_showGridlines ? 0x1 : 0) |
             (list->m_allowTrackItemSelection ? 0x8 : 0) | ((list->m_allowHeaderDragDrop != 0) ? 0x10 : 0) | (list->m_showItemFullRowSelect ? 0x20 : 0) |
             (list->m_showHotTrackUnderline ? 0x40 : 0) | (list->m_useFlatScrollbar ? 0x100 : 0) | (list->m_showInfoTips ? 0x400 : 0));
             if (list->m_showItemCheckBoxes)

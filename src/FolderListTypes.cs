@@ -1,4 +1,4 @@
-// The native classes of FileView's MFC half, laid out at the offsets the decompiled bodies use.
+// The native classes of FileView's MFC half, laid out at the offsets Module reads them at.
 using System.Runtime.InteropServices;
 
 // CFolderList : CListCtrl (CWnd's m_hWnd at 28); its own members from 80 on
@@ -31,7 +31,7 @@ public struct CFolderList
 	[FieldOffset(252)] public int m_contextMenu;
 	[FieldOffset(256)] public int m_refreshPending;
 	[FieldOffset(260)] public int m_labelEditing;
-	[FieldOffset(307)] public bool m_showGGridlines;
+	[FieldOffset(307)] public bool m_showGridlines;
 	[FieldOffset(308)] public bool m_showItemCheckBoxes;
 	[FieldOffset(309)] public bool m_showItemFullRowSelect;
 	[FieldOffset(310)] public bool m_allowTrackItemSelection;

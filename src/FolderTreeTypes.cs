@@ -1,4 +1,4 @@
-// The native classes of FolderView's MFC half, laid out at the offsets the decompiled bodies use.
+// The native classes of FolderView's MFC half, laid out at the offsets Module reads them at.
 using System.Runtime.InteropServices;
 
 // CFolderTree : CTreeCtrl; Module also reads +88 shell version, +108 root PIDL, +112 shell notify registration, +116 sync flag, +204 bShowInfoTips, +220 timer, +239, +276 desktop folder, +304 node list, +392 CImageList, +404 icon map, +444, +484

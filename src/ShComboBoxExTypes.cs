@@ -1,4 +1,4 @@
-// The native classes of ShComboBox's MFC half, laid out at the offsets the decompiled bodies use.
+// The native classes of ShComboBox's MFC half, laid out at the offsets Module reads them at.
 using System.Runtime.InteropServices;
 
 // CShComboBoxEx : CComboBoxEx; +80 its subclassed edit, +168 the current folder's PIDL, +292 the entries' PIDLs

@@ -387,11 +387,11 @@ namespace GalleNia.FileViewControl
 		{
 			get 
 			{
-				return list->m_showGGridlines;
+				return list->m_showGridlines;
 			}
 			set 
 			{
-				list->m_showGGridlines = value;
+				list->m_showGridlines = value;
 				if (list->m_hWnd != 0)
 					Module.SendMessageW(list->m_hWnd, 0x1036/*LVM_SETEXTENDEDLISTVIEWSTYLE*/, 0x01/*LVS_EX_GRIDLINES*/, ((value == true) ? 1 : 0));
 			}
