@@ -74,12 +74,12 @@ partial class Module {
             }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe uint SHChangeNotifyRegister(HWND__* p0, int p1, int p2, uint p3, int p4, void* p5)
-            { return Shell32.SHChangeNotifyRegister(p0, p1, p2, p3, p4, p5); }
+            public static unsafe uint SHChangeNotifyRegister(HWND__* hwnd, int fSources, int fEvents, uint wMsg, int cEntries, void* pshcne)
+            { return Shell32.SHChangeNotifyRegister(hwnd, fSources, fEvents, wMsg, cEntries, pshcne); }
 
             [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-            public static unsafe int SHChangeNotifyDeregister(uint p0)
-            { return Shell32.SHChangeNotifyDeregister(p0); }
+            public static unsafe int SHChangeNotifyDeregister(uint ulID)
+            { return Shell32.SHChangeNotifyDeregister(ulID); }
 
             // CFolderList::FillList: lists the folder of the absolute PIDL lpi (null: the Desktop), which it takes over; bUpdateCurrent makes it the current folder
             public static unsafe void FillList(CFolderList* list, _ITEMIDLIST* lpi, int bUpdateCurrent)
@@ -164,7 +164,7 @@ partial class Module {
             CheckBoxState(list, lvi);
             *(int*)((int) lvi + 4) = GetItemCount((CListCtrl*) list);
             *(int*)((int) lvi + 20) = *(int*)((int) str + 4);
-            *(int*)((int) lvi + 28) = (list->m_viewStyle == 4) ? ThumbnailIndex(list, *(int*)((int) sfi + 4)) : *(int*)((int) sfi + 4);
+            *(int*)((int) lvi + 28) = (list->m_viewStyle == 4) ? GetThumbnailIndex(list, *(int*)((int) sfi + 4)) : *(int*)((int) sfi + 4);
             *(int*)((int) lvi + 32) = (int) data;
             nItem = InsertItem((CListCtrl*) list, lvi);
             SetItemDetails(list, psfFolder, lpiItem, nItem);
@@ -244,15 +244,15 @@ partial class Module {
             }
             }
 
-            // CFolderList::SelectCurrentFolder: the folder dialog (the new style when flag is set) chooses the folder to list
-            public static unsafe void SelectCurrentFolder(CFolderList* list, bool flag)
+            // CFolderList::SelectCurrentFolder: the folder dialog (the new style when newDialogStyle is set) chooses the folder to list
+            public static unsafe void SelectCurrentFolder(CFolderList* list, bool newDialogStyle)
             {	_browseinfoW* bi;
             _ITEMIDLIST* lpi;
 
             bi = (_browseinfoW*) malloc(32);
             memset(bi, 0, 32);
             *(int*) bi = list->m_hWnd;
-            *(int*)((int) bi + 16) = 1 /*BIF_RETURNONLYFSDIRS*/ | (flag ? 0x40 /*BIF_NEWDIALOGSTYLE*/ : 0);
+            *(int*)((int) bi + 16) = 1 /*BIF_RETURNONLYFSDIRS*/ | (newDialogStyle ? 0x40 /*BIF_NEWDIALOGSTYLE*/ : 0);
             lpi = SHBrowseForFolderW(bi);
             free(bi);
             if (lpi != null)
@@ -628,7 +628,7 @@ partial class Module {
             }
 
             // CFolderList::InitThumbnailImageList: the standard images 0-2 of the new thumbnail image list, the framed thumbnails of the
-            // system image list's first three icons; the thumbnails of other icons are made as items need them (ThumbnailIndex)
+            // system image list's first three icons; the thumbnails of other icons are made as items need them (GetThumbnailIndex)
             public static unsafe void InitThumbnailImageList(CFolderList* list)
             {	int nIcon;
 
@@ -699,7 +699,7 @@ partial class Module {
             }
 
             // CFolderList::GetThumbnailIndex: the thumbnail of a system icon: a standard image, else the one made for it since the view showed thumbnails
-            public static unsafe int ThumbnailIndex(CFolderList* list, int nIcon)
+            public static unsafe int GetThumbnailIndex(CFolderList* list, int nIcon)
             {	int nThumbnail;
 
             if (nIcon < 3)

@@ -44,7 +44,7 @@ partial class Module {
 
             // the shell's verbs of the ShellCommands (by value) and of deleting (8)
             static readonly string[] shellVerbs = { "cut", "copy", "open", "newfolder", "", "openas", "paste", "rename", "delete" };
-            static readonly unsafe DropProcedure folderListDrop = OnDrop;
+            static readonly unsafe DropProcedure folderListDropProc = FolderListDropProc;
 
             // the relative PIDLs of the selected items in a block from malloc, their number in *pcidl; for deleting (bDelete) BeforeItemDelete is raised for each
             public static unsafe _ITEMIDLIST** SelectedPidls(CFolderList* list, uint* pcidl, bool bDelete)
@@ -162,7 +162,7 @@ partial class Module {
             }
 
             // CFolderList::BuildBackgroundMenu: View (the view styles, the current one checked), Sort By (the columns), Refresh, Paste (when there is something to paste), New Folder
-            public static unsafe void BackgroundMenu(CFolderList* list, HMENU__* hMenu)
+            public static unsafe void BuildBackgroundMenu(CFolderList* list, HMENU__* hMenu)
             {	HMENU__* hSub;
             int n;
 
@@ -192,8 +192,8 @@ partial class Module {
             int* hit;
             uint cidl;
             int bBackground;
-            int nCmd;
-            int n;
+            int nEntry;
+            int nCustomEntries;
 
             hit = (int*) malloc(24);
             hit[0] = x;
@@ -206,7 +206,7 @@ partial class Module {
             }
             hMenu = User32.CreatePopupMenu();
             if (bBackground != 0)
-            {	BackgroundMenu(list, hMenu);
+            {	BuildBackgroundMenu(list, hMenu);
             }
             else
             {	psf = CurrentShellFolder(list);
@@ -218,15 +218,15 @@ partial class Module {
             free(apidl);
             Shell32.ShellFolder_Release(psf);
             }
-            n = User32.GetMenuItemCount((HMENU__*) list->m_customMenu);
-            for (nCmd = 0; nCmd < n; nCmd++)
+            nCustomEntries = User32.GetMenuItemCount((HMENU__*) list->m_customMenu);
+            for (nEntry = 0; nEntry < nCustomEntries; nEntry++)
             {	hit = (int*) memset(malloc(48 + 520), 0, 48);
             hit[0] = 48;
             hit[1] = 0x43 /*MIIM_STATE | MIIM_ID | MIIM_STRING*/;
             hit[9] = (int) (hit + 12);
             hit[10] = 260;
-            User32.GetMenuItemInfoW((HMENU__*) list->m_customMenu, (uint) nCmd, 1, (tagMENUITEMINFOW*) hit);
-            if ((nCmd == 0) && (User32.GetMenuItemCount(hMenu) > 0))
+            User32.GetMenuItemInfoW((HMENU__*) list->m_customMenu, (uint) nEntry, 1, (tagMENUITEMINFOW*) hit);
+            if ((nEntry == 0) && (User32.GetMenuItemCount(hMenu) > 0))
             {	AppendMenuEntry(hMenu, 0x800, 0, null);
             }
             User32.InsertMenuW(hMenu, 0xFFFFFFFF, 0x400 | (uint) hit[3], (uint) hit[4], (ushort*) (hit + 12));
@@ -247,7 +247,7 @@ partial class Module {
             public static unsafe void OnMenuCommand(CFolderList* list, int nCmd)
             {	ushort* verb;
             int* ici;
-            int n;
+            int nVerb;
 
             if (nCmd >= 0x8000)
             {	GetFileView(&list->m_thisPointerHolder).FireCustomContextMenuItemSelectInt(nCmd - 0x8000);
@@ -268,11 +268,11 @@ partial class Module {
             }
             else if ((nCmd > 0) && (list->m_contextMenu != 0))
             {	verb = (ushort*) malloc(64);
-            n = (Shell32.ContextMenu_GetCommandString((IContextMenu*) list->m_contextMenu, (uint) (nCmd - 1), 4 /*GCS_VERBW*/, null, (sbyte*) verb, 32) != 0) ? -1 :
+            nVerb = (Shell32.ContextMenu_GetCommandString((IContextMenu*) list->m_contextMenu, (uint) (nCmd - 1), 4 /*GCS_VERBW*/, null, (sbyte*) verb, 32) != 0) ? -1 :
             Array.IndexOf(shellVerbs, new string((char*) verb));
             free(verb);
-            if (n >= 0)
-            {	ExecuteCmdForAllSelected(list, n);
+            if (nVerb >= 0)
+            {	ExecuteCmdForAllSelected(list, nVerb);
             }
             else if (!GetFileView(&list->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
             {	ici = (int*) memset(malloc(36), 0, 36);
@@ -340,17 +340,17 @@ partial class Module {
             // CFolderList's drop target (COleDropTarget::Register)
             public static unsafe void RegisterDropTarget(CFolderList* list)
             {
-            Mfc.SetDropProcedure(&list->m_dropTarget, folderListDrop);
+            Mfc.SetDropProcedure(&list->m_dropTarget, folderListDropProc);
             Ole32.RegisterDragDrop((HWND__*) list->m_hWnd, (IDropTarget*) &list->m_dropTarget);
             }
 
             // CFolderList's COleDropTarget (OnDragEnter 0, OnDragOver 1, OnDragLeave 2, OnDrop 3): the folder item at the point, else the current folder,
             // takes the files as its drop target says, within DragDropSetting; FileViewDragOver may change the effect, FileViewDragDrop may keep the drop back
-            public static unsafe uint OnDrop(COleDropTarget* target, int call, COleDataObject* data, uint keyState, uint effect, int x, int y)
+            public static unsafe uint FolderListDropProc(COleDropTarget* target, int call, COleDataObject* dataObject, uint keyState, uint effect, int x, int y)
             {	CFolderList* list;
             IShellFolder* psf;
             IDropTarget* pdt;
-            LVITEMDATA* item;
+            LVITEMDATA* itemData;
             _ITEMIDLIST* lpi;
             int* hit;
             uint attribs;
@@ -364,8 +364,8 @@ partial class Module {
             hit[0] = x;
             hit[1] = y;
             nItem = SendMessageW(list->m_hWnd, 0x1012 /*LVM_HITTEST*/, 0, (int) hit);
-            item = (nItem < 0) ? null : ItemDataOf(list, nItem);
-            lpi = (item == null) ? null : (_ITEMIDLIST*) *(int*) item;
+            itemData = (nItem < 0) ? null : ItemDataOf(list, nItem);
+            lpi = (itemData == null) ? null : (_ITEMIDLIST*) *(int*) itemData;
             psf = CurrentShellFolder(list);
             attribs = 0x100 /*SFGAO_DROPTARGET*/;
             if ((lpi == null) || (Shell32.ShellFolder_GetAttributesOf(psf, 1, &lpi, &attribs) != 0) || ((attribs & 0x100) == 0))
@@ -377,13 +377,13 @@ partial class Module {
             {	effect = 0;
             }
             else
-            {	Shell32.DropTarget_DragEnter(pdt, (IDataObject*) *(int*)((int) data + 4), keyState, default(tagPOINT), &effect);
+            {	Shell32.DropTarget_DragEnter(pdt, (IDataObject*) *(int*)((int) dataObject + 4), keyState, default(tagPOINT), &effect);
             }
             if (call != 3)
-            {	GetFileView(&list->m_thisPointerHolder).FireFileViewDragOver(data, &effect, (int) keyState, x, y, nItem);
+            {	GetFileView(&list->m_thisPointerHolder).FireFileViewDragOver(dataObject, &effect, (int) keyState, x, y, nItem);
             }
-            else if (GetFileView(&list->m_thisPointerHolder).FireFileViewDragDrop(data, &effect, (int) keyState, x, y, nItem) && (pdt != null))
-            {	Shell32.DropTarget_Drop(pdt, (IDataObject*) *(int*)((int) data + 4), keyState, default(tagPOINT), &effect);
+            else if (GetFileView(&list->m_thisPointerHolder).FireFileViewDragDrop(dataObject, &effect, (int) keyState, x, y, nItem) && (pdt != null))
+            {	Shell32.DropTarget_Drop(pdt, (IDataObject*) *(int*)((int) dataObject + 4), keyState, default(tagPOINT), &effect);
             if (list->m_shellNotifyID == 0)
             {	RefreshView(list);
             }

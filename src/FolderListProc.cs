@@ -3,12 +3,12 @@ using System;
 using System.Runtime.InteropServices;
 
 partial class Module {
-            static readonly unsafe WindowProcedure folderListProc = FolderListProc;
+            static readonly unsafe WindowProcedure folderListProc = FolderListWindowProc;
             // ListViewCompareProc as the PFNLVCOMPARE of LVM_SORTITEMSEX
             static readonly int listViewCompareProc = GCHandle.ToIntPtr(GCHandle.Alloc(new CompareProcedure(ListViewCompareProc))).ToInt32();
 
             // CFolderList's message map (ON_NOTIFY_REFLECT and ON_MESSAGE entries)
-            public static unsafe int FolderListProc(CWnd* wnd, uint message, uint wParam, int lParam)
+            public static unsafe int FolderListWindowProc(CWnd* wnd, uint message, uint wParam, int lParam)
             {	CFolderList* list;
             int result;
 

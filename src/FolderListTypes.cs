@@ -23,7 +23,7 @@ public struct CFolderList
 	[FieldOffset(164)] public int m_hideSelection;
 	[FieldOffset(168)] public int m_currentOverlayIconIndex;
 	[FieldOffset(172)] public int m_smallCurrentOverlayIconIndex;
-	[FieldOffset(176)] public int m_thumbNailCurrentOverlayIconIndex;
+	[FieldOffset(176)] public int m_thumbnailCurrentOverlayIconIndex;
 	[FieldOffset(188)] public bool m_startingFolderShown;
 	[FieldOffset(192)] public uint m_shellIDListFormat;
 	[FieldOffset(196)] public COleDropTarget m_dropTarget;

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 public unsafe struct CFolderTree
 {
 	[FieldOffset(28)] public int _hWnd;
-	[FieldOffset(80)] public FolderViewRoot _peventTNV;
+	[FieldOffset(80)] public FolderViewRoot viewRoot;
 	[FieldOffset(84)] public bool bAutoCheckChildren;
 	[FieldOffset(85)] public bool bShowContextMenus;
 	[FieldOffset(86)] public bool bAllowDragDrop;
@@ -16,7 +16,7 @@ public unsafe struct CFolderTree
 	[FieldOffset(96)] public int crForeground;
 	[FieldOffset(100)] public int indent;
 	[FieldOffset(104)] public int pidlStart;
-	[FieldOffset(208)] public int iExpandDelay;
+	[FieldOffset(208)] public int iSelectionDelay;
 	[FieldOffset(224)] public int hideSelection;
 	[FieldOffset(228)] public int queryHasSubfolders;
 	[FieldOffset(232)] public bool bShowFiles;
@@ -29,15 +29,15 @@ public unsafe struct CFolderTree
 	[FieldOffset(240)] public bool bAllowRenaming;
 	[FieldOffset(241)] public bool bEnableCheckboxes;
 	[FieldOffset(242)] public bool bHotTracking;
-	[FieldOffset(243)] public bool bShowErrors;
-	[FieldOffset(244)] public bool updateShell;
-	[FieldOffset(252)] public int oldStyle;
-	[FieldOffset(300)] public int pOldItem;
+	[FieldOffset(243)] public bool bShowUIDialogs;
+	[FieldOffset(244)] public bool bAutoUpdate;
+	[FieldOffset(252)] public int queryAttributes;
+	[FieldOffset(300)] public int pSelectedPidl;
 	[FieldOffset(400)] public int pTreeImageList;
 	[FieldOffset(432)] public int iOverlayCount;
 	[FieldOffset(436)] public int allowZipFolder;
 	// +300 and +400 are 32-bit pointers, which FolderView.cs reads as pointers
-	public _ITEMIDLIST* oldItem { get { return (_ITEMIDLIST*)pOldItem; } }
+	public _ITEMIDLIST* selectedPidl { get { return (_ITEMIDLIST*)pSelectedPidl; } }
 	public CTreeImageList* _pTreeImageList { get { return (CTreeImageList*)pTreeImageList; } }
 }
 // The tree's image list (CFolderTree +392), reached through _pTreeImageList

@@ -2938,12 +2938,12 @@ partial class Module {
                 int p2);
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe ObjectRoot* SetRootTarget(ObjectRoot* root, object t)
+            public static unsafe ObjectRoot* SetRootTarget(ObjectRoot* root, object target)
             {	System.Runtime.InteropServices.GCHandle handle;
             IntPtr pointer = new IntPtr(
             *(System.Int32*)((System.Int32) root));
             handle = (System.Runtime.InteropServices.GCHandle) pointer;
-            handle.Target = t;
+            handle.Target = target;
             return root;
             }
 
@@ -3197,20 +3197,20 @@ partial class Module {
             }
 
             public static unsafe void ShowStartingFolder(CFolderList* list)
-            {	_ITEMIDLIST* lpiViewItem;
+            {	_ITEMIDLIST* lpiFolder;
             int lpiStarting;
             lpiStarting = *(System.Int32*)((System.Int32) list + 336);
             if (((uint) lpiStarting != 0) &&
             (*(System.SByte*)((System.Int32) list + 188) == 0))
             {
-            lpiViewItem = ConcatPidls(null, (_ITEMIDLIST*) lpiStarting);
+            lpiFolder = ConcatPidls(null, (_ITEMIDLIST*) lpiStarting);
             }
             else
             {
-            lpiViewItem = ConcatPidls(null, (_ITEMIDLIST*) *(System.Int32*)((System.Int32) list
+            lpiFolder = ConcatPidls(null, (_ITEMIDLIST*) *(System.Int32*)((System.Int32) list
             + 340));
             }
-            FillList(list, lpiViewItem, 1);
+            FillList(list, lpiFolder, 1);
             *(System.SByte*)((System.Int32) list + 188) = 1;
             }
 
@@ -3278,7 +3278,7 @@ partial class Module {
             28), 4140, (System.UInt32) item,
             61440) >> 12);
             if ((nCheckState != 0) &&
-            !GetFileView((FileViewRoot* )((System.Int32) list + 80)).FireItemCheckInt(item))
+            !GetFileView((FileViewRoot* )((System.Int32) list + 80)).FireItemCheckingInt(item))
             {	if (nCheckState == 2)
             {
             SetItemState((CListCtrl*) list, item, 1u << 12, 61440);
@@ -3308,10 +3308,10 @@ partial class Module {
             }
 
             public static unsafe void LoadPlusMinusBitmaps(CFolderList* list)
-            {	int nCol;
-            HDC__* dcEdit;
+            {	int x;
+            HDC__* dcMem;
             HDC__* dcWnd;
-            int nRow;
+            int y;
             HBITMAP__* hbSaved;
             uint crReplace;
             HBITMAP__* hbPlus;
@@ -3321,38 +3321,38 @@ partial class Module {
             hbPlus = LoadBitmapW((HINSTANCE__*) *(System.Int32*)((System.Int32)
             AfxGetModuleState() + 8), (ushort*) 213);
             dcWnd = DCGetSafeHdc(WndGetDC((CWnd*) list));
-            dcEdit = CreateCompatibleDC(dcWnd);
-            hbSaved = (HBITMAP__*) SelectObject(dcEdit, hbPlus);
-            nCol = 0;
-            do {	nRow = 0;
-            do {	if (GetPixel(dcEdit, nCol, nRow) == 255)
-            {	SetPixel(dcEdit, nCol, nRow, crReplace);
+            dcMem = CreateCompatibleDC(dcWnd);
+            hbSaved = (HBITMAP__*) SelectObject(dcMem, hbPlus);
+            x = 0;
+            do {	y = 0;
+            do {	if (GetPixel(dcMem, x, y) == 255)
+            {	SetPixel(dcMem, x, y, crReplace);
             }
-            nRow = nRow + 1;
+            y = y + 1;
             }
-            while (nRow <= 15);
-            nCol = nCol + 1;
+            while (y <= 15);
+            x = x + 1;
             }
-            while (nCol <= 15);
+            while (x <= 15);
             *(System.Int32*)((System.Int32) list + 92) =
-            (int) SelectObject(dcEdit, hbSaved);
+            (int) SelectObject(dcMem, hbSaved);
             hbMinus = LoadBitmapW((HINSTANCE__*) *(System.Int32*)((System.Int32)
             AfxGetModuleState() + 8), (ushort*) 214);
-            SelectObject(dcEdit, hbMinus);
-            nCol = 0;
-            do {	nRow = 0;
-            do {	if (GetPixel(dcEdit, nCol, nRow) == 255)
-            {	SetPixel(dcEdit, nCol, nRow, crReplace);
+            SelectObject(dcMem, hbMinus);
+            x = 0;
+            do {	y = 0;
+            do {	if (GetPixel(dcMem, x, y) == 255)
+            {	SetPixel(dcMem, x, y, crReplace);
             }
-            nRow = nRow + 1;
+            y = y + 1;
             }
-            while (nRow <= 15);
-            nCol = nCol + 1;
+            while (y <= 15);
+            x = x + 1;
             }
-            while (nCol <= 15);
+            while (x <= 15);
             *(System.Int32*)((System.Int32) list + 96) =
-            (int) SelectObject(dcEdit, hbSaved);
-            DeleteDC(dcEdit);
+            (int) SelectObject(dcMem, hbSaved);
+            DeleteDC(dcMem);
             ReleaseDC((HWND__*) *(System.Int32*)((System.Int32) list + 28), dcWnd);
             return;
             }
@@ -3421,7 +3421,7 @@ partial class Module {
             return HeaderCtrlGetItemCount(pHeader);
             }
 
-            public static unsafe void CheckItems(CFolderList* list, int CheckType)
+            public static unsafe void CheckItems(CFolderList* list, int checkType)
             {	int nItemCount;
             int nIndex;
 
@@ -3429,7 +3429,7 @@ partial class Module {
             {	return;
             }
             nItemCount = GetItemCount((CListCtrl*) list);
-            if (CheckType == 1)
+            if (checkType == 1)
             {	nIndex = 0;
             if (0 < nItemCount)
             {	do {	SetCheck((CListCtrl*) list, nIndex, 1);
@@ -3489,17 +3489,17 @@ partial class Module {
             }
 
             public static unsafe int GetFirstSelected(CFolderList* list)
-            {	__POSITION* tmpPos;
-            __POSITION** newPos;
+            {	__POSITION* pos;
+            __POSITION** pSelectionPos;
 
-            tmpPos = GetFirstSelectedItemPosition((CListCtrl*) list);
-            newPos = (__POSITION* *)
+            pos = GetFirstSelectedItemPosition((CListCtrl*) list);
+            pSelectionPos = (__POSITION* *)
             ((System.Int32) list + 112);
-            *(System.Int32*)((System.Int32) newPos) = (System.Int32) tmpPos;
-            if (tmpPos == null)
+            *(System.Int32*)((System.Int32) pSelectionPos) = (System.Int32) pos;
+            if (pos == null)
             {	return -1;
             }
-            return GetNextSelectedItem((CListCtrl*) list, newPos);
+            return GetNextSelectedItem((CListCtrl*) list, pSelectionPos);
             }
 
             public static unsafe void SetImageLists(CFolderList* list)
@@ -3679,12 +3679,12 @@ partial class Module {
             }
 
             [System.Runtime.CompilerServices.SpecialNameAttribute()]
-            public static unsafe FileViewRoot* SetFileView(FileViewRoot* root, GalleNia.FileViewControl.FileView t)
+            public static unsafe FileViewRoot* SetFileView(FileViewRoot* root, GalleNia.FileViewControl.FileView view)
             {	System.Runtime.InteropServices.GCHandle handle;
             IntPtr pointer = new IntPtr(
             *(System.Int32*)((System.Int32) root));
             handle = (System.Runtime.InteropServices.GCHandle) pointer;
-            handle.Target = t;
+            handle.Target = view;
             return root;
             }
 
@@ -3757,7 +3757,7 @@ partial class Module {
             }
 
             public static unsafe void ArraySerialize(CustomColInfoArray* array, CArchive* ar)
-            {	uint nOldSize;
+            {	uint nCount;
 
             if ((~*(System.Int32*)((System.Int32) ar + 24) &
             1) != 0)
@@ -3765,8 +3765,8 @@ partial class Module {
             (uint) *(System.Int32*)((System.Int32) array + 8));
             }
             else
-            {	nOldSize = ArchiveReadCount(ar);
-            ArraySetSize(array, (int) nOldSize, -1);
+            {	nCount = ArchiveReadCount(ar);
+            ArraySetSize(array, (int) nCount, -1);
             }
             SerializeElements(ar,
             (CustomColInfo*) *(System.Int32*)((System.Int32) array + 4),
@@ -3774,7 +3774,7 @@ partial class Module {
             }
 
             public static unsafe void ArraySerialize(ShellNewItemArray* array, CArchive* ar)
-            {	uint nOldSize;
+            {	uint nCount;
 
             if ((~*(System.Int32*)((System.Int32) ar + 24) &
             1) != 0)
@@ -3782,8 +3782,8 @@ partial class Module {
             (uint) *(System.Int32*)((System.Int32) array + 8));
             }
             else
-            {	nOldSize = ArchiveReadCount(ar);
-            ArraySetSize(array, (int) nOldSize, -1);
+            {	nCount = ArchiveReadCount(ar);
+            ArraySetSize(array, (int) nCount, -1);
             }
             SerializeElements(ar,
             (ShellNewItem*) *(System.Int32*)((System.Int32) array + 4),
@@ -3825,9 +3825,9 @@ partial class Module {
 
             public static unsafe void ArraySetSize(CustomColInfoArray* array, int nNewSize, int nGrowBy)
             {	CustomColInfo* pNewData;
-            int nOldSize;
-            int i;
-            int j;
+            int nMaxSize;
+            int nSize;
+            int nDestroyOffset;
             int nIndex;
             uint nAllocSize;
             int nOffset;
@@ -3897,12 +3897,12 @@ partial class Module {
             *(System.Int32*)((System.Int32) array + 12) = (System.Int32) nAllocSize;
             }
             else
-            {	nOldSize = *(System.Int32*)((System.Int32) array + 12);
-            if (nNewSize <= nOldSize)
-            {	i = *(System.Int32*)((System.Int32) array + 8);
-            if (nNewSize > i)
-            {	memset((void*) (i * 40 + *(System.Int32*)((System.Int32) array + 4)), 0,
-            (uint) ((nNewSize - i) * 40));
+            {	nMaxSize = *(System.Int32*)((System.Int32) array + 12);
+            if (nNewSize <= nMaxSize)
+            {	nSize = *(System.Int32*)((System.Int32) array + 8);
+            if (nNewSize > nSize)
+            {	memset((void*) (nSize * 40 + *(System.Int32*)((System.Int32) array + 4)), 0,
+            (uint) ((nNewSize - nSize) * 40));
             nIndex = 0;
             if (0 < nNewSize - *(System.Int32*)((System.Int32) array
             + 8))
@@ -3928,15 +3928,15 @@ partial class Module {
             array + 8));
             }
             }
-            else if (i > nNewSize)
+            else if (nSize > nNewSize)
             {	nIndex = 0;
-            if (0 < i - nNewSize)
-            {	j = nNewSize * 40;
+            if (0 < nSize - nNewSize)
+            {	nDestroyOffset = nNewSize * 40;
             do {	DestroyCustomColInfo((CustomColInfo*)
-            (j +
+            (nDestroyOffset +
             *(System.Int32*)((System.Int32) array + 4)));
             nIndex = nIndex + 1;
-            j = (j + 40);
+            nDestroyOffset = (nDestroyOffset + 40);
             }
             while (nIndex < *(System.Int32*)((System.Int32) array + 8) -
             nNewSize);
@@ -3956,7 +3956,7 @@ partial class Module {
             {	nGrowBy = 1024;
             }
             }
-            nNewMax = nGrowBy + nOldSize;
+            nNewMax = nGrowBy + nMaxSize;
             if (nNewMax < nNewSize)
             {	nNewMax = nNewSize;
             }
@@ -3964,9 +3964,9 @@ partial class Module {
             memcpy(pNewData, (void*) *(System.Int32*)((System.Int32)
             array + 4),
             (uint) (*(System.Int32*)((System.Int32) array + 8) * 40));
-            i = *(System.Int32*)((System.Int32) array + 8);
-            memset((void*) (i * 40 + (System.Int32) pNewData), 0,
-            (uint) ((nNewSize - i) * 40));
+            nSize = *(System.Int32*)((System.Int32) array + 8);
+            memset((void*) (nSize * 40 + (System.Int32) pNewData), 0,
+            (uint) ((nNewSize - nSize) * 40));
             nIndex = 0;
             if (0 < (nNewSize - *(System.Int32*)((System.Int32) array + 8)))
             {	do {	pElement = (CustomColInfo*) ((nIndex +
@@ -4046,9 +4046,9 @@ partial class Module {
 
             public static unsafe void ArraySetSize(ShellNewItemArray* array, int nNewSize, int nGrowBy)
             {	ShellNewItem* pNewData;
-            int nOldSize;
-            int i;
-            int j;
+            int nMaxSize;
+            int nSize;
+            int nDestroyOffset;
             int nIndex;
             uint nAllocSize;
             int nOffset;
@@ -4118,12 +4118,12 @@ partial class Module {
             *(System.Int32*)((System.Int32) array + 12) = (System.Int32) nAllocSize;
             }
             else
-            {	nOldSize = *(System.Int32*)((System.Int32) array + 12);
-            if (nNewSize <= nOldSize)
-            {	i = *(System.Int32*)((System.Int32) array + 8);
-            if (nNewSize > i)
-            {	memset((void*) (i * 28 + *(System.Int32*)((System.Int32) array + 4)), 0,
-            (uint) ((nNewSize - i) * 28));
+            {	nMaxSize = *(System.Int32*)((System.Int32) array + 12);
+            if (nNewSize <= nMaxSize)
+            {	nSize = *(System.Int32*)((System.Int32) array + 8);
+            if (nNewSize > nSize)
+            {	memset((void*) (nSize * 28 + *(System.Int32*)((System.Int32) array + 4)), 0,
+            (uint) ((nNewSize - nSize) * 28));
             nIndex = 0;
             if (0 < nNewSize - *(System.Int32*)((System.Int32) array
             + 8))
@@ -4149,15 +4149,15 @@ partial class Module {
             array + 8));
             }
             }
-            else if (i > nNewSize)
+            else if (nSize > nNewSize)
             {	nIndex = 0;
-            if (0 < i - nNewSize)
-            {	j = nNewSize * 28;
+            if (0 < nSize - nNewSize)
+            {	nDestroyOffset = nNewSize * 28;
             do {	DestroyShellNewItem((ShellNewItem*)
-            (j +
+            (nDestroyOffset +
             *(System.Int32*)((System.Int32) array + 4)));
             nIndex = nIndex + 1;
-            j = (j + 28);
+            nDestroyOffset = (nDestroyOffset + 28);
             }
             while (nIndex < *(System.Int32*)((System.Int32) array + 8) -
             nNewSize);
@@ -4177,7 +4177,7 @@ partial class Module {
             {	nGrowBy = 1024;
             }
             }
-            nNewMax = nGrowBy + nOldSize;
+            nNewMax = nGrowBy + nMaxSize;
             if (nNewMax < nNewSize)
             {	nNewMax = nNewSize;
             }
@@ -4185,9 +4185,9 @@ partial class Module {
             memcpy(pNewData, (void*) *(System.Int32*)((System.Int32)
             array + 4),
             (uint) (*(System.Int32*)((System.Int32) array + 8) * 28));
-            i = *(System.Int32*)((System.Int32) array + 8);
-            memset((void*) (i * 28 + (System.Int32) pNewData), 0,
-            (uint) ((nNewSize - i) * 28));
+            nSize = *(System.Int32*)((System.Int32) array + 8);
+            memset((void*) (nSize * 28 + (System.Int32) pNewData), 0,
+            (uint) ((nNewSize - nSize) * 28));
             nIndex = 0;
             if (0 < (nNewSize - *(System.Int32*)((System.Int32) array + 8)))
             {	do {	pElement = (ShellNewItem*) ((nIndex +
@@ -4326,7 +4326,7 @@ partial class Module {
             return item;
             }
 
-            public static unsafe void delete(void* __unnamed000, void* __unnamed001)
+            public static unsafe void delete(void* pMem, void* pPlace)
             {	return;
             }
 
@@ -4575,11 +4575,11 @@ partial class Module {
             }
 
             public static unsafe int GetNextSelectedItem(CListCtrl* list, __POSITION** pos)
-            {	uint nOldNum;
-            nOldNum = (System.UInt32) (*(System.Int32*)((System.Int32) pos) - 1);
+            {	uint nOldPos;
+            nOldPos = (System.UInt32) (*(System.Int32*)((System.Int32) pos) - 1);
             *(System.Int32*)((System.Int32) pos) =
-            GetNextItem(list, (int) nOldNum, 2) + 1;
-            return (int) nOldNum;
+            GetNextItem(list, (int) nOldPos, 2) + 1;
+            return (int) nOldPos;
             }
 
             public static unsafe int GetNextItem(CListCtrl* list, int nItem, int nFlags)
@@ -4848,9 +4848,9 @@ partial class Module {
 
             public static unsafe void ArraySetSize(StringArray* array, int nNewSize, int nGrowBy)
             {	ATL.CString* pNewData;
-            int nOldSize;
-            int i;
-            int j;
+            int nMaxSize;
+            int nSize;
+            int nDestroyOffset;
             int nIndex;
             uint nAllocSize;
             int nOffset;
@@ -4909,12 +4909,12 @@ partial class Module {
             *(System.Int32*)((System.Int32) array + 12) = (System.Int32) nAllocSize;
             }
             else
-            {	nOldSize = *(System.Int32*)((System.Int32) array + 12);
-            if (nNewSize <= nOldSize)
-            {	i = *(System.Int32*)((System.Int32) array + 8);
-            if (nNewSize > i)
-            {	memset((void*) (i * 4 + *(System.Int32*)((System.Int32) array + 4)), 0,
-            (uint) (nNewSize - i << 2));
+            {	nMaxSize = *(System.Int32*)((System.Int32) array + 12);
+            if (nNewSize <= nMaxSize)
+            {	nSize = *(System.Int32*)((System.Int32) array + 8);
+            if (nNewSize > nSize)
+            {	memset((void*) (nSize * 4 + *(System.Int32*)((System.Int32) array + 4)), 0,
+            (uint) (nNewSize - nSize << 2));
             nIndex = 0;
             if (0 < nNewSize - *(System.Int32*)((System.Int32) array +
             8))
@@ -4930,15 +4930,15 @@ partial class Module {
             8));
             }
             }
-            else if (i > nNewSize)
+            else if (nSize > nNewSize)
             {	nIndex = 0;
-            if (0 < i - nNewSize)
-            {	j = nNewSize << 2;
+            if (0 < nSize - nNewSize)
+            {	nDestroyOffset = nNewSize << 2;
             do {	ReleaseString((ATL.CString*)
-            (j +
+            (nDestroyOffset +
             *(System.Int32*)((System.Int32) array + 4)));
             nIndex = nIndex + 1;
-            j = (j + 4);
+            nDestroyOffset = (nDestroyOffset + 4);
             }
             while (nIndex <
             *(System.Int32*)((System.Int32) array + 8) - nNewSize);
@@ -4958,7 +4958,7 @@ partial class Module {
             {	nGrowBy = 1024;
             }
             }
-            nNewMax = nGrowBy + nOldSize;
+            nNewMax = nGrowBy + nMaxSize;
             if (nNewMax < nNewSize)
             {	nNewMax = nNewSize;
             }
@@ -4966,8 +4966,8 @@ partial class Module {
             memcpy(pNewData, (void*) *(System.Int32*)((System.Int32)
             array + 4),
             (uint) (*(System.Int32*)((System.Int32) array + 8) << 2));
-            i = *(System.Int32*)((System.Int32) array + 8);
-            memset((void*) (i * 4 + (System.Int32) pNewData), 0, (uint) (nNewSize - i << 2));
+            nSize = *(System.Int32*)((System.Int32) array + 8);
+            memset((void*) (nSize * 4 + (System.Int32) pNewData), 0, (uint) (nNewSize - nSize << 2));
             nIndex = 0;
             if (0 < (nNewSize - *(System.Int32*)((System.Int32) array + 8)))
             {	do {	pElement = (ATL.CString*) ((nIndex +
@@ -5001,7 +5001,7 @@ partial class Module {
             }
 
             public static unsafe void ArraySerialize(StringArray* array, CArchive* ar)
-            {	uint nOldSize;
+            {	uint nCount;
 
             if ((~*(System.Int32*)((System.Int32) ar + 24) &
             1) != 0)
@@ -5009,8 +5009,8 @@ partial class Module {
             (uint) *(System.Int32*)((System.Int32) array + 8));
             }
             else
-            {	nOldSize = ArchiveReadCount(ar);
-            ArraySetSize(array, (int) nOldSize, -1);
+            {	nCount = ArchiveReadCount(ar);
+            ArraySetSize(array, (int) nCount, -1);
             }
             SerializeElements(ar,
             (ATL.CString*) *(System.Int32*)((System.Int32) array + 4),

@@ -22,8 +22,8 @@ public struct CShComboBoxEx
 [StructLayout(LayoutKind.Explicit, Size = 8)]
 public struct CComboBoxItem
 {
-	[FieldOffset(0)] public int Index;
-	[FieldOffset(4)] public int m_Combo;
+	[FieldOffset(0)] public int m_nIndex;
+	[FieldOffset(4)] public int m_pCombo;
 }
 [StructLayout(LayoutKind.Explicit, Size = 8)]
 public struct ComboBoxItemData
@@ -43,5 +43,5 @@ public struct PidlArray
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 public struct ShComboBoxRoot
 {
-	[FieldOffset(0)] public int _handle;
+	[FieldOffset(0)] public int m_handle;
 }

@@ -26,11 +26,11 @@ namespace GalleNia.FileViewControl
 		private License license = null;
 		
 		internal unsafe CFolderList* list = null;
-		internal Control folderview = null;
+		internal Control folderView = null;
 		internal Control combo = null;
 		internal MethodInfo folderMethod = null;
 		internal MethodInfo comboMethod = null;
-		internal bool synchF = false;
+		internal bool synchronizing = false;
 		internal Utilities utilities = null;
 		internal bool designMode = false;
 		internal void FireAfterFillInt()
@@ -82,16 +82,16 @@ namespace GalleNia.FileViewControl
 		internal unsafe bool FireAfterLabelEditInt(ushort* _label, int _item)
 		{
 			ItemLabelEditEventArgs e;
-			string _label_string;
+			string labelText;
 			if ((IntPtr)_label != IntPtr.Zero)
-				_label_string = Marshal.PtrToStringUni((System.IntPtr)_label);
+				labelText = Marshal.PtrToStringUni((System.IntPtr)_label);
 			else
-				_label_string = "";
-			e = new ItemLabelEditEventArgs(new ListItem(this,_item),_label_string,((IntPtr)_label == IntPtr.Zero));
+				labelText = "";
+			e = new ItemLabelEditEventArgs(new ListItem(this,_item),labelText,((IntPtr)_label == IntPtr.Zero));
 			raise_AfterLabelEdit(this, e);
 			return e.CancelEdit;
 		}
-		internal bool FireItemCheckInt(int	item)
+		internal bool FireItemCheckingInt(int	item)
 		{
 			FileViewCancelEventArgs e = new FileViewCancelEventArgs(new ListItem(this,item));
 			raise_ItemChecking(this, e);
@@ -128,17 +128,17 @@ namespace GalleNia.FileViewControl
 		internal unsafe void FireCurrentFolderChangedInt()
 		{
 			raise_CurrentFolderChanged(this, new EventArgs());
-			if (!synchF && folderview != null)
+			if (!synchronizing && folderView != null)
 			{
 				object[]	_pidl = new object[1];
 				_pidl[0] = list->m_currentLFolderID;
-				folderMethod.Invoke(folderview,_pidl);
+				folderMethod.Invoke(folderView,_pidl);
 			}
-			if (!synchF && combo != null)
+			if (!synchronizing && combo != null)
 			{
-				object[]	_path = new object[1];
-				_path[0] = list->m_currentLFolderID;
-				comboMethod.Invoke(combo,_path);
+				object[]	_pidl = new object[1];
+				_pidl[0] = list->m_currentLFolderID;
+				comboMethod.Invoke(combo,_pidl);
 			}
 		}
 		internal void FireMouseDownInt(int	iButton, int iX, int iY)
@@ -173,31 +173,31 @@ namespace GalleNia.FileViewControl
 			Module.AssignSimpleString((ATL.CSimpleString*)infotip,ptr);
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 		}
-		internal unsafe bool FireFileViewDragStart(COleDataSource* src, uint* effects,int ks)
+		internal unsafe bool FireFileViewDragStart(COleDataSource* src, uint* effects,int keyState)
 		{
 			FileViewDragStartEventArgs e = new FileViewDragStartEventArgs(
-				new FIVDataObject(this.list, src, 0), (DragDropEffects)(*(int*)effects),ks);
+				new FIVDataObject(this.list, src, 0), (DragDropEffects)(*(int*)effects),keyState);
 			raise_FileViewDragStart(this, e);
 			*(int*)effects = (int)e.Effects;
 			return e.Cancel;
 		}
-		internal unsafe void FireFileViewDragOver(COleDataObject* dataObject, uint* effects, int ks, int x, int y,int item)
+		internal unsafe void FireFileViewDragOver(COleDataObject* dataObject, uint* effects, int keyState, int x, int y,int item)
 		{
 			ListItem listItem = null;
 			if (item != -1)
 				listItem = new ListItem(this,item);
 			FileViewDragOverEventArgs	e = new FileViewDragOverEventArgs(new FIVDataObject(this.list, 0, dataObject), 
-				(DragDropEffects)(*(int*)effects), ks, x, y,listItem);
+				(DragDropEffects)(*(int*)effects), keyState, x, y,listItem);
 			raise_FileViewDragOver(this,e);
 			*(int*)effects = (int)e.Effects;
 		}
-		internal unsafe bool FireFileViewDragDrop(COleDataObject* dataObject, uint* effects, int ks, int x, int y,int item)
+		internal unsafe bool FireFileViewDragDrop(COleDataObject* dataObject, uint* effects, int keyState, int x, int y,int item)
 		{
 			ListItem listItem = null;
 			if (item != -1)
 				listItem = new ListItem(this,item);
 			FileViewDragDropEventArgs	e = new FileViewDragDropEventArgs(new FIVDataObject(this.list, 0, dataObject), 
-				(DragDropEffects)(*(int*)effects), ks, x, y,listItem);
+				(DragDropEffects)(*(int*)effects), keyState, x, y,listItem);
 			raise_FileViewDragDrop(this,e);
 			*(int*)effects = (int)e.Effect;
 			return e.DoDefaultShellDropAction;
@@ -260,11 +260,11 @@ namespace GalleNia.FileViewControl
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public void SetFLink(Control c)
 		{
-			folderview = c;
+			folderView = c;
 			if (c != null)
 			{
-				Type t = c.GetType();
-				folderMethod = t.GetMethod("SetPIDL");
+				Type folderViewType = c.GetType();
+				folderMethod = folderViewType.GetMethod("SetPIDL");
 			}
 		}
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -273,8 +273,8 @@ namespace GalleNia.FileViewControl
 			combo = c;
 			if (c != null)
 			{
-				Type t = c.GetType();
-				comboMethod = t.GetMethod("SetUShB");
+				Type comboType = c.GetType();
+				comboMethod = comboType.GetMethod("SetUShB");
 			}
 		}
 		/// <summary>
@@ -1503,21 +1503,21 @@ namespace GalleNia.FileViewControl
 			HBITMAP* hBitmap = (HBITMAP *)bitmap.GetHbitmap().ToPointer();
 			if (hBitmap == null)
 				return (-1 /* no item */);
-			int retItemIndex = (-1);
+			int imageIndex = (-1);
 			if (imageList == 0 /* Normal */)
-				retItemIndex = Module.ImageList_Add(list->m_normalImageList.ImageList,hBitmap,0);
+				imageIndex = Module.ImageList_Add(list->m_normalImageList.ImageList,hBitmap,0);
 			else if (imageList == FileViewImageLists.Small)
-				retItemIndex = Module.ImageList_Add(list->m_smallImageList.ImageList,hBitmap,0);
+				imageIndex = Module.ImageList_Add(list->m_smallImageList.ImageList,hBitmap,0);
 			else if (imageList == FileViewImageLists.Thumbnail)
-				retItemIndex = Module.ImageList_Add(list->m_thumbnailImageList.ImageList,hBitmap,0);
+				imageIndex = Module.ImageList_Add(list->m_thumbnailImageList.ImageList,hBitmap,0);
 			else if (imageList == FileViewImageLists.ThumbnailFramed)
 			{
 				HBITMAP* framedThumb = Module.CreateFramedThumbnail(list,hBitmap);
-				retItemIndex = Module.ImageList_Add(list->m_thumbnailImageList.ImageList,framedThumb,0);
+				imageIndex = Module.ImageList_Add(list->m_thumbnailImageList.ImageList,framedThumb,0);
 				Module.DeleteObject((void*)framedThumb);
 			}
 			Module.DeleteObject((void*)hBitmap);
-			return (retItemIndex);
+			return (imageIndex);
 		}
 		/// <summary>
 		/// <para>
@@ -1528,32 +1528,32 @@ namespace GalleNia.FileViewControl
 		[Description("Adds a custom icon to the specified imagelist")]
 		public unsafe int AddCustomIcon(System.Drawing.Icon icon,FileViewImageLists imageList)
 		{
-			int retItemIndex = -1;
+			int imageIndex = -1;
 			if (imageList == 0 /* Normal */)
 			{
-				retItemIndex = Module.ImageList_ReplaceIcon(list->m_normalImageList.ImageList,(-1),(HICON*)icon.Handle.ToPointer());
+				imageIndex = Module.ImageList_ReplaceIcon(list->m_normalImageList.ImageList,(-1),(HICON*)icon.Handle.ToPointer());
 			}
 			else if (imageList == FileViewImageLists.Small)
 			{
-				retItemIndex = Module.ImageList_ReplaceIcon(list->m_smallImageList.ImageList,(-1),(HICON*)icon.Handle.ToPointer());
+				imageIndex = Module.ImageList_ReplaceIcon(list->m_smallImageList.ImageList,(-1),(HICON*)icon.Handle.ToPointer());
 			}
 			else if (imageList == FileViewImageLists.Thumbnail)
 			{
-				retItemIndex = Module.ImageList_ReplaceIcon(list->m_thumbnailImageList.ImageList,(-1),(HICON*)icon.Handle.ToPointer());
+				imageIndex = Module.ImageList_ReplaceIcon(list->m_thumbnailImageList.ImageList,(-1),(HICON*)icon.Handle.ToPointer());
 			}
 			else if (imageList == FileViewImageLists.ThumbnailFramed)
 			{
 				HBITMAP* hBitmap = Module.CreateFramedThumbnail(list,(HICON*)icon.Handle.ToPointer());
-				retItemIndex = Module.ImageList_Add(list->m_thumbnailImageList.ImageList,hBitmap,0);
+				imageIndex = Module.ImageList_Add(list->m_thumbnailImageList.ImageList,hBitmap,0);
 				Module.DeleteObject((void*)hBitmap);
 			}
 			else 
 			{
 				HBITMAP* hBitmap = Module.CreateThumbnailFromIcon(list,(HICON*)icon.Handle.ToPointer());
-				retItemIndex = Module.ImageList_AddMasked(list->m_thumbnailImageList.ImageList,hBitmap,Module.GetBkColor((CListCtrl*)list));
+				imageIndex = Module.ImageList_AddMasked(list->m_thumbnailImageList.ImageList,hBitmap,Module.GetBkColor((CListCtrl*)list));
 				Module.DeleteObject((void*)hBitmap);
 			}
-			return (retItemIndex);
+			return (imageIndex);
 		}
 		/// <summary>
 		/// <para>
@@ -1584,11 +1584,11 @@ namespace GalleNia.FileViewControl
 				(imageList == FileViewImageLists.ThumbnailFramed) || 
 				(imageList == FileViewImageLists.ThumbnailOverlayIcon))
 			{
-				if (list->m_thumbNailCurrentOverlayIconIndex == 15)
+				if (list->m_thumbnailCurrentOverlayIconIndex == 15)
 					return -1;
-				list->m_thumbNailCurrentOverlayIconIndex = list->m_thumbNailCurrentOverlayIconIndex + 1;
-				Module.ImageList_SetOverlayImage(list->m_thumbnailImageList.ImageList,iconIndex,list->m_thumbNailCurrentOverlayIconIndex);
-				return list->m_thumbNailCurrentOverlayIconIndex;
+				list->m_thumbnailCurrentOverlayIconIndex = list->m_thumbnailCurrentOverlayIconIndex + 1;
+				Module.ImageList_SetOverlayImage(list->m_thumbnailImageList.ImageList,iconIndex,list->m_thumbnailCurrentOverlayIconIndex);
+				return list->m_thumbnailCurrentOverlayIconIndex;
 			}
 			return -1;
 		}

@@ -15,13 +15,13 @@ namespace GalleNia.FileViewControl
 			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
 			return ret;
 		}
-		// Shows the folder of an absolute PIDL that a linked FolderView or ShComboBox moved to, without calling them back (synchF).
+		// Shows the folder of an absolute PIDL that a linked FolderView or ShComboBox moved to, without calling them back (synchronizing).
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public unsafe void SetPIDL(int pidl)
 		{
-			synchF = true;
+			synchronizing = true;
 			Module.SetCurrentPIDL(list, pidl);
-			synchF = false;
+			synchronizing = false;
 		}
 		// BeforeColumnSort, before the items are sorted by a column (a click on its header, SortByColumn); true when the handler cancelled.
 		internal bool FireBeforeColumnSortInt(int columnIndex)

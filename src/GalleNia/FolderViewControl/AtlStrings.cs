@@ -21,7 +21,7 @@ namespace GalleNia.FolderViewControl
         }
 
         // CStringT::LoadStringW(hInstance, nID)
-        public static int LoadStringResource(ATL.CString* str, HINSTANCE__* hInstance, uint nID)
+        public static int LoadString(ATL.CString* str, HINSTANCE__* hInstance, uint nID)
         {
             return global::Module.LoadString(str, hInstance, nID);
         }

@@ -30,13 +30,13 @@ namespace GalleNia.FolderViewControl
         // one field of an item's TVITEMW (mask +0: TVIF_ flag of the field, offset: +24 iImage, +28 iSelectedImage, +32 cChildren, +36 lParam)
         public static int GetItemField(CTreeCtrl* tree, _TREEITEM* hItem, uint mask, int offset)
         {
-            tagTVITEMW* item = (tagTVITEMW*)malloc(40u);
-            *(uint*)item = mask | 16u;
-            *(int*)((byte*)item + 4) = (int)hItem;
-            *(int*)((byte*)item + offset) = 0;
-            GetItem(tree, item);
-            int value = *(int*)((byte*)item + offset);
-            free(item);
+            tagTVITEMW* tvItem = (tagTVITEMW*)malloc(40u);
+            *(uint*)tvItem = mask | 16u;
+            *(int*)((byte*)tvItem + 4) = (int)hItem;
+            *(int*)((byte*)tvItem + offset) = 0;
+            GetItem(tree, tvItem);
+            int value = *(int*)((byte*)tvItem + offset);
+            free(tvItem);
             return value;
         }
 
@@ -164,8 +164,8 @@ namespace GalleNia.FolderViewControl
         // CFolderTree::FillNode: adds the items of the node's folder as its children (folders, files when bShowFiles, hidden ones when bShowHiddenObjects), sorted as the shell sorts them
         public static void FillNode(CFolderTree* tree, _TREEITEM* hParent)
         {
-            _ITEMIDLIST* parent = ItemPidl(tree, hParent);
-            IShellFolder* folder = BindFolder(tree, parent);
+            _ITEMIDLIST* parentPidl = ItemPidl(tree, hParent);
+            IShellFolder* folder = BindFolder(tree, parentPidl);
             if (folder == null)
             {
                 return;
@@ -177,7 +177,7 @@ namespace GalleNia.FolderViewControl
                 uint fetched;
                 while (Shell32.EnumIDList_Next(items, 1u, &pidl, &fetched) == 0)
                 {
-                    InsertChild(tree, hParent, folder, parent, pidl, true);
+                    InsertChild(tree, hParent, folder, parentPidl, pidl, true);
                 }
                 Shell32.EnumIDList_Release(items);
             }
@@ -186,7 +186,7 @@ namespace GalleNia.FolderViewControl
         }
 
         // adds the node of a folder's item (relative PIDL, taken over) unless it does not exist or, with bFilter, the tree does not show such items (files, special folders, hidden ones)
-        public static _TREEITEM* InsertChild(CFolderTree* tree, _TREEITEM* hParent, IShellFolder* folder, _ITEMIDLIST* parent, _ITEMIDLIST* pidl, bool bFilter)
+        public static _TREEITEM* InsertChild(CFolderTree* tree, _TREEITEM* hParent, IShellFolder* folder, _ITEMIDLIST* parentPidl, _ITEMIDLIST* pidl, bool bFilter)
         {
             bool showFiles = *((byte*)tree + 232) != 0;
             uint attribs = (uint)(*(int*)((byte*)tree + 252)) | 524288u;
@@ -197,8 +197,8 @@ namespace GalleNia.FolderViewControl
                 free(pidl);
                 return null;
             }
-            int children = browsable != 0 && (showFiles || !HasAttributes(tree, 2147483648u) || (attribs & 2147483648u) != 0u) ? 1 : 0;
-            return InsertNode(tree, hParent, folder, pidl, ConcatPidls(parent, pidl, null), children);
+            int children = browsable != 0 && (showFiles || !QueriesAttributes(tree, 2147483648u) || (attribs & 2147483648u) != 0u) ? 1 : 0;
+            return InsertNode(tree, hParent, folder, pidl, ConcatPidls(parentPidl, pidl, null), children);
         }
 
         // sorts a node's children as the shell sorts its folder's items
@@ -228,13 +228,13 @@ namespace GalleNia.FolderViewControl
         // adds the node of pidl, an item of hParent's folder, sorted among its siblings; null when it does not exist (or, with bFilter, the tree does not show it)
         public static _TREEITEM* AddChild(CFolderTree* tree, _TREEITEM* hParent, _ITEMIDLIST* pidl, bool bFilter)
         {
-            _ITEMIDLIST* parent = ItemPidl(tree, hParent);
-            IShellFolder* folder = BindFolder(tree, parent);
+            _ITEMIDLIST* parentPidl = ItemPidl(tree, hParent);
+            IShellFolder* folder = BindFolder(tree, parentPidl);
             if (folder == null)
             {
                 return null;
             }
-            _TREEITEM* item = InsertChild(tree, hParent, folder, parent, CopyITEMID(null, (_ITEMIDLIST*)((byte*)pidl + GetSize(parent) - 2)), bFilter);
+            _TREEITEM* item = InsertChild(tree, hParent, folder, parentPidl, CopyITEMID(null, (_ITEMIDLIST*)((byte*)pidl + GetSize(parentPidl) - 2)), bFilter);
             if (item != null)
             {
                 SortChildren(tree, hParent, folder);
@@ -549,7 +549,7 @@ namespace GalleNia.FolderViewControl
             free(pidl);
         }
 
-        // CFolderTree::UpdateSelectedPidl: keeps the selected node's PIDL (oldItem); true when it changed to a folder's
+        // CFolderTree::UpdateSelectedPidl: keeps the selected node's PIDL (selectedPidl); true when it changed to a folder's
         public static bool UpdateSelectedPidl(CFolderTree* tree, _TREEITEM* hItem)
         {
             _ITEMIDLIST* pidl = (_ITEMIDLIST*)(*(int*)((byte*)GetItemData((CTreeCtrl*)tree, hItem) + 4));

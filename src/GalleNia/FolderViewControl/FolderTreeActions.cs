@@ -61,7 +61,7 @@ namespace GalleNia.FolderViewControl
         }
 
         // CFolderTree::OnCheck: BeforeCheck may cancel; else the node's check box turns, its children's and parents' follow (SetCheck), and AfterCheck
-        static void CheckItem(CFolderTree* tree, _TREEITEM* item)
+        static void OnCheck(CFolderTree* tree, _TREEITEM* item)
         {
             FolderView view = GetFolderView((FolderViewRoot*)((byte*)tree + 80));
             if (!view.FireBeforeCheckInt(item))
@@ -79,7 +79,7 @@ namespace GalleNia.FolderViewControl
             *pResult = 0;
             if (item != null && (flags & 64u) != 0u && *((byte*)tree + 241) != 0)
             {
-                CheckItem(tree, item);
+                OnCheck(tree, item);
                 *pResult = 1;
             }
             GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireClickInt();
@@ -219,7 +219,7 @@ namespace GalleNia.FolderViewControl
             }
             if (key == 32 && *((byte*)tree + 241) != 0)
             {
-                CheckItem(tree, item);
+                OnCheck(tree, item);
             }
             else if (*((byte*)tree + 87) == 0)
             {

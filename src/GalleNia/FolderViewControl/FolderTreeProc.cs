@@ -214,9 +214,9 @@ namespace GalleNia.FolderViewControl
             {
                 pidl = (_ITEMIDLIST*)(*(int*)((byte*)wParam + 4));
             }
-            _ITEMIDLIST* parent = ConcatPidls(null, pidl, null);
-            *(ushort*)LastID(parent) = 0;
-            _TREEITEM* hParent = FindPidl(tree, parent, false, false);
+            _ITEMIDLIST* parentPidl = ConcatPidls(null, pidl, null);
+            *(ushort*)LastID(parentPidl) = 0;
+            _TREEITEM* hParent = FindPidl(tree, parentPidl, false, false);
             if (hParent != null && FindPidl(tree, pidl, false, false) == null)
             {
                 if (GetChildItem((CTreeCtrl*)tree, hParent) != null || GetItemState((CTreeCtrl*)tree, hParent, 64u) != 0u)
@@ -233,7 +233,7 @@ namespace GalleNia.FolderViewControl
                     free(tvItem);
                 }
             }
-            free(parent);
+            free(parentPidl);
         }
 	}
 }

@@ -13,7 +13,7 @@ public partial class FolderView
 	{
 		this.license = license;
 		tree = (CFolderTree *)Module.@new((uint)sizeof(CFolderTree));
-		Module.InitViewRoot(&tree->_peventTNV);
+		Module.InitViewRoot(&tree->viewRoot);
 		Module.SHGetDesktopFolder((IShellFolder **)((byte *)tree + 276));
 		fixed (char * dll = "shell32.dll")
 			*(int *)((byte *)tree + 88) = (int)Module.GetDllVersion((ushort *)dll);	//shell32's version: from 6.0 zip files are folders (AllowZipFolders)
@@ -24,16 +24,16 @@ public partial class FolderView
 		tree->crBackground = (int)Module.GetSysColor(5);
 		tree->crForeground = (int)Module.GetSysColor(8);
 		tree->indent = 19;
-		tree->iExpandDelay = 600;
+		tree->iSelectionDelay = 600;
 		tree->bShowSpecialFolders = true;
 		tree->bShowHiddenObjects = true;
 		tree->bHasLines = true;
 		tree->bHasButtons = true;
 		tree->bAllowRenaming = true;
-		tree->bShowErrors = true;
-		tree->updateShell = true;
+		tree->bShowUIDialogs = true;
+		tree->bAutoUpdate = true;
 		QueryHasSubFolders = true;
-		wndStyle = (int)BorderStyles.Fixed3D;
+		borderStyle = (int)BorderStyles.Fixed3D;
 	}
 
 	//Shows the folder of an absolute PIDL that a linked FileView or ShComboBox moved to: selects its node, opening the tree down to it,
@@ -44,8 +44,8 @@ public partial class FolderView
 		_TREEITEM* item = Module.FindPidl(tree, (_ITEMIDLIST*)pidl);
 		if (item == null)
 			return;
-		Module.free(tree->oldItem);
-		tree->pOldItem = (int)Module.ConcatPidls(null, (_ITEMIDLIST*)pidl, null);
+		Module.free(tree->selectedPidl);
+		tree->pSelectedPidl = (int)Module.ConcatPidls(null, (_ITEMIDLIST*)pidl, null);
 		*((byte*)tree + 116) = 1;
 		Module.SelectItem((CTreeCtrl*)tree, item);
 		Module.EnsureVisible((CTreeCtrl*)tree, item);
@@ -60,7 +60,7 @@ public partial class FolderView
 		if (tree != null)
 		{
 			Module.DestroyFolderTree(tree);
-			Module.FreeViewRoot(&tree->_peventTNV);
+			Module.FreeViewRoot(&tree->viewRoot);
 			Module.delete(tree);
 			tree = null;
 		}

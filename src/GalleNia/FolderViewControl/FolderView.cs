@@ -30,7 +30,7 @@ public partial class FolderView : Control
 	
 	internal bool designMode;
 
-	internal int wndStyle;
+	internal int borderStyle;
 
 	private System.ComponentModel.License license;
 
@@ -210,11 +210,11 @@ public partial class FolderView : Control
 	internal unsafe bool 
 	FirePopupContextMenuInt(HMENU__* menu,_TREEITEM * hItem)
 	{
-		ShellContextMenu cmenu=new ShellContextMenu(menu,null);
-		cmenu.tree=tree;
+		ShellContextMenu contextMenu=new ShellContextMenu(menu,null);
+		contextMenu.tree=tree;
 		FOVTreeNode node;
 		node=new FOVTreeNode(this,hItem);
-		PopupContextMenuEventArgs e=new PopupContextMenuEventArgs(cmenu,node);
+		PopupContextMenuEventArgs e=new PopupContextMenuEventArgs(contextMenu,node);
 
 		raise_PopupContextMenu(this,e);
 		return e.Cancel;
@@ -237,39 +237,39 @@ public partial class FolderView : Control
 	}
 
 	internal unsafe bool
-	FireFolderViewDragStart(COleDataSource * src,uint * effects,int ks,_TREEITEM * item)
+	FireFolderViewDragStart(COleDataSource * src,uint * effects,int keyState,_TREEITEM * item)
 	{
 		FolderViewDragStartEventArgs e;
 		FOVTreeNode node=new FOVTreeNode(this,item);
 		
-		e=new FolderViewDragStartEventArgs(new FOVDataObject(tree,src,null),(DragDropEffects)(*(Int32 *)effects),ks,node);
+		e=new FolderViewDragStartEventArgs(new FOVDataObject(tree,src,null),(DragDropEffects)(*(Int32 *)effects),keyState,node);
 		raise_FolderViewDragStart(this,e);
 		*(Int32 *)effects=(int)e.Effects;
 		return e.Cancel;
 	}
 	
 	internal unsafe void
-	FireFolderViewDragOver(COleDataObject * dataObject,uint * effects,int ks,int x,int y,_TREEITEM * item)
+	FireFolderViewDragOver(COleDataObject * dataObject,uint * effects,int keyState,int x,int y,_TREEITEM * item)
 	{
 		FolderViewDragOverEventArgs e;
 		 FOVTreeNode node=null;
 		 if(item!=null)
 			node=new FOVTreeNode(this,item);
 		
-		e=new FolderViewDragOverEventArgs(new FOVDataObject(tree,null,dataObject),(DragDropEffects)(*(Int32 *)effects),ks,x,y,node);
+		e=new FolderViewDragOverEventArgs(new FOVDataObject(tree,null,dataObject),(DragDropEffects)(*(Int32 *)effects),keyState,x,y,node);
 		raise_FolderViewDragOver(this,e);
 		*(Int32 *)effects=(int)e.Effects;
 	}
 	
 	internal unsafe bool 
-	FireFolderViewDragDrop(COleDataObject * dataObject,uint * effects,int ks,int x,int y,_TREEITEM * item)
+	FireFolderViewDragDrop(COleDataObject * dataObject,uint * effects,int keyState,int x,int y,_TREEITEM * item)
 	{
 		FolderViewDragDropEventArgs e;
 		 FOVTreeNode node=null;
 		 if(item!=null)
 			node=new FOVTreeNode(this,item);
 		
-		 e=new FolderViewDragDropEventArgs(new FOVDataObject(tree,null,dataObject),(DragDropEffects)(*(Int32 *)effects),ks,x,y,node);
+		 e=new FolderViewDragDropEventArgs(new FOVDataObject(tree,null,dataObject),(DragDropEffects)(*(Int32 *)effects),keyState,x,y,node);
 		 raise_FolderViewDragDrop(this,e);
 		 *(Int32 *)effects=(int)e.Effect;
 		 return e.DoDefaultShellDropAction;
@@ -391,7 +391,7 @@ public partial class FolderView : Control
 		{
 			tree->bShowFiles=value;
 			if(tree->_hWnd!=0)
-				Module.PopulateView(tree,tree->oldItem, false);
+				Module.PopulateView(tree,tree->selectedPidl, false);
 		}
 		get
 		{
@@ -410,7 +410,7 @@ public partial class FolderView : Control
 		{
 			tree->bShowSpecialFolders=value;
 			if(tree->_hWnd!=0)
-				Module.PopulateView(tree,tree->oldItem, false);
+				Module.PopulateView(tree,tree->selectedPidl, false);
 		}
 		get
 		{
@@ -429,7 +429,7 @@ public partial class FolderView : Control
 		{
 			tree->bShowHiddenObjects=value;
 			if(tree->_hWnd!=0)
-				Module.PopulateView(tree,tree->oldItem, false);
+				Module.PopulateView(tree,tree->selectedPidl, false);
 		}
 		get
 		{
@@ -654,11 +654,11 @@ public partial class FolderView : Control
 	{
 		set
 		{
-			tree->iExpandDelay=value;
+			tree->iSelectionDelay=value;
 		}
 		get
 		{
-			return(tree->iExpandDelay);
+			return(tree->iSelectionDelay);
 		}
 	}
 
@@ -673,7 +673,7 @@ public partial class FolderView : Control
 		{
 			tree->bEnableCheckboxes=value;
 			if(tree->_hWnd!=0)
-				Module.PopulateView(tree,tree->oldItem, false);
+				Module.PopulateView(tree,tree->selectedPidl, false);
 		}
 		get
 		{
@@ -734,13 +734,13 @@ public partial class FolderView : Control
 	{
 		set
 		{
-			tree->updateShell=value;
+			tree->bAutoUpdate=value;
 			if(!DesignMode)
 				Module.listenToShellChanges(tree,value);
 		}
 		get
 		{
-			return(tree->updateShell);
+			return(tree->bAutoUpdate);
 		}
 	}
 
@@ -753,16 +753,16 @@ public partial class FolderView : Control
 	{
 		set
 		{
-			if (value != (BorderStyles)wndStyle)
+			if (value != (BorderStyles)borderStyle)
 			{
-				wndStyle = (int)value;
+				borderStyle = (int)value;
 				if (tree->_hWnd != 0)
 					RecreateHandle();
 			}
 		}
 		get
 		{
-			return((BorderStyles)wndStyle);
+			return((BorderStyles)borderStyle);
 		}
 	}
 
@@ -834,14 +834,14 @@ public partial class FolderView : Control
 			fileView=value;
 			if(value!=null)
 			{
-				Type t=value.GetType();
-				fileMethod=t.GetMethod("SetFLink");
+				Type fileViewType=value.GetType();
+				fileMethod=fileViewType.GetMethod("SetFLink");
 				System.Object[] args;
 				args=new System.Object[1];
 				args[0]=this;
 				fileMethod.Invoke(value,args);
 				
-				fileMethod=t.GetMethod("SetPIDL");
+				fileMethod=fileViewType.GetMethod("SetPIDL");
 			}
 		}
 		get
@@ -880,11 +880,11 @@ public partial class FolderView : Control
 	{
 		set
 		{
-			tree->bShowErrors=value;
+			tree->bShowUIDialogs=value;
 		}
 		get
 		{
-			return(tree->bShowErrors);
+			return(tree->bShowUIDialogs);
 		}
 	}
 
@@ -1015,12 +1015,12 @@ public partial class FolderView : Control
 		displayName=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(iDisplayName);
 		ushort * pwsz;
 		pwsz = (ushort *)displayName.ToPointer();
-		_TREEITEM * r;
+		_TREEITEM * relative;
 		if(iNode!=null)
-			r=iNode.item;
+			relative=iNode.item;
 		else
-			r=(_TREEITEM *)iItem;
-		_TREEITEM * ret=Module.AddCustomNode(tree,r,(int)iRelation,pwsz,iIconIndex,iSelectedIconIndex);
+			relative=(_TREEITEM *)iItem;
+		_TREEITEM * ret=Module.AddCustomNode(tree,relative,(int)iRelation,pwsz,iIconIndex,iSelectedIconIndex);
 		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(displayName);
 		return((int)ret);
 	}
@@ -1120,7 +1120,7 @@ public partial class FolderView : Control
 		{
 			tree->allowZipFolder=((value==true)?1:0);
 			if(tree->_hWnd!=0)
-				Module.PopulateView(tree,tree->oldItem, false);
+				Module.PopulateView(tree,tree->selectedPidl, false);
 		}
 		get
 		{
@@ -1166,12 +1166,12 @@ public partial class FolderView : Control
 		{
 			if((value==true?1:0)!=tree->queryHasSubfolders)
 			{
-				tree->oldStyle=0x70438000;
+				tree->queryAttributes=0x70438000;
 				tree->queryHasSubfolders=((value==true)?1:0);
 				if(tree->queryHasSubfolders!=0)
-					tree->oldStyle|=unchecked((int)0x80000000);
+					tree->queryAttributes|=unchecked((int)0x80000000);
 				if(tree->_hWnd!=0)
-					Module.PopulateView(tree,tree->oldItem, false);
+					Module.PopulateView(tree,tree->selectedPidl, false);
 			}
 		}
 		get
@@ -1212,9 +1212,9 @@ public partial class FolderView : Control
 		System.IntPtr handle;
 		handle=Handle;
 		hWnd=(HWND__*)handle.ToPointer();
-		Module.SetFolderView(&tree->_peventTNV,this);
+		Module.SetFolderView(&tree->viewRoot,this);
 		Module.Create(tree,hWnd);
-		if(!DesignMode && tree->updateShell)
+		if(!DesignMode && tree->bAutoUpdate)
 		{
 			Module.listenToShellChanges(tree,true);
 		}
@@ -1244,11 +1244,11 @@ public partial class FolderView : Control
 
 			createParams.ClassName = "SysTreeView32";
 
-			if (wndStyle == (int)BorderStyles.Fixed3D) 
+			if (borderStyle == (int)BorderStyles.Fixed3D) 
 			{
 				createParams.ExStyle |= (int)WindowStyleFlags.WS_EX_CLIENTEDGE;
 			} 
-			else if (wndStyle == (int)BorderStyles.FixedSingle) 
+			else if (borderStyle == (int)BorderStyles.FixedSingle) 
 			{
 				createParams.Style |= (int)WindowStyleFlags.WS_BORDER;
 			}

@@ -249,8 +249,8 @@ namespace GalleNia.FolderViewControl
         { return GetItemField(NodeTree(node), NodeItem(node), 32u, 28); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe int NodeGetID(CTreeNode* p0)
-        { return (int)NodeItem(p0); }
+        public static unsafe int NodeGetID(CTreeNode* node)
+        { return (int)NodeItem(node); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe void NodeSetOverlayIcon(CTreeNode* node, int overlayIndex)
@@ -332,17 +332,17 @@ namespace GalleNia.FolderViewControl
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int SetItem(CTreeCtrl* tree, _TREEITEM* hItem, uint nMask, ushort* lpszItem, int nImage, int nSelectedImage, uint nState, uint nStateMask, int lParam)
         {
-            tagTVITEMW* item = (tagTVITEMW*)malloc(40u);
-            *(uint*)item = nMask;
-            *(int*)((byte*)item + 4) = (int)hItem;
-            *(uint*)((byte*)item + 8) = nState;
-            *(uint*)((byte*)item + 12) = nStateMask;
-            *(int*)((byte*)item + 16) = (int)lpszItem;
-            *(int*)((byte*)item + 24) = nImage;
-            *(int*)((byte*)item + 28) = nSelectedImage;
-            *(int*)((byte*)item + 36) = lParam;
-            int result = SetItem(tree, item);
-            free(item);
+            tagTVITEMW* tvItem = (tagTVITEMW*)malloc(40u);
+            *(uint*)tvItem = nMask;
+            *(int*)((byte*)tvItem + 4) = (int)hItem;
+            *(uint*)((byte*)tvItem + 8) = nState;
+            *(uint*)((byte*)tvItem + 12) = nStateMask;
+            *(int*)((byte*)tvItem + 16) = (int)lpszItem;
+            *(int*)((byte*)tvItem + 24) = nImage;
+            *(int*)((byte*)tvItem + 28) = nSelectedImage;
+            *(int*)((byte*)tvItem + 36) = lParam;
+            int result = SetItem(tree, tvItem);
+            free(tvItem);
             return result;
         }
 
@@ -357,15 +357,15 @@ namespace GalleNia.FolderViewControl
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe ATL.CString* GetItemText(CTreeCtrl* tree, ATL.CString* strResult, _TREEITEM* hItem)
         {
-            tagTVITEMW* item = (tagTVITEMW*)malloc(560u);
-            *(uint*)item = 17u;
-            *(int*)((byte*)item + 4) = (int)hItem;
-            *(int*)((byte*)item + 16) = (int)((byte*)item + 40);
-            *(int*)((byte*)item + 20) = 260;
-            *(ushort*)((byte*)item + 40) = 0;
-            GetItem(tree, item);
-            ConstructString(strResult, (ushort*)((byte*)item + 40), StringLength((ushort*)((byte*)item + 40)), AfxGetStringManager());
-            free(item);
+            tagTVITEMW* tvItem = (tagTVITEMW*)malloc(560u);
+            *(uint*)tvItem = 17u;
+            *(int*)((byte*)tvItem + 4) = (int)hItem;
+            *(int*)((byte*)tvItem + 16) = (int)((byte*)tvItem + 40);
+            *(int*)((byte*)tvItem + 20) = 260;
+            *(ushort*)((byte*)tvItem + 40) = 0;
+            GetItem(tree, tvItem);
+            ConstructString(strResult, (ushort*)((byte*)tvItem + 40), StringLength((ushort*)((byte*)tvItem + 40)), AfxGetStringManager());
+            free(tvItem);
             return strResult;
         }
 
@@ -381,7 +381,7 @@ namespace GalleNia.FolderViewControl
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         public static extern unsafe _ITEMIDLIST* CloneLastPart(_ITEMIDLIST* p0, int p1, IMalloc* p2);
 
-        // SHBindToParent: binds to the parent folder of an absolute PIDL; *p1 is its last item ID, inside the PIDL
+        // SHBindToParent: binds to the parent folder of an absolute PIDL; *ppidlLast is its last item ID, inside the PIDL
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe int ExtractFolder(IShellFolder** ppsf, _ITEMIDLIST** ppidlLast, _ITEMIDLIST* pidl)
         {
@@ -602,7 +602,7 @@ namespace GalleNia.FolderViewControl
         [System.Runtime.InteropServices.DllImport("mfc90", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
         public static extern unsafe void DestroyTreeCtrl(CTreeCtrl* p0);
 
-        // CWnd::FromHandle: the stand-in keeps permanent window objects only
+        // CWnd::FromHandle
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static unsafe CWnd* WndFromHandle(HWND__* p0)
         { return Mfc.WndFromHandle(p0); }
@@ -1010,8 +1010,8 @@ namespace GalleNia.FolderViewControl
         public static extern unsafe int WndWindowProc(CWnd* p0, uint p1, uint p2, int p3);
 
         [System.Security.SuppressUnmanagedCodeSecurity]
-        public static unsafe _ITEMIDLIST* Create(uint p0)
-        { return GalleNia.ShComboBoxControl.Module.Create(p0); }
+        public static unsafe _ITEMIDLIST* Create(uint cbSize)
+        { return GalleNia.ShComboBoxControl.Module.Create(cbSize); }
 
         [System.Security.SuppressUnmanagedCodeSecurity]
         public static int TreeViewCompareProc(int lParam1, int lParam2, int lParamSort)
@@ -1389,14 +1389,14 @@ namespace GalleNia.FolderViewControl
         {
         }
 
-        public static int LoadStringResource(ATL.CString* str, uint nID)
+        public static int LoadString(ATL.CString* str, uint nID)
         {
             HINSTANCE__* instance = AfxFindStringResourceHandle(nID);
             if (instance == null)
             {
                 return 0;
             }
-            return LoadStringResource(str, instance, nID);
+            return LoadString(str, instance, nID);
         }
 
         public static ATL.ATLSTRINGRESOURCEIMAGE* GetStringResourceImage(HINSTANCE__* hInstance, uint id)
@@ -1425,7 +1425,7 @@ namespace GalleNia.FolderViewControl
             bool loaded = false;
             if (pv != null && ((ulong)pv >> 16) == 0)
             {
-                LoadStringResource(str, (uint)(ushort)pv);
+                LoadString(str, (uint)(ushort)pv);
                 loaded = true;
             }
             return loaded;
@@ -1540,7 +1540,7 @@ namespace GalleNia.FolderViewControl
         }
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        public static bool HasAttributes(CFolderTree* tree, uint attribs)
+        public static bool QueriesAttributes(CFolderTree* tree, uint attribs)
         {
             if (*((byte*)tree + 239) == 0)
             {
@@ -1687,8 +1687,8 @@ namespace GalleNia.FolderViewControl
             {
                 int newItem = *(int*)((byte*)pNMHDR + 60);
                 TVITEMDATA* data = (TVITEMDATA*)GetItemData((CTreeCtrl*)tree, (_TREEITEM*)newItem);
-                bool regular = (*(int*)((byte*)data + 4) != 0 || *(int*)data == 0) && *((byte*)tree + 116) == 0;
-                GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireAfterSelect((_TREEITEM*)newItem, *(int*)((byte*)data + 4), UpdateSelectedPidl(tree, (_TREEITEM*)newItem), regular);
+                bool updateCombo = (*(int*)((byte*)data + 4) != 0 || *(int*)data == 0) && *((byte*)tree + 116) == 0;
+                GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireAfterSelect((_TREEITEM*)newItem, *(int*)((byte*)data + 4), UpdateSelectedPidl(tree, (_TREEITEM*)newItem), updateCombo);
             }
             *pResult = 0;
         }
@@ -1710,11 +1710,11 @@ namespace GalleNia.FolderViewControl
             }
         }
 
-        public static void SetSelectedPath(CFolderTree* tree, ushort* lpszNewValue)
+        public static void SetSelectedPath(CFolderTree* tree, ushort* pszPath)
         {
             if (WindowHandle(tree) != null)
             {
-                _ITEMIDLIST* pidl = CreateFromPath((IShellFolder*)(*(int*)((byte*)tree + 276)), lpszNewValue);
+                _ITEMIDLIST* pidl = CreateFromPath((IShellFolder*)(*(int*)((byte*)tree + 276)), pszPath);
                 if (pidl != null)
                 {
                     SelectPidl(tree, pidl, true);
@@ -1727,13 +1727,13 @@ namespace GalleNia.FolderViewControl
             return *(int*)((byte*)tree + 300);
         }
 
-        public static void SetSelectedPidl(CFolderTree* tree, int nNewValue)
+        public static void SetSelectedPidl(CFolderTree* tree, int lpi)
         {
             if (WindowHandle(tree) != null)
             {
-                if (nNewValue != 0)
+                if (lpi != 0)
                 {
-                    _ITEMIDLIST* pidl = ConcatPidls((_ITEMIDLIST*)nNewValue, null, null);
+                    _ITEMIDLIST* pidl = ConcatPidls((_ITEMIDLIST*)lpi, null, null);
                     SelectPidl(tree, pidl, true);
                 }
                 else
@@ -2001,30 +2001,30 @@ namespace GalleNia.FolderViewControl
             return str;
         }
 
-        public static void ListRemoveAll(StringList* map)
+        public static void ListRemoveAll(StringList* list)
         {
-            StringList.CNode* node = (StringList.CNode*)(*(int*)((byte*)map + 4));
+            StringList.CNode* node = (StringList.CNode*)(*(int*)((byte*)list + 4));
             while (node != null)
             {
                 ReleaseString((ATL.CString*)((byte*)node + 8));
                 node = (StringList.CNode*)(*(int*)node);
             }
-            *(int*)((byte*)map + 12) = 0;
-            *(int*)((byte*)map + 16) = 0;
-            *(int*)((byte*)map + 8) = 0;
-            *(int*)((byte*)map + 4) = 0;
-            PlexFreeDataChain((CPlex*)(*(int*)((byte*)map + 20)));
-            *(int*)((byte*)map + 20) = 0;
+            *(int*)((byte*)list + 12) = 0;
+            *(int*)((byte*)list + 16) = 0;
+            *(int*)((byte*)list + 8) = 0;
+            *(int*)((byte*)list + 4) = 0;
+            PlexFreeDataChain((CPlex*)(*(int*)((byte*)list + 20)));
+            *(int*)((byte*)list + 20) = 0;
         }
 
-        public static void ListRemoveAll(ValueList* map)
+        public static void ListRemoveAll(ValueList* list)
         {
-            *(int*)((byte*)map + 12) = 0;
-            *(int*)((byte*)map + 16) = 0;
-            *(int*)((byte*)map + 8) = 0;
-            *(int*)((byte*)map + 4) = 0;
-            PlexFreeDataChain((CPlex*)(*(int*)((byte*)map + 20)));
-            *(int*)((byte*)map + 20) = 0;
+            *(int*)((byte*)list + 12) = 0;
+            *(int*)((byte*)list + 16) = 0;
+            *(int*)((byte*)list + 8) = 0;
+            *(int*)((byte*)list + 4) = 0;
+            PlexFreeDataChain((CPlex*)(*(int*)((byte*)list + 20)));
+            *(int*)((byte*)list + 20) = 0;
         }
 
         public static void SerializeElements(CArchive* ar, uint* pElements, int nCount)
@@ -2279,7 +2279,7 @@ namespace GalleNia.FolderViewControl
             return *(int*)((byte*)_localtime64((long*)time) + 4);
         }
 
-        public static uint GetDefaultFlags()
+        public static uint AtlGetConversionACP()
         {
             return 3u;
         }

@@ -364,9 +364,9 @@ internal partial class Module {
         }
         return GetStringResourceImage(hInstance, resource, id);
     }
-    public static unsafe CComboBoxItem* ConstructComboBoxItem(CComboBoxItem* item, CShComboBoxEx* m_Combo, int Index) {
-        *(int*)((nint)item + 4) = (int)m_Combo;
-        *(int*)item = Index;
+    public static unsafe CComboBoxItem* ConstructComboBoxItem(CComboBoxItem* item, CShComboBoxEx* pCombo, int nIndex) {
+        *(int*)((nint)item + 4) = (int)pCombo;
+        *(int*)item = nIndex;
         return item;
     }
     public static unsafe void DestroyComboBoxItem(CComboBoxItem* item) {}
@@ -379,22 +379,22 @@ internal partial class Module {
     public static unsafe object GetItemValue(CComboBoxItem* item) {
         ObjectRoot* root;
         root = (ObjectRoot*)(GetItemData((CComboBox*)*(int*)((nint)item + 4), *(int*)item) + 4);
-        return GetTarget(root);
+        return GetRootTarget(root);
     }
     public static unsafe void SetItemValue(CComboBoxItem* item, object newValue) {
         ObjectRoot* root;
         root = (ObjectRoot*)(GetItemData((CComboBox*)*(int*)((nint)item + 4), *(int*)item) + 4);
-        SetTarget(root, newValue);
+        SetRootTarget(root, newValue);
     }
-    public static unsafe ObjectRoot* SetTarget(ObjectRoot* root, object t) {
+    public static unsafe ObjectRoot* SetRootTarget(ObjectRoot* root, object target) {
         System.Runtime.InteropServices.GCHandle handle;
         nint pointer;
         pointer = new System.IntPtr(*(int*)root);
         handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        handle.Target = t;
+        handle.Target = target;
         return root;
     }
-    public static unsafe object GetTarget(ObjectRoot* root) {
+    public static unsafe object GetRootTarget(ObjectRoot* root) {
         System.Runtime.InteropServices.GCHandle handle;
         nint pointer;
         pointer = new System.IntPtr(*(int*)root);
@@ -402,9 +402,9 @@ internal partial class Module {
         return handle.Target;
     }
     public static unsafe int RedrawWnd(CWnd* wnd, tagRECT* lpRectUpdate, CRgn* prgnUpdate, uint flags) {
-        return RedrawWindow((HWND__*)*(int*)((nint)wnd + 28), lpRectUpdate, (HRGN__*)GetSafeHandle((CGdiObject*)prgnUpdate), flags);
+        return RedrawWindow((HWND__*)*(int*)((nint)wnd + 28), lpRectUpdate, (HRGN__*)GdiObjectGetSafeHandle((CGdiObject*)prgnUpdate), flags);
     }
-    public static unsafe void* GetSafeHandle(CGdiObject* obj) {
+    public static unsafe void* GdiObjectGetSafeHandle(CGdiObject* obj) {
         int handle;
         if (obj == null) {
             handle = 0;
@@ -437,7 +437,7 @@ internal partial class Module {
         return str;
     }
     public static unsafe ComboBoxItemData* ConstructComboBoxItemData(ComboBoxItemData* itemData) {
-        ConstructRoot((ObjectRoot*)((nint)itemData + 4));
+        InitRoot((ObjectRoot*)((nint)itemData + 4));
         return itemData;
     }
     public static unsafe _ITEMIDLIST* ConcatPidls(_ITEMIDLIST* pidl1, _ITEMIDLIST* pidl2) {
@@ -533,7 +533,7 @@ internal partial class Module {
         }
         return GetProcAddress(module, funcName);
     }
-    public static unsafe ObjectRoot* ConstructRoot(ObjectRoot* root) {
+    public static unsafe ObjectRoot* InitRoot(ObjectRoot* root) {
         nint handlePointer;
         System.Runtime.InteropServices.GCHandle handle;
         System.IntPtr pointer;
@@ -543,7 +543,7 @@ internal partial class Module {
         *(int*)root = pointer.ToInt32();
         return root;
     }
-    public static unsafe void DestroyRoot(ObjectRoot* root) {
+    public static unsafe void FreeRoot(ObjectRoot* root) {
         System.Runtime.InteropServices.GCHandle handle;
         nint pointer;
         pointer = new System.IntPtr(*(int*)root);
@@ -551,7 +551,7 @@ internal partial class Module {
         handle.Free();
         *(int*)root = 0;
     }
-    public static unsafe GalleNia.ShComboBoxControl.ShComboBox GetComboRoot(ShComboBoxRoot* root) {
+    public static unsafe GalleNia.ShComboBoxControl.ShComboBox GetShComboBox(ShComboBoxRoot* root) {
         System.Runtime.InteropServices.GCHandle handle;
         nint pointer;
         pointer = new System.IntPtr(*(int*)root);
@@ -562,7 +562,7 @@ internal partial class Module {
         ConstructSimpleString((ATL.CSimpleString*)str, pStringMgr);
         return str;
     }
-    public static unsafe HWND__* GetSafeHwnd(CWnd* wnd) {
+    public static unsafe HWND__* WndGetSafeHwnd(CWnd* wnd) {
         int handle;
         if (wnd == null) {
             handle = 0;
@@ -602,19 +602,19 @@ internal partial class Module {
         SubclassDlgItem((CWnd*)((nint)dialog + 112), 233, (CWnd*)dialog);
         return 1;
     }
-    public static unsafe ShComboBoxRoot* SetComboRoot(ShComboBoxRoot* root, GalleNia.ShComboBoxControl.ShComboBox t) {
+    public static unsafe ShComboBoxRoot* SetShComboBox(ShComboBoxRoot* root, GalleNia.ShComboBoxControl.ShComboBox comboBox) {
         System.Runtime.InteropServices.GCHandle handle;
         nint pointer;
         pointer = new System.IntPtr(*(int*)root);
         handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        handle.Target = t;
+        handle.Target = comboBox;
         return root;
     }
     public static unsafe CEdit* GetEditCtrl(CComboBoxEx* combo) {
         return (CEdit*)WndFromHandle((HWND__*)SendMessageW((HWND__*)*(int*)((nint)combo + 28), 1031, 0, 0));
     }
     public static unsafe void SetFont(CWnd* wnd, CFont* pFont, int bRedraw) {
-        SendMessageW((HWND__*)*(int*)((nint)wnd + 28), 48, (uint)GetSafeHandle((CGdiObject*)pFont), bRedraw);
+        SendMessageW((HWND__*)*(int*)((nint)wnd + 28), 48, (uint)GdiObjectGetSafeHandle((CGdiObject*)pFont), bRedraw);
     }
     public static unsafe HWND__* GetWndHandle(CWnd* wnd) {
         int handle;
@@ -625,7 +625,7 @@ internal partial class Module {
         }
         return (HWND__*)handle;
     }
-    public static unsafe void FreeObject(void* p) {
+    public static unsafe void FreeMemory(void* p) {
         delete(p);
     }
     public static unsafe void DestroySubclassedEdit(CShComboBoxEx.CSubclassedEdit* edit) {
@@ -650,7 +650,7 @@ internal partial class Module {
         return result;
     }
     public static unsafe void DestroyComboBoxItemData(ComboBoxItemData* itemData) {
-        DestroyRoot((ObjectRoot*)((nint)itemData + 4));
+        FreeRoot((ObjectRoot*)((nint)itemData + 4));
     }
     public static unsafe int SubclassedEditWindowProc(CShComboBoxEx.CSubclassedEdit* edit, uint message, uint wParam, int lParam) {
         if (message == 7) {
@@ -660,7 +660,7 @@ internal partial class Module {
                 *(int*)((nint)edit + 80) = 1;
                 SetEditSel((CEdit*)edit, 0, -1, 0);
             }
-            GetComboRoot((ShComboBoxRoot*)(*(int*)((nint)edit + 84) + 288)).Focus();
+            GetShComboBox((ShComboBoxRoot*)(*(int*)((nint)edit + 84) + 288)).Focus();
         } else if (message == 512) {
             RelayEvent((HWND__*)*(int*)((nint)edit + 28), 512, wParam, lParam, (CToolTipCtrl*)(*(int*)((nint)edit + 84) + 172));
         } else if (message == 513) {
@@ -694,7 +694,7 @@ internal partial class Module {
         }
         return result != 0;
     }
-    public static unsafe ShComboBoxRoot* ConstructComboRoot(ShComboBoxRoot* root) {
+    public static unsafe ShComboBoxRoot* InitComboRoot(ShComboBoxRoot* root) {
         nint handlePointer;
         System.Runtime.InteropServices.GCHandle handle;
         System.IntPtr pointer;
@@ -704,7 +704,7 @@ internal partial class Module {
         *(int*)root = pointer.ToInt32();
         return root;
     }
-    public static unsafe void DestroyComboRoot(ShComboBoxRoot* root) {
+    public static unsafe void FreeComboRoot(ShComboBoxRoot* root) {
         System.Runtime.InteropServices.GCHandle handle;
         nint pointer;
         pointer = new System.IntPtr(*(int*)root);
@@ -876,7 +876,7 @@ internal partial class Module {
     public static unsafe HICON__* LoadAppIcon(CWinApp* app, uint nIDResource) {
         return LoadIconW((HINSTANCE__*)*(int*)((nint)AfxGetModuleState() + 12), (ushort*)(ushort)nIDResource);
     }
-    public static uint GetFixedValue() {
+    public static uint AtlGetConversionACP() {
         return 3;
     }
     public static int DecodeBase64Char(uint ch) {

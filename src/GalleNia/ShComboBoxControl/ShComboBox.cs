@@ -39,7 +39,7 @@ namespace GalleNia.ShComboBoxControl
 		protected override unsafe void OnHandleCreated(EventArgs e)
 		{
 			base.OnHandleCreated(e);
-			Module.SetComboRoot(&combo->m_Control, this);
+			Module.SetShComboBox(&combo->m_Control, this);
 			Module.Init(combo, (HWND__*)Handle.ToPointer());
 		}
 		//The folder picked or typed in the combo: the linked controls move there
@@ -58,12 +58,12 @@ namespace GalleNia.ShComboBoxControl
 			Module.SetCurrentFolder(combo, Module.ConcatPidls(null, (_ITEMIDLIST*)pidl), false);
 		}
 		//Links a FileView or FolderView both ways: it calls this combo's SetUShB, this combo its SetPIDL
-		MethodInfo Link(Control c)
+		MethodInfo Link(Control control)
 		{
-			if (c == null)
+			if (control == null)
 				return null;
-			c.GetType().GetMethod("SetSLink").Invoke(c, new object[] { this });
-			return c.GetType().GetMethod("SetPIDL");
+			control.GetType().GetMethod("SetSLink").Invoke(control, new object[] { this });
+			return control.GetType().GetMethod("SetPIDL");
 		}
 		[Description("Gets/Sets the FileView control which is associated with this ShComboBox"), DefaultValue(null)]
 		public Control FileView

@@ -8,10 +8,10 @@ internal partial class Module {
     // CShComboBoxEx: the combo window's procedure that ComboWindowProc replaced
     public static unsafe void* oldComboWindowProc;
     // CShComboBoxEx's message map and its edit's, as registered with their windows
-    static unsafe readonly WindowProcedure comboProc = ShComboWindowProc;
+    static unsafe readonly WindowProcedure shComboBoxExProc = ShComboBoxExWindowProc;
     static unsafe readonly WindowProcedure editProc = EditWindowProc;
     // ComboWindowProc as the GWL_WNDPROC of the combo window
-    static unsafe readonly int comboWindowProc = GCHandle.ToIntPtr(GCHandle.Alloc(new SubclassProcedure(ComboWindowProc))).ToInt32();
+    static unsafe readonly int newComboWindowProc = GCHandle.ToIntPtr(GCHandle.Alloc(new SubclassProcedure(ComboWindowProc))).ToInt32();
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern unsafe void* GetProcAddress(HINSTANCE__* p0, sbyte* p1);
     public static unsafe int CallWindowProcW(void* p0, HWND__* p1, uint p2, uint p3, int p4) { return User32.CallWindowProcW(p0, p1, p2, p3, p4); }
@@ -29,7 +29,7 @@ internal partial class Module {
     // CToolTipCtrl::Create: a tooltips_class32 popup owned by the parent window
     public static unsafe int CreateToolTip(CToolTipCtrl* toolTip, CWnd* pParentWnd, uint dwStyle) {
         fixed (char* className = "tooltips_class32") {
-            return Mfc.CreateEx((CWnd*)toolTip, 0, (ushort*)className, null, 0x80000000 | dwStyle, -2147483648, -2147483648, -2147483648, -2147483648, GetSafeHwnd(pParentWnd), null, null);
+            return Mfc.CreateEx((CWnd*)toolTip, 0, (ushort*)className, null, 0x80000000 | dwStyle, -2147483648, -2147483648, -2147483648, -2147483648, WndGetSafeHwnd(pParentWnd), null, null);
         }
     }
     // CToolTipCtrl::FillInToolInfo and the message with the TOOLINFOW: the tool is pWnd's window (TTF_IDISHWND), else the id nIDTool in it
@@ -38,8 +38,8 @@ internal partial class Module {
         memset((void*)toolInfo, 0, 40);
         toolInfo[0] = 40;
         toolInfo[1] = nIDTool == 0 ? 1 : 0;
-        toolInfo[2] = nIDTool == 0 ? (int)User32.GetParent(GetSafeHwnd(pWnd)) : (int)GetSafeHwnd(pWnd);
-        toolInfo[3] = nIDTool == 0 ? (int)GetSafeHwnd(pWnd) : (int)nIDTool;
+        toolInfo[2] = nIDTool == 0 ? (int)User32.GetParent(WndGetSafeHwnd(pWnd)) : (int)WndGetSafeHwnd(pWnd);
+        toolInfo[3] = nIDTool == 0 ? (int)WndGetSafeHwnd(pWnd) : (int)nIDTool;
         if (lpRectTool != null) {
             memcpy((void*)(toolInfo + 4), (void*)lpRectTool, 16);
         }
@@ -61,30 +61,30 @@ internal partial class Module {
         ConstructToolTip((CToolTipCtrl*)((nint)combo + 172));
         *(int*)((nint)combo + 164) = (int)combo;
         *(int*)((nint)combo + 168) = (int)Create(2);
-        ConstructComboRoot((ShComboBoxRoot*)((nint)combo + 288));
+        InitComboRoot((ShComboBoxRoot*)((nint)combo + 288));
         return combo;
     }
     // CShComboBoxEx::~CShComboBoxEx
     public static unsafe void DestroyShComboBoxEx(CShComboBoxEx* combo) {
         free((void*)*(int*)((nint)combo + 168));
         DestroyToolTip((CToolTipCtrl*)((nint)combo + 172));
-        DestroyComboRoot((ShComboBoxRoot*)((nint)combo + 288));
+        FreeComboRoot((ShComboBoxRoot*)((nint)combo + 288));
     }
     // CShComboBoxEx::Init: attaches to the ComboBoxEx32 window with the system's small icons, subclasses its edit and its combo window, and lists the current folder
     public static unsafe void Init(CShComboBoxEx* combo, HWND__* hWnd) {
         _SHFILEINFOW info;
-        ushort desktop = 0;
-        Mfc.SetWindowProcedure((CWnd*)combo, comboProc);
+        ushort desktopPidl = 0;
+        Mfc.SetWindowProcedure((CWnd*)combo, shComboBoxExProc);
         if (SubclassWindow((CWnd*)combo, hWnd) == 0) {
             return;
         }
-        SendMessageW(hWnd, 1026, 0, (int)SHGetFileInfoW(&desktop, 0, &info, 692, 16393));
+        SendMessageW(hWnd, 1026, 0, (int)SHGetFileInfoW(&desktopPidl, 0, &info, 692, 16393));
         Mfc.SetWindowProcedure((CWnd*)((nint)combo + 80), editProc);
         SubclassWindow((CWnd*)((nint)combo + 80), (HWND__*)SendMessageW(hWnd, 1031, 0, 0));
         CreateToolTip((CToolTipCtrl*)((nint)combo + 172), (CWnd*)combo, 0);
         AddTool((CToolTipCtrl*)((nint)combo + 172), (CWnd*)combo, null, null, 0);
         subclassedCombo = combo;
-        oldComboWindowProc = (void*)SetWindowLongW((HWND__*)SendMessageW(hWnd, 1030, 0, 0), -4, comboWindowProc);
+        oldComboWindowProc = (void*)SetWindowLongW((HWND__*)SendMessageW(hWnd, 1030, 0, 0), -4, newComboWindowProc);
         FillCombo(combo);
     }
     // CShComboBoxEx::FillCombo: lists the Desktop, its folders, and the current folder's ancestors under the one they lie in, indented by depth; selects the current folder and shows its path
@@ -95,7 +95,7 @@ internal partial class Module {
         uint fetched;
         bool placed = false;
         SendMessageW((HWND__*)*(int*)((nint)combo + 28), 11, 0, 0);
-        ResetCombo(combo);
+        ResetContent(combo);
         InsertFolder(combo, Create(2));
         SHGetDesktopFolder(&desktop);
         if (Shell32.ShellFolder_EnumObjects(desktop, (HWND__*)*(int*)((nint)combo + 28), 32, &items) == 0) {
@@ -153,7 +153,7 @@ internal partial class Module {
         return index;
     }
     // CShComboBoxEx::ResetContent: empties the list, freeing the entries' data and PIDLs
-    public static unsafe void ResetCombo(CShComboBoxEx* combo) {
+    public static unsafe void ResetContent(CShComboBoxEx* combo) {
         for (int i = 0; i < *(int*)((nint)combo + 300); i++) {
             ComboBoxItemData* data = (ComboBoxItemData*)GetItemData((CComboBox*)combo, i);
             DestroyComboBoxItemData(data);
@@ -171,11 +171,11 @@ internal partial class Module {
             FillCombo(combo);
         }
         if (bNotify) {
-            GetComboRoot((ShComboBoxRoot*)((nint)combo + 288)).FireFolderChanged((int)pidl);
+            GetShComboBox((ShComboBoxRoot*)((nint)combo + 288)).FireFolderChanged((int)pidl);
         }
     }
     // CShComboBoxEx::WindowProc: its message map (reflected CBN_SELCHANGE and CBEN_ENDEDITW, WM_DESTROY, WM_NCDESTROY)
-    public static unsafe int ShComboWindowProc(CWnd* wnd, uint message, uint wParam, int lParam) {
+    public static unsafe int ShComboBoxExWindowProc(CWnd* wnd, uint message, uint wParam, int lParam) {
         CShComboBoxEx* combo = (CShComboBoxEx*)wnd;
         if (message == 2) {
             Mfc.WndDefault(wnd);
@@ -198,7 +198,7 @@ internal partial class Module {
     }
     // CShComboBoxEx::OnDestroy: empties the list, gives the combo window its procedure back and lets go of the edit
     public static unsafe void OnDestroy(CShComboBoxEx* combo) {
-        ResetCombo(combo);
+        ResetContent(combo);
         DelTool((CToolTipCtrl*)((nint)combo + 172), (CWnd*)combo, 0);
         SetWindowLongW((HWND__*)SendMessageW((HWND__*)*(int*)((nint)combo + 28), 1030, 0, 0), -4, (int)oldComboWindowProc);
         UnsubclassWindow((CWnd*)((nint)combo + 80));
