@@ -11,16 +11,16 @@ partial class Module {
             fixed (char* pattern = "*.*")
             {	AssignSimpleString((ATL.CSimpleString*) &list->m_filePattern, (ushort*) pattern);
             }
-            list->m_headerArrowImageStyle = 1;
+            list->m_headerArrowImageStyle = (int) GalleNia.FileViewControl.HeaderSortArrowImageStyles.NormalSortArrow;
             list->m_backColor = GetSysColor(5);
             list->m_foreColor = GetSysColor(8);
             fixed (char* shell = "shell32.dll", comctl = "comctl32.dll")
             {	list->m_shellVersion = (int) GetDllVersion((ushort*) shell);
             list->m_comctlVersion = (int) GetDllVersion((ushort*) comctl);
             }
-            list->m_controlBorderStyle = 2;
+            list->m_controlBorderStyle = (short) GalleNia.BorderStyles.Fixed3D;
             list->m_thumbnailCX = list->m_thumbnailCY = 96;
-            list->m_dragDropSetting = 7;
+            list->m_dragDropSetting = (int) GalleNia.FileViewControl.DragDropSettings.All;
             list->m_allowExecution = list->m_allowEntering = list->m_allowMultipleSelection = list->m_itemContextMenus = true;
             list->m_showSpecialFolders = list->m_showHiddenItems = list->m_showFolders = list->m_autoUpdate = true;
             list->m_doDefaultKeyHandling = list->m_allowRenaming = list->m_showInfoTips = list->m_allowDragDrop = true;
@@ -164,7 +164,7 @@ partial class Module {
             CheckBoxState(list, lvi);
             *(int*)((int) lvi + 4) = GetItemCount((CListCtrl*) list);
             *(int*)((int) lvi + 20) = *(int*)((int) str + 4);
-            *(int*)((int) lvi + 28) = (list->m_viewStyle == 4) ? GetThumbnailIndex(list, *(int*)((int) sfi + 4)) : *(int*)((int) sfi + 4);
+            *(int*)((int) lvi + 28) = (list->m_viewStyle == (int) GalleNia.FileViewControl.ViewStyles.Thumbnails) ? GetThumbnailIndex(list, *(int*)((int) sfi + 4)) : *(int*)((int) sfi + 4);
             *(int*)((int) lvi + 32) = (int) data;
             nItem = InsertItem((CListCtrl*) list, lvi);
             SetItemDetails(list, psfFolder, lpiItem, nItem);
@@ -303,7 +303,7 @@ partial class Module {
             if (WndSubclassWindow((CWnd*) list, hWnd) == 0)
             {	return;
             }
-            nView = (list->m_viewStyle == 4) ? 0 : list->m_viewStyle;
+            nView = (list->m_viewStyle == (int) GalleNia.FileViewControl.ViewStyles.Thumbnails) ? 0 : list->m_viewStyle;
             WndModifyStyle((CWnd*) list, 0x10F, (uint) (nView | 0x40 /*LVS_SHAREIMAGELISTS*/ | (list->m_allowMultipleSelection ? 0 : 0x4 /*LVS_SINGLESEL*/) |
             ((list->m_hideSelection != 0) ? 0 : 0x8 /*LVS_SHOWSELALWAYS*/) | ((nView == 2) ? 0 : 0x100 /*LVS_AUTOARRANGE*/) | 0x200 /*LVS_EDITLABELS*/), 0);
             SendMessageW(hWnd, 0x1036 /*LVM_SETEXTENDEDLISTVIEWSTYLE*/, 0x579, (list->m_showGridlines ? 0x1 : 0) |
@@ -401,7 +401,7 @@ partial class Module {
             {	return;
             }
             list->m_sortColumnIndex = nCol;
-            list->m_sortDescending = (sortOrder == 1) ? 0 : 1 /*the click turns it*/;
+            list->m_sortDescending = (sortOrder == (int) GalleNia.FileViewControl.SortOrders.Descending) ? 0 : 1 /*the click turns it*/;
             nm = (int*) malloc(48);
             nm[4] = nCol;
             OnColumnClick(list, (tagNMHDR*) nm, &result);
@@ -690,9 +690,9 @@ partial class Module {
             {	HICON__* hIcon;
             HBITMAP__* hbm;
 
-            hIcon = ImageList_GetIcon((_IMAGELIST*) list->m_normalImageList.ImageList, nIcon, 0);
+            hIcon = ImageList_GetIcon(list->m_normalImageList._hImageList, nIcon, 0);
             hbm = CreateFramedThumbnail(list, hIcon);
-            list->m_lastThumbnailIndex = ImageList_Add((_IMAGELIST*) list->m_thumbnailImageList.ImageList, hbm, null);
+            list->m_lastThumbnailIndex = ImageList_Add(list->m_thumbnailImageList._hImageList, hbm, null);
             DeleteObject(hbm);
             DestroyIcon(hIcon);
             return list->m_lastThumbnailIndex;
@@ -835,7 +835,7 @@ partial class Module {
             int nPos;
             int nOrder;
 
-            list->m_groupViewShown = ((list->m_enableGroupView != 0) && (list->m_viewStyle != 3)) ? 1 : 0;
+            list->m_groupViewShown = ((list->m_enableGroupView != 0) && (list->m_viewStyle != (int) GalleNia.FileViewControl.ViewStyles.List)) ? 1 : 0;
             SendMessageW((HWND__*) list->m_hWnd, 0x10A0 /*LVM_REMOVEALLGROUPS*/, 0, 0);
             SendMessageW((HWND__*) list->m_hWnd, 0x109D /*LVM_ENABLEGROUPVIEW*/, (uint) list->m_groupViewShown, 0);
             if (list->m_groupViewShown == 0)

@@ -22,14 +22,14 @@ partial class Module {
 
             if (User32.GetKeyState(0x11 /*VK_CONTROL*/) < 0)
             {	if ((vk == 'X') || (vk == 'C'))
-            {	ExecuteCmdForAllSelected(list, (vk == 'X') ? 0 /*Cut*/ : 1 /*Copy*/);
+            {	ExecuteCmdForAllSelected(list, (vk == 'X') ? (int) GalleNia.FileViewControl.ShellCommands.Cut : (int) GalleNia.FileViewControl.ShellCommands.Copy);
             }
             else if (vk == 'V')
-            {	ExecuteCmdForFolder(list, 6 /*Paste*/);
+            {	ExecuteCmdForFolder(list, (int) GalleNia.FileViewControl.ShellCommands.Paste);
             }
             }
             else if ((vk == 0x2E /*VK_DELETE*/) || (vk == 0x71 /*VK_F2*/))
-            {	ExecuteCmdForAllSelected(list, (vk == 0x2E) ? 8 /*delete*/ : 7 /*Rename*/);
+            {	ExecuteCmdForAllSelected(list, (vk == 0x2E) ? 8 /*delete*/ : (int) GalleNia.FileViewControl.ShellCommands.Rename);
             }
             else if (vk == 8 /*VK_BACK*/)
             {	GoUp(list);
@@ -113,10 +113,10 @@ partial class Module {
             {	_ITEMIDLIST** apidl;
             uint cidl;
 
-            if ((cmd == 4 /*None*/) || GetFileView(&list->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
+            if ((cmd == (int) GalleNia.FileViewControl.ShellCommands.None) || GetFileView(&list->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
             {	return;
             }
-            if (cmd == 7 /*Rename*/)
+            if (cmd == (int) GalleNia.FileViewControl.ShellCommands.Rename)
             {	SendMessageW(list->m_hWnd, 0x1076 /*LVM_EDITLABELW*/, (uint) GetNextItem((CListCtrl*) list, -1, 2 /*LVNI_SELECTED*/), 0);
             return;
             }
@@ -130,10 +130,10 @@ partial class Module {
             // CFolderList::ExecuteCmdForFolder: after BeforeShellCommandExecute the command on the current folder (NewFolder makes one there and edits its name)
             public static unsafe void ExecuteCmdForFolder(CFolderList* list, int cmd)
             {
-            if ((cmd == 4 /*None*/) || GetFileView(&list->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
+            if ((cmd == (int) GalleNia.FileViewControl.ShellCommands.None) || GetFileView(&list->m_thisPointerHolder).FireBeforeShellCommandExecuteInt())
             {	return;
             }
-            if (cmd == 3 /*NewFolder*/)
+            if (cmd == (int) GalleNia.FileViewControl.ShellCommands.NewFolder)
             {	CreateNewFolder(list, 1);
             }
             else
@@ -168,17 +168,17 @@ partial class Module {
 
             hSub = User32.CreatePopupMenu();
             for (n = 0; n < 5; n++)
-            {	AppendMenuEntry(hSub, (n == list->m_viewStyle) ? 8u /*MF_CHECKED*/ : 0, 0x7000 + n, new[] { "Lar&ge Icons", "&Details", "S&mall Icons", "&List", "&Thumbnails" }[n]);
+            {	AppendMenuEntry(hSub, (n == list->m_viewStyle) ? (uint) GalleNia.MenuItemStates.Checked : 0, 0x7000 + n, new[] { "Lar&ge Icons", "&Details", "S&mall Icons", "&List", "&Thumbnails" }[n]);
             }
             AppendMenuEntry(hMenu, 0x10 /*MF_POPUP*/, (int) hSub, "&View");
             hSub = User32.CreatePopupMenu();
             for (n = 0; n < *(int*)((int) list + 364); n++)
-            {	AppendMenuEntry(hSub, (n == list->m_sortColumnIndex) ? 8u : 0, 0x7010 + n, new string((char*) *(int*) &ArrayElementAt(&list->m_columns, n)->m_name));
+            {	AppendMenuEntry(hSub, (n == list->m_sortColumnIndex) ? (uint) GalleNia.MenuItemStates.Checked : 0, 0x7010 + n, new string((char*) *(int*) &ArrayElementAt(&list->m_columns, n)->m_name));
             }
             AppendMenuEntry(hMenu, 0x10, (int) hSub, "Sort &By");
             AppendMenuEntry(hMenu, 0, 0x7100, "R&efresh");
             AppendMenuEntry(hMenu, 0x800 /*MF_SEPARATOR*/, 0, null);
-            AppendMenuEntry(hMenu, (CanPaste(list) != 0) ? 0 : 1u /*MF_GRAYED*/, 0x7101, "&Paste");
+            AppendMenuEntry(hMenu, (CanPaste(list) != 0) ? 0 : (uint) GalleNia.MenuItemStates.Grayed, 0x7101, "&Paste");
             AppendMenuEntry(hMenu, 0x800, 0, null);
             AppendMenuEntry(hMenu, 0, 0x7102, "New &Folder");
             }
@@ -257,11 +257,11 @@ partial class Module {
             {	RefreshView(list);
             }
             else
-            {	ExecuteCmdForFolder(list, (nCmd == 0x7101) ? 6 /*Paste*/ : 3 /*NewFolder*/);
+            {	ExecuteCmdForFolder(list, (nCmd == 0x7101) ? (int) GalleNia.FileViewControl.ShellCommands.Paste : (int) GalleNia.FileViewControl.ShellCommands.NewFolder);
             }
             }
             else if (nCmd >= 0x7010)
-            {	SortByColumn(list, null, nCmd - 0x7010, ((nCmd - 0x7010 == list->m_sortColumnIndex) && (list->m_sortDescending == 0)) ? 1 : 0);
+            {	SortByColumn(list, null, nCmd - 0x7010, ((nCmd - 0x7010 == list->m_sortColumnIndex) && (list->m_sortDescending == 0)) ? (int) GalleNia.FileViewControl.SortOrders.Descending : (int) GalleNia.FileViewControl.SortOrders.Ascending);
             }
             else if (nCmd >= 0x7000)
             {	SetViewStyle(list, nCmd - 0x7000);

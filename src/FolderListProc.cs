@@ -80,13 +80,13 @@ partial class Module {
             case 0x0206 /*WM_RBUTTONDBLCLK*/:
             case 0x0207 /*WM_MBUTTONDOWN*/:
             case 0x0209 /*WM_MBUTTONDBLCLK*/:
-            GetFileView(&list->m_thisPointerHolder).FireMouseDownInt(0x100000 /*MouseButtons.Left*/ << (int) ((message - 0x201) / 3), (short) lParam, lParam >> 16);
+            GetFileView(&list->m_thisPointerHolder).FireMouseDownInt((int) System.Windows.Forms.MouseButtons.Left << (int) ((message - 0x201) / 3), (short) lParam, lParam >> 16);
             break;
             case 0x0202 /*WM_LBUTTONUP*/:
             case 0x0205 /*WM_RBUTTONUP*/:
             case 0x0208 /*WM_MBUTTONUP*/:
             result = Mfc.WndDefault(wnd);
-            GetFileView(&list->m_thisPointerHolder).FireMouseUpInt(0x100000 << (int) ((message - 0x202) / 3), (short) lParam, lParam >> 16);
+            GetFileView(&list->m_thisPointerHolder).FireMouseUpInt((int) System.Windows.Forms.MouseButtons.Left << (int) ((message - 0x202) / 3), (short) lParam, lParam >> 16);
             GetFileView(&list->m_thisPointerHolder).FireClickInt();
             return result;
             case 0x007B /*WM_CONTEXTMENU*/:
@@ -225,7 +225,7 @@ partial class Module {
             GetCursorPos((tagPOINT*) hti);
             ScreenToClient(hHeader, (tagPOINT*) hti);
             SendMessageW(hHeader, 0x1206 /*HDM_HITTEST*/, 0, (int) hti);
-            GetFileView(&list->m_thisPointerHolder).FireHeaderRightClick((hti[3] < 0) ? 1 /*Background*/ : 0 /*Column*/, hti[3], hti[0], hti[1]);
+            GetFileView(&list->m_thisPointerHolder).FireHeaderRightClick((hti[3] < 0) ? (int) GalleNia.FileViewControl.HeaderAreas.Background : (int) GalleNia.FileViewControl.HeaderAreas.Column, hti[3], hti[0], hti[1]);
             free(hti);
             }
 

@@ -438,8 +438,8 @@ partial class Module {
                 int nImageList)
             {	CFolderList* list;
             list = (CFolderList*) *(System.Int32*) item;
-            return ImageList_GetIcon((_IMAGELIST*) ((nImageList == 0) ? list->m_normalImageList.ImageList : (nImageList == 1) ? list->m_smallImageList.ImageList :
-            list->m_thumbnailImageList.ImageList), ListItemGetIconIndex(item), 0);
+            return ImageList_GetIcon(((nImageList == 0) ? list->m_normalImageList._hImageList : (nImageList == 1) ? list->m_smallImageList._hImageList :
+            list->m_thumbnailImageList._hImageList), ListItemGetIconIndex(item), 0);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(
@@ -4663,13 +4663,11 @@ partial class Module {
             }
 
             public static unsafe System.Drawing.Icon IconFromHICON(HICON__* hIcon)
-            {	IntPtr pointer;
-            System.Drawing.Icon icon;
+            {	System.Drawing.Icon icon;
             System.Drawing.Icon rtnVal;
 
-            pointer = new IntPtr((void*) hIcon);
             icon =
-            (System.Drawing.Icon) Gdi32.IconOf((void*) pointer).Clone();
+            (System.Drawing.Icon) Gdi32.IconOf(hIcon).Clone();
             rtnVal = (System.Drawing.Icon) icon.Clone();
             icon.Dispose();
             DestroyIcon(hIcon);

@@ -171,7 +171,7 @@ namespace GalleNia.FileViewControl
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(e.InfoTip);
 			ushort *ptr = (ushort *)strPtr.ToPointer();
 			Module.AssignSimpleString((ATL.CSimpleString*)infotip,ptr);
-			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+			Marshal.FreeCoTaskMem(strPtr);
 		}
 		internal unsafe bool FireFileViewDragStart(COleDataSource* src, uint* effects,int keyState)
 		{
@@ -403,7 +403,7 @@ namespace GalleNia.FileViewControl
 		/// need to do is to set this value to _true_.
 		/// </para>
 		/// </summary>
-		/// <seealso cref="FileViewCheckBoxes"/>
+		/// <seealso cref="SetCheckBoxBitmaps"/>
 		[Category("FileView Properties")]
 		[Description("Gets/Sets whether check boxes are shown next to each item")]
 		[DefaultValue(false)]
@@ -690,7 +690,7 @@ namespace GalleNia.FileViewControl
 				IntPtr strPtr = Marshal.StringToCoTaskMemUni(value);
 				ushort* ptr = (ushort*)strPtr.ToPointer();
 				Module.SetCurrentFolder(list,ptr);
-				Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+				Marshal.FreeCoTaskMem(strPtr);
 			}
 		}
 		/// <summary>
@@ -728,8 +728,8 @@ namespace GalleNia.FileViewControl
 			IntPtr strPtr2 = Marshal.StringToCoTaskMemUni(NewName);
 			ushort* ptr2 = (ushort*)strPtr2.ToPointer();
 			Module.SetColumnName(list,ptr,ColumnIndex,ptr2);
-			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
-			Marshal.FreeCoTaskMem((System.IntPtr)ptr2);
+			Marshal.FreeCoTaskMem(strPtr);
+			Marshal.FreeCoTaskMem(strPtr2);
 		}
 		/// <summary>
 		/// <para>
@@ -764,7 +764,7 @@ namespace GalleNia.FileViewControl
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(ColumnName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
 			int ret = Module.GetColumnTextJustification(list,ptr,ColumnIndex);
-			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+			Marshal.FreeCoTaskMem(strPtr);
 			return (ColumnTextJustificationStyles)ret;
 		}
 		/// <summary>
@@ -778,7 +778,7 @@ namespace GalleNia.FileViewControl
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(ColumnName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
 			Module.SetColumnTextJustification(list,ptr,ColumnIndex,(int)nNewValue);
-			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+			Marshal.FreeCoTaskMem(strPtr);
 		}
 		/// <summary>
 		/// <para>
@@ -796,7 +796,7 @@ namespace GalleNia.FileViewControl
 				IntPtr strPtr = Marshal.StringToCoTaskMemUni(ColumnName);
 				ushort* ptr = (ushort*)strPtr.ToPointer();
 				int ret =  Module.GetColumnWidth(list,ptr,ColumnIndex);
-				Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+				Marshal.FreeCoTaskMem(strPtr);
 				return ret;
 			}
 			set 
@@ -804,7 +804,7 @@ namespace GalleNia.FileViewControl
 				IntPtr strPtr = Marshal.StringToCoTaskMemUni(ColumnName);
 				ushort *ptr = (ushort*)strPtr.ToPointer();
 				Module.SetColumnWidth(list,ptr,ColumnIndex,value);
-				Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+				Marshal.FreeCoTaskMem(strPtr);
 			}
 		}
 		/// <summary>
@@ -950,7 +950,7 @@ namespace GalleNia.FileViewControl
 				ushort* ptr = (ushort*)strPtr.ToPointer();
 				Module.AssignSimpleString((ATL.CSimpleString*)&list->m_filePattern,ptr);
 				Module.RefreshView(list);
-				Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+				Marshal.FreeCoTaskMem(strPtr);
 			}
 		}
 		/// <summary>
@@ -1341,7 +1341,7 @@ namespace GalleNia.FileViewControl
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(ItemName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
 			int index = Module.GetItemFromName(list,ptr);
-			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+			Marshal.FreeCoTaskMem(strPtr);
 			if (index==-1)
 				return null;
 			return new ListItem(this,index);
@@ -1369,7 +1369,7 @@ namespace GalleNia.FileViewControl
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(FolderName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
 			bool ret = Module.CreateNewFolderFromName(list,ptr);
-			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+			Marshal.FreeCoTaskMem(strPtr);
 			return ret;
 		}
 		/// <summary>
@@ -1384,7 +1384,7 @@ namespace GalleNia.FileViewControl
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(ColumnName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
 			Module.SortByColumn(list,ptr,ColumnIndex,(int)SortOrder);
-			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+			Marshal.FreeCoTaskMem(strPtr);
 			return true;
 		}
 		/// <summary>
@@ -1410,7 +1410,7 @@ namespace GalleNia.FileViewControl
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(Name);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
 			int ret = Module.AddCustomColumn(list,ptr,(int)Justification,Width);
-			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+			Marshal.FreeCoTaskMem(strPtr);
 			return ret;
 		}
 		/// <summary>
@@ -1425,7 +1425,7 @@ namespace GalleNia.FileViewControl
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(Name);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
 			int ret = Module.DeleteCustomColumn(list,ptr);
-			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+			Marshal.FreeCoTaskMem(strPtr);
 			return ret;
 		}
 		/// <summary>
@@ -1441,7 +1441,7 @@ namespace GalleNia.FileViewControl
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(Text);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
 			int ret = Module.AddCustomContextMenuItem(list,ptr,(int)State);
-			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+			Marshal.FreeCoTaskMem(strPtr);
 			return ret;
 		}
 		/// <summary>
@@ -1456,7 +1456,7 @@ namespace GalleNia.FileViewControl
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(DisplayName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
 			int index = Module.AddCustomItem(list,ptr,IconIndex);
-			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+			Marshal.FreeCoTaskMem(strPtr);
 			return new ListItem(this,index);
 		}
 		/// <summary>
@@ -1483,7 +1483,7 @@ namespace GalleNia.FileViewControl
 				IntPtr strPtr = Marshal.StringToCoTaskMemUni(BitmapPath);
 				ushort* ptr = (ushort*)strPtr.ToPointer();
 				bool ret = (Module.SetBkImage((CListCtrl*)list,ptr,Tile==true?1:0,0,0)==0)?false:true;
-				Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+				Marshal.FreeCoTaskMem(strPtr);
 				return ret;
 			}
 			return false;
@@ -1499,12 +1499,12 @@ namespace GalleNia.FileViewControl
 		public unsafe int AddCustomIcon(System.Drawing.Bitmap bitmap,FileViewImageLists imageList)
 		{
 			if (bitmap == null)
-				return (-1 /* no item */);
+				return -1;
 			HBITMAP* hBitmap = (HBITMAP *)bitmap.GetHbitmap().ToPointer();
 			if (hBitmap == null)
-				return (-1 /* no item */);
+				return -1;
 			int imageIndex = (-1);
-			if (imageList == 0 /* Normal */)
+			if (imageList == FileViewImageLists.Normal)
 				imageIndex = Module.ImageList_Add(list->m_normalImageList.ImageList,hBitmap,0);
 			else if (imageList == FileViewImageLists.Small)
 				imageIndex = Module.ImageList_Add(list->m_smallImageList.ImageList,hBitmap,0);
@@ -1529,7 +1529,7 @@ namespace GalleNia.FileViewControl
 		public unsafe int AddCustomIcon(System.Drawing.Icon icon,FileViewImageLists imageList)
 		{
 			int imageIndex = -1;
-			if (imageList == 0 /* Normal */)
+			if (imageList == FileViewImageLists.Normal)
 			{
 				imageIndex = Module.ImageList_ReplaceIcon(list->m_normalImageList.ImageList,(-1),(HICON*)icon.Handle.ToPointer());
 			}
@@ -1564,7 +1564,7 @@ namespace GalleNia.FileViewControl
 		[Description("Sets the icon at the specified index in the specified imagelist as an overlay icon")]
 		public unsafe int SetOverlayIcon(int iconIndex,FileViewImageLists imageList)
 		{
-			if (imageList == 0 /* Normal */)
+			if (imageList == FileViewImageLists.Normal)
 			{
 				if (list->m_currentOverlayIconIndex == 15)
 					return -1;
@@ -1612,7 +1612,7 @@ namespace GalleNia.FileViewControl
 		[Description("Gets whether items in FileView are sorted in ascending or descending order.")]
 		public unsafe SortOrders GetSortOrder()
 		{
-			if (list->m_viewStyle != 1 /* CFileListView::Report */)
+			if (list->m_viewStyle != (int)ViewStyles.Report)
 				return SortOrders.None;
 			return (list->m_sortDescending == 0)?SortOrders.Ascending:SortOrders.Descending;
 		}
@@ -1730,7 +1730,7 @@ namespace GalleNia.FileViewControl
 			set
 			{
 				Module.SetThumbnailSize(list,value.Width,value.Height);
-				if (list->m_viewStyle == 4)
+				if (list->m_viewStyle == (int)ViewStyles.Thumbnails)
 				{
 					Module.SetImageLists(list);
 					this.RefreshView();
@@ -1742,7 +1742,7 @@ namespace GalleNia.FileViewControl
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(columnName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
 			int ret = Module.GetColumnDisplayIndex(list,ptr,columnIndex);
-			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+			Marshal.FreeCoTaskMem(strPtr);
 			return ret;
 		}
 		public unsafe bool SetColumnDisplayIndex(string columnName,int columnIndex,int displayIndex)
@@ -1750,7 +1750,7 @@ namespace GalleNia.FileViewControl
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(columnName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
 			int ret = (Module.SetColumnDisplayIndex(list,ptr,columnIndex,displayIndex)==0)?0:1;
-			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+			Marshal.FreeCoTaskMem(strPtr);
 			return ret==0?false:true;
 		}
 		/// <summary>

@@ -12,7 +12,7 @@ namespace GalleNia.FileViewControl
 			IntPtr strPtr = Marshal.StringToCoTaskMemUni(ColumnName);
 			ushort* ptr = (ushort*)strPtr.ToPointer();
 			string ret = Marshal.PtrToStringUni((IntPtr)Module.GetColumnName(list,ptr,ColumnIndex));
-			Marshal.FreeCoTaskMem((System.IntPtr)ptr);
+			Marshal.FreeCoTaskMem(strPtr);
 			return ret;
 		}
 		// Shows the folder of an absolute PIDL that a linked FolderView or ShComboBox moved to, without calling them back (synchronizing).

@@ -65,20 +65,20 @@ namespace GalleNia.FolderViewControl
             {
                 return 0;
             }
-            uint style = (*((byte*)tree + 237) != 0 ? 1u : 0u) | (*((byte*)tree + 235) != 0 ? 2u : 0u) | (*((byte*)tree + 236) != 0 ? 4u : 0u) | (*((byte*)tree + 240) != 0 ? 8u : 0u);
-            style |= (*(int*)((byte*)tree + 224) == 0 ? 32u : 0u) | (*((byte*)tree + 242) != 0 ? 512u : 0u) | (*((byte*)tree + 238) != 0 ? 1024u : 0u) | (*((byte*)tree + 204) != 0 ? 2048u : 0u);
+            uint style = (tree->bHasButtons ? CTreeView.TVS_HASBUTTONS : 0u) | (tree->bHasLines ? CTreeView.TVS_HASLINES : 0u) | (tree->bHasLinesAtRoot ? CTreeView.TVS_LINESATROOT : 0u) | (tree->bAllowRenaming ? 8u : 0u);
+            style |= (tree->hideSelection == 0 ? CTreeView.TVS_SHOWSELALWAYS : 0u) | (tree->bHotTracking ? CTreeView.TVS_TRACKSELECT : 0u) | (tree->bExpandSelectedNode ? CTreeView.TVS_SINGLEEXPAND : 0u) | (*((byte*)tree + 204) != 0 ? 2048u : 0u);
             WndModifyStyle((CWnd*)tree, 3631u, style, 0u);
-            SetTreeBkColor((CTreeCtrl*)tree, (uint)(*(int*)((byte*)tree + 92)));
-            SetTreeTextColor((CTreeCtrl*)tree, (uint)(*(int*)((byte*)tree + 96)));
-            SendMessageW(hWnd, CTreeView.TVM_SETINDENT, (uint)(*(int*)((byte*)tree + 100)), 0);
+            SetTreeBkColor((CTreeCtrl*)tree, (uint)tree->crBackground);
+            SetTreeTextColor((CTreeCtrl*)tree, (uint)tree->crForeground);
+            SendMessageW(hWnd, CTreeView.TVM_SETINDENT, (uint)tree->indent, 0);
             if (*(int*)((byte*)tree + 396) == 0)
             {
                 _SHFILEINFOW info;
                 ushort desktop = 0;
                 *(int*)((byte*)tree + 396) = (int)ImageList_Duplicate((_IMAGELIST*)SHGetFileInfoW(&desktop, 0u, &info, 692u, 16393u));
-                *(int*)((byte*)tree + 400) = (int)((byte*)tree + 392);
+                tree->pTreeImageList = (int)((byte*)tree + 392);
             }
-            ImageList_SetBkColor((_IMAGELIST*)(*(int*)((byte*)tree + 396)), (uint)(*(int*)((byte*)tree + 92)));
+            ImageList_SetBkColor((_IMAGELIST*)(*(int*)((byte*)tree + 396)), (uint)tree->crBackground);
             SendMessageW(hWnd, 4361u, 0u, *(int*)((byte*)tree + 396));
             PopulateView(tree, null, false);
             DropTargetRegister(tree, hWnd);
@@ -106,12 +106,12 @@ namespace GalleNia.FolderViewControl
         // CFolderTree::PopulateView: fills the tree from the root folder (+108, none: the Desktop) and selects pidlSelect, else the starting folder, else the root
         public static void PopulateView(CFolderTree* tree, _ITEMIDLIST* pidlSelect, bool bAdd)
         {
-            _ITEMIDLIST* select = pidlSelect != null ? pidlSelect : (_ITEMIDLIST*)(*(int*)((byte*)tree + 104));
+            _ITEMIDLIST* select = pidlSelect != null ? pidlSelect : (_ITEMIDLIST*)tree->pidlStart;
             if (select != null)
             {
                 select = ConcatPidls(null, select, null);
             }
-            WndModifyStyle((CWnd*)tree, 256u, *((byte*)tree + 241) != 0 ? 256u : 0u, 0u);
+            WndModifyStyle((CWnd*)tree, 256u, tree->bEnableCheckboxes ? 256u : 0u, 0u);
             DeleteAllItems((CTreeCtrl*)tree);
             _ITEMIDLIST* root = (_ITEMIDLIST*)(*(int*)((byte*)tree + 108));
             root = root != null ? ConcatPidls(null, root, null) : Create(2u);
@@ -149,15 +149,15 @@ namespace GalleNia.FolderViewControl
             *(int*)((byte*)insert + 36) = selectedIcon;
             *(int*)((byte*)insert + 40) = children;
             *(int*)((byte*)insert + 44) = (int)data;
-            if (*((byte*)tree + 241) != 0)
+            if (tree->bEnableCheckboxes)
             {
                 *(uint*)((byte*)insert + 8) = 111u;
-                *(uint*)((byte*)insert + 16) = (hParent != null && *((byte*)tree + 84) != 0 && IsChecked(tree, hParent) ? 2u : 1u) << 12;
+                *(uint*)((byte*)insert + 16) = (hParent != null && tree->bAutoCheckChildren && IsChecked(tree, hParent) ? 2u : 1u) << 12;
                 *(uint*)((byte*)insert + 20) = 61440u;
             }
             _TREEITEM* item = InsertItem((CTreeCtrl*)tree, insert);
             free(insert);
-            GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireNodeAdd(item);
+            GetFolderView(&tree->viewRoot).FireNodeAdd(item);
             return item;
         }
 
@@ -171,7 +171,7 @@ namespace GalleNia.FolderViewControl
                 return;
             }
             IEnumIDList* items;
-            if (Shell32.ShellFolder_EnumObjects(folder, WindowHandle(tree), 32u | (*((byte*)tree + 232) != 0 ? 64u : 0u) | (*((byte*)tree + 234) != 0 ? 128u : 0u), &items) == 0)
+            if (Shell32.ShellFolder_EnumObjects(folder, WindowHandle(tree), 32u | (tree->bShowFiles ? 64u : 0u) | (tree->bShowHiddenObjects ? 128u : 0u), &items) == 0)
             {
                 _ITEMIDLIST* pidl;
                 uint fetched;
@@ -188,11 +188,11 @@ namespace GalleNia.FolderViewControl
         // adds the node of a folder's item (relative PIDL, taken over) unless it does not exist or, with bFilter, the tree does not show such items (files, special folders, hidden ones)
         public static _TREEITEM* InsertChild(CFolderTree* tree, _TREEITEM* hParent, IShellFolder* folder, _ITEMIDLIST* parentPidl, _ITEMIDLIST* pidl, bool bFilter)
         {
-            bool showFiles = *((byte*)tree + 232) != 0;
-            uint attribs = (uint)(*(int*)((byte*)tree + 252)) | 524288u;
+            bool showFiles = tree->bShowFiles;
+            uint attribs = (uint)tree->queryAttributes | 524288u;
             Shell32.ShellFolder_GetAttributesOf(folder, 1u, &pidl, &attribs);
             int browsable = IsBrowsableFolder(tree, attribs);
-            if (attribs == 0u || bFilter && (browsable == 0 && !showFiles || *((byte*)tree + 233) == 0 && (attribs & 1342177280u) == 0u || *((byte*)tree + 234) == 0 && (attribs & 524288u) != 0u))
+            if (attribs == 0u || bFilter && (browsable == 0 && !showFiles || !tree->bShowSpecialFolders && (attribs & 1342177280u) == 0u || !tree->bShowHiddenObjects && (attribs & 524288u) != 0u))
             {
                 free(pidl);
                 return null;
@@ -296,7 +296,7 @@ namespace GalleNia.FolderViewControl
             {
                 Shell32.ShellFolder_Release((IShellFolder*)(*(int*)((byte*)tree + 276)));
             }
-            free((void*)(*(int*)((byte*)tree + 300)));
+            free((void*)tree->pSelectedPidl);
             free((void*)(*(int*)((byte*)tree + 108)));
             if (*(int*)((byte*)tree + 396) != 0)
             {
@@ -322,7 +322,7 @@ namespace GalleNia.FolderViewControl
                     expanded[count++] = (int)ConcatPidls(null, ItemPidl(tree, item), null);
                 }
             }
-            PopulateView(tree, (_ITEMIDLIST*)(*(int*)((byte*)tree + 300)), false);
+            PopulateView(tree, tree->selectedPidl, false);
             for (int i = 0; i < count; i++)
             {
                 _TREEITEM* item = FindPidl(tree, (_ITEMIDLIST*)expanded[i]);
@@ -553,13 +553,13 @@ namespace GalleNia.FolderViewControl
         public static bool UpdateSelectedPidl(CFolderTree* tree, _TREEITEM* hItem)
         {
             _ITEMIDLIST* pidl = (_ITEMIDLIST*)(*(int*)((byte*)GetItemData((CTreeCtrl*)tree, hItem) + 4));
-            _ITEMIDLIST* oldPidl = (_ITEMIDLIST*)(*(int*)((byte*)tree + 300));
+            _ITEMIDLIST* oldPidl = tree->selectedPidl;
             if (pidl != null && oldPidl != null && (short)Shell32.ShellFolder_CompareIDs((IShellFolder*)(*(int*)((byte*)tree + 276)), 0, pidl, oldPidl) == 0)
             {
                 return false;
             }
             free(oldPidl);
-            *(int*)((byte*)tree + 300) = pidl != null ? (int)ConcatPidls(null, pidl, null) : 0;
+            tree->pSelectedPidl = pidl != null ? (int)ConcatPidls(null, pidl, null) : 0;
             return pidl != null;
         }
     }

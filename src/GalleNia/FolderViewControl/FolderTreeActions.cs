@@ -63,7 +63,7 @@ namespace GalleNia.FolderViewControl
         // CFolderTree::OnCheck: BeforeCheck may cancel; else the node's check box turns, its children's and parents' follow (SetCheck), and AfterCheck
         static void OnCheck(CFolderTree* tree, _TREEITEM* item)
         {
-            FolderView view = GetFolderView((FolderViewRoot*)((byte*)tree + 80));
+            FolderView view = GetFolderView(&tree->viewRoot);
             if (!view.FireBeforeCheckInt(item))
             {
                 SetCheck(tree, item, 2);
@@ -77,12 +77,12 @@ namespace GalleNia.FolderViewControl
             uint flags;
             _TREEITEM* item = ItemAtCursor(tree, &flags);
             *pResult = 0;
-            if (item != null && (flags & 64u) != 0u && *((byte*)tree + 241) != 0)
+            if (item != null && (flags & 64u) != 0u && tree->bEnableCheckboxes)
             {
                 OnCheck(tree, item);
                 *pResult = 1;
             }
-            GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireClickInt();
+            GetFolderView(&tree->viewRoot).FireClickInt();
         }
 
         // CFolderTree::OnRClick (NM_RCLICK): NodeRightClick may cancel; else with ShowContextMenus the node's context menu at the mouse
@@ -91,7 +91,7 @@ namespace GalleNia.FolderViewControl
             uint flags;
             _TREEITEM* item = ItemAtCursor(tree, &flags);
             *pResult = 1;
-            if (item != null && !GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireNodeRightClick(item) && *((byte*)tree + 85) != 0)
+            if (item != null && !GetFolderView(&tree->viewRoot).FireNodeRightClick(item) && tree->bShowContextMenus)
             {
                 tagPOINT* point = (tagPOINT*)malloc(8u);
                 GetCursorPos(point);
@@ -108,7 +108,7 @@ namespace GalleNia.FolderViewControl
             HMENU__* hMenu = CreatePopupMenu();
             if (menu != null)
             {
-                Shell32.ContextMenu_QueryContextMenu(menu, hMenu, 0u, 1u, 32767u, *((byte*)tree + 240) != 0 ? 16u : 0u);
+                Shell32.ContextMenu_QueryContextMenu(menu, hMenu, 0u, 1u, 32767u, tree->bAllowRenaming ? 16u : 0u);
             }
             HMENU__* custom = (HMENU__*)(*(int*)((byte*)tree + 456));
             int count = custom != null ? GetMenuItemCount(custom) : 0;
@@ -127,7 +127,7 @@ namespace GalleNia.FolderViewControl
                 InsertMenuW(hMenu, uint.MaxValue, 1024u | *(uint*)(info + 12), *(uint*)(info + 16), (ushort*)(info + 48));
             }
             free(info);
-            FolderView view = GetFolderView((FolderViewRoot*)((byte*)tree + 80));
+            FolderView view = GetFolderView(&tree->viewRoot);
             if (GetMenuItemCount(hMenu) > 0 && !view.FirePopupContextMenuInt(hMenu, item))
             {
                 *(int*)((byte*)tree + 460) = (int)menu;
@@ -154,7 +154,7 @@ namespace GalleNia.FolderViewControl
         // CFolderTree::RunCommand: BeforeShellCommandExecute may cancel; Rename edits the node's name, the shell carries out the other verbs (asking nothing when ShowUIDialogs is off)
         static void RunCommand(CFolderTree* tree, _TREEITEM* item, IContextMenu* menu, uint offset)
         {
-            if (GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireBeforeShellCommandExecute())
+            if (GetFolderView(&tree->viewRoot).FireBeforeShellCommandExecute())
             {
                 return;
             }
@@ -169,7 +169,7 @@ namespace GalleNia.FolderViewControl
                 else
                 {
                     *(int*)info = 36;
-                    *(uint*)(info + 4) = *((byte*)tree + 243) != 0 ? 0u : 1024u;
+                    *(uint*)(info + 4) = tree->bShowUIDialogs ? 0u : 1024u;
                     *(int*)(info + 8) = (int)WindowHandle(tree);
                     *(uint*)(info + 12) = offset;
                     *(int*)(info + 24) = 1;
@@ -217,11 +217,11 @@ namespace GalleNia.FolderViewControl
             {
                 return;
             }
-            if (key == 32 && *((byte*)tree + 241) != 0)
+            if (key == 32 && tree->bEnableCheckboxes)
             {
                 OnCheck(tree, item);
             }
-            else if (*((byte*)tree + 87) == 0)
+            else if (!tree->bDefaultKeyHandling)
             {
                 return;
             }
@@ -246,8 +246,8 @@ namespace GalleNia.FolderViewControl
         // CFolderTree::OnBeginLabelEdit (TVN_BEGINLABELEDIT): only with AllowNodeRenaming and an item the shell can rename; BeforeLabelEdit may cancel
         public static void OnBeginLabelEdit(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
         {
-            bool allowed = *((byte*)tree + 240) != 0 && (ItemAttributes(tree, (_TREEITEM*)(*(int*)((byte*)pNMHDR + 16))) & 16u) != 0u;
-            *pResult = !allowed || GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireBeforeLabelEdit((_TREEITEM*)(*(int*)((byte*)pNMHDR + 16))) ? 1 : 0;
+            bool allowed = tree->bAllowRenaming && (ItemAttributes(tree, (_TREEITEM*)(*(int*)((byte*)pNMHDR + 16))) & 16u) != 0u;
+            *pResult = !allowed || GetFolderView(&tree->viewRoot).FireBeforeLabelEdit((_TREEITEM*)(*(int*)((byte*)pNMHDR + 16))) ? 1 : 0;
         }
 
         // CFolderTree::OnEndLabelEdit (TVN_ENDLABELEDIT): AfterLabelEdit may refuse the name; else the shell renames the item (a window for its message when ShowUIDialogs)
@@ -260,12 +260,12 @@ namespace GalleNia.FolderViewControl
             _ITEMIDLIST* last;
             _ITEMIDLIST* renamed;
             *pResult = 0;
-            if (GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireAfterLabelEdit(item, label) || label == null || ItemPidl(tree, item) == null || ExtractFolder(&folder, &last, ItemPidl(tree, item)) < 0)
+            if (GetFolderView(&tree->viewRoot).FireAfterLabelEdit(item, label) || label == null || ItemPidl(tree, item) == null || ExtractFolder(&folder, &last, ItemPidl(tree, item)) < 0)
             {
                 return;
             }
             TVITEMDATA* data;
-            if (Shell32.ShellFolder_SetNameOf(folder, *((byte*)tree + 243) != 0 ? WindowHandle(tree) : null, last, label, 1u, &renamed) >= 0 && (data = (TVITEMDATA*)GetItemData((CTreeCtrl*)tree, item)) != null)
+            if (Shell32.ShellFolder_SetNameOf(folder, tree->bShowUIDialogs ? WindowHandle(tree) : null, last, label, 1u, &renamed) >= 0 && (data = (TVITEMDATA*)GetItemData((CTreeCtrl*)tree, item)) != null)
             {
                 *(int*)data = (int)ReplaceLastID((_ITEMIDLIST*)(*(int*)data), renamed);
                 *(int*)((byte*)data + 4) = (int)ReplaceLastID((_ITEMIDLIST*)(*(int*)((byte*)data + 4)), renamed);
@@ -286,7 +286,7 @@ namespace GalleNia.FolderViewControl
             }
             ATL.CString* tip = ConstructEmptyString((ATL.CString*)malloc(4u));
             AssignString(tip, path);
-            GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireGetInfoTip((_TREEITEM*)(*(int*)(nm + 20)), tip);
+            GetFolderView(&tree->viewRoot).FireGetInfoTip((_TREEITEM*)(*(int*)(nm + 20)), tip);
             ushort* text = GetStringPointer((ATL.CSimpleString*)tip);
             ushort* buffer = (ushort*)(*(int*)(nm + 12));
             int i = 0;
@@ -309,7 +309,7 @@ namespace GalleNia.FolderViewControl
             uint effects = ItemAttributes(tree, item) & 7u;
             ushort* path = (ushort*)malloc(520u);
             *pResult = 0;
-            if (*((byte*)tree + 86) != 0 && effects != 0u && SHGetPathFromIDListW(ItemPidl(tree, item), path) != 0)
+            if (tree->bAllowDragDrop && effects != 0u && SHGetPathFromIDListW(ItemPidl(tree, item), path) != 0)
             {
                 byte* drop = (byte*)GlobalAlloc(66u, 24u + wcslen(path) * 2u);
                 *(int*)drop = 20;
@@ -317,7 +317,7 @@ namespace GalleNia.FolderViewControl
                 wcscpy((ushort*)(drop + 20), path);
                 COleDataSource* source = ConstructOleDataSource((COleDataSource*)@new(48u));
                 DataSourceCacheGlobalData(source, 15, drop, null);
-                if (!GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireFolderViewDragStart(source, &effects, *(int*)((byte*)pNMHDR + 8) == -457 ? 2 : 1, item))
+                if (!GetFolderView(&tree->viewRoot).FireFolderViewDragStart(source, &effects, *(int*)((byte*)pNMHDR + 8) == -457 ? 2 : 1, item))
                 {
                     DataSourceDoDragDrop(source, effects, null, null);
                 }
@@ -349,14 +349,14 @@ namespace GalleNia.FolderViewControl
         public static uint FolderTreeDropProc(COleDropTarget* target, int call, COleDataObject* data, uint keyState, uint effect, int x, int y)
         {
             CFolderTree* tree = (CFolderTree*)(*(int*)((byte*)target + 52));
-            FolderView view = GetFolderView((FolderViewRoot*)((byte*)tree + 80));
+            FolderView view = GetFolderView(&tree->viewRoot);
             tagTVHITTESTINFO* info = (tagTVHITTESTINFO*)malloc(16u);
             *(int*)info = x;
             *((int*)info + 1) = y;
             _TREEITEM* item = call == 2 ? null : HitTest((CTreeCtrl*)tree, info);
             free(info);
             SelectDropTarget((CTreeCtrl*)tree, call < 2 ? item : null);
-            IDropTarget* shell = item != null && *((byte*)tree + 86) != 0 ? (IDropTarget*)ItemUIObject(tree, item, Shell32.IID_IDropTarget) : null;
+            IDropTarget* shell = item != null && tree->bAllowDragDrop ? (IDropTarget*)ItemUIObject(tree, item, Shell32.IID_IDropTarget) : null;
             if (call < 2)
             {
                 if (shell == null)
@@ -383,7 +383,7 @@ namespace GalleNia.FolderViewControl
             ushort* hint = (ushort*)malloc(520u);
             if (menu != null && nItemID >= 1u && nItemID < 32768u && Shell32.ContextMenu_GetCommandString(menu, nItemID - 1u, 5u, null, (sbyte*)hint, 260u) >= 0)
             {
-                GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireContextMenuHint(hint);
+                GetFolderView(&tree->viewRoot).FireContextMenuHint(hint);
             }
             free(hint);
         }

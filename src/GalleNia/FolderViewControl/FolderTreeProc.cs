@@ -75,12 +75,12 @@ namespace GalleNia.FolderViewControl
                 case 513u:
                 case 516u:
                 case 519u:
-                    GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireMouseDownInt(1048576 << (int)((message - 513u) / 3u), (short)lParam, lParam >> 16);
+                    GetFolderView(&tree->viewRoot).FireMouseDownInt(1048576 << (int)((message - 513u) / 3u), (short)lParam, lParam >> 16);
                     break;
                 case 514u:
                 case 517u:
                 case 520u:
-                    GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireMouseUpInt(1048576 << (int)((message - 514u) / 3u), (short)lParam, lParam >> 16);
+                    GetFolderView(&tree->viewRoot).FireMouseUpInt(1048576 << (int)((message - 514u) / 3u), (short)lParam, lParam >> 16);
                     break;
                 case 1025u:
                     OnShellNotify(tree, wParam, lParam);
@@ -93,7 +93,7 @@ namespace GalleNia.FolderViewControl
         public static void OnItemExpanding(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
         {
             _TREEITEM* item = (_TREEITEM*)(*(int*)((byte*)pNMHDR + 60));
-            FolderView view = GetFolderView((FolderViewRoot*)((byte*)tree + 80));
+            FolderView view = GetFolderView(&tree->viewRoot);
             *pResult = 0;
             if (*(int*)((byte*)pNMHDR + 12) == 2)
             {
@@ -118,11 +118,11 @@ namespace GalleNia.FolderViewControl
             _TREEITEM* item = (_TREEITEM*)(*(int*)((byte*)pNMHDR + 60));
             if (*(int*)((byte*)pNMHDR + 12) == 2)
             {
-                GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireAfterExpand(item);
+                GetFolderView(&tree->viewRoot).FireAfterExpand(item);
             }
             else
             {
-                GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireAfterCollapse(item);
+                GetFolderView(&tree->viewRoot).FireAfterCollapse(item);
             }
             *pResult = 0;
         }
@@ -130,7 +130,7 @@ namespace GalleNia.FolderViewControl
         // CFolderTree::OnDeleteItem (TVN_DELETEITEM): NodeDelete, then the node's TVITEMDATA and its PIDLs are freed
         public static void OnDeleteItem(CFolderTree* tree, tagNMHDR* pNMHDR, int* pResult)
         {
-            GetFolderView((FolderViewRoot*)((byte*)tree + 80)).FireNodeDelete((_TREEITEM*)(*(int*)((byte*)pNMHDR + 20)));
+            GetFolderView(&tree->viewRoot).FireNodeDelete((_TREEITEM*)(*(int*)((byte*)pNMHDR + 20)));
             TVITEMDATA* data = (TVITEMDATA*)(*(int*)((byte*)pNMHDR + 52));
             if (data != null)
             {

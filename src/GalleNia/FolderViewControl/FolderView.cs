@@ -99,9 +99,7 @@ public partial class FolderView : Control
 	internal unsafe void
 	FireContextMenuHint(ushort * iHint)
 	{
-		System.IntPtr hint;
-		hint = new System.IntPtr(iHint);
-		FolderViewContextMenuHintEventArgs e=new FolderViewContextMenuHintEventArgs(System.Runtime.InteropServices.Marshal.PtrToStringUni(hint));
+		FolderViewContextMenuHintEventArgs e=new FolderViewContextMenuHintEventArgs(System.Runtime.InteropServices.Marshal.PtrToStringUni(new System.IntPtr(iHint)));
 		raise_ContextMenuHint(this,e);
 	}
 	
@@ -166,9 +164,7 @@ public partial class FolderView : Control
 		string label;
 		if(iLabel!=null)
 		{
-			System.IntPtr labelPointer;
-			labelPointer = new System.IntPtr(iLabel);
-			label = System.Runtime.InteropServices.Marshal.PtrToStringUni(labelPointer);
+			label = System.Runtime.InteropServices.Marshal.PtrToStringUni(new System.IntPtr(iLabel));
 		}
 		else
 			label="";
@@ -180,8 +176,7 @@ public partial class FolderView : Control
 	internal unsafe bool
 	FireBeforeLabelEdit(_TREEITEM * iItem)
 	{
-		string iLabel="";
-		FolderViewNodeLabelEditEventArgs e=new FolderViewNodeLabelEditEventArgs(new FOVTreeNode(this,iItem),iLabel);
+		FolderViewNodeLabelEditEventArgs e=new FolderViewNodeLabelEditEventArgs(new FOVTreeNode(this,iItem),"");
 		raise_BeforeLabelEdit(this,e);
 		return e.CancelEdit;
 	}
@@ -230,9 +225,7 @@ public partial class FolderView : Control
 		raise_GetInfoTip(this,e);
 		System.IntPtr newInfoTip;
 		newInfoTip=System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(e.InfoTip);
-		ushort * e_InfoTip;
-		e_InfoTip=(ushort *)newInfoTip.ToPointer();
-		Module.AssignString(infotip,e_InfoTip);
+		Module.AssignString(infotip,(ushort *)newInfoTip.ToPointer());
 		System.Runtime.InteropServices.Marshal.FreeCoTaskMem(newInfoTip);
 	}
 
@@ -242,9 +235,9 @@ public partial class FolderView : Control
 		FolderViewDragStartEventArgs e;
 		FOVTreeNode node=new FOVTreeNode(this,item);
 		
-		e=new FolderViewDragStartEventArgs(new FOVDataObject(tree,src,null),(DragDropEffects)(*(Int32 *)effects),keyState,node);
+		e=new FolderViewDragStartEventArgs(new FOVDataObject(tree,src,null),(DragDropEffects)(*effects),keyState,node);
 		raise_FolderViewDragStart(this,e);
-		*(Int32 *)effects=(int)e.Effects;
+		*effects=(uint)e.Effects;
 		return e.Cancel;
 	}
 	
@@ -256,9 +249,9 @@ public partial class FolderView : Control
 		 if(item!=null)
 			node=new FOVTreeNode(this,item);
 		
-		e=new FolderViewDragOverEventArgs(new FOVDataObject(tree,null,dataObject),(DragDropEffects)(*(Int32 *)effects),keyState,x,y,node);
+		e=new FolderViewDragOverEventArgs(new FOVDataObject(tree,null,dataObject),(DragDropEffects)(*effects),keyState,x,y,node);
 		raise_FolderViewDragOver(this,e);
-		*(Int32 *)effects=(int)e.Effects;
+		*effects=(uint)e.Effects;
 	}
 	
 	internal unsafe bool 
@@ -269,9 +262,9 @@ public partial class FolderView : Control
 		 if(item!=null)
 			node=new FOVTreeNode(this,item);
 		
-		 e=new FolderViewDragDropEventArgs(new FOVDataObject(tree,null,dataObject),(DragDropEffects)(*(Int32 *)effects),keyState,x,y,node);
+		 e=new FolderViewDragDropEventArgs(new FOVDataObject(tree,null,dataObject),(DragDropEffects)(*effects),keyState,x,y,node);
 		 raise_FolderViewDragDrop(this,e);
-		 *(Int32 *)effects=(int)e.Effect;
+		 *effects=(uint)e.Effect;
 		 return e.DoDefaultShellDropAction;
 	}
 	
@@ -1094,7 +1087,7 @@ public partial class FolderView : Control
 	SetCheckBoxBitmaps(Bitmap checkBoxStrip,int checkBoxWidth,Color transparentColor)
 	{
 		HBITMAP__ * hBitmap;
-		hBitmap=(HBITMAP__*)0;
+		hBitmap=null;
 		if(checkBoxStrip!=null)
 		{
 			IntPtr iHandle;
@@ -1193,7 +1186,7 @@ public partial class FolderView : Control
 	{
 		Module.SendMessageW(tree->_hWnd, 11u,1u,0);
 		if(invalidate!=0)
-			Module.InvalidateRect((HWND__ *)tree->_hWnd,(tagRECT *)null,1);
+			Module.InvalidateRect((HWND__ *)tree->_hWnd,null,1);
 	}
 	
 	protected override Size DefaultSize

@@ -1459,7 +1459,7 @@ namespace GalleNia.FolderViewControl
 
         public static _TREEITEM* GetSelectedItem(CTreeCtrl* tree)
         {
-            return (_TREEITEM*)SendMessageW(WindowHandle(tree), 4362u, 9u, 0);
+            return (_TREEITEM*)SendMessageW(WindowHandle(tree), 4362u, CTreeView.TVGN_CARET, 0);
         }
 
         public static int DeleteItem(CTreeCtrl* tree, _TREEITEM* hItem)

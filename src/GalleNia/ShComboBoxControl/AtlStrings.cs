@@ -37,7 +37,7 @@ internal partial class Module {
         _ITEMIDLIST* pidl;
         pidl = (_ITEMIDLIST*)malloc(cbSize);
         if (pidl != null) {
-            memset((void*)pidl, 0, cbSize);
+            memset(pidl, 0, cbSize);
         }
         return pidl;
     }

@@ -459,9 +459,9 @@ internal partial class Module {
         result = Create(size2 + size1 + (pidl2 == null ? 2u : 0u));
         if (result != null) {
             if (pidl1 != null) {
-                memcpy((void*)result, (void*)pidl1, size1);
+                memcpy(result, pidl1, size1);
             }
-            memcpy((void*)((nint)result + (int)size1), (void*)pidl2, size2);
+            memcpy((void*)((nint)result + (int)size1), pidl2, size2);
         }
         return result;
     }
@@ -534,12 +534,10 @@ internal partial class Module {
         return GetProcAddress(module, funcName);
     }
     public static unsafe ObjectRoot* InitRoot(ObjectRoot* root) {
-        nint handlePointer;
         System.Runtime.InteropServices.GCHandle handle;
         System.IntPtr pointer;
-        handle = System.Runtime.InteropServices.GCHandle.Alloc((object)null);
-        handlePointer = (nint)handle;
-        pointer = handlePointer;
+        handle = System.Runtime.InteropServices.GCHandle.Alloc(null);
+        pointer = (System.IntPtr)handle;
         *(int*)root = pointer.ToInt32();
         return root;
     }
@@ -695,12 +693,10 @@ internal partial class Module {
         return result != 0;
     }
     public static unsafe ShComboBoxRoot* InitComboRoot(ShComboBoxRoot* root) {
-        nint handlePointer;
         System.Runtime.InteropServices.GCHandle handle;
         System.IntPtr pointer;
-        handle = System.Runtime.InteropServices.GCHandle.Alloc((object)null);
-        handlePointer = (nint)handle;
-        pointer = handlePointer;
+        handle = System.Runtime.InteropServices.GCHandle.Alloc(null);
+        pointer = (System.IntPtr)handle;
         *(int*)root = pointer.ToInt32();
         return root;
     }
@@ -787,7 +783,7 @@ internal partial class Module {
                         newMaxSize = nNewSize;
                     }
                     newData = (_ITEMIDLIST**)NewArray((uint)(newMaxSize << 2));
-                    memcpy((void*)newData, (void*)*(int*)((nint)array + 4), (uint)(*(int*)((nint)array + 8) << 2));
+                    memcpy(newData, (void*)*(int*)((nint)array + 4), (uint)(*(int*)((nint)array + 8) << 2));
                     size = *(int*)((nint)array + 8);
                     memset((void*)(size * 4 + (nint)newData), 0, (uint)(nNewSize - size << 2));
                     DeleteArray((void*)*(int*)((nint)array + 4));
@@ -814,7 +810,7 @@ internal partial class Module {
                     } else {
                         writeChunk = 536870911;
                     }
-                    ArchiveWrite(ar, (void*)writePos, writeChunk * 4);
+                    ArchiveWrite(ar, writePos, writeChunk * 4);
                     writeRemaining = writeRemaining - writeChunk;
                     writePos = (_ITEMIDLIST**)((int)(writeChunk * 4) + (nint)writePos);
                 } while (writeRemaining > 0);
@@ -830,7 +826,7 @@ internal partial class Module {
                         readChunk = 536870911;
                     }
                     uint bytes = readChunk * 4;
-                    ArchiveRead(ar, (void*)readPos, bytes);
+                    ArchiveRead(ar, readPos, bytes);
                     readRemaining = readRemaining - readChunk;
                     readPos = (_ITEMIDLIST**)((int)bytes + (nint)readPos);
                 } while (readRemaining > 0);

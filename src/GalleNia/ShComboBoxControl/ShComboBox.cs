@@ -13,7 +13,7 @@ namespace GalleNia.ShComboBoxControl
 		//The native CShComboBoxEx
 		internal unsafe CShComboBoxEx* combo;
 
-		//Links to the fileview and the folderview, and their SetPIDL
+		//Links to the FileView and the FolderView, and their SetPIDL
 		internal Control fileView;
 		internal Control folderView;
 		internal MethodInfo fileMethod;

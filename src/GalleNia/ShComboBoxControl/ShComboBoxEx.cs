@@ -18,13 +18,13 @@ internal partial class Module {
     // CShComboBoxEx::RelayEvent: hands the mouse message to the tooltip (CToolTipCtrl::RelayEvent, TTM_RELAYEVENT)
     public static unsafe void RelayEvent(HWND__* hwnd, uint message, uint wParam, int lParam, CToolTipCtrl* toolTip) {
         int* msg = (int*)malloc(28);
-        memset((void*)msg, 0, 28);
+        memset(msg, 0, 28);
         msg[0] = (int)hwnd;
         msg[1] = (int)message;
         msg[2] = (int)wParam;
         msg[3] = lParam;
         SendMessageW((HWND__*)*(int*)((nint)toolTip + 28), 1031, 0, (int)msg);
-        free((void*)msg);
+        free(msg);
     }
     // CToolTipCtrl::Create: a tooltips_class32 popup owned by the parent window
     public static unsafe int CreateToolTip(CToolTipCtrl* toolTip, CWnd* pParentWnd, uint dwStyle) {
@@ -35,17 +35,17 @@ internal partial class Module {
     // CToolTipCtrl::FillInToolInfo and the message with the TOOLINFOW: the tool is pWnd's window (TTF_IDISHWND), else the id nIDTool in it
     public static unsafe int SendToolInfo(CToolTipCtrl* toolTip, uint message, CWnd* pWnd, uint nIDTool, ushort* lpszText, tagRECT* lpRectTool) {
         int* toolInfo = (int*)malloc(40);
-        memset((void*)toolInfo, 0, 40);
+        memset(toolInfo, 0, 40);
         toolInfo[0] = 40;
         toolInfo[1] = nIDTool == 0 ? 1 : 0;
         toolInfo[2] = nIDTool == 0 ? (int)User32.GetParent(WndGetSafeHwnd(pWnd)) : (int)WndGetSafeHwnd(pWnd);
         toolInfo[3] = nIDTool == 0 ? (int)WndGetSafeHwnd(pWnd) : (int)nIDTool;
         if (lpRectTool != null) {
-            memcpy((void*)(toolInfo + 4), (void*)lpRectTool, 16);
+            memcpy(toolInfo + 4, lpRectTool, 16);
         }
         toolInfo[9] = (int)lpszText;
         int result = SendMessageW((HWND__*)*(int*)((nint)toolTip + 28), message, 0, (int)toolInfo);
-        free((void*)toolInfo);
+        free(toolInfo);
         return result;
     }
     // CArray<_ITEMIDLIST*, _ITEMIDLIST*>::SetAtGrow
@@ -57,18 +57,18 @@ internal partial class Module {
     }
     // CShComboBoxEx::CShComboBoxEx: the edit pointing back at the combo, the Desktop as the current folder, the root of the managed control
     public static unsafe CShComboBoxEx* ConstructShComboBoxEx(CShComboBoxEx* combo) {
-        memset((void*)combo, 0, 312);
-        ConstructToolTip((CToolTipCtrl*)((nint)combo + 172));
-        *(int*)((nint)combo + 164) = (int)combo;
-        *(int*)((nint)combo + 168) = (int)Create(2);
-        InitComboRoot((ShComboBoxRoot*)((nint)combo + 288));
+        memset(combo, 0, (uint)sizeof(CShComboBoxEx));
+        ConstructToolTip(&combo->m_ToolTip);
+        combo->m_Edit.m_pCombo = (int)combo;
+        combo->m_pidlCurrent = (int)Create(2);
+        InitComboRoot(&combo->m_Control);
         return combo;
     }
     // CShComboBoxEx::~CShComboBoxEx
     public static unsafe void DestroyShComboBoxEx(CShComboBoxEx* combo) {
-        free((void*)*(int*)((nint)combo + 168));
-        DestroyToolTip((CToolTipCtrl*)((nint)combo + 172));
-        FreeComboRoot((ShComboBoxRoot*)((nint)combo + 288));
+        free((void*)combo->m_pidlCurrent);
+        DestroyToolTip(&combo->m_ToolTip);
+        FreeComboRoot(&combo->m_Control);
     }
     // CShComboBoxEx::Init: attaches to the ComboBoxEx32 window with the system's small icons, subclasses its edit and its combo window, and lists the current folder
     public static unsafe void Init(CShComboBoxEx* combo, HWND__* hWnd) {
@@ -78,11 +78,11 @@ internal partial class Module {
         if (SubclassWindow((CWnd*)combo, hWnd) == 0) {
             return;
         }
-        SendMessageW(hWnd, 1026, 0, (int)SHGetFileInfoW(&desktopPidl, 0, &info, 692, 16393));
-        Mfc.SetWindowProcedure((CWnd*)((nint)combo + 80), editProc);
-        SubclassWindow((CWnd*)((nint)combo + 80), (HWND__*)SendMessageW(hWnd, 1031, 0, 0));
-        CreateToolTip((CToolTipCtrl*)((nint)combo + 172), (CWnd*)combo, 0);
-        AddTool((CToolTipCtrl*)((nint)combo + 172), (CWnd*)combo, null, null, 0);
+        SendMessageW(hWnd, 1026, 0, (int)SHGetFileInfoW(&desktopPidl, 0, &info, (uint)sizeof(_SHFILEINFOW), 16393));
+        Mfc.SetWindowProcedure((CWnd*)&combo->m_Edit, editProc);
+        SubclassWindow((CWnd*)&combo->m_Edit, (HWND__*)SendMessageW(hWnd, 1031, 0, 0));
+        CreateToolTip(&combo->m_ToolTip, (CWnd*)combo, 0);
+        AddTool(&combo->m_ToolTip, (CWnd*)combo, null, null, 0);
         subclassedCombo = combo;
         oldComboWindowProc = (void*)SetWindowLongW((HWND__*)SendMessageW(hWnd, 1030, 0, 0), -4, newComboWindowProc);
         FillCombo(combo);
@@ -94,14 +94,14 @@ internal partial class Module {
         _ITEMIDLIST* pidl;
         uint fetched;
         bool placed = false;
-        SendMessageW((HWND__*)*(int*)((nint)combo + 28), 11, 0, 0);
+        SendMessageW((HWND__*)combo->m_hWnd, 11, 0, 0);
         ResetContent(combo);
         InsertFolder(combo, Create(2));
         SHGetDesktopFolder(&desktop);
-        if (Shell32.ShellFolder_EnumObjects(desktop, (HWND__*)*(int*)((nint)combo + 28), 32, &items) == 0) {
+        if (Shell32.ShellFolder_EnumObjects(desktop, (HWND__*)combo->m_hWnd, 32, &items) == 0) {
             while (Shell32.EnumIDList_Next(items, 1, &pidl, &fetched) == 0) {
                 InsertFolder(combo, pidl);
-                if (!placed && GalleNia.FolderViewControl.Module.IsParentPidl(pidl, (_ITEMIDLIST*)*(int*)((nint)combo + 168))) {
+                if (!placed && GalleNia.FolderViewControl.Module.IsParentPidl(pidl, (_ITEMIDLIST*)combo->m_pidlCurrent)) {
                     InsertAncestors(combo, 2);
                     placed = true;
                 }
@@ -114,14 +114,14 @@ internal partial class Module {
         }
         EndUpdate(combo);
         ushort* path = (ushort*)malloc(520);
-        SHGetPathFromIDListW((_ITEMIDLIST*)*(int*)((nint)combo + 168), path);
+        SHGetPathFromIDListW((_ITEMIDLIST*)combo->m_pidlCurrent, path);
         SetEditText(combo, path);
-        UpdateTipText((CToolTipCtrl*)((nint)combo + 172), path, (CWnd*)combo, 0);
-        free((void*)path);
+        UpdateTipText(&combo->m_ToolTip, path, (CWnd*)combo, 0);
+        free(path);
     }
     // CShComboBoxEx::InsertAncestors: adds the current folder's ancestors from the given depth down to the folder itself
     public static unsafe void InsertAncestors(CShComboBoxEx* combo, uint depth) {
-        _ITEMIDLIST* current = (_ITEMIDLIST*)*(int*)((nint)combo + 168);
+        _ITEMIDLIST* current = (_ITEMIDLIST*)combo->m_pidlCurrent;
         for (; depth <= GetItemIDCount(current); depth++) {
             _ITEMIDLIST* pidl = ConcatPidls(null, current);
             _ITEMIDLIST* end = pidl;
@@ -134,44 +134,44 @@ internal partial class Module {
     }
     // CShComboBoxEx::InsertFolder: adds the entry of an absolute PIDL (kept in the array) with its name, icon, indent by depth and a ComboBoxItemData; the current folder's entry is selected
     public static unsafe int InsertFolder(CShComboBoxEx* combo, _ITEMIDLIST* pidl) {
-        _ITEMIDLIST* current = (_ITEMIDLIST*)*(int*)((nint)combo + 168);
-        _SHFILEINFOW* info = (_SHFILEINFOW*)malloc(692);
-        tagCOMBOBOXEXITEMW* item = (tagCOMBOBOXEXITEMW*)malloc(36);
-        SHGetFileInfoW((ushort*)pidl, 0, info, 692, 16905);
+        _ITEMIDLIST* current = (_ITEMIDLIST*)combo->m_pidlCurrent;
+        _SHFILEINFOW* info = (_SHFILEINFOW*)malloc((uint)sizeof(_SHFILEINFOW));
+        tagCOMBOBOXEXITEMW* item = (tagCOMBOBOXEXITEMW*)malloc((uint)sizeof(tagCOMBOBOXEXITEMW));
+        SHGetFileInfoW((ushort*)pidl, 0, info, (uint)sizeof(_SHFILEINFOW), 16905);
         *(int*)item = 51;
-        *(int*)((nint)item + 4) = ArrayAdd((PidlArray*)((nint)combo + 292), pidl);
+        *(int*)((nint)item + 4) = ArrayAdd(&combo->m_Pidls, pidl);
         *(int*)((nint)item + 8) = (int)((nint)info + 12);
         *(int*)((nint)item + 16) = *(int*)((nint)info + 4);
         *(int*)((nint)item + 28) = (int)GetItemIDCount(pidl);
-        *(int*)((nint)item + 32) = (int)ConstructComboBoxItemData((ComboBoxItemData*)@new(8));
+        *(int*)((nint)item + 32) = (int)ConstructComboBoxItemData((ComboBoxItemData*)@new((uint)sizeof(ComboBoxItemData)));
         int index = ComboBoxExInsertItem((CComboBoxEx*)combo, item);
         if (GetSize(pidl) == GetSize(current) && GalleNia.FolderViewControl.Module.IsParentPidl(pidl, current)) {
             SetCurSel((CComboBox*)combo, index);
         }
-        free((void*)item);
-        free((void*)info);
+        free(item);
+        free(info);
         return index;
     }
     // CShComboBoxEx::ResetContent: empties the list, freeing the entries' data and PIDLs
     public static unsafe void ResetContent(CShComboBoxEx* combo) {
-        for (int i = 0; i < *(int*)((nint)combo + 300); i++) {
+        for (int i = 0; i < combo->m_Pidls.m_nSize; i++) {
             ComboBoxItemData* data = (ComboBoxItemData*)GetItemData((CComboBox*)combo, i);
             DestroyComboBoxItemData(data);
-            delete((void*)data);
-            free((void*)*(int*)(*(int*)((nint)combo + 296) + i * 4));
+            delete(data);
+            free((void*)*(int*)(combo->m_Pidls.m_pData + i * 4));
         }
-        ArraySetSize((PidlArray*)((nint)combo + 292), 0, -1);
-        SendMessageW((HWND__*)*(int*)((nint)combo + 28), 331, 0, 0);
+        ArraySetSize(&combo->m_Pidls, 0, -1);
+        SendMessageW((HWND__*)combo->m_hWnd, 331, 0, 0);
     }
     // CShComboBoxEx::SetCurrentFolder: makes an absolute PIDL (taken over) the current folder and lists it; bNotify moves the linked controls there
     public static unsafe void SetCurrentFolder(CShComboBoxEx* combo, _ITEMIDLIST* pidl, bool bNotify) {
-        free((void*)*(int*)((nint)combo + 168));
-        *(int*)((nint)combo + 168) = (int)pidl;
-        if (*(int*)((nint)combo + 28) != 0) {
+        free((void*)combo->m_pidlCurrent);
+        combo->m_pidlCurrent = (int)pidl;
+        if (combo->m_hWnd != 0) {
             FillCombo(combo);
         }
         if (bNotify) {
-            GetShComboBox((ShComboBoxRoot*)((nint)combo + 288)).FireFolderChanged((int)pidl);
+            GetShComboBox(&combo->m_Control).FireFolderChanged((int)pidl);
         }
     }
     // CShComboBoxEx::WindowProc: its message map (reflected CBN_SELCHANGE and CBEN_ENDEDITW, WM_DESTROY, WM_NCDESTROY)
@@ -199,16 +199,16 @@ internal partial class Module {
     // CShComboBoxEx::OnDestroy: empties the list, gives the combo window its procedure back and lets go of the edit
     public static unsafe void OnDestroy(CShComboBoxEx* combo) {
         ResetContent(combo);
-        DelTool((CToolTipCtrl*)((nint)combo + 172), (CWnd*)combo, 0);
-        SetWindowLongW((HWND__*)SendMessageW((HWND__*)*(int*)((nint)combo + 28), 1030, 0, 0), -4, (int)oldComboWindowProc);
-        UnsubclassWindow((CWnd*)((nint)combo + 80));
-        Mfc.SetWindowProcedure((CWnd*)((nint)combo + 80), null);
+        DelTool(&combo->m_ToolTip, (CWnd*)combo, 0);
+        SetWindowLongW((HWND__*)SendMessageW((HWND__*)combo->m_hWnd, 1030, 0, 0), -4, (int)oldComboWindowProc);
+        UnsubclassWindow((CWnd*)&combo->m_Edit);
+        Mfc.SetWindowProcedure((CWnd*)&combo->m_Edit, null);
     }
     // CShComboBoxEx::OnSelChange (CBN_SELCHANGE): the picked entry's folder becomes the current one
     public static unsafe void OnSelChange(CShComboBoxEx* combo) {
         int index = GetCurSel((CComboBox*)combo);
-        if (index >= 0 && index < *(int*)((nint)combo + 300)) {
-            SetCurrentFolder(combo, ConcatPidls(null, (_ITEMIDLIST*)*(int*)(*(int*)((nint)combo + 296) + index * 4)), true);
+        if (index >= 0 && index < combo->m_Pidls.m_nSize) {
+            SetCurrentFolder(combo, ConcatPidls(null, (_ITEMIDLIST*)*(int*)(combo->m_Pidls.m_pData + index * 4)), true);
         }
     }
     // CShComboBoxEx::OnEndEdit (CBEN_ENDEDITW): Enter makes the typed folder the current one; a path that does not exist or is no folder lists the current folder again
@@ -220,10 +220,10 @@ internal partial class Module {
             return;
         }
         SHGetDesktopFolder(&desktop);
-        if (Shell32.ShellFolder_ParseDisplayName(desktop, (HWND__*)*(int*)((nint)combo + 28), null, (ushort*)((nint)pNMHDR + 20), null, &pidl, &attributes) == 0 && attributes != 0) {
+        if (Shell32.ShellFolder_ParseDisplayName(desktop, (HWND__*)combo->m_hWnd, null, (ushort*)((nint)pNMHDR + 20), null, &pidl, &attributes) == 0 && attributes != 0) {
             SetCurrentFolder(combo, pidl, true);
         } else {
-            free((void*)pidl);
+            free(pidl);
             FillCombo(combo);
         }
         Shell32.ShellFolder_Release(desktop);
